@@ -1,0 +1,7 @@
+namespace EnhancedUI.EnhancedScroller
+{
+	/// <summary>
+	/// Receives the cell view itself, so a handler can read its state directly.
+	/// </summary>
+	public delegate void CellViewVisibilityChangedDelegate(EnhancedScrollerCellView cellView);
+}

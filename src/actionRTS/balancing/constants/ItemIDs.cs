@@ -1,0 +1,6 @@
+namespace com.elroria.actionRTS.balancing.constants
+{
+	public partial class ItemIDs
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace com.elroria.actionRTS.commons.ui.signals
+{
+    /// <summary>
+    /// The int payload identifies the click source.
+    /// </summary>
+    public class OpenPaymentDialogSignal : Signal<int>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace com.elroria.actionRTS.commons.ui.signals
+{
+    /// <summary>
+    /// Takes no payload.
+    /// </summary>
+    public class OpenPrimeTimeDialogSignal : Signal
+    {
+    }
+}

@@ -1,0 +1,42 @@
+using com.elroria.actionRTS.commons;
+using UnityEngine;
+
+namespace com.elroria.actionRTS.components.helper
+{
+    // Removes transformation effects on this game object.
+
+    public class TransformIgnorer : MonoBehaviourBase
+    {
+        public bool ignorePosition;
+        public bool ignoreRotation;
+
+        private Vector3 startPosition;
+
+        private Quaternion startRotation;
+
+        public override void Awake()
+        {
+            base.Awake();
+
+            // The local values are stored but written back below as world values; the two agree
+            // only under an untransformed parent.
+            startPosition = transform.localPosition;
+            startRotation = transform.localRotation;
+        }
+
+        /// <summary>
+        /// Runs in LateUpdate so it overrides any changes made in Update that frame.
+        /// </summary>
+        public void LateUpdate()
+        {
+            if (ignorePosition)
+            {
+                transform.position = startPosition;
+            }
+            if (ignoreRotation)
+            {
+                transform.rotation = startRotation;
+            }
+        }
+    }
+}

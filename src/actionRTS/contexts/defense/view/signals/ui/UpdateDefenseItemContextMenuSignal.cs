@@ -1,0 +1,13 @@
+using strange.extensions.signal.impl;
+
+using com.elroria.actionRTS.contexts.defense.view.signals.ui.vos;
+
+namespace com.elroria.actionRTS.contexts.defense.view.signals.ui
+{
+	/// <summary>
+	/// Signal to update the defensive item context menu.
+	/// </summary>
+	public class UpdateDefenseItemContextMenuSignal : Signal<UpdateDefenseItemContextMenuVO>
+	{
+	}
+}

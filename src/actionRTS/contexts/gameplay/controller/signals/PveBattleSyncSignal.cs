@@ -1,0 +1,12 @@
+using com.elroria.actionRTS.contexts.main.model.localData;
+using strange.extensions.signal.impl;
+
+namespace com.elroria.actionRTS.contexts.gameplay.controller.signals
+{
+	/// <summary>
+	/// Carries a locally stored PvE battle log, plus a flag that the sender sets.
+	/// </summary>
+	public class PveBattleSyncSignal : Signal<BattleLogLocalData, bool>
+	{
+	}
+}

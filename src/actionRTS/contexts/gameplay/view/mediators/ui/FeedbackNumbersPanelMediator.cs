@@ -1,0 +1,67 @@
+using com.elroria.actionRTS.utils.helpers;
+using com.elroria.actionRTS.balancing.gen.enums;
+using Gen.Com.Elroria.Battle.Civilian.Model;
+using com.elroria.actionRTS.commons;
+using com.elroria.actionRTS.contexts.main.model;
+using com.elroria.actionRTS.contexts.gameplay.view.managers;
+using com.elroria.actionRTS.contexts.gameplay.view.views.map;
+using com.elroria.actionRTS.contexts.gameplay.view.views.ui.impl;
+using com.elroria.actionRTS.ui.view.mediators;
+
+namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.ui
+{
+	/// <summary>
+	/// Mediator to handle all feedback for battle skills
+	/// </summary>
+	public class FeedbackNumbersPanelMediator : PanelMediator<FeedbackNumbersPanelView>
+	{
+		/// <summary>
+		/// Setup the panel
+		/// </summary>
+		protected override void OnPanelRegister ()
+		{
+			// global event handling
+			MonoSingleton<VisualEventManager>.Instance.OnEnemyDamage += OnEnemyDamage;
+			// Damage is truncated to int before display, so 12.7 shows as 12. Unlike the
+			// support-tool handler, the looked-up view is passed on without a null check.
+			MonoSingleton<VisualEventManager>.Instance.OnUnitDamage += OnUnitDamage;
+			// Only this path skips an enemy whose view is no longer on the map; the damage number
+			// is then dropped.
+			MonoSingleton<VisualEventManager>.Instance.OnEnemyDamagedBySupportTool += OnEnemyDamagedBySupportTool;
+		}
+
+		protected override void OnPanelRemove ()
+		{
+		}
+
+		protected override void OnAssetsLoaded ()
+		{
+		}
+
+		// default methods
+		private void OnEnemyDamage (ServerEntityKey enemyId, ServerEntityKey unitId, float damage, bool willDestroy)
+		{
+			// retrieve enemy
+			var enemy = MapManager.Instance.GetMapObjectByModelId<IDestructibleView> (enemyId);
+			// The willDestroy flag is not used; a killing hit shows a number like any other.
+			View.ShowUnitAttackNumber (enemy, (int) damage);
+		}
+
+		private void OnUnitDamage (ServerEntityKey unitId, ServerEntityKey enemyId, float damage, bool willDestroy)
+		{
+			// retrieve unit
+			var unit = (UnitView)MapManager.Instance.GetMapObjectByModelId<IDestructibleView> (unitId);
+			View.ShowUnitDamageNumber (unit, (int) damage);
+		}
+
+		private void OnEnemyDamagedBySupportTool(ServerEntityKey enemyId, float damage, bool willDestroy)
+		{
+			// retrieve enemy
+			var enemy = MapManager.Instance.GetMapObjectByModelId<IDestructibleView>(enemyId);
+			if (enemy != null)
+			{
+				View.ShowUnitAttackNumber(enemy, (int)damage);
+			}
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
+{
+    /// <summary>
+    /// Projectile type with no behaviour of its own.
+    /// </summary>
+    public class Rocket : Projectile
+    {
+
+    }
+}

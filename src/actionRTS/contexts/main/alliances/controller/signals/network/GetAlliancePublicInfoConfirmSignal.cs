@@ -1,0 +1,13 @@
+using com.elroria.actionRTS.contexts.main.alliances.controller.signals.network.vos;
+using com.elroria.actionRTS.contexts.main.controller.utils;
+using strange.extensions.signal.impl;
+
+namespace com.elroria.actionRTS.contexts.main.alliances.controller.signals.network
+{
+    /// <summary>
+    /// Reply with public alliance info and status.
+    /// </summary>
+    public class GetAlliancePublicInfoConfirmSignal : Signal<GetAlliancePublicInfoConfirmVO, CommandStatusEnum>
+    {
+    }
+}

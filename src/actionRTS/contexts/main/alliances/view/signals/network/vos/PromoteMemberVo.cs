@@ -1,0 +1,13 @@
+namespace com.elroria.actionRTS.contexts.main.alliances.view.signals.network.vos
+{
+	/// <summary>
+	/// Carries the member id and rank for a promotion.
+	/// </summary>
+	public class PromoteMemberVo
+	{
+		#region -->> Properties
+		public int MemberId { get; set; }
+		public int MemberRank { get; set; }
+		#endregion
+	}
+}

@@ -1,0 +1,11 @@
+using com.elroria.actionRTS.contexts.main.controller.signals.vo;
+using strange.extensions.signal.impl;
+
+namespace com.elroria.actionRTS.contexts.main.controller.signals
+{
+    /// <summary>
+    /// Delivers saga map star info in one VO.
+    /// </summary>
+    public class GetSagaMapStarsInfoConfirmSignal : Signal<SagaMapStarsInfoVO>
+    {}
+}

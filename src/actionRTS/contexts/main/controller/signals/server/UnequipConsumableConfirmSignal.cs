@@ -1,0 +1,13 @@
+using com.elroria.actionRTS.contexts.main.controller.commands.network.vos;
+using com.elroria.actionRTS.contexts.main.controller.utils;
+using strange.extensions.signal.impl;
+
+namespace com.elroria.actionRTS.contexts.main.controller.signals.server
+{
+    /// <summary>
+    /// Payload first, status second; check the status before applying the unequip result.
+    /// </summary>
+    public class UnequipConsumableConfirmSignal : Signal<UnequipConsumableConfirmVO, CommandStatusEnum>
+    {
+    }
+}

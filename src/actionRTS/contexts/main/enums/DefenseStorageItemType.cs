@@ -1,0 +1,13 @@
+namespace com.elroria.actionRTS.contexts.main.enums {
+
+    /// <summary>
+    /// Kind of item a defense requirement counts.
+    /// </summary>
+    public enum DefenseStorageItemType {
+        None,
+        RatingObject,
+        Tower,
+        Other,
+        Unknown
+    }
+}

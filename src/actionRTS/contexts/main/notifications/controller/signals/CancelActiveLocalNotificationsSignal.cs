@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace com.elroria.actionRTS.contexts.main.notifications.controller.signals
+{
+    public class CancelActiveLocalNotificationsSignal : Signal
+    {
+        public CancelActiveLocalNotificationsSignal() : base()
+        {
+        }
+    }
+}

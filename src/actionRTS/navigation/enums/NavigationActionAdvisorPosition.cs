@@ -1,0 +1,9 @@
+namespace com.elroria.actionRTS.navigation.enums
+{
+	public enum NavigationActionAdvisorPosition
+	{
+		Bottom,
+		Up,
+		Center
+	}
+}

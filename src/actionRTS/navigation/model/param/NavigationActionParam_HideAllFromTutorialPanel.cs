@@ -1,0 +1,12 @@
+using com.elroria.actionRTS.navigation.enums;
+
+namespace com.elroria.actionRTS.navigation.model.param
+{
+	/// <summary>
+	/// Fieldless step; only the Type value distinguishes it from others.
+	/// </summary>
+	public class NavigationActionParam_HideAllFromTutorialPanel : ANavigationActionParam
+	{
+		public override NavigationActionType Type { get { return NavigationActionType.HideAllFromTutorialPanel; } }
+	}
+}

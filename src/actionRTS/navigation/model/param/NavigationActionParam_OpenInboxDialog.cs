@@ -1,0 +1,16 @@
+using com.elroria.actionRTS.navigation.enums;
+using com.elroria.actionRTS.ui.service.uiMap;
+
+namespace com.elroria.actionRTS.navigation.model.param
+{
+    /// <summary>
+    /// Parameter with no data; only its type selects the action.
+    /// </summary>
+    public class NavigationActionParam_OpenInboxDialog : ANavigationActionParam
+    {
+        public override NavigationActionType Type
+        {
+            get { return NavigationActionType.OpenInboxDialog; }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using com.elroria.assetbundle.locale.model;
+using com.elroria.assetbundle.utils.android;
+
+namespace com.elroria.assetbundle.locale.controller.android {
+    /// <summary>
+    /// Sets the device country code from the Android bridge.
+    /// </summary>
+    public class ReadCountryAndroidCommand : strange.extensions.command.impl.Command {
+
+        [Inject]
+        public ILocaleModel LocaleModel { private get; set; }
+
+        [Inject]
+        public AndroidNativeSdkBridge AndroidNativeSdkBridge { private get; set; }
+
+        public override void Execute() {
+            LocaleModel.DeviceCountryCode = AndroidNativeSdkBridge.GetCountry();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using com.elroria.environment.environments;
+using com.elroria.environment.environments.enums;
+using com.elroria.environment.model;
+using com.elroria.ggLog;
+using strange.extensions.command.impl;
+using strange.extensions.injector;
+
+namespace com.elroria.environment.controller {
+	/// <summary>
+	/// Runs third in the detection sequence. It sets nothing and never calls Fail, so control
+	/// always moves on to the next command.
+	/// </summary>
+	public class DetectLiveEnvironmentCommand : Command {
+		
+		[Inject] public IEnvironmentModel EnvironmentModel { private get; set; }
+		
+		public override void Execute() {
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace com.elroria.network.signals
+{
+	using strange.extensions.signal.impl;
+
+	public class ClientConnectedSignal : Signal
+	{
+	}
+}

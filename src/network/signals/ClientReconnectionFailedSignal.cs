@@ -1,0 +1,9 @@
+namespace com.elroria.network.signals
+{
+	using Core.Net;
+	using strange.extensions.signal.impl;
+	
+	public class ClientReconnectionFailedSignal : Signal
+	{
+	}
+}

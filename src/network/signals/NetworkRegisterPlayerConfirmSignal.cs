@@ -1,0 +1,9 @@
+namespace com.elroria.network.signals
+{
+	using com.elroria.network.vos;
+	using strange.extensions.signal.impl;
+	
+	public class NetworkRegisterPlayerConfirmSignal : Signal<NetworkRegisterPlayerConfirmVO>
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace com.elroria.network.signals {
+	using strange.extensions.signal.impl;
+
+	public class NetworkVersionCheckSignal : Signal {
+	}
+}

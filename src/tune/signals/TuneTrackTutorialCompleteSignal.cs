@@ -1,0 +1,7 @@
+using UnityEngine;
+using strange.extensions.signal.impl;
+
+namespace com.elroria.tune.signals
+{
+	public class TuneTrackTutorialCompleteSignal : Signal{}
+}
