@@ -11,6 +11,10 @@ namespace Core.Logging
 		WARN,
 		INFO,
 		DEBUG,
-		ALL
+		ALL,
+
+		// Same values under the spelling some callers use.
+		None = NONE,
+		All = ALL
 	}
 }

@@ -36,5 +36,10 @@ namespace Core.Payment
 		bool IsAccountValid { get; }
 
 		void GetProductInfos();
+
+		/// <summary>
+		/// The player's identity (PING JSON) the purchases are made for.
+		/// </summary>
+		void SetUserPing(string ping);
 	}
 }

@@ -10,6 +10,21 @@ namespace com.elroria.actionRTS.balancing.gen
     /// </summary>
 	public static class GameEntityTypeHelper
     {
+		/// <summary>
+		/// Token types of the entities the client builds (GameEntityFactory). The first five are
+		/// the server's entity types; buildings and merchants have no server type of their own in
+		/// the protocol, so they get numbers after those.
+		/// </summary>
+		public enum GameEntityTypeID
+		{
+			PlayerID = (int)DataEntityTypeNetwork.DataEntityTypeType.PLAYER,
+			UnitID = (int)DataEntityTypeNetwork.DataEntityTypeType.UNIT,
+			PlayerBaseID = (int)DataEntityTypeNetwork.DataEntityTypeType.PLAYER_BASE,
+			PlayerStorageID = (int)DataEntityTypeNetwork.DataEntityTypeType.ITEM_STORAGE,
+			AllianceID = (int)DataEntityTypeNetwork.DataEntityTypeType.ALLIANCE,
+			BuildingID = 6,
+			MerchantID = 7
+		}
 
 		/// <summary>
 		/// Initializes the specified game entity type.

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using com.elroria.actionRTS.contexts.main.vos;
 using com.elroria.actionRTS.contexts.main.vos.UnitFieldValues;
 using com.elroria.actionRTS.ui.vos;
-using sfs2x.entities.data;
 
 namespace com.elroria.actionRTS.commons.ui.vos
 {

@@ -1,5 +1,4 @@
 using Core.Localization;
-using FMODUnity;
 using com.elroria.actionRTS.audio;
 using com.elroria.actionRTS.audio.enums;
 using com.elroria.actionRTS.commons.collections;

@@ -100,7 +100,7 @@ namespace com.elroria.actionRTS.contexts.main.controller.services
 		{
 			// When no payment service is registered, no handlers are attached and later fetches
 			// report failure.
-			PaymentService = Core.Modularity.GetService<IPaymentService>();
+			PaymentService = Core.Modularity.Modularity.GetService<IPaymentService>();
 
             if(PaymentService != null)
             {

@@ -34,7 +34,7 @@ namespace com.elroria.actionRTS.contexts.main.startup.commands
 
 		public override void Execute()
 		{
-			var paymentService = Core.Modularity.GetService<IPaymentService>();
+			var paymentService = Core.Modularity.Modularity.GetService<IPaymentService>();
 			if (paymentService == null)
 			{
 				GGLog.LogError("Could not initialize Payment Module: PaymentService not initialized!", LogMessageType.Payment);

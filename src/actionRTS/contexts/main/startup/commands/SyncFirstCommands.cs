@@ -537,7 +537,7 @@ namespace com.elroria.actionRTS.contexts.main.startup.commands
         /// </summary>
         public override void Execute()
         {
-            IPaymentService paymentService = Core.Modularity.GetService<IPaymentService>();
+            IPaymentService paymentService = Core.Modularity.Modularity.GetService<IPaymentService>();
             
             if (paymentService == null)
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using areafiftyone.Base.vo;
 using com.elroria.actionRTS.input;
 using com.elroria.actionRTS.input.enums;
 using com.elroria.actionRTS.contexts.main.model;

@@ -4,7 +4,6 @@ using com.elroria.actionRTS.contexts.main.model.playerBase;
 using com.elroria.actionRTS.data.vos;
 using com.elroria.actionRTS.utils.helpers;
 using UnityEngine;
-using UniRx;
 
 namespace com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagement
 {

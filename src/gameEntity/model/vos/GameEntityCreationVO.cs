@@ -1,0 +1,15 @@
+using com.elroria.gameEntity.model;
+
+namespace com.elroria.gameEntity.model.vos
+{
+    /// <summary>
+    /// What is needed to create an entity: its token, optionally its parent's token, and whether it
+    /// belongs to the own player (only own entities get intervals, buffable items and buffs).
+    /// </summary>
+    public class GameEntityCreationVO
+    {
+        public IGameEntityToken Token { get; set; }
+        public IGameEntityToken ParentToken { get; set; }
+        public bool IsOwnEntity { get; set; }
+    }
+}

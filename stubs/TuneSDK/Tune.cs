@@ -1,0 +1,44 @@
+// Stand-in for the TUNE attribution SDK (TuneSDK: Tune, TuneListener, experiment details, ITuneConfiguration): no
+// tracking network here. Tune keeps the settings it is given and counts measured sessions; nothing is sent.
+// The rest of TuneSDK (TuneItem, Variation, ...) is in src/TuneSDK.
+using System;
+using UnityEngine;
+
+namespace TuneSDK {
+    /// <summary>Advertiser credentials and debug flag, loaded by the game from a configuration asset.</summary>
+    public interface ITuneConfiguration {
+        string AdvertiserId { get; }
+        string ConversionKey { get; }
+        bool DebugMode { get; set; }
+    }
+
+    public static class Tune {
+        private static string advertiserId, conversionKey, packageName, userId;
+        private static bool debugMode, delegateEnabled, facebookLogging, facebookLimitUsage, automateIap;
+        private static int measuredSessions;
+
+        public static void Init(string advertiserId, string conversionKey) { Tune.advertiserId = advertiserId; Tune.conversionKey = conversionKey; }
+        public static void SetPackageName(string packageName) { Tune.packageName = packageName; }
+        public static void SetUserId(string userId) { Tune.userId = userId; }
+        public static void SetDebugMode(bool debug) { debugMode = debug; }
+        public static void SetDelegate(bool enable) { delegateEnabled = enable; }
+        public static void SetFacebookEventLogging(bool enable, bool limit) { facebookLogging = enable; facebookLimitUsage = limit; }
+        public static void AutomateIapEventMeasurement(bool automate) { automateIap = automate; }
+
+        public static void MeasureSession() {
+            measuredSessions++;
+            if (debugMode) Debug.Log("[Tune] session " + measuredSessions + " for " + packageName + " (not sent: tracking not available)");
+        }
+    }
+
+    /// <summary>The object the SDK's native side reports to; it receives nothing here.</summary>
+    public class TuneListener : MonoBehaviour { }
+
+    [Serializable]
+    public class TuneExperimentDetailsIos { }
+
+    public class TuneExperimentDetails {
+        public TuneExperimentDetails(AndroidJavaObject experimentDetails) { }
+        public TuneExperimentDetails(TuneExperimentDetailsIos experimentDetails) { }
+    }
+}
