@@ -9,6 +9,9 @@ The definition file is proto2-like:
         enum Inner { ... }                           (nested enum: Name.Inner)
         message Inner { ... }                        (nested message: Name.Inner)
         [repeated] type FieldName = number;          (repeated -> List<T>)
+        const Holder.NAME = Enum.Member | integer;   (static class Holder with a constant)
+        option NameFromInt;                          (static string <Enum>NameFromInt(int) per enum)
+        option Equality;                             (Equals/GetHashCode over the fields)
     }
 Scalar types: int32 int64 uint32 uint64 sint32 sint64 bool float double string bytes.
 Other types name a message or enum, by simple name (unique across the file) or dotted path.
@@ -16,6 +19,7 @@ A message with an int32 RequestId implements IServerParam; one with a StatusCode
 DataStatusCodeNetwork implements IResponseMessage.
 
 Usage: python3 build/protogen/protogen.py [--check]
+--check only reports (exit 1) when a generated file is missing, differs or is stale.
 Writes one file per top-level type to src/<namespace as path>/<Name>.cs and deletes generated
 files (marked by the header line) that the definition no longer produces.
 """
@@ -179,12 +183,11 @@ def resolve(tops):
         raise SystemExit('\n'.join(errors))
 
 
-def cs_name(t, ns):
-    """C# name of a declared type as seen from code in namespace ns (with usings added)."""
+def cs_name(t, ns=None):
+    """C# name of a declared type (Outer.Inner); its namespace is brought in by a using."""
     chain = []
     while t is not None:
         chain.insert(0, t.name)
-        ns_t = t.ns
         t = t.outer
     return '.'.join(chain)
 
@@ -221,6 +224,30 @@ def gen_enum(e, ind):
         out.append('%s    %s = %d%s' % (ind, n, v, ',' if i < len(e.values) - 1 else ''))
     out.append(ind + '}')
     return out
+
+
+def gen_equality(m, i2):
+    """Value equality over all fields, for messages that callers use as dictionary keys or compare."""
+    bad = [f.name for f in m.fields if f.repeated or f.type == 'bytes']
+    if bad:
+        raise SystemExit('%s: option Equality does not handle list or bytes fields (%s)' % (m.full(), ', '.join(bad)))
+    i3 = i2 + '    '
+    n = m.name
+    o = ['%spublic override bool Equals(object obj)' % i2, '%s{' % i2,
+         '%svar other = obj as %s;' % (i3, n),
+         '%sreturn other != null' % i3]
+    for f in m.fields:
+        o.append('%s    && Equals(%s, other.%s)' % (i3, f.name, f.name))
+    o[-1] += ';'
+    o += ['%s}' % i2, '', '%spublic override int GetHashCode()' % i2, '%s{' % i2,
+          '%sint hash = 17;' % i3]
+    for f in m.fields:
+        if f.type in SCALARS and f.type != 'string' or isinstance(f.target, Enum):
+            o.append('%shash = hash * 31 + %s.GetHashCode();' % (i3, f.name))
+        else:
+            o.append('%shash = hash * 31 + (%s == null ? 0 : %s.GetHashCode());' % (i3, f.name, f.name))
+    o += ['%sreturn hash;' % i3, '%s}' % i2, '']
+    return o
 
 
 def gen_consts(m, i2):
@@ -286,81 +313,51 @@ def gen_message(m, ind):
     lists = [f for f in m.fields if f.repeated]
     if m.fields:
         w('')
+    if 'Equality' in m.options:
+        o.extend(gen_equality(m, i2))
     w('%spublic %s()' % (i2, n))
     w(i2 + '{')
     for f in lists:
         w('%s%s = new %s();' % (i3, f.name, field_cs_type(f, m.ns)))
     w(i2 + '}')
     w('')
-    w('%spublic IProtoBuf ToObject(byte[] buffer)' % i2)
-    w('%s{' % i2)
-    w('%sreturn Deserialize(buffer, this);' % i3)
-    w('%s}' % i2)
+    w('%spublic IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);' % i2)
+    w('%spublic byte[] ToBytes() => SerializeToBytes(this);' % i2)
     w('')
-    w('%spublic byte[] ToBytes()' % i2)
-    w('%s{' % i2)
-    w('%sreturn SerializeToBytes(this);' % i3)
-    w('%s}' % i2)
-    w('')
-    # --- deserialize entry points
-    for sig, call in (('Deserialize(Stream stream)', 'Deserialize(stream, instance);'),
-                      ('DeserializeLengthDelimited(Stream stream)', 'DeserializeLengthDelimited(stream, instance);'),
-                      ('DeserializeLength(Stream stream, int length)', 'DeserializeLength(stream, length, instance);')):
-        w('%spublic static %s %s' % (i2, n, sig))
-        w('%s{' % i2)
-        w('%svar instance = new %s();' % (i3, n))
-        w('%s%s' % (i3, call))
-        w('%sreturn instance;' % i3)
-        w('%s}' % i2)
-        w('')
-    w('%spublic static %s Deserialize(byte[] buffer)' % (i2, n))
-    w('%s{' % i2)
-    w('%sreturn Deserialize(buffer, new %s());' % (i3, n))
-    w('%s}' % i2)
+    w('%spublic static %s Deserialize(Stream stream) => Deserialize(stream, new %s());' % (i2, n, n))
+    w('%spublic static %s DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new %s());' % (i2, n, n))
+    w('%spublic static %s DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new %s());' % (i2, n, n))
+    w('%spublic static %s Deserialize(byte[] buffer) => Deserialize(buffer, new %s());' % (i2, n, n))
     w('')
     w('%spublic static %s Deserialize(byte[] buffer, %s instance)' % (i2, n, n))
     w('%s{' % i2)
     w('%susing (var ms = new MemoryStream(buffer))' % i3)
-    w('%s    Deserialize(ms, instance);' % i3)
-    w('%sreturn instance;' % i3)
+    w('%s    return Deserialize(ms, instance);' % i3)
     w('%s}' % i2)
     w('')
     w('%s/// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>' % i2)
     w('%spublic static %s Deserialize(Stream stream, %s instance)' % (i2, n, n))
     w('%s{' % i2)
-    w('%swhile (true)' % i3)
-    w('%s{' % i3)
-    w('%sint keyByte = stream.ReadByte();' % i4)
-    w('%sif (keyByte == -1)' % i4)
-    w('%s    break;' % i4)
-    w('%sReadField(stream, keyByte, instance);' % i4)
-    w('%s}' % i3)
+    w('%sfor (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())' % i3)
+    w('%s    ReadField(stream, keyByte, instance);' % i3)
     w('%sreturn instance;' % i3)
     w('%s}' % i2)
     w('')
-    w('%spublic static %s DeserializeLengthDelimited(Stream stream, %s instance)' % (i2, n, n))
-    w('%s{' % i2)
-    w('%sint length = (int)ProtocolParser.ReadUInt32(stream);' % i3)
-    w('%sreturn DeserializeLength(stream, length, instance);' % i3)
-    w('%s}' % i2)
+    w('%spublic static %s DeserializeLengthDelimited(Stream stream, %s instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);' % (i2, n, n))
     w('')
     w('%s/// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>' % i2)
     w('%spublic static %s DeserializeLength(Stream stream, int length, %s instance)' % (i2, n, n))
     w('%s{' % i2)
     w('%slong limit = stream.Position + length;' % i3)
-    w('%swhile (true)' % i3)
+    w('%swhile (stream.Position < limit)' % i3)
     w('%s{' % i3)
-    w('%sif (stream.Position >= limit)' % i4)
-    w('%s{' % i4)
-    w('%s    if (stream.Position == limit)' % i4)
-    w('%s        break;' % i4)
-    w('%s    throw new ProtocolBufferException("Read past max limit");' % i4)
-    w('%s}' % i4)
     w('%sint keyByte = stream.ReadByte();' % i4)
     w('%sif (keyByte == -1)' % i4)
     w('%s    throw new EndOfStreamException();' % i4)
     w('%sReadField(stream, keyByte, instance);' % i4)
     w('%s}' % i3)
+    w('%sif (stream.Position != limit)' % i3)
+    w('%s    throw new ProtocolBufferException("Read past max limit");' % i3)
     w('%sreturn instance;' % i3)
     w('%s}' % i2)
     w('')
@@ -378,11 +375,9 @@ def gen_message(m, ind):
                 return ['%sinstance.%s.Add(%s.DeserializeLengthDelimited(stream));' % (ind_, f.name, cs_name(f.target, m.ns))]
             return ['%sinstance.%s.Add(%s);' % (ind_, f.name, expr)]
         if expr is None:
+            # a message seen again merges into the one already read, as protobuf specifies
             tn = cs_name(f.target, m.ns)
-            return ['%sif (instance.%s == null)' % (ind_, f.name),
-                    '%s    instance.%s = %s.DeserializeLengthDelimited(stream);' % (ind_, f.name, tn),
-                    '%selse' % ind_,
-                    '%s    %s.DeserializeLengthDelimited(stream, instance.%s);' % (ind_, tn, f.name)]
+            return ['%sinstance.%s = %s.DeserializeLengthDelimited(stream, instance.%s ?? new %s());' % (ind_, f.name, tn, f.name, tn)]
         return ['%sinstance.%s = %s;' % (ind_, f.name, expr)]
 
     lists_init = [f for f in m.fields if f.repeated]
@@ -480,8 +475,19 @@ def used_namespaces(t, acc):
     return acc
 
 
+def all_fields(m):
+    yield from m.fields
+    for sub in m.messages:
+        yield from all_fields(sub)
+
+
 def render(t):
-    usings = {'System', 'System.Collections.Generic', 'System.IO', 'System.Text', 'SilentOrbit.ProtocolBuffers'}
+    usings = {'System', 'System.IO', 'SilentOrbit.ProtocolBuffers'}
+    if isinstance(t, Message):
+        if any(f.repeated for f in all_fields(t)):
+            usings.add('System.Collections.Generic')
+        if any(f.type == 'string' for f in all_fields(t)):
+            usings.add('System.Text')
     if isinstance(t, Message) and t.constants_only:
         usings = set()
     elif isinstance(t, Message):
@@ -498,6 +504,7 @@ def render(t):
 
 
 def main():
+    check = '--check' in sys.argv[1:]
     tops = parse(open(DEF, encoding='utf-8').read())
     resolve(tops)
     seen = set()
@@ -512,6 +519,8 @@ def main():
         if old != text:
             if old is not None and not old.startswith(MARK):
                 raise SystemExit('refusing to overwrite hand-written ' + path)
+            if check:
+                raise SystemExit('out of date: ' + os.path.relpath(path, ROOT))
             os.makedirs(os.path.dirname(path), exist_ok=True)
             with open(path, 'w', encoding='utf-8') as fh:
                 fh.write(text)
@@ -523,14 +532,17 @@ def main():
                 p = os.path.join(dirpath, fn)
                 if fn.endswith('.cs') and p not in seen:
                     with open(p, encoding='utf-8', errors='replace') as fh:
-                        if fh.readline().rstrip('\n') == MARK:
-                            os.remove(p)
-                            removed += 1
+                        stale = fh.readline().rstrip('\n') == MARK
+                    if stale:
+                        if check:
+                            raise SystemExit('stale: ' + os.path.relpath(p, ROOT))
+                        os.remove(p)
+                        removed += 1
     for base in ('Gen', 'Com'):
         for dirpath, dirs, files in sorted(os.walk(os.path.join(OUT, base)), reverse=True):
             if not os.listdir(dirpath):
                 os.rmdir(dirpath)
-    print('%d types, %d files written, %d stale removed' % (len(tops), written, removed))
+    print('%d types, %d files written, %d stale removed' % (len(tops), written, removed) if not check else '%d types, up to date' % len(tops))
 
 
 if __name__ == '__main__':

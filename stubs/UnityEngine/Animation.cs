@@ -6,8 +6,6 @@ using System.Linq;
 using System.Text;
 
 namespace UnityEngine {
-    public class RuntimeAnimatorController : Object { }
-
     public struct AnimatorStateInfo {
         internal int hash;
         internal float startTime, stateLength;
@@ -25,8 +23,6 @@ namespace UnityEngine {
         private Dictionary<int, object> parameters = new Dictionary<int, object>();
         private AnimatorStateInfo state;
         public float speed { get; set; } = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public bool applyRootMotion { get; set; }
         public bool isInitialized { get { return gameObject != null && gameObject.activeInHierarchy; } }
 
         /// <summary>FNV-1a of the name: stable across runs, the same name always gives the same id.</summary>
@@ -61,13 +57,8 @@ namespace UnityEngine {
         public void Play(int stateNameHash) { Play(stateNameHash, -1, 0f); }
         public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, 0f); }
         public void Play(int stateNameHash, int layer, float normalizedTime) { state = new AnimatorStateInfo { hash = stateNameHash, stateLength = 1f, startTime = Time.time - normalizedTime }; }
-        public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return state; }
-        public void Rebind() { parameters.Clear(); state = new AnimatorStateInfo(); }
-        public void Update(float deltaTime) { }
     }
-
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
 
     public struct Keyframe {
         public float time, value, inTangent, outTangent;
@@ -84,17 +75,6 @@ namespace UnityEngine {
         public Keyframe[] keys { get { return list.ToArray(); } set { list = value.OrderBy(k => k.time).ToList(); } }
         public int length { get { return list.Count; } }
         public Keyframe this[int index] { get { return list[index]; } }
-        public WrapMode preWrapMode { get; set; } = WrapMode.Clamp;
-        public WrapMode postWrapMode { get; set; } = WrapMode.Clamp;
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-        public int AddKey(Keyframe key) { list.Add(key); list = list.OrderBy(k => k.time).ToList(); return list.IndexOf(key); }
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd) {
-            float t = (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0, t), new Keyframe(timeEnd, valueEnd, t, 0));
-        }
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        }
         public float Evaluate(float time) {
             if (list.Count == 0) return 0f;
             if (time <= list[0].time) return list[0].value;
@@ -108,7 +88,7 @@ namespace UnityEngine {
 
     /// <summary>Play/stop state and timing of a particle effect; no particles are simulated.</summary>
     public sealed class ParticleSystem : Component {
-        private bool playing = true, paused;
+        private bool playing = true;
         private float startedAt = Time.time;
         private float durationSeconds = 5f;
         private bool looping = true, emitting = true;
@@ -131,38 +111,28 @@ namespace UnityEngine {
         public float duration { get { return durationSeconds; } }
         public bool loop { get { return looping; } set { looping = value; } }
         public float time { get { return Time.time - startedAt; } }
-        public bool isPlaying { get { return playing && !paused && (looping || Time.time - startedAt < durationSeconds); } }
+        public bool isPlaying { get { return playing && (looping || Time.time - startedAt < durationSeconds); } }
         public bool isStopped { get { return !playing || (!looping && Time.time - startedAt >= durationSeconds); } }
-        public bool isPaused { get { return paused; } }
-        public bool isEmitting { get { return isPlaying && emitting; } }
         public int particleCount { get { return 0; } }
         public void Play() { Play(true); }
         public void Play(bool withChildren) {
             if (!isPlaying) startedAt = Time.time;
-            playing = true; paused = false;
+            playing = true;
             if (withChildren) foreach (ParticleSystem child in Children()) child.Play(false);
         }
         public void Stop() { Stop(true); }
         public void Stop(bool withChildren) { playing = false; if (withChildren) foreach (ParticleSystem child in Children()) child.Stop(false); }
-        public void Pause() { paused = true; }
         public void Clear() { }
         public void Clear(bool withChildren) { }
-        public void Simulate(float t) { }
-        public void Emit(int count) { }
         public bool IsAlive() { return IsAlive(true); }
         public bool IsAlive(bool withChildren) { return !isStopped || (withChildren && Children().Any(c => !c.isStopped)); }
         private IEnumerable<ParticleSystem> Children() { return gameObject.GetComponentsInChildren<ParticleSystem>(true).Where(c => c != this); }
     }
-
-    public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed }
 
     public sealed class AudioClip : Object {
         public float length { get; set; }
         public int samples { get; set; }
         public int channels { get; set; } = 2;
         public int frequency { get; set; } = 44100;
-        public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
-        public bool LoadAudioData() { return true; }
-        public bool UnloadAudioData() { return true; }
     }
 }

@@ -16,7 +16,6 @@ namespace UnityEngine {
         RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt, Menu = 319, Mouse0 = 323, Mouse1, Mouse2
     }
     public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
 
     /// <summary>Input state the host program sets: held keys, one-frame key presses (PressKey) and axes.</summary>
     public static class Input {
@@ -34,9 +33,7 @@ namespace UnityEngine {
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKey(KeyCode key) { return held.Contains(key) || down.Contains(key); }
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
         public static DeviceOrientation deviceOrientation { get; set; } = DeviceOrientation.LandscapeLeft;
-        public static bool multiTouchEnabled { get; set; } = true;
     }
 
     public struct Resolution {
@@ -51,15 +48,9 @@ namespace UnityEngine {
     public static class Screen {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static float dpi { get; set; } = 160f;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool fullScreen { get; set; } = true;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-        public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; fullScreen = fullscreen; }
     }
-
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
 
     /// <summary>Device facts; the unique identifier is made once per data folder and kept there.</summary>
     public static class SystemInfo {
@@ -76,7 +67,6 @@ namespace UnityEngine {
         }
         public static string deviceModel { get; set; } = "Stand-in Device";
         public static string deviceName { get; set; } = Environment.MachineName;
-        public static DeviceType deviceType { get; set; } = DeviceType.Handheld;
         public static string operatingSystem { get; set; } = "Android OS 7.0 / API-24 (" + Environment.OSVersion + ")";
         public static string processorType { get; set; } = System.Runtime.InteropServices.RuntimeInformation.ProcessArchitecture.ToString();
         public static int processorCount { get { return Environment.ProcessorCount; } }

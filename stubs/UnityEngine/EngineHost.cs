@@ -71,7 +71,8 @@ namespace UnityEngine {
 
         /// <summary>Runs frames until the condition holds or the frame budget is spent; true when it held.</summary>
         public static bool RunUntil(Func<bool> condition, int maxFrames = 10000, float deltaTime = 1f / 30f) {
-            for (int i = 0; i < maxFrames; i++) { if (condition()) return true; Tick(deltaTime); }
+            // While downloads are pending each frame also waits a millisecond of real time, so they can finish.
+            for (int i = 0; i < maxFrames; i++) { if (condition()) return true; Tick(deltaTime); if (pending.Count > 0) System.Threading.Thread.Sleep(1); }
             return condition();
         }
     }

@@ -24,6 +24,8 @@ namespace UnityEngine {
         // A prefab template (PrefabFactory) never counts as active: its components wake only in the copies Instantiate makes.
         internal bool isPrefab;
         public bool activeInHierarchy { get { return activeSelfFlag && !isPrefab && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+        // Active ignoring the prefab mark: what component queries on a prefab (GetComponentsInChildren) go by.
+        private bool ActiveSelfChain { get { return activeSelfFlag && (transform.parent == null || transform.parent.gameObject.ActiveSelfChain); } }
         public SceneManagement.Scene scene { get { return new SceneManagement.Scene(sceneHandle); } }
 
         public GameObject() : this("New Game Object") { }
@@ -79,7 +81,7 @@ namespace UnityEngine {
         }
 
         internal IEnumerable<GameObject> Descendants(bool includeInactive) {
-            if (!includeInactive && !activeInHierarchy) yield break;
+            if (!includeInactive && !ActiveSelfChain) yield break;
             yield return this;
             foreach (Transform child in transform.children.ToList())
                 foreach (GameObject g in child.gameObject.Descendants(includeInactive)) yield return g;
@@ -186,7 +188,7 @@ namespace UnityEngine {
             if (t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
             if (t.IsArray) return Serializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
-            return t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(System.Collections.IDictionary).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t);
+            return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(System.Collections.IDictionary).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t);
         }
 
         private static object CopyValue(object v, int depth) {
@@ -203,11 +205,10 @@ namespace UnityEngine {
                 foreach (object item in (System.Collections.IList)v) r.Add(CopyValue(item, depth + 1));
                 return r;
             }
-            if (!t.IsSerializable || !t.IsValueType && t.GetConstructor(Type.EmptyTypes) == null) return v;
+            if (!t.IsDefined(typeof(SerializableAttribute), false) || !t.IsValueType && t.GetConstructor(Type.EmptyTypes) == null) return v;
             // Unity copies an event's persistent calls only; listeners added at run time stay with the original.
             for (Type b = t; b != null; b = b.BaseType) if (b.FullName == "UnityEngine.Events.UnityEventBase") return Activator.CreateInstance(t);
-            object copy = t.IsValueType ? v : Activator.CreateInstance(t);
-            if (t.IsValueType) copy = System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(v);
+            object copy = t.IsValueType ? System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(v) : Activator.CreateInstance(t);
             for (Type c = t; c != null && c != typeof(object) && c != typeof(ValueType); c = c.BaseType)
                 foreach (FieldInfo f in c.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (t.IsValueType || AssetLoader.IsSerialized(f) && Serializable(f.FieldType)) f.SetValue(copy, CopyValue(f.GetValue(v), depth + 1));

@@ -20,7 +20,6 @@ namespace UnityEngine {
         public float distance { get; set; }
         public Collider collider { get; set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.GetComponent<Rigidbody>() : null; } }
     }
 
     public struct Plane {
@@ -32,7 +31,6 @@ namespace UnityEngine {
         public float distance { get; set; }
         public float GetDistanceToPoint(Vector3 point) { return Vector3.Dot(n, point) + distance; }
         public bool GetSide(Vector3 point) { return GetDistanceToPoint(point) > 0f; }
-        public Vector3 ClosestPointOnPlane(Vector3 point) { return point - n * GetDistanceToPoint(point); }
         /// <summary>Distance along the ray to the plane; false (enter 0) when parallel, false with a negative enter when behind.</summary>
         public bool Raycast(Ray ray, out float enter) {
             float a = Vector3.Dot(ray.direction, n), num = -Vector3.Dot(ray.origin, n) - distance;
@@ -64,7 +62,6 @@ namespace UnityEngine {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
             hitInfo = new RaycastHit();
             Bounds b = bounds;
@@ -72,7 +69,6 @@ namespace UnityEngine {
             hitInfo = new RaycastHit { point = ray.GetPoint(d), distance = d, normal = -ray.direction, collider = this };
             return true;
         }
-        public Vector3 ClosestPoint(Vector3 position) { Bounds b = bounds; return Vector3.Max(b.min, Vector3.Min(b.max, position)); }
         private static bool IntersectRay(Bounds b, Ray r, out float distance) {
             float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
             for (int i = 0; i < 3; i++) {
@@ -91,25 +87,10 @@ namespace UnityEngine {
         public Vector3 size { get; set; } = Vector3.one;
         public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale)); } }
     }
-    public class SphereCollider : Collider {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), transform.lossyScale * (2 * radius)); } }
-    }
-
-    public class Rigidbody : Component {
-        public Vector3 velocity { get; set; }
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-        public float mass { get; set; } = 1f;
-    }
-
-    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 
     /// <summary>Raycasts test the rays against the box bounds of the enabled colliders in the scene (no physics simulation).</summary>
     public static class Physics {
         public const int DefaultRaycastLayers = -5;
-        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) {
             List<RaycastHit> hits = new List<RaycastHit>();
             foreach (Collider c in Object.FindObjectsOfType<Collider>())

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Time, Debug, Application, PlayerPrefs, Resources, ScriptableObject and the
+// Stand-in for the Unity engine (UnityEngine): Time, Debug, Application, PlayerPrefs, ScriptableObject, TextAsset and the
 // serialization/editor attributes. Plain behaviour: logs go to the console, prefs to a JSON file in the data folder.
 using System;
 using System.Collections.Generic;
@@ -134,6 +134,7 @@ namespace UnityEngine {
         public TextAsset(byte[] bytes) { this.bytes = bytes; text = System.Text.Encoding.UTF8.GetString(bytes); }
         public string text { get; private set; } = "";
         public byte[] bytes { get; private set; } = new byte[0];
+        public override string ToString() { return text; }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

@@ -28,12 +28,10 @@ namespace UnityEngine {
         public string url { get; private set; }
         public bool isDone { get; private set; }
         public string error { get; private set; }
-        public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
         public byte[] bytes { get { return data ?? new byte[0]; } }
         public int bytesDownloaded { get { return isDone ? bytes.Length : 0; } }
         public string text { get { return isDone ? new StreamReader(new MemoryStream(bytes), Encoding.UTF8, true).ReadToEnd() : ""; } }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public float uploadProgress { get { return isDone ? 1f : 0f; } }
         public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
         /// <summary>The downloaded bytes as a bundle (a ZIP archive); null if they are not one.</summary>
         public AssetBundle assetBundle { get { if (bundle == null && isDone && error == null) bundle = AssetBundle.LoadFromMemory(bytes); return bundle; } }
@@ -58,14 +56,14 @@ namespace UnityEngine {
             Uri uri;
             if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || (uri.Scheme != "http" && uri.Scheme != "https")) { error = "Malformed URL: " + url; FinishLater(); return; }
             if (!uri.IsLoopback) { error = "Cannot resolve destination host"; FinishLater(); return; }
-            Task<(byte[], int, string, Dictionary<string, string>)> task = Send(uri, postData, headers);
+            Task<(byte[], int, string)> task = Send(uri, postData, headers);
             EngineHost.Poll(() => {
                 if (disposed) return true;
                 if (!task.IsCompleted) return false;
                 if (task.IsFaulted || task.IsCanceled) error = task.Exception?.GetBaseException().Message ?? "Request timeout";
                 else {
-                    (byte[] body, int status, string reason, Dictionary<string, string> received) = task.Result;
-                    data = body; responseHeaders = received;
+                    (byte[] body, int status, string reason) = task.Result;
+                    data = body;
                     if (status >= 400) error = status + " " + reason;
                     else if (cached != null) File.WriteAllBytes(cached, data);
                 }
@@ -83,7 +81,7 @@ namespace UnityEngine {
             return url.Contains("://") ? null : url;
         }
 
-        private static async Task<(byte[], int, string, Dictionary<string, string>)> Send(Uri uri, byte[] postData, Dictionary<string, string> headers) {
+        private static async Task<(byte[], int, string)> Send(Uri uri, byte[] postData, Dictionary<string, string> headers) {
             using (HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, uri)) {
                 if (postData != null) request.Content = new ByteArrayContent(postData);
                 if (headers != null)
@@ -91,9 +89,7 @@ namespace UnityEngine {
                         if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value) && request.Content != null) request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
                 using (HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false)) {
                     byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                    Dictionary<string, string> received = response.Headers.Concat(response.Content.Headers).ToDictionary(h => h.Key.ToUpperInvariant(), h => string.Join(", ", h.Value));
-                    received["STATUS"] = "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase;
-                    return (body, (int)response.StatusCode, response.ReasonPhrase, received);
+                    return (body, (int)response.StatusCode, response.ReasonPhrase);
                 }
             }
         }
@@ -102,7 +98,6 @@ namespace UnityEngine {
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, null, null, version); }
         public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return LoadFromCacheOrDownload(url, version); }
         public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
-        public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
 
         /// <summary>Aborts a request still running; it then counts as done, with an error.</summary>
         public void Dispose() {

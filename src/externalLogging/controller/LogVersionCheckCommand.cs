@@ -10,7 +10,7 @@ using com.elroria.externalLogging.controller.services;
 using com.elroria.externalLogging.vos;
 using com.elroria.gameEntity.model;
 using com.elroria.ggLog;
-using Gen.Com.Elroria.Rts.Commands.Data.DataStatusCodeNetwork;
+using static Gen.Com.Elroria.Rts.Commands.Data.DataStatusCodeNetwork;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses;
 using com.elroria.network.model;
 using System;

@@ -1,5 +1,3 @@
-using com.elroria.framework.utils;
-
 namespace com.elroria.actionRTS.assetbundle.enums
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using com.elroria.actionRTS.assetbundle.enums;
-using com.elroria.framework.assetbundle.services;
 using UnityEngine;
 
 namespace com.elroria.actionRTS.assetbundle.services

@@ -15,5 +15,11 @@ namespace com.elroria.actionRTS.commons
         public virtual void Update() { }
 
         public virtual void OnDestroy() { }
+
+        /// <summary>The component of this object; a missing one is logged.</summary>
+        public T GetSafeComponent<T>() where T : Component
+        {
+            return gameObject.GetSafeComponent<T>();
+        }
     }
 }

@@ -4,7 +4,7 @@ using com.elroria.actionRTS.contexts.main.startup.commands;
 using com.elroria.actionRTS.contexts.main.startup.commands.core;
 using strange.extensions.context.api;
 using com.elroria.actionRTS.contexts.main.config;
-using Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;
+using static Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;
 using com.elroria.actionRTS.contexts.main.controller.commands.network;
 using com.elroria.dallaBex;
 using com.elroria.assetbundle.locale.controller;
@@ -15,7 +15,7 @@ using com.elroria.assetbundle.fileLoading.controller;
 using com.elroria.actionRTS.input;
 using com.elroria.assetbundle.fileLoading.model.assetBundles;
 using com.elroria.actionRTS.audio;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using strange.extensions.command.api;
 using com.elroria.externalLogging.config;
 using com.elroria.actionRTS.ui.config;
@@ -199,7 +199,7 @@ namespace com.elroria.actionRTS.contexts.main
 
 			// static data inits
 			sequence.To<UtilsInitCommand>();
-			sequence.To<CyleNorInitCommand>();
+			sequence.To<GGLogInitCommand>();
 			sequence.To<AudioInitCommand>();
 
 			// Localization and item XML loading come after the audio and utility setup and before

@@ -1,5 +1,4 @@
 using strange.extensions.signal.impl;
-using com.elroria.cyleNor;
 
 namespace com.elroria.actionRTS.localization.signals 
 {

@@ -1,6 +1,5 @@
 using System;
 using Core.Localization;
-using com.elroria.cyleNor;
 
 namespace com.elroria.actionRTS.localization.utils
 {

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using com.elroria.assetbundle.fileLoading.delegates;
 using com.elroria.assetbundle.fileLoading.enums;
-using com.elroria.assetbundle.fileLoading.exceptions;
 using com.elroria.assetbundle.fileLoading.model;
 using com.elroria.assetbundle.fileLoading.vo;
 using com.elroria.assetbundle.fileLoading.vo.assetVersionJson;

@@ -7,7 +7,7 @@ using com.elroria.assetbundle.locale.model;
 using com.elroria.environment.environments;
 using com.elroria.environment.environments.enums;
 using com.elroria.environment.path.model;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using Newtonsoft.Json.Linq;
 using strange.extensions.injector.api;
 using UnityEngine;
@@ -58,7 +58,7 @@ namespace com.elroria.assetbundle.fileLoading.factories
             JObject externalFileJObject = assetVersionJObject[JsonKeyExternalFiles].Value<JObject>();
             if (externalFileJObject == null)
             {
-                CyleNor.Log(LogType.Exception, ("Key 'ExternalFile' could not be found in asset versions file"), LogMessageType.FileLoading);
+                GGLog.Log(LogType.Exception, ("Key 'ExternalFile' could not be found in asset versions file"), LogMessageType.FileLoading);
                 throw new Exception("Key 'ExternalFile' could not be found in asset versions file");
             }
 
@@ -71,7 +71,7 @@ namespace com.elroria.assetbundle.fileLoading.factories
 
                 if (string.IsNullOrEmpty(filePath))
                 {
-                    CyleNor.Log(LogType.Exception, ("'Path'-key has not been found for 'ExternalFile'-entry '" + shortFileName + "' in asset version file"), LogMessageType.FileLoading);
+                    GGLog.Log(LogType.Exception, ("'Path'-key has not been found for 'ExternalFile'-entry '" + shortFileName + "' in asset version file"), LogMessageType.FileLoading);
                     throw new Exception("'Path'-key has not been found for 'ExternalFile'-entry '" + shortFileName + "' in asset version file");
                 }
 
@@ -177,7 +177,7 @@ namespace com.elroria.assetbundle.fileLoading.factories
             }
             catch (Exception ex)
             {
-                CyleNor.Log(LogType.Exception, ("Failed to parse asset files version file: " + ex), LogMessageType.FileLoading);
+                GGLog.Log(LogType.Exception, ("Failed to parse asset files version file: " + ex), LogMessageType.FileLoading);
                 throw new Exception("Failed to parse asset files version file: " + ex);
             }
 

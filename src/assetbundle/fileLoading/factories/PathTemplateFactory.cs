@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using com.elroria.assetbundle.fileLoading.vo;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 
@@ -48,7 +48,7 @@ namespace com.elroria.assetbundle.fileLoading.factories
                 }
                 else
                 {
-                    CyleNor.Log(LogType.Warning, ("key or value is missing for path template (" + pathTemplateVO.Key + " = " + pathTemplateVO.Path + ")"),
+                    GGLog.Log(LogType.Warning, ("key or value is missing for path template (" + pathTemplateVO.Key + " = " + pathTemplateVO.Path + ")"),
                         LogMessageType.FileLoading);
                 }
             }

@@ -9,7 +9,7 @@ using com.elroria.assetbundle.utils.json;
 using com.elroria.environment.environments;
 using com.elroria.environment.path.data;
 using com.elroria.environment.path.model;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using strange.extensions.injector.api;
 using UnityEngine;
 
@@ -99,7 +99,7 @@ namespace com.elroria.assetbundle.fileLoading.model
             }
             catch (Exception e)
             {
-                CyleNor.LogWarning("Failed to parse local version file - all files will be downloaded again. Exception:  " + e + string.Empty, LogMessageType.FileLoading);
+                GGLog.LogWarning("Failed to parse local version file - all files will be downloaded again. Exception:  " + e + string.Empty, LogMessageType.FileLoading);
             }
 
             if (locallyCachedVersions == null)
@@ -115,7 +115,7 @@ namespace com.elroria.assetbundle.fileLoading.model
         {
             if (!IsInitialized)
             {
-                CyleNor.LogWarning((typeof(FileDataModel).Name + " not initialized, can't load '" + fileName + "'!"),
+                GGLog.LogWarning((typeof(FileDataModel).Name + " not initialized, can't load '" + fileName + "'!"),
                     LogMessageType.FileLoading);
                 return string.Empty;
             }
@@ -131,7 +131,7 @@ namespace com.elroria.assetbundle.fileLoading.model
                 shortFileName = fileName.Replace(shortFileName, string.Empty);
                 return (shortFileName != fileName) ? (versionedFile.Path + shortFileName) : versionedFile.Path;
             }
-            CyleNor.LogWarning("No path defined for file '" + fileName + "' couldn't load!", LogMessageType.FileLoading);
+            GGLog.LogWarning("No path defined for file '" + fileName + "' couldn't load!", LogMessageType.FileLoading);
             return string.Empty;
         }
 
@@ -221,7 +221,7 @@ namespace com.elroria.assetbundle.fileLoading.model
                         }
                         catch (Exception exception)
                         {
-                            CyleNor.LogWarning("Failed to remove old cache file '" + localFilePath + "': " + exception.Message, LogMessageType.FileLoading);
+                            GGLog.LogWarning("Failed to remove old cache file '" + localFilePath + "': " + exception.Message, LogMessageType.FileLoading);
                         }
                     }
                 }
@@ -350,7 +350,7 @@ namespace com.elroria.assetbundle.fileLoading.model
 
             if (string.IsNullOrEmpty(path))
             {
-                CyleNor.LogWarning("Failed to cache local file, beacuse filename \" " + fileName + " \" does not exists in version files", LogMessageType.FileLoading);
+                GGLog.LogWarning("Failed to cache local file, beacuse filename \" " + fileName + " \" does not exists in version files", LogMessageType.FileLoading);
                 return false;
             }
 
@@ -367,7 +367,7 @@ namespace com.elroria.assetbundle.fileLoading.model
                 }
                 catch (Exception exception)
                 {
-                    CyleNor.LogError("Failed to create directory for: " + dirPath + " - " + exception.Message + " - " + exception.StackTrace, LogMessageType.FileLoading);
+                    GGLog.LogError("Failed to create directory for: " + dirPath + " - " + exception.Message + " - " + exception.StackTrace, LogMessageType.FileLoading);
                 }
             }
 
@@ -377,7 +377,7 @@ namespace com.elroria.assetbundle.fileLoading.model
             }
             catch (Exception exception)
             {
-                CyleNor.LogWarning("Failed to cache local file: " + filePath + " - " + exception.Message, LogMessageType.FileLoading);
+                GGLog.LogWarning("Failed to cache local file: " + filePath + " - " + exception.Message, LogMessageType.FileLoading);
                 return false;
             }
 

@@ -6,10 +6,15 @@ namespace com.elroria.assetbundle.fileLoading.vo {
     /// puts the most urgent first.
     /// </summary>
     public class FileRequestVO : System.IComparable<FileRequestVO> {
+        /// <summary>
+        /// A request by path pattern: FileRequestCommand expands the pattern instead of looking
+        /// the file up by name.
+        /// </summary>
         public FileRequestVO(string path, FileDownloadPriority priority) {
             Path = path;
             Priority = priority;
             FileName = string.Empty;
+            FileID = ExternalFileID.Services;
         }
 
         public FileRequestVO(ExternalFileID fileId, bool cache, FileDownloadPriority priority)

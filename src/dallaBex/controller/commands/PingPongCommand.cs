@@ -1,6 +1,5 @@
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
 using Gen.Com.Elroria.Rts.Commands.Data;
-using Gen.Com.Elroria.Rts.Commands.Messages.Requests;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses;
 using strange.extensions.command.impl;
 using com.elroria.network.enums;

@@ -1,3 +1,4 @@
+using com.elroria.assetbundle.environment.model;
 using com.elroria.assetbundle.utils.helpers;
 
 namespace com.elroria.environment.path.patterns {
@@ -67,9 +68,11 @@ namespace com.elroria.environment.path.patterns {
 		
 		/// <summary>
 		/// This default is read inside subclass constructors, which run after field initialisers,
-		/// so changing it later does not update paths already combined from it.
+		/// so changing it later does not update paths already combined from it. It is the file
+		/// server set by FileServerSettings (GAME_FILE_SERVER) in place of the game's CDN
+		/// "{Protocol}{CdnSubDomain}.{Domain}".
 		/// </summary>
-		private string fileServerPath = "{Protocol}{CdnSubDomain}.{Domain}";
+		private string fileServerPath = FileServerSettings.Root;
 		/// <summary>
 		/// Gets the configuration file server path.
 		/// </summary>

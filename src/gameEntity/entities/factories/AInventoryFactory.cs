@@ -3,6 +3,7 @@ using com.elroria.gameEntity.model;
 using com.elroria.gameEntity.model.items;
 using com.elroria.gameEntity.model.items.components;
 using com.elroria.gameEntity.vos.balancing.entities;
+using com.elroria.gameEntity.vos.balancing.items;
 using com.elroria.gameEntity.helpers;
 
 namespace com.elroria.gameEntity.entities.factories

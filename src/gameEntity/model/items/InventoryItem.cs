@@ -1,3 +1,4 @@
+using System;
 using com.elroria.gameEntity.vos.balancing.items;
 
 namespace com.elroria.gameEntity.model.items
@@ -11,6 +12,10 @@ namespace com.elroria.gameEntity.model.items
     {
         public InventoryItem(IItemNodeVO itemNodeVO)
         {
+            if (itemNodeVO == null)
+            {
+                throw new ArgumentNullException("itemNodeVO", "The item is not in the balancing data");
+            }
             ItemNodeVO = itemNodeVO;
             Id = itemNodeVO.Id;
             Name = itemNodeVO.Name;

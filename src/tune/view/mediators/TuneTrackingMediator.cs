@@ -20,7 +20,7 @@ namespace com.elroria.tune.view.mediators {
 			// left unusable.
 			if( name != GameObjectName )
 			{
-				cyleNor.CyleNor.LogWarning("Tune: Name of the Tune MAT game object must be 'TuneListener' but it currently is '" + name + "'", cyleNor.LogMessageType.Tracking);
+				ggLog.GGLog.LogWarning("Tune: Name of the Tune MAT game object must be 'TuneListener' but it currently is '" + name + "'", ggLog.LogMessageType.Tracking);
 				name = GameObjectName;
 			}
 		}
@@ -50,7 +50,7 @@ namespace com.elroria.tune.view.mediators {
 			// Set first, so later resumes measure again only after one explicit measurement.
 			isInitialized = true;
 			Tune.MeasureSession();
-			cyleNor.CyleNor.Log("Tune: Measuring session", cyleNor.LogMessageType.Tracking);
+			ggLog.GGLog.Log("Tune: Measuring session", ggLog.LogMessageType.Tracking);
 		}
 
 		private void OnApplicationPause( bool isPaused )

@@ -1,7 +1,6 @@
 using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.balancing.gen.vos;
 using com.elroria.actionRTS.commons.model;
-using com.elroria.actionRTS.commons.service;
 using com.elroria.actionRTS.commons.services;
 using com.elroria.actionRTS.commons.ui.view.mediators.vo;
 using com.elroria.actionRTS.contexts.main.controller.services;

@@ -1,6 +1,7 @@
 namespace com.elroria.actionRTS.contexts.main.config
 {
     using com.elroria.actionRTS.contexts.main.controller.commands;
+    using com.elroria.actionRTS.contexts.main.notifications.controller.commands;
     using com.elroria.actionRTS.contexts.main.notifications.controller.signals;
     using com.elroria.actionRTS.strangeioc;
     using strange.extensions.command.api;

@@ -2,6 +2,7 @@ using com.elroria.actionRTS.contexts.main.vos;
 using System;
 using System.Collections;
 using Core.Payment;
+using com.elroria.actionRTS.payment.vos;
 
 namespace com.elroria.actionRTS.contexts.main.utils
 {

@@ -2,7 +2,7 @@ using com.elroria.actionRTS.contexts.main.signals;
 using com.elroria.actionRTS.contexts.main.services;
 using com.elroria.assetbundle.locale.model;
 using com.elroria.assetbundle.assetprovider;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using UnityEngine;
 using strange.extensions.command.impl;
 
@@ -53,11 +53,11 @@ namespace com.elroria.actionRTS.localization.controller.commands
                 {
                     if (languageData == null)
                     {
-                        CyleNor.LogWarning("Could not load language: " + NewLanguage + ".bytes", LogMessageType.Localization);
+                        GGLog.LogWarning("Could not load language: " + NewLanguage + ".bytes", LogMessageType.Localization);
                         return;
                     }
 
-                    CyleNor.Log("Switching language to: " + NewLanguage, LogMessageType.Localization);
+                    GGLog.Log("Switching language to: " + NewLanguage, LogMessageType.Localization);
                     UserPrefsService.Language = NewLanguage;
                     // The id must have the form language_country, as in "de_DE" giving "de" and
                     // "DE". An id without an underscore makes splitLanguage[1] throw inside the

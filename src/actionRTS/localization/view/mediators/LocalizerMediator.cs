@@ -1,5 +1,4 @@
 using com.elroria.actionRTS.localization.view.views;
-using com.elroria.cyleNor;
 using strange.extensions.mediation.impl;
 
 namespace com.elroria.actionRTS.localization.view.mediators

@@ -1,6 +1,6 @@
 using com.elroria.assetbundle.assetprovider;
 using com.elroria.assetbundle.fileLoading.model.assetBundles;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using strange.extensions.command.impl;
 
 namespace com.elroria.assetbundle.fileLoading.controller.assetbundles
@@ -29,7 +29,7 @@ namespace com.elroria.assetbundle.fileLoading.controller.assetbundles
                 // command alive until Release runs inside it.
                 this.AssetBundleModel.GetAssetFromAssetBundle<AssetVariationConfiguration>("AssetVariationConfiguration", delegate (AssetVariationConfiguration variationConfigs)
                 {
-                    CyleNor.Log("InitAssetProviderCommand, Load 'AssetVariationConfiguration' AssetBundle.", LogMessageType.FileLoading);
+                    GGLog.Log("InitAssetProviderCommand, Load 'AssetVariationConfiguration' AssetBundle.", LogMessageType.FileLoading);
 
                     this.AssetBundleModel.InitializeAssetProvider(variationConfigs);
 
@@ -39,7 +39,7 @@ namespace com.elroria.assetbundle.fileLoading.controller.assetbundles
             }
             else
             {
-                CyleNor.LogWarning("InitAssetProviderCommand, 'AssetVariationConfiguration' is not available.", LogMessageType.FileLoading);
+                GGLog.LogWarning("InitAssetProviderCommand, 'AssetVariationConfiguration' is not available.", LogMessageType.FileLoading);
 
                 this.AssetBundleModel.InitializeAssetProvider(null);
 

@@ -1,4 +1,4 @@
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using com.elroria.network.worldassignment.view.views;
 using com.elroria.network.worldassignment.vos;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using com.elroria.network.worldassignment.utils;
 using com.elroria.network.worldassignment.vos;
 using System.Collections;
@@ -113,7 +113,7 @@ namespace com.elroria.network.worldassignment.view.views
 			//Request aborted
 			if(wwwIsDisposed)
 			{
-				CyleNor.Log("WWW request was disposed after: " + requestDuration + " seconds (exceeded timeout: " + timeoutInSeconds + ")", LogMessageType.Network);
+				GGLog.Log("WWW request was disposed after: " + requestDuration + " seconds (exceeded timeout: " + timeoutInSeconds + ")", LogMessageType.Network);
 				RetryRequest();
 			}
 			else

@@ -22,85 +22,43 @@ namespace Gen.Com.Elroria.Rts.Mailbox
             RewardedItems = new List<DataCfgRewardNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static DataIBattleLogViewNetwork Deserialize(Stream stream)
-        {
-            var instance = new DataIBattleLogViewNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static DataIBattleLogViewNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new DataIBattleLogViewNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static DataIBattleLogViewNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new DataIBattleLogViewNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static DataIBattleLogViewNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new DataIBattleLogViewNetwork());
-        }
+        public static DataIBattleLogViewNetwork Deserialize(Stream stream) => Deserialize(stream, new DataIBattleLogViewNetwork());
+        public static DataIBattleLogViewNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new DataIBattleLogViewNetwork());
+        public static DataIBattleLogViewNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new DataIBattleLogViewNetwork());
+        public static DataIBattleLogViewNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new DataIBattleLogViewNetwork());
 
         public static DataIBattleLogViewNetwork Deserialize(byte[] buffer, DataIBattleLogViewNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static DataIBattleLogViewNetwork Deserialize(Stream stream, DataIBattleLogViewNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static DataIBattleLogViewNetwork DeserializeLengthDelimited(Stream stream, DataIBattleLogViewNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static DataIBattleLogViewNetwork DeserializeLengthDelimited(Stream stream, DataIBattleLogViewNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static DataIBattleLogViewNetwork DeserializeLength(Stream stream, int length, DataIBattleLogViewNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 

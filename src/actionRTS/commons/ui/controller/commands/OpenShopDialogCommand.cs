@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.balancing.gen.vos;
-using com.elroria.actionRTS.commons.application;
 using com.elroria.actionRTS.commons.ui.utils;
 using com.elroria.actionRTS.commons.ui.utils.enums;
 using com.elroria.actionRTS.commons.ui.vos;

@@ -1,6 +1,6 @@
 using com.elroria.actionRTS.commons.services;
 using com.elroria.actionRTS.commons.ui.vos;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using strange.extensions.command.impl;
 using strange.extensions.injector;
 
@@ -29,7 +29,7 @@ namespace com.elroria.actionRTS.commons.ui.controller.commands
 			}
 			else
 			{
-				CyleNor.LogError("[ShowFloatingNumberComand] Invalid Floating Number. VO Cannot be NULL.", LogMessageType.GameLogic);
+				GGLog.LogError("[ShowFloatingNumberComand] Invalid Floating Number. VO Cannot be NULL.", LogMessageType.GameLogic);
 			}
 		}
 	}

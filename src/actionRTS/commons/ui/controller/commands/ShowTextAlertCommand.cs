@@ -4,7 +4,7 @@ using com.elroria.actionRTS.ui;
 using com.elroria.actionRTS.ui.enums;
 using com.elroria.actionRTS.ui.signals;
 using com.elroria.actionRTS.ui.vos;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using strange.extensions.command.impl;
 using strange.extensions.injector;
 
@@ -38,7 +38,7 @@ namespace com.elroria.actionRTS.commons.ui.controller.commands
 			}
 			else
 			{
-				CyleNor.LogWarning("Alert Message is Empty, Ignoring!", LogMessageType.UserInterface);
+				GGLog.LogWarning("Alert Message is Empty, Ignoring!", LogMessageType.UserInterface);
 			}
 		} 
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.elroria.actionRTS.commons.ui.view.mediators.framework;
 using com.elroria.actionRTS.commons.ui.view.views;
 using UnityEngine.UI;
 using com.elroria.actionRTS.commons.ui.vos;
@@ -44,7 +43,7 @@ namespace com.elroria.actionRTS.commons.ui.view.mediators
             View.ShowHelpPage(newPageId);
 
             //tracking
-            if (_helpTrigger != HelpDialogView.HelpTrigger.Other)
+            if (_helpTrigger != HelpDialogView.HelpTrigger.Undefined)
             {
                 // Enum.GetName returns null when the page id has no matching HelpDialogContent
                 // member.

@@ -10,7 +10,6 @@ using com.elroria.actionRTS.audio;
 using com.elroria.actionRTS.commons.ui.signals;
 using com.elroria.actionRTS.commons.ui.signals.vo;
 using com.elroria.actionRTS.commons.ui.utils.enums;
-using com.elroria.actionRTS.commons.ui.view.constants;
 using com.elroria.actionRTS.commons.ui.view.views;
 using com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.actionRTS.constants;

@@ -1,4 +1,3 @@
-using com.elroria.actionRTS.commons.ui.view.constants;
 using com.elroria.actionRTS.commons.ui.view.views;
 using com.elroria.actionRTS.commons.ui.view.views.vos;
 using com.elroria.actionRTS.contexts.main.controller.signals;

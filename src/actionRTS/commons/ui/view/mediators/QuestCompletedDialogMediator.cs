@@ -1,10 +1,10 @@
-using com.elroria.actionRTS.commons.ui.view.constants;
 using com.elroria.actionRTS.commons.ui.view.views;
 using com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.actionRTS.contexts.main.controller.utils;
 using com.elroria.actionRTS.contexts.main.view.signals.server;
 using com.elroria.actionRTS.contexts.main.vos;
 using com.elroria.actionRTS.ui;
+using com.elroria.actionRTS.ui.enums;
 using com.elroria.actionRTS.ui.signals;
 using com.elroria.actionRTS.ui.view.mediators;
 using com.elroria.actionRTS.ui.vos;

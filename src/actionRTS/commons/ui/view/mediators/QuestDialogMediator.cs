@@ -1,5 +1,4 @@
 using com.elroria.actionRTS.commons.ui.signals;
-using com.elroria.actionRTS.commons.ui.view.constants;
 using com.elroria.actionRTS.commons.ui.view.views;
 using com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.actionRTS.contexts.main.controller.signals.vo;

@@ -1,4 +1,3 @@
-using com.elroria.actionRTS.commons.ui.view.constants;
 using com.elroria.actionRTS.commons.ui.view.views;
 using com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.actionRTS.ui.view.mediators;

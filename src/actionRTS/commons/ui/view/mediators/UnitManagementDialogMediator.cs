@@ -14,6 +14,7 @@ using com.elroria.actionRTS.contexts.main.utils.tracking.constants;
 using com.elroria.actionRTS.contexts.main.vos;
 using com.elroria.actionRTS.localization.vos;
 using com.elroria.actionRTS.ui;
+using com.elroria.actionRTS.ui.enums;
 using com.elroria.actionRTS.ui.view.mediators;
 using com.elroria.actionRTS.ui.vos;
 using com.elroria.network.enums;

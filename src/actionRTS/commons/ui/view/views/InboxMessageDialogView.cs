@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using com.elroria.actionRTS.collections;
 using com.elroria.actionRTS.commons.collections;
-using com.elroria.actionRTS.commons.context.model.vo;
 using com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
 using com.elroria.actionRTS.contexts.main.commands.vo;

@@ -1,6 +1,5 @@
 using System;
 using com.elroria.actionRTS.balancing.gen.enums;
-using com.elroria.actionRTS.commons.ui.impl;
 using com.elroria.actionRTS.commons.ui.view.views.vos;
 using com.elroria.actionRTS.configurations;
 using com.elroria.actionRTS.contexts.gameplay.enums;

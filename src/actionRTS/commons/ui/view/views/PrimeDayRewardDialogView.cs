@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.Source.com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.actionRTS.commons.collections;
-using com.elroria.actionRTS.commons.ui.impl;
 using com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.actionRTS.configurations;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;

@@ -1,3 +1,4 @@
+using com.elroria.actionRTS.commons.ui.utils.enums;
 using com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.actionRTS.configurations;
 using com.elroria.actionRTS.ui.view.views;
@@ -92,7 +93,7 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 		private void ShowSelectedTab (ShopDialogPropertiesVO shopDialogProperties)
 		{
 			string tabId = TAB_ID_GOLD;
-			if (shopDialogProperties.ShopType == ShopType.ItemShop)
+			if (shopDialogProperties.ShopType == ShopTypeEnum.ItemShop)
 			{
 				tabId = TAB_ID_ITEM;
 			}

@@ -1,4 +1,3 @@
-using com.elroria.actionRTS.commons.ui.vos.shop;
 using com.elroria.actionRTS.localization.view.views;
 using com.elroria.actionRTS.ui.view.mediators;
 using com.elroria.actionRTS.ui.view.views;

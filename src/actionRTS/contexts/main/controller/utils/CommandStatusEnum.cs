@@ -51,6 +51,8 @@ namespace com.elroria.actionRTS.contexts.main.controller.utils {
         RankTooHigh,
         RankTooLow,
         InvalidAlliance,
-        NoResourceProductionBuildingsLeft
+        NoResourceProductionBuildingsLeft,
+        CanOnlyHaveOneGeneral,
+        NoRankAvailable
     }
 }

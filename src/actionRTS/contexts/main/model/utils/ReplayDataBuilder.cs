@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses;
-using Gen.Com.Elroria.Rts.Commands.Data.DataBattleStatusCodeNetwork;
+using static Gen.Com.Elroria.Rts.Commands.Data.DataBattleStatusCodeNetwork;
 
 using com.elroria.actionRTS.contexts.gameplay.model.map.commons;
 using com.elroria.actionRTS.contexts.main.model.localData;

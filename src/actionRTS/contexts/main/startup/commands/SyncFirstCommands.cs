@@ -21,7 +21,6 @@ using Gen.Com.Elroria.Rts.Commands.Messages.Responses;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Base;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Defense;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Quest;
-using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Sagamap;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Unit;
 using Gen.Com.Elroria.Rts.Commands.Requests;
 using Gen.Com.Elroria.Rts.Commands.Requests.Base;

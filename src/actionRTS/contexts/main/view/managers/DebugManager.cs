@@ -76,7 +76,6 @@ using Core.Tracking;
 using Extensions.External.DallaBex.content.signals;
 using Extensions.External.DallaBex.messageHandling.signals;
 using Gen.Com.Elroria.Rts.Commands.Data;
-using Gen.Com.Elroria.Rts.Commands.Messages.Requests.Cheats;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses;
 using Gen.Com.Elroria.Rts.Commands.Responses.Ingameevents;
 using Gen.Com.Elroria.Rts.Commands.Responses.Ingameevents.Pointevent;

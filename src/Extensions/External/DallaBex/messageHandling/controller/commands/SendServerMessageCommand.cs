@@ -1,6 +1,5 @@
 using System;
 using Core;
-using Gen.Com.Elroria.Rts.Commands.Messages.Requests;
 using LitJson;
 using com.elroria.actionRTS.dao;
 using SilentOrbit.ProtocolBuffers;

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using SilentOrbit.ProtocolBuffers;
 
 namespace Gen.Com.Elroria.Rts.Commands.Data
@@ -22,85 +21,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Data
             MovePath = new List<DataIntegerTupleNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static DataBattleUserActionNetwork Deserialize(Stream stream)
-        {
-            var instance = new DataBattleUserActionNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static DataBattleUserActionNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new DataBattleUserActionNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static DataBattleUserActionNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new DataBattleUserActionNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static DataBattleUserActionNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new DataBattleUserActionNetwork());
-        }
+        public static DataBattleUserActionNetwork Deserialize(Stream stream) => Deserialize(stream, new DataBattleUserActionNetwork());
+        public static DataBattleUserActionNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new DataBattleUserActionNetwork());
+        public static DataBattleUserActionNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new DataBattleUserActionNetwork());
+        public static DataBattleUserActionNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new DataBattleUserActionNetwork());
 
         public static DataBattleUserActionNetwork Deserialize(byte[] buffer, DataBattleUserActionNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static DataBattleUserActionNetwork Deserialize(Stream stream, DataBattleUserActionNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static DataBattleUserActionNetwork DeserializeLengthDelimited(Stream stream, DataBattleUserActionNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static DataBattleUserActionNetwork DeserializeLengthDelimited(Stream stream, DataBattleUserActionNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static DataBattleUserActionNetwork DeserializeLength(Stream stream, int length, DataBattleUserActionNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -111,10 +68,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Data
             switch (keyByte)
             {
                 case 10:
-                    if (instance.ActionType == null)
-                        instance.ActionType = DataBattleActionTypeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataBattleActionTypeNetwork.DeserializeLengthDelimited(stream, instance.ActionType);
+                    instance.ActionType = DataBattleActionTypeNetwork.DeserializeLengthDelimited(stream, instance.ActionType ?? new DataBattleActionTypeNetwork());
                     return;
                 case 16:
                     instance.UnitId = (int)ProtocolParser.ReadUInt64(stream);
@@ -123,10 +77,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Data
                     instance.TargetId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 34:
-                    if (instance.TargetPosition == null)
-                        instance.TargetPosition = DataIntegerTupleNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataIntegerTupleNetwork.DeserializeLengthDelimited(stream, instance.TargetPosition);
+                    instance.TargetPosition = DataIntegerTupleNetwork.DeserializeLengthDelimited(stream, instance.TargetPosition ?? new DataIntegerTupleNetwork());
                     return;
                 case 42:
                     instance.MovePath.Add(DataIntegerTupleNetwork.DeserializeLengthDelimited(stream));

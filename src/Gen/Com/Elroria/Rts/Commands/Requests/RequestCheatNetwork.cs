@@ -20,85 +20,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Requests
             Params = new List<string>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static RequestCheatNetwork Deserialize(Stream stream)
-        {
-            var instance = new RequestCheatNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static RequestCheatNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new RequestCheatNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static RequestCheatNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new RequestCheatNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static RequestCheatNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new RequestCheatNetwork());
-        }
+        public static RequestCheatNetwork Deserialize(Stream stream) => Deserialize(stream, new RequestCheatNetwork());
+        public static RequestCheatNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new RequestCheatNetwork());
+        public static RequestCheatNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new RequestCheatNetwork());
+        public static RequestCheatNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new RequestCheatNetwork());
 
         public static RequestCheatNetwork Deserialize(byte[] buffer, RequestCheatNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static RequestCheatNetwork Deserialize(Stream stream, RequestCheatNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static RequestCheatNetwork DeserializeLengthDelimited(Stream stream, RequestCheatNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static RequestCheatNetwork DeserializeLengthDelimited(Stream stream, RequestCheatNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static RequestCheatNetwork DeserializeLength(Stream stream, int length, RequestCheatNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -112,10 +70,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Requests
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.EntityToken == null)
-                        instance.EntityToken = DataBuffEntityTokenNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataBuffEntityTokenNetwork.DeserializeLengthDelimited(stream, instance.EntityToken);
+                    instance.EntityToken = DataBuffEntityTokenNetwork.DeserializeLengthDelimited(stream, instance.EntityToken ?? new DataBuffEntityTokenNetwork());
                     return;
                 case 26:
                     instance.Params.Add(ProtocolParser.ReadString(stream));

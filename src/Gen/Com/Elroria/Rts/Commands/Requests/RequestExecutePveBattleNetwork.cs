@@ -26,85 +26,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Requests
             ActionLog = new List<DataBattleUserActionNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static RequestExecutePveBattleNetwork Deserialize(Stream stream)
-        {
-            var instance = new RequestExecutePveBattleNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static RequestExecutePveBattleNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new RequestExecutePveBattleNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static RequestExecutePveBattleNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new RequestExecutePveBattleNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static RequestExecutePveBattleNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new RequestExecutePveBattleNetwork());
-        }
+        public static RequestExecutePveBattleNetwork Deserialize(Stream stream) => Deserialize(stream, new RequestExecutePveBattleNetwork());
+        public static RequestExecutePveBattleNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new RequestExecutePveBattleNetwork());
+        public static RequestExecutePveBattleNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new RequestExecutePveBattleNetwork());
+        public static RequestExecutePveBattleNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new RequestExecutePveBattleNetwork());
 
         public static RequestExecutePveBattleNetwork Deserialize(byte[] buffer, RequestExecutePveBattleNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static RequestExecutePveBattleNetwork Deserialize(Stream stream, RequestExecutePveBattleNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static RequestExecutePveBattleNetwork DeserializeLengthDelimited(Stream stream, RequestExecutePveBattleNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static RequestExecutePveBattleNetwork DeserializeLengthDelimited(Stream stream, RequestExecutePveBattleNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static RequestExecutePveBattleNetwork DeserializeLength(Stream stream, int length, RequestExecutePveBattleNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -121,10 +79,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Requests
                     instance.SagaMapLevelId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 26:
-                    if (instance.Difficulty == null)
-                        instance.Difficulty = DataDifficultyNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataDifficultyNetwork.DeserializeLengthDelimited(stream, instance.Difficulty);
+                    instance.Difficulty = DataDifficultyNetwork.DeserializeLengthDelimited(stream, instance.Difficulty ?? new DataDifficultyNetwork());
                     return;
                 case 34:
                     instance.ActionLog.Add(DataBattleUserActionNetwork.DeserializeLengthDelimited(stream));

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using SilentOrbit.ProtocolBuffers;
 
@@ -20,85 +19,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Requests
             ActionLog = new List<DataBattleUserActionNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static RequestExecutePvpBattleNetwork Deserialize(Stream stream)
-        {
-            var instance = new RequestExecutePvpBattleNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static RequestExecutePvpBattleNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new RequestExecutePvpBattleNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static RequestExecutePvpBattleNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new RequestExecutePvpBattleNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static RequestExecutePvpBattleNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new RequestExecutePvpBattleNetwork());
-        }
+        public static RequestExecutePvpBattleNetwork Deserialize(Stream stream) => Deserialize(stream, new RequestExecutePvpBattleNetwork());
+        public static RequestExecutePvpBattleNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new RequestExecutePvpBattleNetwork());
+        public static RequestExecutePvpBattleNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new RequestExecutePvpBattleNetwork());
+        public static RequestExecutePvpBattleNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new RequestExecutePvpBattleNetwork());
 
         public static RequestExecutePvpBattleNetwork Deserialize(byte[] buffer, RequestExecutePvpBattleNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static RequestExecutePvpBattleNetwork Deserialize(Stream stream, RequestExecutePvpBattleNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static RequestExecutePvpBattleNetwork DeserializeLengthDelimited(Stream stream, RequestExecutePvpBattleNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static RequestExecutePvpBattleNetwork DeserializeLengthDelimited(Stream stream, RequestExecutePvpBattleNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static RequestExecutePvpBattleNetwork DeserializeLength(Stream stream, int length, RequestExecutePvpBattleNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 

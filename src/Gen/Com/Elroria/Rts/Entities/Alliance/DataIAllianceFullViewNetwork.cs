@@ -21,85 +21,43 @@ namespace Gen.Com.Elroria.Rts.Entities.Alliance
             ChatMessages = new List<DataAllianceChatMessageViewNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static DataIAllianceFullViewNetwork Deserialize(Stream stream)
-        {
-            var instance = new DataIAllianceFullViewNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static DataIAllianceFullViewNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new DataIAllianceFullViewNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static DataIAllianceFullViewNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new DataIAllianceFullViewNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static DataIAllianceFullViewNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new DataIAllianceFullViewNetwork());
-        }
+        public static DataIAllianceFullViewNetwork Deserialize(Stream stream) => Deserialize(stream, new DataIAllianceFullViewNetwork());
+        public static DataIAllianceFullViewNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new DataIAllianceFullViewNetwork());
+        public static DataIAllianceFullViewNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new DataIAllianceFullViewNetwork());
+        public static DataIAllianceFullViewNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new DataIAllianceFullViewNetwork());
 
         public static DataIAllianceFullViewNetwork Deserialize(byte[] buffer, DataIAllianceFullViewNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static DataIAllianceFullViewNetwork Deserialize(Stream stream, DataIAllianceFullViewNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static DataIAllianceFullViewNetwork DeserializeLengthDelimited(Stream stream, DataIAllianceFullViewNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static DataIAllianceFullViewNetwork DeserializeLengthDelimited(Stream stream, DataIAllianceFullViewNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static DataIAllianceFullViewNetwork DeserializeLength(Stream stream, int length, DataIAllianceFullViewNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using SilentOrbit.ProtocolBuffers;
 
 namespace Gen.Com.Elroria.Rts.Entities.Sagamap
@@ -17,85 +16,43 @@ namespace Gen.Com.Elroria.Rts.Entities.Sagamap
             Nodes = new List<DataSagaMapNodeNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static DataSagaMapNetwork Deserialize(Stream stream)
-        {
-            var instance = new DataSagaMapNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static DataSagaMapNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new DataSagaMapNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static DataSagaMapNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new DataSagaMapNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static DataSagaMapNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new DataSagaMapNetwork());
-        }
+        public static DataSagaMapNetwork Deserialize(Stream stream) => Deserialize(stream, new DataSagaMapNetwork());
+        public static DataSagaMapNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new DataSagaMapNetwork());
+        public static DataSagaMapNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new DataSagaMapNetwork());
+        public static DataSagaMapNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new DataSagaMapNetwork());
 
         public static DataSagaMapNetwork Deserialize(byte[] buffer, DataSagaMapNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static DataSagaMapNetwork Deserialize(Stream stream, DataSagaMapNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static DataSagaMapNetwork DeserializeLengthDelimited(Stream stream, DataSagaMapNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static DataSagaMapNetwork DeserializeLengthDelimited(Stream stream, DataSagaMapNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static DataSagaMapNetwork DeserializeLength(Stream stream, int length, DataSagaMapNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 

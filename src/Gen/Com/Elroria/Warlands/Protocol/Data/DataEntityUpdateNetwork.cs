@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Entities;
 using Gen.Com.Elroria.Warlands.Protocol.Data.Buff;
 using SilentOrbit.ProtocolBuffers;
@@ -26,85 +25,43 @@ namespace Gen.Com.Elroria.Warlands.Protocol.Data
             RemovedBuffs = new List<DataBuffSynchronisationDataNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static DataEntityUpdateNetwork Deserialize(Stream stream)
-        {
-            var instance = new DataEntityUpdateNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static DataEntityUpdateNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new DataEntityUpdateNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static DataEntityUpdateNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new DataEntityUpdateNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static DataEntityUpdateNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new DataEntityUpdateNetwork());
-        }
+        public static DataEntityUpdateNetwork Deserialize(Stream stream) => Deserialize(stream, new DataEntityUpdateNetwork());
+        public static DataEntityUpdateNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new DataEntityUpdateNetwork());
+        public static DataEntityUpdateNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new DataEntityUpdateNetwork());
+        public static DataEntityUpdateNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new DataEntityUpdateNetwork());
 
         public static DataEntityUpdateNetwork Deserialize(byte[] buffer, DataEntityUpdateNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static DataEntityUpdateNetwork Deserialize(Stream stream, DataEntityUpdateNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static DataEntityUpdateNetwork DeserializeLengthDelimited(Stream stream, DataEntityUpdateNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static DataEntityUpdateNetwork DeserializeLengthDelimited(Stream stream, DataEntityUpdateNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static DataEntityUpdateNetwork DeserializeLength(Stream stream, int length, DataEntityUpdateNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -119,16 +76,10 @@ namespace Gen.Com.Elroria.Warlands.Protocol.Data
             switch (keyByte)
             {
                 case 10:
-                    if (instance.EntityToken == null)
-                        instance.EntityToken = DataBuffEntityTokenNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataBuffEntityTokenNetwork.DeserializeLengthDelimited(stream, instance.EntityToken);
+                    instance.EntityToken = DataBuffEntityTokenNetwork.DeserializeLengthDelimited(stream, instance.EntityToken ?? new DataBuffEntityTokenNetwork());
                     return;
                 case 18:
-                    if (instance.ParentEntityToken == null)
-                        instance.ParentEntityToken = DataBuffEntityTokenNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataBuffEntityTokenNetwork.DeserializeLengthDelimited(stream, instance.ParentEntityToken);
+                    instance.ParentEntityToken = DataBuffEntityTokenNetwork.DeserializeLengthDelimited(stream, instance.ParentEntityToken ?? new DataBuffEntityTokenNetwork());
                     return;
                 case 24:
                     instance.IsFullEntityUpdate = ProtocolParser.ReadBool(stream);

@@ -13,7 +13,7 @@ using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.balancing.gen.vos;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.gameEntity.model;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using strange.extensions.context.api;
 
 namespace com.elroria.actionRTS.contexts.gameplay.controller.services.impl
@@ -73,7 +73,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.services.impl
 					return;
 				}
 			}
-			CyleNor.LogError("The map layout id " + mapLayoutId + " is not part of the ItemsXML", LogMessageType.GameLogic);
+			GGLog.LogError("The map layout id " + mapLayoutId + " is not part of the ItemsXML", LogMessageType.GameLogic);
 		}
 
 		public void LoadPvpMap(int mapLayoutId, int allowedUnitCount, List<IBattleEntity> battleModels, Action callback)
@@ -87,7 +87,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.services.impl
 					return;
 				}
 			}
-			CyleNor.LogError("The map layout id " + mapLayoutId + " is not part of the ItemsXML", LogMessageType.GameLogic);
+			GGLog.LogError("The map layout id " + mapLayoutId + " is not part of the ItemsXML", LogMessageType.GameLogic);
 		}
 
 		public void LoadMap(int mapNumber, UnitType allowedUnitType, int allowedUnitAmount, Action callback)

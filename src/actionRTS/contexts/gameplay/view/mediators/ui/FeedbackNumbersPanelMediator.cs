@@ -1,6 +1,5 @@
 using com.elroria.actionRTS.utils.helpers;
 using com.elroria.actionRTS.balancing.gen.enums;
-using Gen.Com.Elroria.Battle.Civilian.Model;
 using com.elroria.actionRTS.commons;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.gameplay.view.managers;

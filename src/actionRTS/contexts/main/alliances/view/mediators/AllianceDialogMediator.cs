@@ -24,6 +24,7 @@ using com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.ggLog;
 using com.elroria.actionRTS.localization.vos;
 using com.elroria.actionRTS.utils.helpers;
+using BackButtonPressedSignal = com.elroria.actionRTS.contexts.main.controller.signals.BackButtonPressedSignal;
 
 namespace com.elroria.actionRTS.contexts.main.alliances.view.mediators
 {
@@ -152,7 +153,7 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.mediators
 			// Switch page if initial page is set
 			var initialPage = newScreenProperties.InitialPage;
 			// None keeps whatever page Init selected.
-			if (initialPage != AllianceDialogPageEnum.None)
+			if (initialPage != AllianceDialogPage.None)
 			{
 				View.SetPage(initialPage);
 			}

@@ -1,6 +1,5 @@
 namespace com.elroria.actionRTS.contexts.main.alliances.view.mediators
 {
-	using com.elroria.actionRTS.config.remote;
 	using com.elroria.actionRTS.contexts.main.alliances.controller.signals.network;
 	using com.elroria.actionRTS.contexts.main.alliances.controller.signals.network.vos;
 	using com.elroria.actionRTS.contexts.main.alliances.view.mediators.vos;
@@ -10,7 +9,7 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.mediators
 	using com.elroria.actionRTS.contexts.main.controller.utils;
 	using com.elroria.actionRTS.ui.enums;
 	using com.elroria.actionRTS.ui.view.mediators;
-	using com.elroria.cyleNor;
+	using com.elroria.ggLog;
 
 	/// <summary>
 	/// Confirmation step shown before joining; it displays the alliance entry at once and fills in
@@ -58,7 +57,7 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.mediators
 			CommandStatusEnum commandStatus = status;
 			if (commandStatus != CommandStatusEnum.Success)
 			{
-				CyleNor.LogError("Unexpected error when getting alliance public info: " + status, LogMessageType.UserInterface);
+				GGLog.LogError("Unexpected error when getting alliance public info: " + status, LogMessageType.UserInterface);
 			}
 			else
 			{

@@ -8,7 +8,6 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.mediators
 	using com.elroria.actionRTS.commons.ui.signals.vo;
 	using com.elroria.actionRTS.commons.ui.utils.enums;
 	using com.elroria.actionRTS.commons.ui.vos;
-	using com.elroria.actionRTS.config.remote;
 	using com.elroria.actionRTS.contexts.main.alliances.controller.signals.network;
 	using com.elroria.actionRTS.contexts.main.alliances.controller.signals.network.vos;
 	using com.elroria.actionRTS.contexts.main.alliances.vos;
@@ -24,7 +23,7 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.mediators
 	using com.elroria.actionRTS.localization.vos;
 	using com.elroria.actionRTS.ui.enums;
 	using com.elroria.actionRTS.ui.view.mediators;
-	using com.elroria.cyleNor;
+	using com.elroria.ggLog;
 
 	using UnityEngine.Events;
 
@@ -223,7 +222,7 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.mediators
 					break;
 				default:
 					{
-						CyleNor.LogError("Unexpected error when trying to found an alliance: " + status, LogMessageType.UserInterface);
+						GGLog.LogError("Unexpected error when trying to found an alliance: " + status, LogMessageType.UserInterface);
 					}
 					break;
 			}
@@ -245,7 +244,7 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.mediators
 					View.JoinView.SearchAllianceNotFound();
 					break;
 				default:
-					CyleNor.LogError("Unexpected error when requesting search alliances by name from server: " + status, LogMessageType.UserInterface);
+					GGLog.LogError("Unexpected error when requesting search alliances by name from server: " + status, LogMessageType.UserInterface);
 					break;
 			}
 		}
@@ -263,7 +262,7 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.mediators
 					View.JoinView.SetAlliances(new List<AllianceEntryVO>(), true);
 					break;
 				default:
-					CyleNor.LogError("Unexpected error when requesting recommended alliances from server: " + status, LogMessageType.UserInterface);
+					GGLog.LogError("Unexpected error when requesting recommended alliances from server: " + status, LogMessageType.UserInterface);
 					break;
 			}
 		}
@@ -325,7 +324,7 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.mediators
 					});
 					break;
 				default:
-					CyleNor.LogError("Unexpected error when trying to join alliance: " + status, LogMessageType.UserInterface);
+					GGLog.LogError("Unexpected error when trying to join alliance: " + status, LogMessageType.UserInterface);
 					break;
 			}
 		}

@@ -2,6 +2,7 @@
 
 using com.elroria.actionRTS.configurations;
 using com.elroria.actionRTS.contexts.main.alliances.controller.enums;
+using com.elroria.actionRTS.contexts.main.alliances.hooks;
 using com.elroria.actionRTS.contexts.main.alliances.vos;
 using com.elroria.actionRTS.localization.view.views;
 using EnhancedUI.EnhancedScroller;

@@ -7,5 +7,8 @@ namespace com.elroria.actionRTS.contexts.main.chats.view.enums {
         Own = 1,
         Other = 2,
         System = 3,
+        // The names the chat service uses for Own and Other.
+        OutgoingMessage = Own,
+        IncomingMessage = Other,
     }
 }

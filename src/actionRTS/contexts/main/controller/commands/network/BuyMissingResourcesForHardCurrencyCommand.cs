@@ -6,7 +6,7 @@ using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.signals.server;
 using com.elroria.actionRTS.contexts.main.controller.utils;
 using com.elroria.actionRTS.contexts.main.vos;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using com.elroria.network.enums;
 using com.elroria.network.messageHandling.controller.commands;
 
@@ -94,7 +94,7 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands.network
 					break;
 			}
 
-			CyleNor.Log ("OnBuyMissingResourcesForHardCurrencyConfirm: " + status 
+			GGLog.Log ("OnBuyMissingResourcesForHardCurrencyConfirm: " + status 
 				+ "\nFuel: " + this.BuyMissingResourcesVo.BuyFuelAmount 
 				+ "| Steel: " + this.BuyMissingResourcesVo.BuySteelAmount, LogMessageType.ServerSync);
 

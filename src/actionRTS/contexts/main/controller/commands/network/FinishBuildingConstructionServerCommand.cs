@@ -156,7 +156,7 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands.network
         {
             if (status == ServerCommandStatus.OK)
             {
-                if (message != null && message.StatusCode.Value == Warlands.Protocol.Enums.DataStatusCodeNetwork.DataStatusCodeType.OK)
+                if (message != null && message.StatusCode.Value == DataStatusCodeNetwork.DataStatusCodeType.OK)
                 {
                     // A status already set during validation is kept and not replaced with
                     // Success.

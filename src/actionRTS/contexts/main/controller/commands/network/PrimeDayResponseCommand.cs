@@ -1,7 +1,6 @@
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.signals;
 using com.elroria.actionRTS.contexts.main.services;
-using com.elroria.services;
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
 using Gen.Com.Elroria.Rts.Commands.Responses.Ingameevents.Primeday;
 

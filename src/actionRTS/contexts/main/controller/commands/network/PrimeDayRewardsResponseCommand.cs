@@ -5,7 +5,6 @@ using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.vos;
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
 using Gen.Com.Elroria.Rts.Commands.Responses.Ingameevents.Primeday;
-using com.elroria.actionRTS.staticData.helpers;
 using com.elroria.actionRTS.contexts.main.controller.signals;
 using com.elroria.actionRTS.contexts.main.controller.utils;
 

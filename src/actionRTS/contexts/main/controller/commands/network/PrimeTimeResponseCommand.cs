@@ -3,9 +3,7 @@ using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Base;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.services;
-using com.elroria.networkModel.events;
 using Gen.Com.Elroria.Rts.Events.Primetimes;
-using com.elroria.services;
 
 namespace com.elroria.actionRTS.contexts.main.controller.commands.network
 {

@@ -8,10 +8,10 @@ using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.main.vos;
 using com.elroria.actionRTS.entities;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
-using Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;
-using Gen.Com.Elroria.Rts.Commands.Data.DataStatusCodeNetwork;
+using static Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;
+using static Gen.Com.Elroria.Rts.Commands.Data.DataStatusCodeNetwork;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Defense;
 using Gen.Com.Elroria.Rts.Commands.Requests.Defense;
 using com.elroria.network.enums;
@@ -156,14 +156,14 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands.network
                     {
                         confirmVO.Status = CommandStatusEnum.Failed;
                         confirmVO.Error = MapDataStatusCodeTypeToErrorType(message.StatusCode.Value);
-                        CyleNor.LogError("StartUpgradeItemCommand Error: " + message.StatusCode.Value, LogMessageType.Network);
+                        GGLog.LogError("StartUpgradeItemCommand Error: " + message.StatusCode.Value, LogMessageType.Network);
                     }
                 }
                 else
                 {
                     confirmVO.Status = CommandStatusEnum.Failed;
                     confirmVO.Error = StartUpgradeItemConfirmVO.ErrorType.NoServerResponse;
-                    CyleNor.LogError("StartUpgradeItemCommand Error: Message returned by server is NULL", LogMessageType.Network);
+                    GGLog.LogError("StartUpgradeItemCommand Error: Message returned by server is NULL", LogMessageType.Network);
                 }
             }
             else

@@ -1,4 +1,5 @@
 using GameEntity;
+using Gen.Com.Elroria.Warlands.Protocol.Data.Buff;
 using Gen.Com.Elroria.Rts.Entities.Base;
 using Gen.Com.Elroria.Rts.Entities.Defense;
 using Gen.Com.Elroria.Rts.Entities.Player;

@@ -1,15 +1,11 @@
 using strange.extensions.mediation.impl;
 
 
-using Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;
-using Gen.Com.Elroria.Rts.Commands.Messages.BroadcastActionEvent;
-using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Ingameevents;
+using static Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Player;
-using Gen.Com.Elroria.Rts.Commands.Requests.Events;
 using Gen.Com.Elroria.Rts.Commands.Requests.Player;
-using Gen.Com.Elroria.Rts.Commands.Requests.Ftue;
 using Gen.Com.Elroria.Rts.Commands.Requests.Alliance;
-using Gen.Com.Elroria.Rts.Commands.Data.DataStatusCodeNetwork;
+using static Gen.Com.Elroria.Rts.Commands.Data.DataStatusCodeNetwork;
 
 using com.elroria.actionRTS.contexts.main.alliances.balancing.gen.enums;
 using com.elroria.actionRTS.contexts.main.alliances.controller.commands;

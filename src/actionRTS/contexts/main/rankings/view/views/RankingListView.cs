@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.elroria.actionRTS.contexts.main.rankings.vos;
-using com.elroria.actionRTS.localization.controller.services.enums;
 using com.elroria.actionRTS.localization.controller.services.impl;
 using com.elroria.actionRTS.localization.view.views;
 using EnhancedUI.EnhancedScroller;

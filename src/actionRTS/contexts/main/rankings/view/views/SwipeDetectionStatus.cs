@@ -7,6 +7,8 @@ namespace com.elroria.actionRTS.contexts.main.rankings.view.views
 	{
 		Waiting,
 		Failed,
-		Done
+		Done,
+		// The detector's name for Waiting: a drag that is still being judged.
+		NotDone = Waiting
 	}
 }

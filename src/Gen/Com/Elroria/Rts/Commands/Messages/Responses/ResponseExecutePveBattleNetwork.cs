@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Entities.Sagamap;
 using Gen.Com.Elroria.Rts.Xml.Object;
@@ -29,85 +28,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses
             EntityUpdates = new List<DataEntityUpdateNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponseExecutePveBattleNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponseExecutePveBattleNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponseExecutePveBattleNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponseExecutePveBattleNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponseExecutePveBattleNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponseExecutePveBattleNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponseExecutePveBattleNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponseExecutePveBattleNetwork());
-        }
+        public static ResponseExecutePveBattleNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponseExecutePveBattleNetwork());
+        public static ResponseExecutePveBattleNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponseExecutePveBattleNetwork());
+        public static ResponseExecutePveBattleNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponseExecutePveBattleNetwork());
+        public static ResponseExecutePveBattleNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponseExecutePveBattleNetwork());
 
         public static ResponseExecutePveBattleNetwork Deserialize(byte[] buffer, ResponseExecutePveBattleNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponseExecutePveBattleNetwork Deserialize(Stream stream, ResponseExecutePveBattleNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponseExecutePveBattleNetwork DeserializeLengthDelimited(Stream stream, ResponseExecutePveBattleNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponseExecutePveBattleNetwork DeserializeLengthDelimited(Stream stream, ResponseExecutePveBattleNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponseExecutePveBattleNetwork DeserializeLength(Stream stream, int length, ResponseExecutePveBattleNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -125,16 +82,10 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 26:
-                    if (instance.BattleStatusCode == null)
-                        instance.BattleStatusCode = DataBattleStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataBattleStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.BattleStatusCode);
+                    instance.BattleStatusCode = DataBattleStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.BattleStatusCode ?? new DataBattleStatusCodeNetwork());
                     return;
                 case 34:
                     instance.RewardedItems.Add(DataCfgRewardNetwork.DeserializeLengthDelimited(stream));
@@ -143,10 +94,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses
                     instance.RewardedLootboxes.Add(DataCfgLootboxcontentNetwork.DeserializeLengthDelimited(stream));
                     return;
                 case 50:
-                    if (instance.SagaMapNode == null)
-                        instance.SagaMapNode = DataSagaMapNodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataSagaMapNodeNetwork.DeserializeLengthDelimited(stream, instance.SagaMapNode);
+                    instance.SagaMapNode = DataSagaMapNodeNetwork.DeserializeLengthDelimited(stream, instance.SagaMapNode ?? new DataSagaMapNodeNetwork());
                     return;
                 case 58:
                     instance.EntityUpdates.Add(DataEntityUpdateNetwork.DeserializeLengthDelimited(stream));

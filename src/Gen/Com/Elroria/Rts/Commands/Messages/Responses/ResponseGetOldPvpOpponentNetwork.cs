@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Entities.Pvp;
 using Gen.Com.Elroria.Warlands.Protocol.Data;
@@ -25,85 +24,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses
             BattleRewardParameters = new List<DataDoubleInventoryEntryNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponseGetOldPvpOpponentNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponseGetOldPvpOpponentNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponseGetOldPvpOpponentNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponseGetOldPvpOpponentNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponseGetOldPvpOpponentNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponseGetOldPvpOpponentNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponseGetOldPvpOpponentNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponseGetOldPvpOpponentNetwork());
-        }
+        public static ResponseGetOldPvpOpponentNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponseGetOldPvpOpponentNetwork());
+        public static ResponseGetOldPvpOpponentNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponseGetOldPvpOpponentNetwork());
+        public static ResponseGetOldPvpOpponentNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponseGetOldPvpOpponentNetwork());
+        public static ResponseGetOldPvpOpponentNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponseGetOldPvpOpponentNetwork());
 
         public static ResponseGetOldPvpOpponentNetwork Deserialize(byte[] buffer, ResponseGetOldPvpOpponentNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponseGetOldPvpOpponentNetwork Deserialize(Stream stream, ResponseGetOldPvpOpponentNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponseGetOldPvpOpponentNetwork DeserializeLengthDelimited(Stream stream, ResponseGetOldPvpOpponentNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponseGetOldPvpOpponentNetwork DeserializeLengthDelimited(Stream stream, ResponseGetOldPvpOpponentNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponseGetOldPvpOpponentNetwork DeserializeLength(Stream stream, int length, ResponseGetOldPvpOpponentNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -117,10 +74,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 24:
                     instance.PvpBattleId = (int)ProtocolParser.ReadUInt64(stream);
@@ -129,10 +83,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses
                     instance.EstimatedWaitingTime = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 42:
-                    if (instance.DefenderInfo == null)
-                        instance.DefenderInfo = DataPvpDefenderInfoNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataPvpDefenderInfoNetwork.DeserializeLengthDelimited(stream, instance.DefenderInfo);
+                    instance.DefenderInfo = DataPvpDefenderInfoNetwork.DeserializeLengthDelimited(stream, instance.DefenderInfo ?? new DataPvpDefenderInfoNetwork());
                     return;
                 case 50:
                     instance.BattleRewardParameters.Add(DataDoubleInventoryEntryNetwork.DeserializeLengthDelimited(stream));

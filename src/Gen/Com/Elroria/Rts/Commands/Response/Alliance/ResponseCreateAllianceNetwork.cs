@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Entities.Alliance;
 using Gen.Com.Elroria.Warlands.Protocol.Data;
@@ -24,85 +23,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Response.Alliance
             EntityUpdates = new List<DataEntityUpdateNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponseCreateAllianceNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponseCreateAllianceNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponseCreateAllianceNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponseCreateAllianceNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponseCreateAllianceNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponseCreateAllianceNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponseCreateAllianceNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponseCreateAllianceNetwork());
-        }
+        public static ResponseCreateAllianceNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponseCreateAllianceNetwork());
+        public static ResponseCreateAllianceNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponseCreateAllianceNetwork());
+        public static ResponseCreateAllianceNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponseCreateAllianceNetwork());
+        public static ResponseCreateAllianceNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponseCreateAllianceNetwork());
 
         public static ResponseCreateAllianceNetwork Deserialize(byte[] buffer, ResponseCreateAllianceNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponseCreateAllianceNetwork Deserialize(Stream stream, ResponseCreateAllianceNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponseCreateAllianceNetwork DeserializeLengthDelimited(Stream stream, ResponseCreateAllianceNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponseCreateAllianceNetwork DeserializeLengthDelimited(Stream stream, ResponseCreateAllianceNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponseCreateAllianceNetwork DeserializeLength(Stream stream, int length, ResponseCreateAllianceNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -116,22 +73,13 @@ namespace Gen.Com.Elroria.Rts.Commands.Response.Alliance
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 26:
-                    if (instance.Alliance == null)
-                        instance.Alliance = DataIAllianceFullViewNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataIAllianceFullViewNetwork.DeserializeLengthDelimited(stream, instance.Alliance);
+                    instance.Alliance = DataIAllianceFullViewNetwork.DeserializeLengthDelimited(stream, instance.Alliance ?? new DataIAllianceFullViewNetwork());
                     return;
                 case 34:
-                    if (instance.AllianceMember == null)
-                        instance.AllianceMember = DataIAllianceMemberViewNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataIAllianceMemberViewNetwork.DeserializeLengthDelimited(stream, instance.AllianceMember);
+                    instance.AllianceMember = DataIAllianceMemberViewNetwork.DeserializeLengthDelimited(stream, instance.AllianceMember ?? new DataIAllianceMemberViewNetwork());
                     return;
                 case 42:
                     instance.EntityUpdates.Add(DataEntityUpdateNetwork.DeserializeLengthDelimited(stream));

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Entities.Alliance;
 using Gen.Com.Elroria.Warlands.Protocol.Data;
@@ -25,85 +24,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Response.Alliance
             EntityUpdates = new List<DataEntityUpdateNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponseJoinAllianceNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponseJoinAllianceNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponseJoinAllianceNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponseJoinAllianceNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponseJoinAllianceNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponseJoinAllianceNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponseJoinAllianceNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponseJoinAllianceNetwork());
-        }
+        public static ResponseJoinAllianceNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponseJoinAllianceNetwork());
+        public static ResponseJoinAllianceNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponseJoinAllianceNetwork());
+        public static ResponseJoinAllianceNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponseJoinAllianceNetwork());
+        public static ResponseJoinAllianceNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponseJoinAllianceNetwork());
 
         public static ResponseJoinAllianceNetwork Deserialize(byte[] buffer, ResponseJoinAllianceNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponseJoinAllianceNetwork Deserialize(Stream stream, ResponseJoinAllianceNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponseJoinAllianceNetwork DeserializeLengthDelimited(Stream stream, ResponseJoinAllianceNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponseJoinAllianceNetwork DeserializeLengthDelimited(Stream stream, ResponseJoinAllianceNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponseJoinAllianceNetwork DeserializeLength(Stream stream, int length, ResponseJoinAllianceNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -119,16 +76,10 @@ namespace Gen.Com.Elroria.Rts.Commands.Response.Alliance
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 26:
-                    if (instance.Alliance == null)
-                        instance.Alliance = DataIAllianceFullViewNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataIAllianceFullViewNetwork.DeserializeLengthDelimited(stream, instance.Alliance);
+                    instance.Alliance = DataIAllianceFullViewNetwork.DeserializeLengthDelimited(stream, instance.Alliance ?? new DataIAllianceFullViewNetwork());
                     return;
                 case 34:
                     instance.AllianceMembers.Add(DataIAllianceMemberViewNetwork.DeserializeLengthDelimited(stream));

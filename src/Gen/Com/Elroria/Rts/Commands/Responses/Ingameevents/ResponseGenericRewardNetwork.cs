@@ -23,85 +23,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Responses.Ingameevents
             Rewards = new List<DataCfgRewardNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponseGenericRewardNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponseGenericRewardNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponseGenericRewardNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponseGenericRewardNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponseGenericRewardNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponseGenericRewardNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponseGenericRewardNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponseGenericRewardNetwork());
-        }
+        public static ResponseGenericRewardNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponseGenericRewardNetwork());
+        public static ResponseGenericRewardNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponseGenericRewardNetwork());
+        public static ResponseGenericRewardNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponseGenericRewardNetwork());
+        public static ResponseGenericRewardNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponseGenericRewardNetwork());
 
         public static ResponseGenericRewardNetwork Deserialize(byte[] buffer, ResponseGenericRewardNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponseGenericRewardNetwork Deserialize(Stream stream, ResponseGenericRewardNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponseGenericRewardNetwork DeserializeLengthDelimited(Stream stream, ResponseGenericRewardNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponseGenericRewardNetwork DeserializeLengthDelimited(Stream stream, ResponseGenericRewardNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponseGenericRewardNetwork DeserializeLength(Stream stream, int length, ResponseGenericRewardNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -115,16 +73,10 @@ namespace Gen.Com.Elroria.Rts.Commands.Responses.Ingameevents
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 26:
-                    if (instance.Type == null)
-                        instance.Type = DataGenericRewardTypeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataGenericRewardTypeNetwork.DeserializeLengthDelimited(stream, instance.Type);
+                    instance.Type = DataGenericRewardTypeNetwork.DeserializeLengthDelimited(stream, instance.Type ?? new DataGenericRewardTypeNetwork());
                     return;
                 case 34:
                     instance.Rewards.Add(DataCfgRewardNetwork.DeserializeLengthDelimited(stream));

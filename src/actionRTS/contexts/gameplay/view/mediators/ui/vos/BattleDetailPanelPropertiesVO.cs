@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using com.elroria.actionRTS.contexts.gameplay.enums;
-using Gen.Com.Elroria.Battle.Dispatcher;
 using com.elroria.actionRTS.ui.vos;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
 

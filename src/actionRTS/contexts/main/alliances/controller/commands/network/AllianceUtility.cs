@@ -5,7 +5,7 @@ using com.elroria.actionRTS.contexts.main.alliances.model;
 using com.elroria.actionRTS.contexts.main.alliances.model.impl;
 using System.Collections.Generic;
 using com.elroria.actionRTS.contexts.main.alliances.controller.enums;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using com.elroria.actionRTS.entities;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using Gen.Com.Elroria.Warlands.Protocol.Data;
@@ -52,14 +52,14 @@ namespace com.elroria.actionRTS.contexts.main.alliances.controller.commands.netw
 			PlayerEntity player = gameEntityService.GetOwnPlayer();
 			if (player == null)
 			{
-				CyleNor.LogError("No own player exists, can't sync his alliance.", LogMessageType.GameLogic);
+				GGLog.LogError("No own player exists, can't sync his alliance.", LogMessageType.GameLogic);
 				return;
 			}
 
 			DataIAllianceMemberViewNetwork member = GetOwnMemberFromServerData(allianceMembers, player.GameEntityToken.EntityId);
 			if (member == null)
 			{
-				CyleNor.LogError("Player doesn't exist in the provided alliance, won't update alliance information.", LogMessageType.GameLogic);
+				GGLog.LogError("Player doesn't exist in the provided alliance, won't update alliance information.", LogMessageType.GameLogic);
 				return;
 			}
 

@@ -9,7 +9,7 @@ using com.elroria.actionRTS.contexts.main.alliances.controller.signals;
 using com.elroria.actionRTS.contexts.main.alliances.controller.signals.logic;
 using UnityEngine;
 using com.elroria.actionRTS.contexts.main.alliances.model;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 
 namespace com.elroria.actionRTS.contexts.main.alliances.controller.commands.network
 {

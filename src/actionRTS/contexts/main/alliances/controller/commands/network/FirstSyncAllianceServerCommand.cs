@@ -4,7 +4,7 @@ using Gen.Com.Elroria.Rts.Commands.Response.Alliance;
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
 using com.elroria.actionRTS.contexts.main.alliances.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.services;
-using com.elroria.cyleNor;
+using com.elroria.ggLog;
 using com.elroria.network.enums;
 using UnityEngine;
 

@@ -40,7 +40,7 @@ namespace com.elroria.actionRTS.contexts.main.alliances.controller.commands.netw
 					break;
 
 				case DataAllianceEventTypeNetwork.DataAllianceEventTypeType.DEMOTE:
-					int lowerRankId = AllianceService.GetHigherRank(AllianceService.GetPlayerRank());
+					int lowerRankId = AllianceService.GetLowerRank(AllianceService.GetPlayerRank());
                     if (lowerRankId != 0)
 						AllianceService.SetPlayerRank(lowerRankId);
 					break;

@@ -9,7 +9,6 @@ using com.elroria.actionRTS.ui.enums;
 using com.elroria.actionRTS.ui.signals;
 using com.elroria.actionRTS.ui.vos;
 using com.elroria.actionRTS.contexts.main.alliances.view.signals.ui.vos;
-using com.elroria.network.api;
 using com.elroria.network;
 using com.elroria.actionRTS.contexts.main.alliances.controller.services;
 using com.elroria.actionRTS.contexts.main.alliances.model;

@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Com.Elroria.Warlands.Protocol.Data.Messages;
-using com.elroria.actionRTS.contexts.main.alliances.controller.commands.network.vos;
 using com.elroria.actionRTS.contexts.main.alliances.controller.enums;
 using com.elroria.actionRTS.contexts.main.alliances.model;
 using com.elroria.actionRTS.contexts.main.alliances.model.impl;
@@ -11,9 +9,7 @@ using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.services;
 using com.elroria.gameEntity.model;
 using Core.Localization;
-using Extensions.Comparison;
 using Gen.Com.Elroria.Warlands.Protocol.Data;
-using Gen.Com.Elroria.Warlands.Protocol.Data.Messages;
 using UnityEngine;
 
 namespace com.elroria.actionRTS.contexts.main.alliances.controller.services.impl

@@ -1,8 +1,7 @@
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
 
-using Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;
-using Gen.Com.Elroria.Rts.Commands.Data.DataStatusCodeNetwork;
-using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Guild;
+using static Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;
+using static Gen.Com.Elroria.Rts.Commands.Data.DataStatusCodeNetwork;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Player;
 using Gen.Com.Elroria.Rts.Commands.Requests.Player;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
 using Gen.Com.Elroria.Rts.Commands.Data;
-using Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;
+using static Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;
 using Gen.Com.Elroria.Rts.Commands.Responses.Ingameevents.Pointevent;
 using com.elroria.actionRTS.contexts.main.pointevents.controller.services.api;
 using com.elroria.actionRTS.contexts.main.pointevents.controller.signals;

@@ -4,7 +4,7 @@ using com.elroria.actionRTS.contexts.main.rankings.controller.signals.vos;
 using com.elroria.actionRTS.contexts.main.rankings.view.signals.vos;
 using com.elroria.actionRTS.contexts.main.rankings.vos;
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
-using Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;
+using static Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Highscore;
 using Gen.Com.Elroria.Rts.Commands.Requests.Highscore;
 using Gen.Com.Elroria.Rts.Highscores;

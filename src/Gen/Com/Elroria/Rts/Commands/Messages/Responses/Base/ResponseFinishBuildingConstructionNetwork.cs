@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Entities.Base;
 using Gen.Com.Elroria.Rts.Entities.Unit;
@@ -25,85 +24,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Base
             EntityUpdates = new List<DataEntityUpdateNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponseFinishBuildingConstructionNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponseFinishBuildingConstructionNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponseFinishBuildingConstructionNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponseFinishBuildingConstructionNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponseFinishBuildingConstructionNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponseFinishBuildingConstructionNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponseFinishBuildingConstructionNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponseFinishBuildingConstructionNetwork());
-        }
+        public static ResponseFinishBuildingConstructionNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponseFinishBuildingConstructionNetwork());
+        public static ResponseFinishBuildingConstructionNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponseFinishBuildingConstructionNetwork());
+        public static ResponseFinishBuildingConstructionNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponseFinishBuildingConstructionNetwork());
+        public static ResponseFinishBuildingConstructionNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponseFinishBuildingConstructionNetwork());
 
         public static ResponseFinishBuildingConstructionNetwork Deserialize(byte[] buffer, ResponseFinishBuildingConstructionNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponseFinishBuildingConstructionNetwork Deserialize(Stream stream, ResponseFinishBuildingConstructionNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponseFinishBuildingConstructionNetwork DeserializeLengthDelimited(Stream stream, ResponseFinishBuildingConstructionNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponseFinishBuildingConstructionNetwork DeserializeLengthDelimited(Stream stream, ResponseFinishBuildingConstructionNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponseFinishBuildingConstructionNetwork DeserializeLength(Stream stream, int length, ResponseFinishBuildingConstructionNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -117,22 +74,13 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Base
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 26:
-                    if (instance.Building == null)
-                        instance.Building = DataIBaseBuildingViewNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataIBaseBuildingViewNetwork.DeserializeLengthDelimited(stream, instance.Building);
+                    instance.Building = DataIBaseBuildingViewNetwork.DeserializeLengthDelimited(stream, instance.Building ?? new DataIBaseBuildingViewNetwork());
                     return;
                 case 34:
-                    if (instance.Unit == null)
-                        instance.Unit = DataIUnitEntityViewNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataIUnitEntityViewNetwork.DeserializeLengthDelimited(stream, instance.Unit);
+                    instance.Unit = DataIUnitEntityViewNetwork.DeserializeLengthDelimited(stream, instance.Unit ?? new DataIUnitEntityViewNetwork());
                     return;
                 case 42:
                     instance.EntityUpdates.Add(DataEntityUpdateNetwork.DeserializeLengthDelimited(stream));

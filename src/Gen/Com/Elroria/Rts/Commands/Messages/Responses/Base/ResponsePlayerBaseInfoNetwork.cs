@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Entities.Base;
 using Gen.Com.Elroria.Warlands.Protocol.Data;
@@ -26,85 +25,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Base
             BuildingInventoriesAndBuffs = new List<DataEntityUpdateNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponsePlayerBaseInfoNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponsePlayerBaseInfoNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponsePlayerBaseInfoNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponsePlayerBaseInfoNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponsePlayerBaseInfoNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponsePlayerBaseInfoNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponsePlayerBaseInfoNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponsePlayerBaseInfoNetwork());
-        }
+        public static ResponsePlayerBaseInfoNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponsePlayerBaseInfoNetwork());
+        public static ResponsePlayerBaseInfoNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponsePlayerBaseInfoNetwork());
+        public static ResponsePlayerBaseInfoNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponsePlayerBaseInfoNetwork());
+        public static ResponsePlayerBaseInfoNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponsePlayerBaseInfoNetwork());
 
         public static ResponsePlayerBaseInfoNetwork Deserialize(byte[] buffer, ResponsePlayerBaseInfoNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponsePlayerBaseInfoNetwork Deserialize(Stream stream, ResponsePlayerBaseInfoNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponsePlayerBaseInfoNetwork DeserializeLengthDelimited(Stream stream, ResponsePlayerBaseInfoNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponsePlayerBaseInfoNetwork DeserializeLengthDelimited(Stream stream, ResponsePlayerBaseInfoNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponsePlayerBaseInfoNetwork DeserializeLength(Stream stream, int length, ResponsePlayerBaseInfoNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -120,22 +77,13 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Base
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 26:
-                    if (instance.PlayerBaseEntity == null)
-                        instance.PlayerBaseEntity = DataIPlayerBaseEntityViewNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataIPlayerBaseEntityViewNetwork.DeserializeLengthDelimited(stream, instance.PlayerBaseEntity);
+                    instance.PlayerBaseEntity = DataIPlayerBaseEntityViewNetwork.DeserializeLengthDelimited(stream, instance.PlayerBaseEntity ?? new DataIPlayerBaseEntityViewNetwork());
                     return;
                 case 34:
-                    if (instance.PlayerBaseInventoryAndBuffs == null)
-                        instance.PlayerBaseInventoryAndBuffs = DataEntityUpdateNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataEntityUpdateNetwork.DeserializeLengthDelimited(stream, instance.PlayerBaseInventoryAndBuffs);
+                    instance.PlayerBaseInventoryAndBuffs = DataEntityUpdateNetwork.DeserializeLengthDelimited(stream, instance.PlayerBaseInventoryAndBuffs ?? new DataEntityUpdateNetwork());
                     return;
                 case 42:
                     instance.Buildings.Add(DataIBaseBuildingViewNetwork.DeserializeLengthDelimited(stream));

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Entities.Base;
 using Gen.Com.Elroria.Rts.Entities.Unit;
@@ -26,85 +25,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Base
             EntityUpdates = new List<DataEntityUpdateNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponseStartBuildingConstructionNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponseStartBuildingConstructionNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponseStartBuildingConstructionNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponseStartBuildingConstructionNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponseStartBuildingConstructionNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponseStartBuildingConstructionNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponseStartBuildingConstructionNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponseStartBuildingConstructionNetwork());
-        }
+        public static ResponseStartBuildingConstructionNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponseStartBuildingConstructionNetwork());
+        public static ResponseStartBuildingConstructionNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponseStartBuildingConstructionNetwork());
+        public static ResponseStartBuildingConstructionNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponseStartBuildingConstructionNetwork());
+        public static ResponseStartBuildingConstructionNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponseStartBuildingConstructionNetwork());
 
         public static ResponseStartBuildingConstructionNetwork Deserialize(byte[] buffer, ResponseStartBuildingConstructionNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponseStartBuildingConstructionNetwork Deserialize(Stream stream, ResponseStartBuildingConstructionNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponseStartBuildingConstructionNetwork DeserializeLengthDelimited(Stream stream, ResponseStartBuildingConstructionNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponseStartBuildingConstructionNetwork DeserializeLengthDelimited(Stream stream, ResponseStartBuildingConstructionNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponseStartBuildingConstructionNetwork DeserializeLength(Stream stream, int length, ResponseStartBuildingConstructionNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -118,28 +75,16 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Base
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 26:
-                    if (instance.Building == null)
-                        instance.Building = DataIBaseBuildingViewNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataIBaseBuildingViewNetwork.DeserializeLengthDelimited(stream, instance.Building);
+                    instance.Building = DataIBaseBuildingViewNetwork.DeserializeLengthDelimited(stream, instance.Building ?? new DataIBaseBuildingViewNetwork());
                     return;
                 case 34:
-                    if (instance.BuildingInventoryAndBuffs == null)
-                        instance.BuildingInventoryAndBuffs = DataEntityUpdateNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataEntityUpdateNetwork.DeserializeLengthDelimited(stream, instance.BuildingInventoryAndBuffs);
+                    instance.BuildingInventoryAndBuffs = DataEntityUpdateNetwork.DeserializeLengthDelimited(stream, instance.BuildingInventoryAndBuffs ?? new DataEntityUpdateNetwork());
                     return;
                 case 42:
-                    if (instance.Unit == null)
-                        instance.Unit = DataIUnitEntityViewNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataIUnitEntityViewNetwork.DeserializeLengthDelimited(stream, instance.Unit);
+                    instance.Unit = DataIUnitEntityViewNetwork.DeserializeLengthDelimited(stream, instance.Unit ?? new DataIUnitEntityViewNetwork());
                     return;
                 case 50:
                     instance.EntityUpdates.Add(DataEntityUpdateNetwork.DeserializeLengthDelimited(stream));

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using SilentOrbit.ProtocolBuffers;
 
@@ -22,85 +21,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Highscore
             Entries = new List<DataAllianceHighscoreEntryInfoNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponseHighscoreAllianceInfoNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponseHighscoreAllianceInfoNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponseHighscoreAllianceInfoNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponseHighscoreAllianceInfoNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponseHighscoreAllianceInfoNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponseHighscoreAllianceInfoNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponseHighscoreAllianceInfoNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponseHighscoreAllianceInfoNetwork());
-        }
+        public static ResponseHighscoreAllianceInfoNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponseHighscoreAllianceInfoNetwork());
+        public static ResponseHighscoreAllianceInfoNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponseHighscoreAllianceInfoNetwork());
+        public static ResponseHighscoreAllianceInfoNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponseHighscoreAllianceInfoNetwork());
+        public static ResponseHighscoreAllianceInfoNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponseHighscoreAllianceInfoNetwork());
 
         public static ResponseHighscoreAllianceInfoNetwork Deserialize(byte[] buffer, ResponseHighscoreAllianceInfoNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponseHighscoreAllianceInfoNetwork Deserialize(Stream stream, ResponseHighscoreAllianceInfoNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponseHighscoreAllianceInfoNetwork DeserializeLengthDelimited(Stream stream, ResponseHighscoreAllianceInfoNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponseHighscoreAllianceInfoNetwork DeserializeLengthDelimited(Stream stream, ResponseHighscoreAllianceInfoNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponseHighscoreAllianceInfoNetwork DeserializeLength(Stream stream, int length, ResponseHighscoreAllianceInfoNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -114,10 +71,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Highscore
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 24:
                     instance.LevelBracketId = (int)ProtocolParser.ReadUInt64(stream);

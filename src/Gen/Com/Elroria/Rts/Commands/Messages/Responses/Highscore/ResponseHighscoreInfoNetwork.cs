@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Highscores;
 using SilentOrbit.ProtocolBuffers;
@@ -23,85 +22,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Highscore
             Entries = new List<DataPlayerHighscoreEntryInfoNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponseHighscoreInfoNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponseHighscoreInfoNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponseHighscoreInfoNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponseHighscoreInfoNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponseHighscoreInfoNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponseHighscoreInfoNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponseHighscoreInfoNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponseHighscoreInfoNetwork());
-        }
+        public static ResponseHighscoreInfoNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponseHighscoreInfoNetwork());
+        public static ResponseHighscoreInfoNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponseHighscoreInfoNetwork());
+        public static ResponseHighscoreInfoNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponseHighscoreInfoNetwork());
+        public static ResponseHighscoreInfoNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponseHighscoreInfoNetwork());
 
         public static ResponseHighscoreInfoNetwork Deserialize(byte[] buffer, ResponseHighscoreInfoNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponseHighscoreInfoNetwork Deserialize(Stream stream, ResponseHighscoreInfoNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponseHighscoreInfoNetwork DeserializeLengthDelimited(Stream stream, ResponseHighscoreInfoNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponseHighscoreInfoNetwork DeserializeLengthDelimited(Stream stream, ResponseHighscoreInfoNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponseHighscoreInfoNetwork DeserializeLength(Stream stream, int length, ResponseHighscoreInfoNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -115,10 +72,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Highscore
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 24:
                     instance.LevelBracketId = (int)ProtocolParser.ReadUInt64(stream);

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Quest;
 using SilentOrbit.ProtocolBuffers;
@@ -21,85 +20,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Quest
             QuestInfos = new List<DataPlayerQuestInfoNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponseQuestUpdateNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponseQuestUpdateNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponseQuestUpdateNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponseQuestUpdateNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponseQuestUpdateNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponseQuestUpdateNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponseQuestUpdateNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponseQuestUpdateNetwork());
-        }
+        public static ResponseQuestUpdateNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponseQuestUpdateNetwork());
+        public static ResponseQuestUpdateNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponseQuestUpdateNetwork());
+        public static ResponseQuestUpdateNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponseQuestUpdateNetwork());
+        public static ResponseQuestUpdateNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponseQuestUpdateNetwork());
 
         public static ResponseQuestUpdateNetwork Deserialize(byte[] buffer, ResponseQuestUpdateNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponseQuestUpdateNetwork Deserialize(Stream stream, ResponseQuestUpdateNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponseQuestUpdateNetwork DeserializeLengthDelimited(Stream stream, ResponseQuestUpdateNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponseQuestUpdateNetwork DeserializeLengthDelimited(Stream stream, ResponseQuestUpdateNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponseQuestUpdateNetwork DeserializeLength(Stream stream, int length, ResponseQuestUpdateNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -113,10 +70,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Quest
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 26:
                     instance.QuestInfos.Add(DataPlayerQuestInfoNetwork.DeserializeLengthDelimited(stream));

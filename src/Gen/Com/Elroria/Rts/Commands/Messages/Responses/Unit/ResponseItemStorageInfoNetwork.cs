@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Entities.Player;
 using Gen.Com.Elroria.Warlands.Protocol.Data;
@@ -23,85 +22,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Unit
             EntityUpdates = new List<DataEntityUpdateNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponseItemStorageInfoNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponseItemStorageInfoNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponseItemStorageInfoNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponseItemStorageInfoNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponseItemStorageInfoNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponseItemStorageInfoNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponseItemStorageInfoNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponseItemStorageInfoNetwork());
-        }
+        public static ResponseItemStorageInfoNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponseItemStorageInfoNetwork());
+        public static ResponseItemStorageInfoNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponseItemStorageInfoNetwork());
+        public static ResponseItemStorageInfoNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponseItemStorageInfoNetwork());
+        public static ResponseItemStorageInfoNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponseItemStorageInfoNetwork());
 
         public static ResponseItemStorageInfoNetwork Deserialize(byte[] buffer, ResponseItemStorageInfoNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponseItemStorageInfoNetwork Deserialize(Stream stream, ResponseItemStorageInfoNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponseItemStorageInfoNetwork DeserializeLengthDelimited(Stream stream, ResponseItemStorageInfoNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponseItemStorageInfoNetwork DeserializeLengthDelimited(Stream stream, ResponseItemStorageInfoNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponseItemStorageInfoNetwork DeserializeLength(Stream stream, int length, ResponseItemStorageInfoNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -115,16 +72,10 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Unit
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 26:
-                    if (instance.ItemStorage == null)
-                        instance.ItemStorage = DataIItemStorageViewNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataIItemStorageViewNetwork.DeserializeLengthDelimited(stream, instance.ItemStorage);
+                    instance.ItemStorage = DataIItemStorageViewNetwork.DeserializeLengthDelimited(stream, instance.ItemStorage ?? new DataIItemStorageViewNetwork());
                     return;
                 case 34:
                     instance.EntityUpdates.Add(DataEntityUpdateNetwork.DeserializeLengthDelimited(stream));

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using SilentOrbit.ProtocolBuffers;
 
@@ -28,85 +27,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Responses.Ingameevents.Pointevent
             RankRewards = new List<DataPointEventRankRewardNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponsePointEventStartNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponsePointEventStartNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponsePointEventStartNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponsePointEventStartNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponsePointEventStartNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponsePointEventStartNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponsePointEventStartNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponsePointEventStartNetwork());
-        }
+        public static ResponsePointEventStartNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponsePointEventStartNetwork());
+        public static ResponsePointEventStartNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponsePointEventStartNetwork());
+        public static ResponsePointEventStartNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponsePointEventStartNetwork());
+        public static ResponsePointEventStartNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponsePointEventStartNetwork());
 
         public static ResponsePointEventStartNetwork Deserialize(byte[] buffer, ResponsePointEventStartNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponsePointEventStartNetwork Deserialize(Stream stream, ResponsePointEventStartNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponsePointEventStartNetwork DeserializeLengthDelimited(Stream stream, ResponsePointEventStartNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponsePointEventStartNetwork DeserializeLengthDelimited(Stream stream, ResponsePointEventStartNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponsePointEventStartNetwork DeserializeLength(Stream stream, int length, ResponsePointEventStartNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -122,10 +79,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Responses.Ingameevents.Pointevent
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 24:
                     instance.EventId = (int)ProtocolParser.ReadUInt64(stream);

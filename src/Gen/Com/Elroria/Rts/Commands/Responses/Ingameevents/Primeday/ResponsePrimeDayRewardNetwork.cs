@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Entities.Base;
 using Gen.Com.Elroria.Rts.Entities.Unit;
@@ -30,85 +29,43 @@ namespace Gen.Com.Elroria.Rts.Commands.Responses.Ingameevents.Primeday
             EntityUpdates = new List<DataEntityUpdateNetwork>();
         }
 
-        public IProtoBuf ToObject(byte[] buffer)
-        {
-            return Deserialize(buffer, this);
-        }
+        public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
+        public byte[] ToBytes() => SerializeToBytes(this);
 
-        public byte[] ToBytes()
-        {
-            return SerializeToBytes(this);
-        }
-
-        public static ResponsePrimeDayRewardNetwork Deserialize(Stream stream)
-        {
-            var instance = new ResponsePrimeDayRewardNetwork();
-            Deserialize(stream, instance);
-            return instance;
-        }
-
-        public static ResponsePrimeDayRewardNetwork DeserializeLengthDelimited(Stream stream)
-        {
-            var instance = new ResponsePrimeDayRewardNetwork();
-            DeserializeLengthDelimited(stream, instance);
-            return instance;
-        }
-
-        public static ResponsePrimeDayRewardNetwork DeserializeLength(Stream stream, int length)
-        {
-            var instance = new ResponsePrimeDayRewardNetwork();
-            DeserializeLength(stream, length, instance);
-            return instance;
-        }
-
-        public static ResponsePrimeDayRewardNetwork Deserialize(byte[] buffer)
-        {
-            return Deserialize(buffer, new ResponsePrimeDayRewardNetwork());
-        }
+        public static ResponsePrimeDayRewardNetwork Deserialize(Stream stream) => Deserialize(stream, new ResponsePrimeDayRewardNetwork());
+        public static ResponsePrimeDayRewardNetwork DeserializeLengthDelimited(Stream stream) => DeserializeLengthDelimited(stream, new ResponsePrimeDayRewardNetwork());
+        public static ResponsePrimeDayRewardNetwork DeserializeLength(Stream stream, int length) => DeserializeLength(stream, length, new ResponsePrimeDayRewardNetwork());
+        public static ResponsePrimeDayRewardNetwork Deserialize(byte[] buffer) => Deserialize(buffer, new ResponsePrimeDayRewardNetwork());
 
         public static ResponsePrimeDayRewardNetwork Deserialize(byte[] buffer, ResponsePrimeDayRewardNetwork instance)
         {
             using (var ms = new MemoryStream(buffer))
-                Deserialize(ms, instance);
-            return instance;
+                return Deserialize(ms, instance);
         }
 
         /// <summary>Reads fields until the stream ends; a field seen twice keeps its last value, repeated fields append.</summary>
         public static ResponsePrimeDayRewardNetwork Deserialize(Stream stream, ResponsePrimeDayRewardNetwork instance)
         {
-            while (true)
-            {
-                int keyByte = stream.ReadByte();
-                if (keyByte == -1)
-                    break;
+            for (int keyByte = stream.ReadByte(); keyByte != -1; keyByte = stream.ReadByte())
                 ReadField(stream, keyByte, instance);
-            }
             return instance;
         }
 
-        public static ResponsePrimeDayRewardNetwork DeserializeLengthDelimited(Stream stream, ResponsePrimeDayRewardNetwork instance)
-        {
-            int length = (int)ProtocolParser.ReadUInt32(stream);
-            return DeserializeLength(stream, length, instance);
-        }
+        public static ResponsePrimeDayRewardNetwork DeserializeLengthDelimited(Stream stream, ResponsePrimeDayRewardNetwork instance) => DeserializeLength(stream, (int)ProtocolParser.ReadUInt32(stream), instance);
 
         /// <summary>Reads exactly length bytes of fields; a field running past the limit throws.</summary>
         public static ResponsePrimeDayRewardNetwork DeserializeLength(Stream stream, int length, ResponsePrimeDayRewardNetwork instance)
         {
             long limit = stream.Position + length;
-            while (true)
+            while (stream.Position < limit)
             {
-                if (stream.Position >= limit)
-                {
-                    if (stream.Position == limit)
-                        break;
-                    throw new ProtocolBufferException("Read past max limit");
-                }
                 int keyByte = stream.ReadByte();
                 if (keyByte == -1)
                     throw new EndOfStreamException();
                 ReadField(stream, keyByte, instance);
             }
+            if (stream.Position != limit)
+                throw new ProtocolBufferException("Read past max limit");
             return instance;
         }
 
@@ -126,10 +83,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Responses.Ingameevents.Primeday
                     instance.RequestId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
                 case 18:
-                    if (instance.StatusCode == null)
-                        instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream);
-                    else
-                        DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode);
+                    instance.StatusCode = DataStatusCodeNetwork.DeserializeLengthDelimited(stream, instance.StatusCode ?? new DataStatusCodeNetwork());
                     return;
                 case 24:
                     instance.PrimeDaySetId = (int)ProtocolParser.ReadUInt64(stream);

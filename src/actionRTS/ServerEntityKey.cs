@@ -1,0 +1,68 @@
+using System;
+using com.elroria.actionRTS.entities.model;
+
+namespace com.elroria.actionRTS
+{
+    /// <summary>
+    /// Identifies a server entity on the client: the entity's own token plus the token of the entity
+    /// that holds it (a unit's building, a building's base). Used as a dictionary key.
+    /// </summary>
+    [Serializable]
+    public struct ServerEntityKey : IEquatable<ServerEntityKey>
+    {
+        public ServerEntityKey(GameEntityToken entityToken, GameEntityToken parentToken)
+        {
+            EntityToken = entityToken;
+            ParentToken = parentToken;
+        }
+
+        /// <summary>A key without parent, built from the entity token's parts.</summary>
+        public ServerEntityKey(int entityId, int elementId, int type)
+            : this(new GameEntityToken(entityId, elementId, type), new GameEntityToken())
+        {
+        }
+
+        public GameEntityToken EntityToken { get; private set; }
+        public GameEntityToken ParentToken { get; private set; }
+
+        public int ElementId
+        {
+            get { return EntityToken.ElementId; }
+        }
+
+        public bool Equals(ServerEntityKey other)
+        {
+            return Same(EntityToken, other.EntityToken) && Same(ParentToken, other.ParentToken);
+        }
+
+        private static bool Same(GameEntityToken a, GameEntityToken b)
+        {
+            return a.EntityId == b.EntityId && a.ElementId == b.ElementId && a.Type == b.Type;
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is ServerEntityKey && Equals((ServerEntityKey)obj);
+        }
+
+        public override int GetHashCode()
+        {
+            return HashCode.Combine(EntityToken.EntityId, EntityToken.ElementId, EntityToken.Type, ParentToken.EntityId, ParentToken.ElementId, ParentToken.Type);
+        }
+
+        public static bool operator ==(ServerEntityKey a, ServerEntityKey b)
+        {
+            return a.Equals(b);
+        }
+
+        public static bool operator !=(ServerEntityKey a, ServerEntityKey b)
+        {
+            return !a.Equals(b);
+        }
+
+        public override string ToString()
+        {
+            return string.Format("[{0},{1},{2}]<[{3},{4},{5}]", EntityToken.EntityId, EntityToken.ElementId, EntityToken.Type, ParentToken.EntityId, ParentToken.ElementId, ParentToken.Type);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using com.elroria.gameEntity.vos.balancing.maps;
+
+namespace com.elroria.actionRTS.entities.commons.vos
+{
+	/// <summary>
+	/// A rating object placed on a map; only the position and ids of IMapNodeVO.
+	/// </summary>
+	public interface IMapRatingObjectItemNodeVO : IMapNodeVO
+	{
+	}
+}
