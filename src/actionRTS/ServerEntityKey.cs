@@ -1,5 +1,6 @@
 using System;
 using com.elroria.actionRTS.entities.model;
+using com.elroria.gameEntity.model;
 
 namespace com.elroria.actionRTS
 {
@@ -10,10 +11,10 @@ namespace com.elroria.actionRTS
     [Serializable]
     public struct ServerEntityKey : IEquatable<ServerEntityKey>
     {
-        public ServerEntityKey(GameEntityToken entityToken, GameEntityToken parentToken)
+        public ServerEntityKey(IGameEntityToken entityToken, IGameEntityToken parentToken)
         {
-            EntityToken = entityToken;
-            ParentToken = parentToken;
+            EntityToken = entityToken == null ? new GameEntityToken() : new GameEntityToken(entityToken);
+            ParentToken = parentToken == null ? new GameEntityToken() : new GameEntityToken(parentToken);
         }
 
         /// <summary>A key without parent, built from the entity token's parts.</summary>

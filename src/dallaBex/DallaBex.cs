@@ -7,7 +7,6 @@ using com.elroria.actionRTS.contexts.main.signals;
 using com.elroria.actionRTS.contexts.main.view.views;
 using com.elroria.actionRTS.dao;
 using com.elroria.actionRTS.utils.services;
-using com.elroria.controller.external.gateway.vos;
 using com.elroria.externalLogging.signals;
 using com.elroria.externalLogging.vos;
 using com.elroria.ggLog;
@@ -18,8 +17,6 @@ using com.elroria.network.signals;
 using com.elroria.network.vos;
 using com.elroria.network.worldassignment.signals;
 using com.elroria.network.worldassignment.vos;
-using com.elroria.processChain;
-using com.elroria.utils;
 using Core;
 using Core.Attributes;
 using Core.Net;
@@ -305,6 +302,9 @@ namespace com.elroria.dallaBex
 		private void Connect(ServerInstanceVO config)
 		{
 			_zone = config.Zone;
+			// The GAME_SERVER setting may point the socket at another host and port; the zone
+			// and the stored server stay as selected.
+			config = ServerAddressSettings.Apply(config);
 			if (_socketService.status != NetworkStatus.CONNECTED)
 			{
 				State = DallaBexState.Connecting;

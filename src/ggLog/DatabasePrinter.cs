@@ -536,7 +536,7 @@ namespace com.elroria.ggLog
                 // Dead or not-yet-spawned units leave their cell untouched.
                 if (!unit.IsDead && unit.IsSpawned)
                 {
-                    mapArray[y][x] = unit.Type == UnitType.Ground ? TankMapChar : HeliMapChar;
+                    mapArray[y][x] = unit.Type == UnitType.Land ? TankMapChar : HeliMapChar;
                 }
             }
             else if (entity is BuildingModel)
@@ -548,7 +548,7 @@ namespace com.elroria.ggLog
                 var tower = (ITowerModel) entity;
                 // TargetType is tested before the prefab name, so a headquarters with a Ground or
                 // Air target type draws as L or A.
-                if (tower.TargetType == UnitType.Ground)
+                if (tower.TargetType == UnitType.Land)
                 {
                     mapArray[y][x] = LandTowerMapChar;
                 }

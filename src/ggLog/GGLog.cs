@@ -57,6 +57,14 @@ namespace com.elroria.ggLog
 			Log(LogType.Warning, messageContainer, messageType);
 		}
 
+		/// <summary>
+		/// A warning without a category is filed under game logic.
+		/// </summary>
+		public static void LogWarning(object messageContainer)
+		{
+			LogWarning(messageContainer, LogMessageType.GameLogic);
+		}
+
 		public static void Log(object messageContainer, LogMessageType messageType)
 		{
 			Log(LogType.Log, messageContainer, messageType);

@@ -31,6 +31,11 @@ namespace com.elroria.ggLog
 		Device = (1 << 17),
 		Splunk = (1 << 18),
         AssetBundleManager = (1 << 19),
-        GoogleGameService = (1 << 20)
+        GoogleGameService = (1 << 20),
+
+        /// <summary>
+        /// Every category, for filters that let all messages through.
+        /// </summary>
+        All = ~0
     }
 }

@@ -25,6 +25,10 @@ namespace TuneSDK {
         public static void SetFacebookEventLogging(bool enable, bool limit) { facebookLogging = enable; facebookLimitUsage = limit; }
         public static void AutomateIapEventMeasurement(bool automate) { automateIap = automate; }
 
+        public static void MeasureEvent(string eventName) {
+            if (debugMode) Debug.Log("[Tune] event " + eventName + " (not sent: tracking not available)");
+        }
+
         public static void MeasureSession() {
             measuredSessions++;
             if (debugMode) Debug.Log("[Tune] session " + measuredSessions + " for " + packageName + " (not sent: tracking not available)");

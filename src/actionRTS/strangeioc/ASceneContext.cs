@@ -53,16 +53,18 @@ namespace com.elroria.actionRTS.strangeioc
     }
 
     /// <summary>
-    /// Last step of a scene context's init sequence: reports the active scene as loaded.
+    /// Last step of a scene context's init sequence: reports the active scene as loaded (when the
+    /// main context that handles scene loading is there).
     /// </summary>
     public class SceneContextReadyCommand : Command
     {
-        [Inject]
-        public SceneLoadedSignal SceneLoadedSignal { get; set; }
-
         public override void Execute()
         {
-            SceneLoadedSignal.Dispatch(SceneManager.GetActiveScene().name);
+            SceneLoadedSignal sceneLoadedSignal = injectionBinder.GetInstance<SceneLoadedSignal>();
+            if (sceneLoadedSignal != null)
+            {
+                sceneLoadedSignal.Dispatch(SceneManager.GetActiveScene().name);
+            }
         }
     }
 }

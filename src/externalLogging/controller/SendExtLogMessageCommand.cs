@@ -1,6 +1,5 @@
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.main.utils;
-using com.elroria.actionRTS.contexts.main.utils.helper;
 using com.elroria.actionRTS.contexts.main.utils.vos;
 using com.elroria.actionRTS.dao;
 using com.elroria.assetbundle.locale.model;

@@ -1,6 +1,5 @@
 using strange.extensions.context.api;
 using strange.extensions.signal.impl;
-using com.elroria.actionRTS.model.connector.vo;
 using com.elroria.externalLogging.vos;
 using UnityEngine;
 

@@ -680,6 +680,11 @@ namespace com.elroria.actionRTS.balancing.gen
                 return PackageType.DefenseCombat;
             }
 
+            if (value == "default")
+            {
+                return PackageType.Default;
+            }
+
             return PackageType.DefenseBooster;
         }
 

@@ -4,7 +4,6 @@ using com.elroria.actionRTS.contexts.basemanagement.matchmaking.config;
 using com.elroria.actionRTS.contexts.basemanagement.matchmaking.controller.commands.network;
 using com.elroria.actionRTS.contexts.basemanagement.startup.commands;
 using com.elroria.actionRTS.contexts.basemanagement.view.utils;
-using com.elroria.actionRTS.contexts.common.controller.commands;
 using com.elroria.actionRTS.contexts.main.alliances.config;
 using com.elroria.actionRTS.contexts.main.playername.config;
 using com.elroria.actionRTS.contexts.main.popovers.config;

@@ -1,6 +1,7 @@
 using com.elroria.actionRTS.assetbundle.services;
 using com.elroria.actionRTS.audio;
 using com.elroria.actionRTS.contexts.main.controller.services;
+using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.main.view.views;
 using com.elroria.actionRTS.input;
@@ -63,8 +64,8 @@ namespace com.elroria.actionRTS.contexts.transition
         {
             AudioManager.Instance.StopAllPlayingSounds();
 
-            // Coming from the splash scene, there are no scene bundles to unload.
-            if (_sceneModel.ActiveScene != SceneModel.Scene.SPLASH)
+            // Coming from the splash scene (no scene loaded yet), there are no scene bundles to unload.
+            if (_sceneModel.ActiveScene != SceneEnum.None)
             {
                 _assetBundlePreloadService.UnloadAssetBundlesForScene();
             }

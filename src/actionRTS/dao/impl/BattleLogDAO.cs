@@ -4,7 +4,6 @@ using System.Linq;
 using com.elroria.actionRTS.contexts.gameplay.enums;
 using com.elroria.actionRTS.contexts.gameplay.model.map;
 using com.elroria.actionRTS.contexts.main.model.localData;
-using com.elroria.actionRTS.contexts.main.model.log;
 using com.elroria.actionRTS.contexts.main.model.network;
 using com.elroria.actionRTS.entities.model;
 using com.elroria.actionRTS.sqlite;

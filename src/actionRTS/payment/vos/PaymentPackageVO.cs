@@ -39,6 +39,11 @@ namespace com.elroria.actionRTS.payment.vos
 		public string ProductIdentifierOriginal { get; private set; }
 		public int HardCurrencyOriginal { get; private set; }
 		public corePayment.IShopData ShopDataOriginal { get; set; }
+
+		/// <summary>
+		/// Index of the package in the server's package list.
+		/// </summary>
+		public int PackagePosition { get; set; }
 		
 		public ResourceVO[] CustomResources { get; private set; }
 		

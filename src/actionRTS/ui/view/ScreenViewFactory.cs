@@ -39,7 +39,7 @@ namespace com.elroria.actionRTS.ui.view
                 GGLog.LogError("[UI] Screen asset not found: " + vo.Id.AssetId, LogMessageType.UserInterface);
                 return null;
             }
-            ScreenView template = prefab.GetComponent<ScreenView>();
+            ScreenView template = prefab.GetComponentInChildren<ScreenView>(true);
             if (template == null)
             {
                 GGLog.LogError("[UI] Screen asset " + vo.Id.AssetId + " has no ScreenView", LogMessageType.UserInterface);
@@ -59,7 +59,7 @@ namespace com.elroria.actionRTS.ui.view
             }
 
             copy.name = vo.Id.AssetId;
-            ScreenView view = copy.GetComponent<ScreenView>();
+            ScreenView view = copy.GetComponentInChildren<ScreenView>(true);
             view.ScreenVO = vo;
             vo.View = view;
             if (!copy.activeSelf)

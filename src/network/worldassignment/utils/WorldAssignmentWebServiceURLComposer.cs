@@ -1,7 +1,10 @@
+using com.elroria.network.model;
+
 namespace com.elroria.network.worldassignment.utils
 {
 	/// <summary>
-	/// Builds service URLs by joining path parts with '/'.
+	/// Builds service URLs by joining path parts with '/'. The base URL is the configured one
+	/// unless the GAME_WORLD_ASSIGNMENT_URL setting (ServerAddressSettings) replaces it.
 	/// </summary>
 	public class WorldAssignmentWebServiceURLComposer
 	{
@@ -11,21 +14,25 @@ namespace com.elroria.network.worldassignment.utils
 
 		public WorldAssignmentWebServiceURLComposer(string baseUrl)
 		{
-			WebServiceBaseURL = baseUrl;
+			WebServiceBaseURL = ServerAddressSettings.WorldAssignmentUrl(baseUrl);
 		}
 
-		public string GetZoneInfoURL(byte gameId, string gameVersion, string networkId, string zoneId)
+		/// <param name="networkId">The game's id in the service (the first path part).</param>
+		/// <param name="buildVersion">The client's build version.</param>
+		/// <param name="userId">The environment's network id.</param>
+		/// <param name="userServerId">The zone id asked about.</param>
+		public string GetZoneInfoURL(byte networkId, string buildVersion, string userId, string userServerId)
 		{
-			// Example: gameId 3, version "1.2", network "n1", zone "z7" gives
+			// Example: 3, version "1.2", user "n1", zone "z7" gives
 			// "<base>/zoneInfo/3/1.2/n1/z7".
 			string[] pathElementsZoneInfo =
 			{
 				WebServiceBaseURL,
 				EndpointZoneInformation,
-				gameId.ToString(),
-				gameVersion,
-				networkId,
-				zoneId
+				networkId.ToString(),
+				buildVersion,
+				userId,
+				userServerId
 			};
 			return ComposeCompleteServiceURL(pathElementsZoneInfo);
 		}

@@ -3,7 +3,8 @@ using System;
 namespace com.elroria.actionRTS.balancing.gen.enums
 {
     /// <summary>
-    /// UnitCombat to DefenseBooster are 1 to 4 here, just as in ConsumableSlotType.
+    /// UnitCombat to DefenseBooster are 1 to 4 here, just as in ConsumableSlotType. Default is a plain
+    /// reward package (type "default"), which quest rewards unwrap to its first reward.
     /// </summary>
     [Serializable]
     public enum PackageType
@@ -13,5 +14,6 @@ namespace com.elroria.actionRTS.balancing.gen.enums
         UnitBooster,
         DefenseCombat,
         DefenseBooster,
+        Default,
     }
 }

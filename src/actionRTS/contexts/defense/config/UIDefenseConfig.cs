@@ -45,7 +45,7 @@ namespace com.elroria.actionRTS.contexts.defense.config
 
 			mediationBinder.Bind<DefenseStoragePanelView>().To<DefenseStoragePanelMediator>();
 			mediationBinder.Bind<MainDefensePanelView>().To<MainDefensePanelMediator>();
-			mediationBinder.Bind<ConstructionProgressPanelView>().To<ConstructionProgressPanelMediator>();
+			mediationBinder.Bind<ConstructionProgressPanelView>().To<com.elroria.actionRTS.contexts.defense.view.mediators.ui.ConstructionProgressPanelMediator>();
 			// The construction confirmation dialog is driven by the upgrade-start mediator, and
 			// the busy dialog below by the upgrading-in-progress mediator.
 			mediationBinder.Bind<ConstructionConfirmationDialogView>().To<StartUpgradeItemDialogMediator>();

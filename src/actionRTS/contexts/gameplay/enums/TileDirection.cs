@@ -12,7 +12,6 @@ namespace com.elroria.actionRTS.contexts.gameplay.enums
         South = 1,
         East = 2,
         North = 4,
-        West = 8,
-        All = South | East | North | West
+        West = 8
     }
 }

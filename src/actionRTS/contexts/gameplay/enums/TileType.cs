@@ -5,8 +5,6 @@ namespace com.elroria.actionRTS.contexts.gameplay.enums
     /// </summary>
     public enum TileType
     {
-        Ground,
-        Water,
-        Blocked
+        Ground
     }
 }

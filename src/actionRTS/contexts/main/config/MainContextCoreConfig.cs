@@ -14,13 +14,14 @@ using com.elroria.actionRTS.contexts.main.services.impl;
 using com.elroria.actionRTS.contexts.main.signals;
 using com.elroria.actionRTS.commons.services;
 using com.elroria.actionRTS.commons.services.impl;
-using com.elroria.actionRTS.contexts.main.startup.signals;
 using com.elroria.actionRTS.contexts.main.startup.commands;
 using com.elroria.actionRTS.input;
 using com.elroria.actionRTS.input.impl;
 using com.elroria.actionRTS.strangeioc;
+using com.elroria.actionRTS.utils.services;
 using strange.extensions.command.api;
 using strange.extensions.injector.api;
+using BackButtonPressedSignal = com.elroria.actionRTS.contexts.main.controller.signals.BackButtonPressedSignal;
 
 #endregion using
 
@@ -62,6 +63,9 @@ namespace com.elroria.actionRTS.contexts.main.config
             // The server time service is shared across contexts, so every scene reads the same
             // time state.
             injectionBinder.Bind<IServerTimeService>().To<ServerTimeService>().ToSingleton().CrossContext();
+
+            // One coroutine host for services, commands and the connection, living across scenes.
+            injectionBinder.Bind<IRoutineRunner>().To<RoutineRunner>().ToSingleton().CrossContext();
 
             injectionBinder.Bind<ShowMeSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<ShowMeQuestSignal>().ToSingleton().CrossContext();

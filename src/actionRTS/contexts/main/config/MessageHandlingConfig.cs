@@ -5,7 +5,6 @@ using Extensions.External.DallaBex.messageHandling.signals;
 
 using com.elroria.actionRTS.strangeioc;
 using com.elroria.network.messageInterception.controller.commands;
-using com.elroria.network.messageInterception.model;
 using com.elroria.network.messageInterception.signals;
 
 using strange.extensions.command.api;

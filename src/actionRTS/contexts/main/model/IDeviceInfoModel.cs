@@ -1,6 +1,7 @@
 using com.elroria.actionRTS.utils.helpers;
 using com.elroria.Tracking.utils;
 using Elroria.Core.Tracking;
+using ConnectionType = com.elroria.Tracking.utils.ConnectionType;
 using UnityEngine;
 
 namespace com.elroria.actionRTS.contexts.main.model {

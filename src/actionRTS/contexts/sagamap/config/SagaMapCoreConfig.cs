@@ -1,3 +1,4 @@
+using com.elroria.actionRTS.contexts.main.controller.signals;
 using strange.extensions.command.api;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.api;

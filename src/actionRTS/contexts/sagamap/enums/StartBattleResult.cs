@@ -10,6 +10,8 @@ namespace com.elroria.actionRTS.contexts.sagamap.enums
 		NoUnitsFromRequiredType,
 		UnitsUnderRepair,
 		AllAvailableUnitsDead,
-		InternalError
+		InternalError,
+		/// <summary>Same value as OK.</summary>
+		Success = OK
 	}
 }

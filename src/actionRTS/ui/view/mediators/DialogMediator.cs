@@ -33,6 +33,14 @@ namespace com.elroria.actionRTS.ui.view.mediators
         [Inject]
         public UpdateDialogSignal UpdateDialogSignal { get; set; }
 
+        // The mediator's own references: subclasses may hide the public ones above with their own
+        // [Inject] members, which leaves those of this class unset.
+        [Inject]
+        private CloseDialogSignal ScreenCloseSignal { get; set; }
+
+        [Inject]
+        private UpdateDialogSignal ScreenUpdateSignal { get; set; }
+
         /// <summary>The properties last handed to OnPropertiesUpdate.</summary>
         protected TProperties PreviousScreenProperties { get; private set; }
 
@@ -49,7 +57,7 @@ namespace com.elroria.actionRTS.ui.view.mediators
             View.CloseButtonClicked += Close;
             View.Restored += OnDialogRestored;
             View.PropertiesChanged += ApplyProperties;
-            UpdateDialogSignal.AddListener(OnUpdateDialog);
+            ScreenUpdateSignal.AddListener(OnUpdateDialog);
 
             OnDialogRegister();
             OnAssetsLoaded();
@@ -61,7 +69,7 @@ namespace com.elroria.actionRTS.ui.view.mediators
             View.CloseButtonClicked -= Close;
             View.Restored -= OnDialogRestored;
             View.PropertiesChanged -= ApplyProperties;
-            UpdateDialogSignal.RemoveListener(OnUpdateDialog);
+            ScreenUpdateSignal.RemoveListener(OnUpdateDialog);
 
             OnDialogRemove();
             base.OnRemove();
@@ -93,7 +101,7 @@ namespace com.elroria.actionRTS.ui.view.mediators
         {
             if (View.Identifier != null)
             {
-                CloseDialogSignal.Dispatch(View.Identifier);
+                ScreenCloseSignal.Dispatch(View.Identifier);
             }
         }
 

@@ -30,6 +30,14 @@ namespace com.elroria.actionRTS.ui.view.mediators
         [Inject]
         public UpdatePanelConfirmSignal UpdatePanelConfirmSignal { get; set; }
 
+        // The mediator's own references: subclasses may hide the public ones above with their own
+        // [Inject] members, which leaves those of this class unset.
+        [Inject]
+        private ClosePanelSignal ScreenCloseSignal { get; set; }
+
+        [Inject]
+        private UpdatePanelConfirmSignal ScreenUpdateSignal { get; set; }
+
         /// <summary>The properties last handed to OnPropertiesUpdate.</summary>
         protected TProperties PreviousScreenProperties { get; private set; }
 
@@ -44,7 +52,7 @@ namespace com.elroria.actionRTS.ui.view.mediators
             base.OnRegister();
 
             View.PropertiesChanged += ApplyProperties;
-            UpdatePanelConfirmSignal.AddListener(OnUpdatePanel);
+            ScreenUpdateSignal.AddListener(OnUpdatePanel);
 
             OnPanelRegister();
             OnAssetsLoaded();
@@ -54,7 +62,7 @@ namespace com.elroria.actionRTS.ui.view.mediators
         public override void OnRemove()
         {
             View.PropertiesChanged -= ApplyProperties;
-            UpdatePanelConfirmSignal.RemoveListener(OnUpdatePanel);
+            ScreenUpdateSignal.RemoveListener(OnUpdatePanel);
 
             OnPanelRemove();
             base.OnRemove();
@@ -81,7 +89,7 @@ namespace com.elroria.actionRTS.ui.view.mediators
         {
             if (View.Identifier != null)
             {
-                ClosePanelSignal.Dispatch(View.Identifier);
+                ScreenCloseSignal.Dispatch(View.Identifier);
             }
         }
 

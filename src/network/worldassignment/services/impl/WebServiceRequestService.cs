@@ -14,6 +14,10 @@ namespace com.elroria.network.worldassignment.services.impl
 		public static readonly string WebServiceObjectName = "PELSALIAWebServiceRequest";
 		private GameObject currentRequestObject;
 		private PELSALIAWebServiceRequestVO currentRequestVo;
+		/// <summary>
+		/// The caller's callback of the current request; the VO's own is pointed at this service.
+		/// </summary>
+		private System.Action<PELSALIAWebServiceResponseVO> currentCallback;
 		private Queue<PELSALIAWebServiceRequestVO> requestQueue;
 
 		/// <summary>
@@ -49,6 +53,7 @@ namespace com.elroria.network.worldassignment.services.impl
 			}
 
 			currentRequestVo = vo;
+			currentCallback = vo.FinishedCallback;
 
 			// Create webservice request game object
 			vo.FinishedCallback = OnRequestFinished;
@@ -75,7 +80,13 @@ namespace com.elroria.network.worldassignment.services.impl
 				currentRequestObject = null;
 
 				// Callback to signal response
-				currentRequestVo.FinishedCallback(vo);
+				System.Action<PELSALIAWebServiceResponseVO> callback = currentCallback;
+				currentCallback = null;
+				currentRequestVo = null;
+				if(callback != null)
+				{
+					callback(vo);
+				}
 			}
 
 			// If requests are queued, take next and send request

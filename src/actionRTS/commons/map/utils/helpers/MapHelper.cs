@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using com.elroria.actionRTS.assetbundle.services.impl;
+using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.commons.map.utils.helpers;
 using com.elroria.actionRTS.commons.map.view;
 using com.elroria.actionRTS.contexts.gameplay.enums;
@@ -63,7 +64,7 @@ namespace com.elroria.actionRTS.commons.map.utils.helpers
 
             // Blockers other than ground rocks get a random quarter-turn about the vertical axis
             // for variety; the rotation is 0, 90, 180 or 270 degrees.
-            if (mapObjectModel is IBlockerModel && (mapObjectModel as IBlockerModel).Type != BlockerType.GROUND_ROCKS)
+            if (mapObjectModel is IBlockerModel && (mapObjectModel as IBlockerModel).Type != BlockerType.Rock)
             {
                 gameObject.transform.localEulerAngles = new Vector3(0, UnityEngine.Random.Range(0, 4) * 90, 0);
             }
@@ -216,7 +217,7 @@ namespace com.elroria.actionRTS.commons.map.utils.helpers
                 var blocker = (blockers[i] as IBlockerModel);
                 // Only ground rocks go to the rock builder; other blockers are placed as regular
                 // map objects.
-                if (blocker != null && blocker.Type == BlockerType.GROUND_ROCKS)
+                if (blocker != null && blocker.Type == BlockerType.Rock)
                 {
                     rocks.Add(blocker);
                 }

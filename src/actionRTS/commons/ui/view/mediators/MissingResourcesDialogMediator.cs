@@ -105,8 +105,8 @@ namespace com.elroria.actionRTS.commons.ui.view.mediators
             // accumulated cost. Both should describe the same request.
             BuyMissingResourcesSignal.Dispatch(new BuyMissingResourcesForHardCurrencyVO()
             {
-                BuyFuelAmount = PreviousScreenProperties.MissingFuelAmount,
-                BuySteelAmount = PreviousScreenProperties.MissingSteelAmount,
+                BuyFuelAmount = (int)PreviousScreenProperties.MissingFuelAmount,
+                BuySteelAmount = (int)PreviousScreenProperties.MissingSteelAmount,
                 TotalHardCurrencyAmount = _totalHardCurrencyCost
             });
         }

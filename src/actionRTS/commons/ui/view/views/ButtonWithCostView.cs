@@ -53,7 +53,7 @@ namespace com.elroria.actionRTS.commons.ui.view.views
             (button ?? GetComponent<Button>()).interactable = interactable;
         }
 
-        private void OnClick()
+        public void OnClick()
         {
             Action handler = Click;
             if (handler != null)

@@ -2,7 +2,6 @@ using strange.extensions.context.impl;
 using strange.extensions.injector.api;
 using UnityEngine;
 using Opencoding.CommandHandlerSystem;
-using com.elroria.actionRTS.network;
 using com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagement;
 
 namespace com.elroria.actionRTS.contexts.basemanagement.view.utils

@@ -1,3 +1,4 @@
+using com.elroria.actionRTS.contexts.main.controller.signals;
 using System.Collections;
 using System.Collections.Generic;
 using com.elroria.actionRTS.commons.ui.signals;

@@ -1,6 +1,7 @@
 using com.elroria.actionRTS.contexts.gameplay.controller.services;
 using com.elroria.actionRTS.contexts.gameplay.controller.signals;
 using com.elroria.actionRTS.contexts.gameplay.controller.signals.vo;
+using com.elroria.actionRTS.contexts.gameplay.controller.utils;
 using com.elroria.actionRTS.contexts.gameplay.model.actions;
 using com.elroria.actionRTS.contexts.gameplay.model.map;
 using com.elroria.actionRTS.contexts.gameplay.model.map.impl;
@@ -115,7 +116,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.commands
             // A one-element array is used only to receive the out value; its content is not used
             // afterwards.
             GridIndex[] firstEnemyPositions = new GridIndex[1];
-            Dictionary<int, Dictionary<int, EnemyReactionType>> enemyReactions =
+            Dictionary<ServerEntityKey, List<LogicActionUtil.EnemyReaction>> enemyReactions =
                 BattleService.CreateEnemyReactionDictionary(unit, targetPath,
                     out firstEnemyPositions[0], enemiesAlongPath, true, true);
 

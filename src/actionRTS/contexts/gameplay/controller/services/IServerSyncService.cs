@@ -8,8 +8,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.services
     /// </summary>
     public interface IServerSyncService
     {
-        RequestExecutePveBattleNetwork CreateRequestPveBattle(BattleLogLocalData battle, bool offlineBattle);
-        RequestExecutePvpBattleNetwork CreateRequestPvpBattle(BattleLogLocalData battle, bool offlineBattle);
+        RequestExecutePveBattleNetwork CreateRequestPveBattle(BattleLogLocalData battle, bool offlineBattle = false);
+        RequestExecutePvpBattleNetwork CreateRequestPvpBattle(BattleLogLocalData battle, bool offlineBattle = false);
 
         /// <summary>
         /// Sends a battle that was played offline to the server for validation.

@@ -116,9 +116,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.utils
 		private static ICondition CreateDestroyObjectCondition(ConditionNodeVO node, IMapService mapService)
 		{
 			int xmlId = node.MapObjectId;
-			int uniqueId = MapEntityHelper.GetNewUniqueBattleKey(xmlId);
-
-			var condition = new DestroyObjectCondition(uniqueId, mapService);
+			var condition = new DestroyObjectCondition(xmlId, mapService);
 			return condition;
 		}
 
@@ -187,9 +185,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.utils
 		private static ICondition CreateCollectObjectCondition(ConditionNodeVO node, IMapService mapService)
 		{
 			int xmlId = node.MapObjectId;
-			int uniqueId = MapEntityHelper.GetNewUniqueBattleKey(xmlId);
-
-			return new CollectObjectCondition(uniqueId, mapService);
+			return new CollectObjectCondition(xmlId, mapService);
 		}
 	}
 }

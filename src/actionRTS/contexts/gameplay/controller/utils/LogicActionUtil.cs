@@ -300,7 +300,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.utils
 			return ret;
 		}
 
-		public static LogicActionModel CreateEnemyAttackAction(IUnitModel unit, IEnemyWeapon enemy)
+		public static LogicActionModel CreateEnemyAttackAction(IUnitModel unit, IWeapon enemy)
 		{
 			var ret = new LogicActionModel {Type = ActionType.EnemyAttack};
 

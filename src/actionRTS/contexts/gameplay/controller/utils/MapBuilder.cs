@@ -688,7 +688,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.utils
             ReadMapSize(vo, map);
             ReadMapVersion(vo.VersionInfo, map);
             CreateGrid(map, vo, staticDataService);
-            BuildTerrain(vo.terrainVO, map);
+            BuildTerrain(vo.Terrain, map);
             BuildSpawnZones(vo.SpawnZones, map);
             // Defense management shows only static slot items. No player buildings are placed, and
             // no ranges are calculated.

@@ -257,14 +257,6 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.managers
 
                 foreach (var visualComponent in model.GetVisualComponents(type))
                 {
-                    if (type == VisualComponentType.Blocker)
-                    {
-                        var blocker = visualComponent as IBlockerModel;
-                        // Invisible blockers get no view; the model still has them.
-                        if (blocker != null && blocker.Type == EBlockerType.Invisible)
-                            continue;
-                    }
-
                     MapHelper.CreateObjectInsideMap(visualComponent, mapView, mapElement.transform, callback);
                 }
             }
@@ -400,6 +392,29 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.managers
             LastSelectedUnitId = CurrentSelectedUnit.ModelUniqueId;
             LastSelectedUnitPosition = unit.Object.transform.position;
             MapView.HighlightUnit(unit);
+        }
+
+        /// <summary>
+        /// Gives the last selected unit when it is still spawned and alive; nothing is selected here.
+        /// </summary>
+        public bool TrySelectLastPlayedUnit(out ServerEntityKey unitId)
+        {
+            unitId = LastSelectedUnitId;
+            return spawnedAndAliveUnits.Contains(unitId);
+        }
+
+        /// <summary>
+        /// Gives the living spawned unit that follows the last selected one in spawn order,
+        /// wrapping round to the first.
+        /// </summary>
+        public bool TrySelectNextAliveSpawnedPlayerUnit(out ServerEntityKey unitId)
+        {
+            unitId = default(ServerEntityKey);
+            if (spawnedAndAliveUnits.Count == 0)
+                return false;
+
+            unitId = spawnedAndAliveUnits[(spawnedAndAliveUnits.IndexOf(LastSelectedUnitId) + 1) % spawnedAndAliveUnits.Count];
+            return true;
         }
 
         public void WillCreateTarget()

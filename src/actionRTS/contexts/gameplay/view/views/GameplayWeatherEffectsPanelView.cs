@@ -1,4 +1,4 @@
-using com.elroria.actionRTS.attributes;
+using JetBrains.Annotations;
 using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.commons;
 using com.elroria.actionRTS.contexts.gameplay.view.managers;

@@ -1,3 +1,4 @@
+using com.elroria.actionRTS.contexts.main.controller.signals;
 using strange.extensions.command.impl;
 using com.elroria.actionRTS.contexts.main.model.sagaMap;
 using System.Collections.Generic;

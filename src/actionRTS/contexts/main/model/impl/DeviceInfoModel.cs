@@ -2,6 +2,7 @@ using com.elroria.Tracking.utils;
 using UnityEngine;
 using com.elroria.actionRTS.utils.helpers;
 using Elroria.Core.Tracking;
+using ConnectionType = com.elroria.Tracking.utils.ConnectionType;
 using System.Text;
 using DeviceType = Elroria.Core.Tracking.DeviceType;
 

@@ -1,11 +1,12 @@
 using com.elroria.actionRTS.balancing.gen.enums;
+using com.elroria.actionRTS.commons.model;
 
 namespace com.elroria.actionRTS.contexts.main.model.playerBase
 {
 	/// <summary>
 	/// Read-only view of a building in a base slot; only UnitModel can be set.
 	/// </summary>
-	public interface IPlayerBaseBuildingModel
+	public interface IPlayerBaseBuildingModel : IContextMenuItemModel
 	{
 		/// <summary>
 		/// ModelUniqueId is a ServerEntityKey, while the other ids here are plain ints.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using com.elroria.actionRTS.assetbundle.enums;
 using com.elroria.actionRTS.contexts.main.enums;
-using com.elroria.actionRTS.main.services;
+using com.elroria.actionRTS.assetbundle.services;
 using com.elroria.assetbundle.assetprovider;
 using com.elroria.assetbundle.fileLoading.vo;
 using com.elroria.ggLog;
@@ -18,6 +18,12 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
 	public class AssetBundlePreloadService : IAssetBundlePreloadService
 	{
 		#region Members
+
+		/// <summary>
+		/// Which scene is active and which is loaded next; bundles are chosen from it.
+		/// </summary>
+		[Inject]
+		public ISceneModel SceneModel { get; set; }
 
 		/// <summary>
 		/// Only one callback is held. A new load call replaces a pending one, and the callback is
@@ -37,8 +43,9 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
 			return _loadedBundles.Contains(bundleName);
 		}
 
-		public void LoadAssetBundlesForScene(ISceneModel sceneModel, Action onLoadCompleted)
+		public void LoadAssetBundlesForScene(Action onLoadCompleted)
 		{
+			ISceneModel sceneModel = SceneModel;
 			OnAssetBundleLoadCompleted = onLoadCompleted;
 			_bundlesToLoad.Clear();
 			
@@ -67,8 +74,9 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
 			LoadAllAssetBundles();
 		}
 
-		public void UnloadAssetBundlesForScene(ISceneModel sceneModel)
+		public void UnloadAssetBundlesForScene()
 		{
+			ISceneModel sceneModel = SceneModel;
 			List<string> bundlesToUnload = new List<string>();
 
 			bundlesToUnload.AddRange(GetAllAssetBundleNamesForScene(sceneModel.ActiveScene.ToString()));

@@ -2,7 +2,7 @@ using com.elroria.actionRTS.contexts.main.startup.models;
 using com.elroria.ggLog;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses;
 using Gen.Com.Elroria.Rts.Commands.Data;
-using com.elroria.network.messageHandling.controller.commands;
+using Extensions.External.DallaBex.messageHandling.controller.commands.@base.legacy;
 using com.elroria.actionRTS.contexts.gameplay.controller.services;
 using com.elroria.actionRTS.dao;
 using com.elroria.actionRTS.contexts.main.signals;

@@ -4,7 +4,7 @@ using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Commands.Requests.Mailbox;
 using Gen.Com.Elroria.Rts.Commands.Responses.Mailbox;
 using com.elroria.Tracking.signals;
-using com.elroria.Extensions.External.DallaBex.messageHandling.controller.commands.@base;
+using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
 
 namespace com.elroria.actionRTS.contexts.main.startup.commands
 {

@@ -54,7 +54,7 @@ namespace com.elroria.actionRTS.contexts.main.startup.commands
 
             Dictionary<string, object> parameters = new Dictionary<string, object>();
             var tutorialScene = TutorialService.SceneForCurrentChapter();
-            if (tutorialScene != SceneEnum.INVALID)
+            if (tutorialScene != SceneEnum.None)
             {
                 // setup scene for tutorial and stop executing here
                 parameters = TutorialService.SceneParametersForCurrentChapter();

@@ -76,8 +76,8 @@ namespace com.elroria.actionRTS.contexts.main.utils.tracking
                 {
                     trackingEvent.InstanceId = FakeDevInstance;
                 }
-                else if (Environment.Type != environment.environments.enums.EnvironmentType.Live 
-                    && Environment.Type != environment.environments.enums.EnvironmentType.PreClient)
+                else if (Environment.Type != com.elroria.environment.environments.enums.EnvironmentType.Live 
+                    && Environment.Type != com.elroria.environment.environments.enums.EnvironmentType.PreClient)
                 {
                     trackingEvent.InstanceId = FakeDevInstance;
                 }

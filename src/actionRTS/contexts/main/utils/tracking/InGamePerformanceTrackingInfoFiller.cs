@@ -12,6 +12,7 @@ using Elroria.Core.Tracking;
 using com.elroria.actionRTS.tutorial.controller.services;
 using Time = UnityEngine.Time;
 using com.elroria.actionRTS.contexts.main.controller.services;
+using com.elroria.actionRTS.contexts.main.services;
 
 namespace com.elroria.actionRTS.contexts.main.utils.tracking
 {

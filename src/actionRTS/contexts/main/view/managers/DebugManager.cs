@@ -41,6 +41,7 @@ using com.elroria.actionRTS.contexts.main.retentionchests.controller.signals.che
 using com.elroria.actionRTS.contexts.main.services;
 using com.elroria.actionRTS.contexts.main.services.impl;
 using com.elroria.actionRTS.contexts.main.signals;
+using com.elroria.actionRTS.contexts.main.signals.vos;
 using com.elroria.actionRTS.contexts.main.utils;
 using com.elroria.actionRTS.contexts.main.utils.vos;
 using com.elroria.actionRTS.contexts.sagamap.startup;

@@ -51,7 +51,7 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.ui
 			base.Awake ();
             // The images configuration arrives through a callback, so SetProperties called before
             // it is delivered leaves the icon unchanged.
-            assetbundle.assetprovider.AssetProvider.Instance.GetAsset("ImagesConfiguration", (ImagesConfiguration config) =>
+            com.elroria.assetbundle.assetprovider.AssetProvider.Instance.GetAsset("ImagesConfiguration", (ImagesConfiguration config) =>
             {
                 imagesConfiguration = config;
             });

@@ -55,7 +55,7 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.ui
         {
             base.Awake();
             // Loaded through a callback; until it arrives, Init skips setting the icon.
-            assetbundle.assetprovider.AssetProvider.Instance.GetAsset("ImagesConfiguration", (ImagesConfiguration config) =>
+            com.elroria.assetbundle.assetprovider.AssetProvider.Instance.GetAsset("ImagesConfiguration", (ImagesConfiguration config) =>
             {
                 imagesConfiguration = config;
             });

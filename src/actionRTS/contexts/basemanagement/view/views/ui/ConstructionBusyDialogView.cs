@@ -90,7 +90,7 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.ui
 
 		protected override void Awake() {
 			base.Awake();
-            assetbundle.assetprovider.AssetProvider.Instance.GetAsset("ImagesConfiguration", (ImagesConfiguration config) =>
+            com.elroria.assetbundle.assetprovider.AssetProvider.Instance.GetAsset("ImagesConfiguration", (ImagesConfiguration config) =>
             {
                 imagesConfiguration = config;
             });

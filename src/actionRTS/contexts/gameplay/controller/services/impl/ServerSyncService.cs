@@ -69,6 +69,28 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.services.impl
         }
 
         /// <summary>
+        /// Sends a battle that was finished without a server answer (e.g. played offline) for
+        /// validation. PvE battles go out as ExecutePveBattle, PvP battles as ExecutePvpBattle;
+        /// the answer arrives through the server command mapped for that type.
+        /// </summary>
+        public void SyncBattle(BattleLogLocalData battle)
+        {
+            if (battle == null)
+            {
+                return;
+            }
+
+            if (battle.BattleType == (int)BattleType.Pvp)
+            {
+                SendServerMessageSignal.Dispatch(DataNetworkCommandNetwork.DataNetworkCommandType.ExecutePvpBattle, CreateRequestPvpBattle(battle, true));
+            }
+            else
+            {
+                SendServerMessageSignal.Dispatch(DataNetworkCommandNetwork.DataNetworkCommandType.ExecutePveBattle, CreateRequestPveBattle(battle, true));
+            }
+        }
+
+        /// <summary>
         /// Keeps the order of battle.Actions, one server action per recorded action.
         /// </summary>
         private List<DataBattleUserActionNetwork> GenerateActionLog(BattleLogLocalData battle)

@@ -189,6 +189,17 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.impl
         }
 
         /// <summary>
+        /// Towers, buildings (the headquarters among them) and blockers; units are not items.
+        /// </summary>
+        public IDestructible[] GetDestructibleItems()
+        {
+            var items = new List<IDestructible>(Towers);
+            items.AddRange(Buildings);
+            items.AddRange(Blockers);
+            return items.ToArray();
+        }
+
+        /// <summary>
         /// Scans the grid once and caches the result; tiles replaced later are not picked up. Tiles
         /// must be set and fully populated before the first call, since a null entry would fail on
         /// IsSlot.

@@ -44,14 +44,6 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.utils
             return (float)Math.Sqrt(dr * dr + dc * dc);
         }
 
-        /// <summary>
-        /// Steps needed when moving in the four main directions only.
-        /// </summary>
-        public static int ManhattanDistance(GridIndex a, GridIndex b)
-        {
-            return Math.Abs(a._row - b._row) + Math.Abs(a._column - b._column);
-        }
-
         public object Clone()
         {
             return new GridIndex(_row, _column);
@@ -90,6 +82,14 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.utils
         public static GridIndex operator -(GridIndex a, GridIndex b)
         {
             return new GridIndex(a._row - b._row, a._column - b._column);
+        }
+
+        /// <summary>
+        /// The position as a point on the map plane: x is the column, y the row.
+        /// </summary>
+        public static implicit operator Vector2(GridIndex index)
+        {
+            return new Vector2(index._column, index._row);
         }
 
         public override string ToString()

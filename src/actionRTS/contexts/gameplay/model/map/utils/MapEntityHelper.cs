@@ -1,5 +1,4 @@
 using System.Threading;
-using com.elroria.actionRTS.contexts.main.model;
 
 namespace com.elroria.actionRTS.contexts.gameplay.model.map.utils
 {
@@ -7,7 +6,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.utils
     /// Hands out the keys battle objects are known by. Objects placed by the map designer keep a
     /// key made from their map object id, so the same object gets the same key every time the map
     /// is built (conditions and saved battles refer to it); everything else gets a fresh key from
-    /// a counter far above the designer ids.
+    /// a counter far above the designer ids. The id is the key's ElementId, which is what the
+    /// battle log and the server know an object by.
     /// </summary>
     public static class MapEntityHelper
     {
@@ -17,12 +17,12 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.utils
 
         public static ServerEntityKey GetNewUniqueBattleKey()
         {
-            return new ServerEntityKey(Interlocked.Increment(ref lastGeneratedId), -1, -1);
+            return new ServerEntityKey(-1, Interlocked.Increment(ref lastGeneratedId), -1);
         }
 
         public static ServerEntityKey GetNewUniqueBattleKey(int mapObjectId)
         {
-            return new ServerEntityKey(mapObjectId, -1, -1);
+            return new ServerEntityKey(-1, mapObjectId, -1);
         }
 
         /// <summary>

@@ -174,7 +174,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.map
             InputManager.AddAction(ActionSet.PlayerControlDefault, Touches.LongTapStart, OnPlayerControlLongTapStart);
             
             // Init view area
-            CameraManager.Instance.InitViewArea(MapView.ViewArea);
+            CameraManager.Instance.InitViewArea(MapView.ViewArea, MapView.TileOffset.y);
         }
 
         private void OnAttackEnemyNavigationEvent(AttackEnemyNavigationEventVO vo)

@@ -127,7 +127,7 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands.network
                 {
                     // A reply with a non-success code downgrades the transport success, so no
                     // Success status and no resource refresh follow.
-                    if (message.StatusCode.Value != CommandStatusCode.SUCCESS)
+                    if (message.StatusCode.Value != DataStatusCodeNetwork.DataStatusCodeType.SUCCESS)
                     {
                         status = ServerCommandStatus.ValidationError;
                     }

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using GameEntity;
+using Gen.Com.Elroria.Rts.Entities;
 using Gen.Com.Elroria.Warlands.Protocol.Data.Buff;
 using Gen.Com.Elroria.Rts.Entities.Base;
 using Gen.Com.Elroria.Rts.Entities.Defense;
@@ -7,17 +9,16 @@ using Gen.Com.Elroria.Rts.Entities.Unit;
 using Gen.Com.Elroria.Warlands.Protocol.Data;
 using com.elroria.actionRTS.balancing.gen;
 using com.elroria.actionRTS.balancing.gen.enums;
-using com.elroria.actionRTS.balancing.gen.helpers;
 using com.elroria.actionRTS.balancing.gen.vos;
 using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.services;
-using com.elroria.actionRTS.core.entities;
 using com.elroria.actionRTS.entities;
 using com.elroria.actionRTS.entities.model;
+using com.elroria.gameEntity;
 using com.elroria.gameEntity.helpers;
 using com.elroria.gameEntity.model;
+using com.elroria.gameEntity.model.items.components;
 using com.elroria.gameEntity.model.vos;
-
 using com.elroria.ggLog;
 
 namespace com.elroria.actionRTS.contexts.main.controller.services.impl
@@ -378,9 +379,9 @@ namespace com.elroria.actionRTS.contexts.main.controller.services.impl
 
 		public PlayerEntity GetPlayer(int playerId)
 		{
-			// A player's token is built from its id with -1 and 0 as the other parts; those parts
-			// must match how player tokens are created.
-			GameEntityToken token = new GameEntityToken(playerId,-1,0);
+			// A player's token is its id with element -1 and the PLAYER entity type, as the server
+			// creates player tokens.
+			GameEntityToken token = new GameEntityToken(playerId, -1, (int)DataEntityTypeNetwork.DataEntityTypeType.PLAYER);
 			return GameEntityModel.GetGameEntity(token) as PlayerEntity;
 		}
 

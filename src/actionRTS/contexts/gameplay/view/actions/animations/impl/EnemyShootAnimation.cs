@@ -18,7 +18,11 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.actions.animations.impl
         public IEnemyWeaponView Enemy { get; private set; }
 
         public float PrepareDuration { get { return 0.2f; } }
-        public float Duration { get { return Enemy.GetShootingDuration(UnitType); } }
+        /// <summary>
+        /// The animation carries no target point; the enemy views do not aim by it, so the
+        /// current barrel end stands in.
+        /// </summary>
+        public float Duration { get { return Enemy.GetShootingDuration(Enemy.GetCurrentBarrelEndPoint(UnitType), UnitType); } }
         /// <summary>
         /// Example: a shooting duration of 0.5 s gives 0.7 s in total.
         /// </summary>
@@ -26,7 +30,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.actions.animations.impl
 
         public void Play()
         {
-            Enemy.ShootAt(UnitType);
+            Enemy.ShootAt(Enemy.GetCurrentBarrelEndPoint(UnitType), UnitType);
         }
 
         /// <summary>

@@ -54,6 +54,16 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 		public float shotEffectDuration = 0.5f;
 
 		/// <summary>
+		/// Set in the inspector on the boss tower of a level.
+		/// </summary>
+		public bool isBossTower;
+
+		public bool IsBossTower
+		{
+			get { return isBossTower; }
+		}
+
+		/// <summary>
 		/// World units the platform sinks after destruction, always applied downward.
 		/// </summary>
 		public const float disappearHeight = 10f;
@@ -83,7 +93,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 
 		// interface methods
 
-		public float GetShootingDuration(UnitType targetType)
+		public override float GetShootingDuration(Vector3 targetPoint, UnitType targetType)
 		{
 			// Fixed regardless of target type.
 			return 0.2f;
@@ -99,7 +109,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 			return animationTime;
 		}
 
-		public void ShootAt (UnitType targetType)
+		public override void ShootAt (Vector3 targetPoint, UnitType targetType)
 		{
 			DoShootAt (targetType);
 		}

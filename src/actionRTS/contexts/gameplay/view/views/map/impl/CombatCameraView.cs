@@ -390,7 +390,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
             zoomStage = Mathf.Clamp01(zoomStage - deltaPinch * CurrentProperties.zoomSpeed);
 
             //do not restore in case user zoom
-            StopDeceleration();
+            StopDeceleration(null);
             SetZoom(zoomStage);
         }
 

@@ -64,7 +64,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
         {
             // Only Ground goes to the land tower, so any non-Ground type, including ones added
             // later, goes to the air tower.
-            if (targetType == UnitType.Ground)
+            if (targetType == UnitType.Land)
             {
                 return antiLandTower.GetShootingDuration(targetPoint, targetType);
             }
@@ -80,7 +80,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
         /// <param name="targeType">Type of target. See UnitType enum for values.</param>
         public override float GetAimingDuration(Vector3 position, UnitType targeType)
         {
-            if (targeType == UnitType.Ground)
+            if (targeType == UnitType.Land)
             {
                 return antiLandTower.GetAimingDuration(position, targeType);
             }
@@ -93,7 +93,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
         /// </summary>
         public override void ShootAt(Vector3 targetPoint, UnitType targetType)
         {
-            if (targetType == UnitType.Ground)
+            if (targetType == UnitType.Land)
             {
                 antiLandTower.ShootAt(targetPoint, targetType);
             }
@@ -106,7 +106,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
         public override void AimAt(Transform target, UnitType targetType,
                                    float totalDuration, float prepareDuration)
         {
-            if (targetType == UnitType.Ground)
+            if (targetType == UnitType.Land)
             {
                 antiLandTower.AimAt(target, targetType, totalDuration, prepareDuration);
             }
@@ -123,7 +123,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
         {
             // Reads the towers' projectile prefabs directly and returns null if the chosen one is
             // unassigned.
-            var correctProjectile = targetType == UnitType.Ground ? antiLandTower.projectile : antiAirTower.projectile;
+            var correctProjectile = targetType == UnitType.Land ? antiLandTower.projectile : antiAirTower.projectile;
 
             if (correctProjectile == null)
                 return null;
@@ -133,7 +133,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 
         public override Vector3 GetBarrelEndPointForTarget(Vector3 targetPoint, UnitType targetType)
         {
-            if (targetType == UnitType.Ground)
+            if (targetType == UnitType.Land)
             {
                 return antiLandTower.GetBarrelEndPointForTarget(targetPoint, targetType);
             }
@@ -142,7 +142,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 
         public override Vector3 GetCurrentBarrelEndPoint(UnitType targetType)
         {
-            if (targetType == UnitType.Ground)
+            if (targetType == UnitType.Land)
             {
                 return antiLandTower.GetCurrentBarrelEndPoint(targetType);
             }

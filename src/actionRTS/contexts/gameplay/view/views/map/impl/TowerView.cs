@@ -1,4 +1,3 @@
-using com.elroria.actionRTS.attributes;
 using com.elroria.actionRTS.audio;
 using com.elroria.actionRTS.audio.enums;
 using com.elroria.actionRTS.audio.util;
@@ -363,7 +362,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 			{
                 // The effect is only parented to the target and never destroyed here, so it lives
                 // until the target is destroyed or the effect removes itself.
-                GameObject expl = (GameObject)Object.Instantiate(unitHitEffect, targetView.AimPoint.position, Quaternion.identity);
+                GameObject expl = (GameObject)UnityEngine.Object.Instantiate(unitHitEffect, targetView.AimPoint.position, Quaternion.identity);
                 expl.transform.SetParent(targetView.Object.transform);
 			}
 		}
@@ -394,7 +393,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 		private IEnumerator PerformDestroy ()
 		{
 			if (explosionEffectPrefab) {
-				Object.Instantiate (explosionEffectPrefab, modelObject.transform.position, Quaternion.identity);
+				UnityEngine.Object.Instantiate (explosionEffectPrefab, modelObject.transform.position, Quaternion.identity);
 			}
 			// Turns off the root BoxCollider so the wreck no longer collides with anything; a
 			// tower without one throws here.
@@ -441,7 +440,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 				decalObject.transform.parent = gameObject.transform.parent;
 			}
 
-			Object.Destroy (gameObject);
+			UnityEngine.Object.Destroy (gameObject);
 		}
 		#endregion Override Functions
 	}

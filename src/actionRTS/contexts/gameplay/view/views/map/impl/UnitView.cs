@@ -482,7 +482,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 		private IEnumerator PerformDestroy()
 		{
 			if (explosionEffectPrefab) {
-				Object.Instantiate (explosionEffectPrefab, modelObject.transform.position, Quaternion.identity);
+				UnityEngine.Object.Instantiate (explosionEffectPrefab, modelObject.transform.position, Quaternion.identity);
 			}
 
 			// Unlike the tower, no collider is disabled here, and the whole unit sinks rather than
@@ -509,7 +509,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 		/// </summary>
 		private void RemoveAfterExplosion()
 		{
-			Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 
         /// <summary>

@@ -1,5 +1,6 @@
 using com.elroria.actionRTS.components.effect;
 using com.elroria.actionRTS.balancing.gen.enums;
+using com.elroria.actionRTS.contexts.gameplay.view.views.map.impl;
 using UnityEngine;
 
 namespace com.elroria.actionRTS.contexts.gameplay.view.views.tower.impl

@@ -30,7 +30,7 @@ namespace com.elroria.actionRTS.contexts.sagamap.view.mediators.ui.vos
 
         public bool IsOffline { get; set; }
 
-        public List<UnitInfoVO> UnitInfoList { get; set; }
+        public List<com.elroria.actionRTS.commons.ui.vos.UnitInfoVO> UnitInfoList { get; set; }
 
         public BattleDifficulty SelectedDifficulty { get; set; }
 

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using com.elroria.actionRTS.balancing.gen.enums;
+using com.elroria.actionRTS.contexts.gameplay.model.map;
 using com.elroria.actionRTS.contexts.gameplay.model.map.impl;
+using com.elroria.actionRTS.contexts.gameplay.model.map.utils;
 using UnityEngine;
 
-namespace com.elroria.actionRTS.contexts.gameplay.model.map.utils
+namespace com.elroria.actionRTS.contexts.gameplay.controller.utils
 {
     /// <summary>
     /// Grid geometry of battles: which tiles a weapon reaches, from where a target can be hit and
