@@ -1,4 +1,4 @@
-using System.Collections.Generic;using UnityEngine;using com.elroria.actionRTS.contexts.main.enums;using com.elroria.actionRTS.tutorial.model;using com.elroria.actionRTS.gameentity.model.vos;using com.elroria.gameEntity.model;using com.elroria.actionRTS.balancing.gen.vos;using com.elroria.actionRTS.balancing.gen;using com.elroria.actionRTS.contexts.gameplay.enums;using com.elroria.actionRTS.navigation.model.param;using com.elroria.actionRTS.navigation.enums;namespace com.elroria.actionRTS.tutorial.controller.utils
+using System.Collections.Generic;using UnityEngine;using com.elroria.actionRTS.contexts.main.enums;using com.elroria.actionRTS.tutorial.model;using com.elroria.gameEntity.model;using com.elroria.actionRTS.balancing.gen.vos;using com.elroria.actionRTS.balancing.gen;using com.elroria.actionRTS.contexts.gameplay.enums;using com.elroria.actionRTS.navigation.model.param;using com.elroria.actionRTS.navigation.enums;namespace com.elroria.actionRTS.tutorial.controller.utils
 {
 	/// <summary>
 	/// Builds the tutorial as fixed data in code. Each chapter holds steps, and each step holds an

@@ -7,7 +7,7 @@
 // stored as JSON of its serialized fields (JsonUtility, "$type" naming the class) in a bundle ZIP under
 // data/fileserver/loader/android. Then the asset index (AssetDatabase: "bundle-asset,asset|...") is rebuilt from
 // the bundles' contents, and the version of every changed file in version.json is raised so cached copies are
-// replaced. Run from the repository: dotnet run build/data/MakeData.cs
+// replaced. Run from the repository root: dotnet run --file build/data/MakeData.cs (--file: the root holds Game.csproj)
 using System;
 using System.Collections.Generic;
 using System.IO;

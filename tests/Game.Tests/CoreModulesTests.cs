@@ -19,19 +19,12 @@ namespace Game.Tests {
             public override void Execute() { Ran = true; }
         }
 
-        private class StartupContext : MVCSContext {
-            public StartupContext(MonoBehaviour view) : base(view, true) { }
-            protected override void mapBindings() {
-                injectionBinder.Bind<IEnvironment>().To<PreClientEnvironment>().ToSingleton();
-                commandBinder.Bind<InitSignal>().To<CoreModulesInitCommand>().To<ModulesReadyCommand>().InSequence();
-            }
-        }
-
         [Fact]
         public void CoreModulesInitReleasesWhenReadyAndTheSocketDeliversFramedCommands() {
-            GameObject view = new GameObject("context");
-            MVCSContext context = new StartupContext(view.AddComponent<ContextView>());
-            context.Start();
+            MVCSContext context = new TestContext(c => {
+                c.injectionBinder.Bind<IEnvironment>().To<PreClientEnvironment>().ToSingleton();
+                c.commandBinder.Bind<InitSignal>().To<CoreModulesInitCommand>().To<ModulesReadyCommand>().InSequence();
+            });
             context.injectionBinder.GetInstance<InitSignal>().Dispatch();
             Assert.True(Frames.Until(() => ModulesReadyCommand.Ran));
 

@@ -1,5 +1,4 @@
 using System;
-using com.elroria.actionRTS.gameplay.view.batteries;
 using UnityEngine;
 
 // ReSharper disable CheckNamespace

@@ -6,7 +6,6 @@ using Object = UnityEngine.Object;
 namespace com.elroria.actionRTS.configurations
 {
 	using com.elroria.actionRTS.commons.collections;
-	using commons.exceptions;
 	using contexts.main.enums;
 
 	/// <summary>

@@ -1,6 +1,5 @@
 using com.elroria.gameEntity;
 using com.elroria.gameEntity.model;
-using com.elroria.utils;
 
 namespace com.elroria.actionRTS.entities
 {

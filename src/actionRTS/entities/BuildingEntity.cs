@@ -3,7 +3,6 @@ using com.elroria.actionRTS.contexts.gameplay.model.map.utils;
 using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.gameEntity;
 using com.elroria.gameEntity.model;
-using com.elroria.utils;
 
 namespace com.elroria.actionRTS.entities
 {

@@ -4,7 +4,6 @@ using com.elroria.actionRTS.entities;
 using com.elroria.gameEntity;
 using com.elroria.gameEntity.model;
 using com.elroria.actionRTS.contexts.main.enums;
-using com.elroria.utils;
 
 
 namespace com.elroria.actionRTS.entities

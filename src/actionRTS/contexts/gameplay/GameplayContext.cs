@@ -1,6 +1,4 @@
 using com.elroria.actionRTS.commons;
-using com.elroria.actionRTS.contexts.defense.signals;
-using com.elroria.actionRTS.contexts.defense.view.signals.commands;
 using com.elroria.actionRTS.contexts.gameplay.config;
 using com.elroria.actionRTS.contexts.gameplay.controller.commands;
 using com.elroria.actionRTS.contexts.gameplay.controller.services;

@@ -6,7 +6,6 @@ using com.elroria.network.enums;
 using com.elroria.network.signals;
 using UnityEngine;
 using com.elroria.gameEntity.model;
-using com.elroria.shop;
 
 
 

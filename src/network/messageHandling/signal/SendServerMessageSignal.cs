@@ -1,5 +1,4 @@
 using strange.extensions.signal.impl;
-using com.elroria.network.messageHandling.service;
 using SilentOrbit.ProtocolBuffers;
 using Gen.Com.Elroria.Rts.Commands.Data;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.elroria.framework.collections;
 using com.elroria.gameEntity.vos.balancing;
 using com.elroria.gameEntity.vos.balancing.items;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using com.elroria.actionRTS.contexts.main.vos;
-using com.elroria.actionRTS.contexts.main.vos.UnitFieldValues;
 using com.elroria.actionRTS.ui.vos;
 
 namespace com.elroria.actionRTS.commons.ui.vos

@@ -13,8 +13,6 @@ using com.elroria.actionRTS.contexts.defense.view.signals.network;
 using com.elroria.actionRTS.contexts.defense.view.views;
 using com.elroria.actionRTS.contexts.defense.view.views.map;
 using com.elroria.actionRTS.contexts.gameplay.controller.tick;
-using com.elroria.actionRTS.contexts.gameplay.controller.tick.signals;
-using com.elroria.actionRTS.contexts.gameplay.shared.managers;
 using com.elroria.actionRTS.contexts.main.controller.commands;
 using com.elroria.actionRTS.contexts.main.controller.commands.network;
 using com.elroria.actionRTS.contexts.main.controller.services;

@@ -15,7 +15,6 @@ using com.elroria.actionRTS.contexts.defense.view.signals.network;
 using com.elroria.actionRTS.contexts.defense.controller.signals;
 using com.elroria.actionRTS.contexts.defense.controller.commands.network;
 using com.elroria.actionRTS.contexts.main.startup.commands;
-using com.elroria.actionRTS.contexts.main.startup.signals;
 
 #endregion using
 

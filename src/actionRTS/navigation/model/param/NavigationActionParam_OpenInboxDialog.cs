@@ -1,5 +1,4 @@
 using com.elroria.actionRTS.navigation.enums;
-using com.elroria.actionRTS.ui.service.uiMap;
 
 namespace com.elroria.actionRTS.navigation.model.param
 {

@@ -1,6 +1,5 @@
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.teachings.controller.services;
-using com.elroria.actionRTS.teachings.model.param;
 
 namespace com.elroria.actionRTS.teachings.controller.preconditions
 {

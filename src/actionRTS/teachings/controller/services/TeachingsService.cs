@@ -1,12 +1,10 @@
 using System.Linq;
 using com.elroria.actionRTS.dao;
-using com.elroria.actionRTS.gameState.custom.commands;
 using com.elroria.actionRTS.navigation.model.param;
 using com.elroria.actionRTS.teachings.controller.utils;
 using com.elroria.actionRTS.teachings.enums;
 using com.elroria.actionRTS.teachings.model;
 using com.elroria.actionRTS.contexts.main.controller.signals;
-using com.elroria.signals;
 
 namespace com.elroria.actionRTS.teachings.controller.services
 {

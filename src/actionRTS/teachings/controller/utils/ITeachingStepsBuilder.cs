@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using com.elroria.actionRTS.navigation.model.param;
-using com.elroria.actionRTS.navigation.operations;
 using com.elroria.actionRTS.teachings.model;
 
 namespace com.elroria.actionRTS.teachings.controller.utils

@@ -1,9 +1,7 @@
 using Gen.Com.Elroria.Rts.Commands.Data;
-using com.elroria.dallaBex.network.mapping.ServerCommandMapping;
 using com.elroria.network.messageHandling.model;
 using com.elroria.network.messageInterception;
 using com.elroria.network.messageInterception.enums;
-using com.elroria.network.messageInterception.model;
 using com.elroria.ggLog;
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;

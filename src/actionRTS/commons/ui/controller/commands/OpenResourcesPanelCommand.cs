@@ -1,14 +1,11 @@
 using com.elroria.actionRTS.commons.ui.signals.vo;
 using com.elroria.actionRTS.commons.ui.vos;
-using com.elroria.actionRTS.contexts.main.commons.application;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.model;
-using com.elroria.actionRTS.entities.model.enums;
 using com.elroria.actionRTS.ui;
 using com.elroria.actionRTS.ui.enums;
 using com.elroria.actionRTS.ui.signals;
 using com.elroria.actionRTS.ui.vos;
-using com.elroria.commons.frameworkBridges.guiFramework;
 using strange.extensions.command.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.injector;

@@ -5,7 +5,6 @@ using com.elroria.actionRTS.balancing.gen.vos;
 using com.elroria.actionRTS.commons.ui.utils;
 using com.elroria.actionRTS.commons.ui.utils.enums;
 using com.elroria.actionRTS.commons.ui.vos;
-using com.elroria.actionRTS.contexts.main.commons.application;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.model;

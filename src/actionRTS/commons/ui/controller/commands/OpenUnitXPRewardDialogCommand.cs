@@ -13,7 +13,7 @@ using com.elroria.actionRTS.ui;
 using com.elroria.actionRTS.ui.enums;
 using com.elroria.actionRTS.ui.signals;
 using com.elroria.actionRTS.ui.vos;
-using com.elroria.commons.game.models;
+using com.elroria.gameEntity.model;
 using strange.extensions.command.impl;
 using strange.extensions.injector;
 

@@ -12,7 +12,6 @@ using com.elroria.actionRTS.commons.ui.signals.vo;
 using com.elroria.actionRTS.commons.ui.utils.enums;
 using com.elroria.actionRTS.commons.ui.view.views;
 using com.elroria.actionRTS.commons.ui.vos;
-using com.elroria.actionRTS.constants;
 using com.elroria.actionRTS.contexts.main.rankings.enums;
 using com.elroria.actionRTS.contexts.main.rankings.view.signals;
 using com.elroria.actionRTS.ui;

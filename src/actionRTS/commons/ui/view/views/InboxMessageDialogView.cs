@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 
-using com.elroria.actionRTS.collections;
 using com.elroria.actionRTS.commons.collections;
 using com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
-using com.elroria.actionRTS.contexts.main.commands.vo;
 using com.elroria.actionRTS.contexts.main.model.inbox;
 using com.elroria.actionRTS.contexts.main.model.inbox.impl;
 using com.elroria.actionRTS.localization.view.views;
 using com.elroria.actionRTS.ui.view.views;
-using com.elroria.emulators.localization.service;
 
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,6 +1,5 @@
 using com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.actionRTS.contexts.main.model;
-using com.elroria.actionRTS.contexts.main.model.costs;
 using com.elroria.actionRTS.localization.view.views;
 using com.elroria.actionRTS.ui.view.views;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using com.elroria.assetbundle.assetprovider;
 using com.elroria.actionRTS.configurations;
-using com.elroria.actionRTS.interfaces;
 using com.elroria.actionRTS.utils.helpers;
 
 using UnityEngine;

@@ -19,7 +19,6 @@ using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.model.defense.impl;
 using com.elroria.actionRTS.commons.collections;
 using com.elroria.actionRTS.commons.map.utils.helpers;
-using com.elroria.actionRTS.contexts.gameplay.model.worldmap.impl;
 using com.elroria.actionRTS.commons.cameras;
 using com.elroria.actionRTS.commons.map.view;
 using com.elroria.actionRTS.contexts.gameplay.view.utils;
@@ -28,7 +27,6 @@ using com.elroria.actionRTS.input;
 using com.elroria.actionRTS.input.enums;
 using com.elroria.assetbundle.assetprovider;
 using com.elroria.assetbundle.fileLoading.delegates;
-using com.elroria.actionRTS.contexts.gameplay.enums.weapons;
 
 namespace com.elroria.actionRTS.contexts.defense.view.views
 {

@@ -20,7 +20,6 @@ using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.model.defense.impl;
 using com.elroria.actionRTS.commons.collections;
 using com.elroria.actionRTS.commons.map.utils.helpers;
-using com.elroria.actionRTS.contexts.gameplay.model.worldmap.impl;
 using System.Linq;
 using com.elroria.actionRTS.commons.cameras;
 using com.elroria.actionRTS.commons.map.view;
@@ -30,7 +29,6 @@ using com.elroria.actionRTS.input;
 using com.elroria.actionRTS.input.enums;
 using com.elroria.assetbundle.assetprovider;
 using com.elroria.assetbundle.fileLoading.delegates;
-using com.elroria.actionRTS.contexts.gameplay.enums.weapons;
 
 
 namespace com.elroria.actionRTS.contexts.defense.view.views

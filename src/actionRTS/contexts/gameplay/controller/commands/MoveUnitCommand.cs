@@ -3,7 +3,6 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.commands
     using com.elroria.actionRTS.contexts.gameplay.controller.services;
     using com.elroria.actionRTS.contexts.gameplay.controller.signals;
     using com.elroria.actionRTS.contexts.gameplay.controller.utils;
-    using com.elroria.actionRTS.contexts.gameplay.controller.vos;
     using com.elroria.actionRTS.contexts.gameplay.model.map;
     using com.elroria.actionRTS.contexts.gameplay.model.map.impl;
     using com.elroria.actionRTS.contexts.gameplay.model.map.utils;

@@ -17,7 +17,6 @@ using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
 using com.elroria.actionRTS.contexts.main.controller.utils;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.main.model.network;
-using com.elroria.actionRTS.contexts.main.model.structs;
 using com.elroria.actionRTS.utils.services;
 using strange.extensions.command.impl;
 using UnityEngine;

@@ -3,7 +3,6 @@ using com.elroria.actionRTS.commons.ui.signals.vo;
 using com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.actionRTS.contexts.gameplay.controller.services;
 using com.elroria.actionRTS.contexts.gameplay.signals.ui;
-using com.elroria.actionRTS.contexts.gameplay.signals.vo;
 using com.elroria.actionRTS.contexts.gameplay.view.mediators.ui.vos;
 using com.elroria.actionRTS.contexts.main.model.network;
 using com.elroria.actionRTS.contexts.main.controller.services;

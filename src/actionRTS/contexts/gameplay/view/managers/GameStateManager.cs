@@ -1,7 +1,6 @@
 using com.elroria.actionRTS.commons;
 using com.elroria.actionRTS.input;
 using com.elroria.actionRTS.input.enums;
-using com.elroria.actionRTS.logic;
 using System;
 using UnityEngine;
 

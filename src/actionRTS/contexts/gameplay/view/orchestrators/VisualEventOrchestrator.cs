@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.elroria.actionRTS.base_signals.platform;
 using com.elroria.actionRTS.commons;
 using com.elroria.actionRTS.contexts.gameplay.model.actions.enums;
 using com.elroria.actionRTS.contexts.gameplay.model.map.utils;

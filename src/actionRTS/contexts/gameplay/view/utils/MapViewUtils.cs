@@ -1,5 +1,4 @@
 using com.elroria.actionRTS.commons.map.utils.helpers;
-using com.elroria.actionRTS.commons.rts.utils;
 using com.elroria.actionRTS.contexts.gameplay.model.map.utils;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map;
 using com.elroria.actionRTS.utils.helpers;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using com.elroria.actionRTS.assetbundle.services.impl;
-using com.elroria.actionRTS.audio.signals;
 using com.elroria.actionRTS.contexts.main.controller.signals;
 using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.model;
@@ -10,9 +9,6 @@ using com.elroria.Tracking.models;
 using com.elroria.Tracking.signals;
 using com.elroria.dallaBex;
 using com.elroria.ggLog;
-using com.elroria.shared.SharedSignals.Network;
-using com.elroria.sound.commands.playoneshot;
-using com.elroria.sound.commands.playsong;
 using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.tutorial;
 using strange.extensions.command.impl;

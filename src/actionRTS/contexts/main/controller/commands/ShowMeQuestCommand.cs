@@ -6,7 +6,6 @@ using com.elroria.actionRTS.contexts.main.signals;
 using com.elroria.actionRTS.contexts.main.signals.vos;
 using com.elroria.dallaBex;
 using com.elroria.ggLog;
-using com.elroria.mission.signals;
 using strange.extensions.command.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using LogMessageType = com.elroria.ggLog.LogMessageType;

@@ -2,7 +2,6 @@ using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.entities;
 using com.elroria.actionRTS.localization.vos;
-using com.elroria.actionRTS.synchronization.ConditionState;
 using com.elroria.gameEntity.model.enums;
 
 namespace com.elroria.actionRTS.contexts.main.controller.services {

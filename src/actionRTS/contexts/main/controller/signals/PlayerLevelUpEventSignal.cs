@@ -1,6 +1,5 @@
 using strange.extensions.signal.impl;
 using System.Collections.Generic;
-using com.elroria.actionRTS.contexts.basemanagement.mediator.signals.vo;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
 using com.elroria.actionRTS.contexts.main.controller.signals.vo;
 

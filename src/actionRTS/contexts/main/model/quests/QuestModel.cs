@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.contexts.gameplay.model.map.commons;
-using com.elroria.actionRTS.contexts.gameplay.utils;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
 using com.elroria.actionRTS.contexts.main.utils;
 using com.elroria.actionRTS.localization.vos;

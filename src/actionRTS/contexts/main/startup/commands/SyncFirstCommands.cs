@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
 using UnityEngine;
-using com.elroria.actionRTS.contexts.main.controller.commands.@base;
 using com.elroria.actionRTS.contexts.main.controller.enums;
-using com.elroria.actionRTS.contexts.main.controller.messages.requests;
-using com.elroria.actionRTS.contexts.main.controller.messages.responses;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.utils;
 using com.elroria.actionRTS.contexts.main.services;
 using com.elroria.actionRTS.contexts.main.vos;
 using com.elroria.actionRTS.dao;
 using com.elroria.actionRTS.entities;
-using com.elroria.actionRTS.Model;
 using com.elroria.gameEntity.model;
 using com.elroria.ggLog;
 using com.elroria.Tracking.signals;
@@ -521,7 +517,7 @@ namespace com.elroria.actionRTS.contexts.main.startup.commands
         public IHardCurrencyShopService HardCurrencyShopService { get; set; }
 
         [Inject]
-        public environment.environments.IEnvironment Environment { get; set; }
+        public com.elroria.environment.environments.IEnvironment Environment { get; set; }
 
         [Inject]
         public IPlayerDAO PlayerDAO { get; set; }

@@ -5,7 +5,6 @@
 using com.elroria.actionRTS.commons.ui.view.views;
 using com.elroria.actionRTS.configurations;
 using com.elroria.actionRTS.contexts.basemanagement.view.mediators.ui.vos;
-using com.elroria.actionRTS.contexts.gameplay.model.impl;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.localization.utils;
 using com.elroria.actionRTS.localization.view.views;

@@ -1,7 +1,6 @@
 using com.elroria.actionRTS.commons;
 using com.elroria.actionRTS.configurations;
 using com.elroria.actionRTS.contexts.basemanagement.view.mediators.ui.vos;
-using com.elroria.actionRTS.contexts.gameplay.view.database;
 using com.elroria.actionRTS.localization.utils;
 using com.elroria.actionRTS.localization.view.views;
 using Core.Localization;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using com.elroria.actionRTS.backend;
 using com.elroria.actionRTS.balancing.gen.enums;
-using com.elroria.actionRTS.balancing.gen.vo;
 using com.elroria.actionRTS.contexts.gameplay.controller.utils;
 using com.elroria.actionRTS.contexts.gameplay.enums;
 using com.elroria.actionRTS.contexts.gameplay.model.actions;
@@ -21,9 +19,7 @@ using com.elroria.actionRTS.entities.serializable.vos;
 using com.elroria.actionRTS.entities.utils;
 using com.elroria.assetbundle.assetprovider;
 using com.elroria.condition;
-using com.elroria.game;
 using com.elroria.ggLog;
-using com.elroria.ggLog.utils;
 using UnityEngine;
 
 namespace com.elroria.actionRTS.contexts.gameplay.controller.services.impl

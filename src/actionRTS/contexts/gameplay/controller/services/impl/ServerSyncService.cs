@@ -3,7 +3,6 @@ using com.elroria.actionRTS.contexts.gameplay.enums;
 using com.elroria.actionRTS.contexts.gameplay.model.map.utils;
 using com.elroria.actionRTS.contexts.main.model.localData;
 using com.elroria.actionRTS.localization;
-using com.elroria.actionRTS.view.ggSpecific.loginServerSync;
 using com.elroria.actionRTS.dao;
 using com.elroria.dallaBex;
 using com.elroria.ggLog;

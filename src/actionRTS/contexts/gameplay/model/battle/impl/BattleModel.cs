@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using com.elroria.actionRTS.contexts.gameplay.enums;
 using com.elroria.actionRTS.contexts.gameplay.model.map;
-using com.elroria.shared.utils;
 using com.elroria.actionRTS.utils;
 
 namespace com.elroria.actionRTS.contexts.gameplay.model.battle.impl

@@ -4,7 +4,6 @@ using UnityEngine;
 
 using log4net;
 
-using com.elroria.shared.utils;
 using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.contexts.gameplay.model.map.utils;
 using com.elroria.actionRTS.contexts.main.model;

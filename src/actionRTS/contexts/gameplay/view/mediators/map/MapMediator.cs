@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using com.elroria.actionRTS.audio;
 using com.elroria.actionRTS.audio.enums;
-using com.elroria.actionRTS.balancing.gen.defs;
 using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.commons;
 using com.elroria.actionRTS.commons.constants;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using com.elroria.actionRTS.commons.ui.view.views;
 using com.elroria.actionRTS.commons.ui.view.views.tooltips;
-using com.elroria.actionRTS.config.impl;
 using com.elroria.actionRTS.contexts.gameplay.controller.signals;
 using com.elroria.actionRTS.contexts.gameplay.controller.signals.vo;
 using com.elroria.actionRTS.contexts.gameplay.model.actions;
@@ -14,23 +13,18 @@ using com.elroria.actionRTS.contexts.gameplay.model.map;
 using com.elroria.actionRTS.contexts.gameplay.model.map.utils;
 using com.elroria.actionRTS.contexts.gameplay.signals;
 using com.elroria.actionRTS.contexts.gameplay.view.events.vo;
-using com.elroria.actionRTS.contexts.gameplay.view.events.vo.setup;
 using com.elroria.actionRTS.contexts.gameplay.view.managers;
 using com.elroria.actionRTS.contexts.gameplay.view.mediators.ui.vos;
-using com.elroria.actionRTS.contexts.gameplay.view.settings;
 using com.elroria.actionRTS.contexts.gameplay.view.signals;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
 using com.elroria.actionRTS.contexts.gameplay.view.utils;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map.commons;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map.impl;
-using com.elroria.actionRTS.contexts.gameplay.view.views.map.manager;
 using com.elroria.actionRTS.contexts.gameplay.view.views.ui.impl;
 using com.elroria.actionRTS.contexts.main.model;
-using com.elroria.actionRTS.navigation.constants;
 using com.elroria.actionRTS.navigation.enums;
 using com.elroria.actionRTS.navigation.model.param;
-using com.elroria.actionRTS.navigation.model.vo;
 using com.elroria.actionRTS.navigation.view.mediators;
 using com.elroria.actionRTS.tutorial.constants;
 using com.elroria.ggLog;
@@ -954,7 +948,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.navigation
 				NavigationActionParam_WaitForGameEvent param = action.Params as NavigationActionParam_WaitForGameEvent;
 				if (param != null)
 				{
-					if (param.GameEventType == NavigationGameEventType.CommitBattleAction)
+					if (param.GameEventType == NavigationGameEventType.UnitReachDestinationPoint)
 					{
                         // WaitForGameEvent returns true without finishing. The registered handler
                         // finishes the step when the event arrives.

@@ -39,18 +39,17 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.ui
 
         private void GoToMap()
         {
-            // A logged-out player has no map loop, so both navigation paths fall back to the demo
-            // map.
-            SceneEnum sceneEnum = PreviousScreenProperties.IsLoggedIn ? SceneEnum.MapLoopScene : SceneEnum.DemoMap;
+            // Logged in or not, the player goes to the saga map; logged-out players play it as a
+            // demo.
+            SceneEnum sceneEnum = SceneEnum.SagaMap;
             // The empty dictionary passes no scene parameters to the next scene.
             LoadSceneSignal.Dispatch(sceneEnum, new Dictionary<string, object>(), false);
         }
 
         private void GoToBase()
         {
-            // Same login rule as the map button: without a login there is no base, so the demo map
-            // is loaded instead.
-            SceneEnum sceneEnum = PreviousScreenProperties.IsLoggedIn ? SceneEnum.BaseScene : SceneEnum.DemoMap;
+            // Without a login there is no base, so the saga map is loaded instead.
+            SceneEnum sceneEnum = PreviousScreenProperties.IsLoggedIn ? SceneEnum.BaseManagement : SceneEnum.SagaMap;
             LoadSceneSignal.Dispatch(sceneEnum, new Dictionary<string, object>(), false);
         }
 

@@ -2,7 +2,6 @@ using com.elroria.actionRTS.attributes;
 using com.elroria.actionRTS.audio;
 using com.elroria.actionRTS.audio.enums;
 using com.elroria.actionRTS.audio.util;
-using com.elroria.actionRTS.contexts.gameplay.view.util.animation;
 
 using UnityEngine;
 

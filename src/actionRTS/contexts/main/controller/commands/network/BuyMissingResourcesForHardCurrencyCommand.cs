@@ -1,5 +1,4 @@
 using Gen.Com.Elroria.Rts.Commands.Data;
-using Gen.Com.Elroria.Rts.Commands.Data.Base;
 using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Base;
 using Gen.Com.Elroria.Rts.Commands.Requests.Base;
 using com.elroria.actionRTS.contexts.main.controller.services;

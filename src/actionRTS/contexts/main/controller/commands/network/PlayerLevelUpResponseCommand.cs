@@ -1,4 +1,3 @@
-using com.elroria.actionRTS.contexts.gameplay.events;
 using com.elroria.actionRTS.contexts.gameplay.view.signals;
 using com.elroria.actionRTS.contexts.main.achievements;
 using com.elroria.actionRTS.contexts.main.achievements.view.signals;
@@ -8,7 +7,6 @@ using com.elroria.actionRTS.contexts.main.controller.utils;
 using com.elroria.actionRTS.contexts.main.view.signals;
 using com.elroria.actionRTS.entities;
 using com.elroria.ggLog;
-using com.elroria.services;
 using com.elroria.tune.signals;
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
 using Gen.Com.Elroria.Rts.Commands.Data;

@@ -3,7 +3,6 @@ using UnityEngine;
 using com.elroria.gameEntity.vos.balancing.cost;
 using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.balancing.gen.vos;
-using com.elroria.actionRTS.adapter.data;
 
 namespace com.elroria.actionRTS.contexts.main.controller.services.impl
 {

@@ -2,14 +2,10 @@ using System;
 using System.Collections;
 
 using com.elroria.actionRTS.balancing.gen.enums;
-using com.elroria.actionRTS.logic.process;
 using com.elroria.actionRTS.localization.vos;
 using com.elroria.actionRTS.localization.utils;
-using com.elroria.actionRTS.services;
 using com.elroria.gameEntity.vos.balancing.items;
-using com.elroria.actionRTS.contexts.main.controller.process;
 using com.elroria.actionRTS.contexts.main.vos;
-using com.elroria.actionRTS.contexts.planet.vos;
 
 namespace com.elroria.actionRTS.contexts.main.controller.services.impl
 {

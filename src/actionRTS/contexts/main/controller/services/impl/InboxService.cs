@@ -3,7 +3,6 @@ namespace com.elroria.actionRTS.contexts.main.controller.services.impl
 	using com.elroria.actionRTS.balancing.gen.enums;
 	using com.elroria.actionRTS.contexts.gameplay.enums;
 	using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
-	using com.elroria.actionRTS.contexts.inbox.signals;
 	using com.elroria.actionRTS.contexts.main.enums;
 	using com.elroria.actionRTS.contexts.main.model.inbox;
 	using com.elroria.actionRTS.contexts.main.model.inbox.impl;

@@ -1,27 +1,15 @@
 using System.Collections.Generic;
-using com.elroria.actionRTS.assets;
 using com.elroria.actionRTS.balancing.gen.vos;
-using com.elroria.actionRTS.balancing.values;
 using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.main.model.defense;
 using com.elroria.actionRTS.contexts.main.model.defense.impl;
 using com.elroria.actionRTS.contexts.main.model.playerBase;
-using com.elroria.actionRTS.contexts.main.model.presets;
 using com.elroria.actionRTS.contexts.main.model.quests;
-using com.elroria.actionRTS.contexts.main.model.researches;
-using com.elroria.actionRTS.contexts.main.model.unlocking;
 using com.elroria.actionRTS.contexts.main.services;
-using com.elroria.actionRTS.contexts.main.velocity;
 using com.elroria.actionRTS.contexts.main.vos;
 using com.elroria.actionRTS.dao;
-using com.elroria.actionRTS.feature;
 using com.elroria.actionRTS.localization.utils;
-using com.elroria.actionRTS.logging.commands.factories;
-using com.elroria.actionRTS.metrics;
-using com.elroria.actionRTS.serverCommunication;
-using com.elroria.actionRTS.userTesting;
-using com.elroria.actionRTS.webapi.lootbox.controller.services;
 
 namespace com.elroria.actionRTS.contexts.main.controller.services.impl
 {

@@ -11,17 +11,12 @@ using com.elroria.actionRTS.balancing.gen.vos;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.signals.vo;
-using com.elroria.actionRTS.contexts.main.model.audio;
 using com.elroria.actionRTS.contexts.main.view.signals;
 using com.elroria.actionRTS.localization.vos;
 using com.elroria.actionRTS.localization.utils;
 using com.elroria.actionRTS.balancing.gen;
-using com.elroria.actionRTS.contexts.main.model.objectives;
-using com.elroria.actionRTS.contexts.main.mediator.impl;
 using com.elroria.ggLog;
-using com.elroria.actionRTS.contexts.main.model.settings;
 using com.elroria.actionRTS.contexts.main.model.quests;
-using com.elroria.actionRTS.contexts.main.model.strongholds;
 
 namespace com.elroria.actionRTS.contexts.main.controller.services.impl
 {

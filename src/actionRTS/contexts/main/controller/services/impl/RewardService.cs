@@ -3,7 +3,6 @@ using com.elroria.externalLogging.vos;
 using com.elroria.gameEntity.model;
 using com.elroria.gameEntity.vos.balancing.items;
 using com.elroria.ggLog;
-using com.elroria.game;
 using com.elroria.actionRTS.balancing.gen;
 using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.balancing.gen.vos;
@@ -11,7 +10,6 @@ using com.elroria.actionRTS.configurations;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
 using com.elroria.actionRTS.contexts.main.view.signals;
 using com.elroria.actionRTS.localization.vos;
-using com.elroria.actionRTS.contexts.main.model.objectives;
 using com.elroria.actionRTS.localization.utils;
 
 namespace com.elroria.actionRTS.contexts.main.controller.services.impl

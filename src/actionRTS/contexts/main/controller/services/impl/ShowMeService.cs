@@ -14,7 +14,6 @@ using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.main.model.defense.impl;
 using com.elroria.actionRTS.contexts.main.model.playerBase;
-using com.elroria.actionRTS.gameEntity.services;
 using com.elroria.actionRTS.localization.utils;
 using com.elroria.actionRTS.navigation.enums;
 using com.elroria.actionRTS.navigation.model.param;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using com.elroria.actionRTS.balancing.gen.vos;
 using com.elroria.actionRTS.contexts.main.model.supportTools;
 using com.elroria.actionRTS.entities;
-using com.elroria.actionRTS.gameEntity.services;
 using com.elroria.actionRTS.contexts.gameplay.model.map.utils;
 using com.elroria.gameEntity.model;
 using com.elroria.gameEntity.model.items.components;

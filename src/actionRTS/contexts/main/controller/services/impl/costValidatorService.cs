@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using com.elroria.actionRTS.services;
 using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.entities;
 using com.elroria.actionRTS.balancing.gen.vos;

@@ -2,7 +2,6 @@ using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.utils;
 using com.elroria.actionRTS.contexts.main.playername.controller.signals.network.vos;
 using com.elroria.actionRTS.entities;
-using com.elroria.actionRTS.logging;
 using strange.extensions.signal.impl;
 
 namespace com.elroria.actionRTS.contexts.main.playername.controller.signals

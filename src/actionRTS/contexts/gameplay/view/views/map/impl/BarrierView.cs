@@ -1,7 +1,6 @@
 using System.Collections;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map.commons;
 using com.elroria.actionRTS.contexts.gameplay.view.utils;
-using com.elroria.actionRTS.balancing.gen.model;
 using UnityEngine;
 
 using com.elroria.actionRTS.assetbundle.services.impl;

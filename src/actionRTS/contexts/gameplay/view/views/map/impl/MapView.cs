@@ -4,14 +4,11 @@ using System.Linq;
 using com.elroria.actionRTS.commons.collections;
 using com.elroria.actionRTS.components.effect;
 using com.elroria.actionRTS.contexts.gameplay.enums;
-using com.elroria.actionRTS.contexts.gameplay.model.common;
 using com.elroria.actionRTS.contexts.gameplay.model.map.utils;
-using com.elroria.actionRTS.contexts.gameplay.view.settings;
 using com.elroria.actionRTS.contexts.gameplay.view.utils;
 using com.elroria.actionRTS.extensions;
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using com.elroria.actionRTS.data.stage_data.models;
 using com.elroria.actionRTS.contexts.gameplay.view.views.tower.impl;
 
 namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl

@@ -6,7 +6,6 @@ using com.elroria.actionRTS.balancing.gen.enums;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using com.elroria.shared.logging;
 using com.elroria.assetbundle.assetprovider;
 using com.elroria.assetbundle.fileLoading.delegates;
 

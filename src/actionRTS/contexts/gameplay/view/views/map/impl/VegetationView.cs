@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.elroria.shared.patterns;
 
 namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 {

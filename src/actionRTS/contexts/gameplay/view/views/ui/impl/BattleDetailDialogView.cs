@@ -4,7 +4,6 @@ using com.elroria.actionRTS.commons.ui.vos;
 using com.elroria.actionRTS.contexts.gameplay.enums;
 using com.elroria.actionRTS.commons.ui.view.views;
 using UnityEngine.Events;
-using com.elroria.actionRTS.contexts.gameplay.configurations.vos;
 using Core.Configurations.Vos;
 using com.elroria.actionRTS.contexts.gameplay.view.mediators.ui.vos;
 using System;

@@ -1,14 +1,9 @@
-using Assets.Scripts.Commons.Traits;
 using System;
 using com.elroria.actionRTS.commons;
 using com.elroria.actionRTS.configurations;
 using com.elroria.actionRTS.contexts.gameplay.model.map;
-using com.elroria.actionRTS.contexts.gameplay.model.traits;
-using com.elroria.actionRTS.contexts.gameplay.model.vos;
 using com.elroria.actionRTS.contexts.gameplay.view.mediators.ui.vos;
-using com.elroria.actionRTS.contexts.gameplay.view.mediators.vos;
 using com.elroria.actionRTS.contexts.main.model;
-using com.elroria.actionRTS.contexts.main.operatives.vo;
 using com.elroria.actionRTS.localization.view.views;
 using com.elroria.assetbundle.assetprovider;
 using com.elroria.assetbundle.fileLoading.delegates;

@@ -7,12 +7,10 @@ using Gen.Com.Elroria.Rts.Commands.Requests.Player;
 
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.utils;
-using com.elroria.actionRTS.contexts.main.exceptions;
 using com.elroria.actionRTS.contexts.main.playername.controller.signals;
 using com.elroria.actionRTS.contexts.main.playername.controller.signals.network.vos;
 
 using com.elroria.actionRTS.entities;
-using com.elroria.actionRTS.logging;
 
 namespace com.elroria.actionRTS.contexts.main.playername.controller.commands.network
 {
