@@ -1,5 +1,4 @@
 using com.elroria.actionRTS.contexts.common.config;
-using com.elroria.actionRTS.contexts.common.shared;
 using com.elroria.actionRTS.contexts.defense.commands.logic;
 using com.elroria.actionRTS.contexts.defense.controller.commands.logging;
 using com.elroria.actionRTS.contexts.defense.controller.commands.logic;
@@ -12,25 +11,16 @@ using com.elroria.actionRTS.contexts.defense.view.signals.logic;
 using com.elroria.actionRTS.contexts.defense.view.signals.network;
 using com.elroria.actionRTS.contexts.defense.view.views;
 using com.elroria.actionRTS.contexts.defense.view.views.map;
-using com.elroria.actionRTS.contexts.gameplay.controller.tick;
 using com.elroria.actionRTS.contexts.main.controller.commands;
 using com.elroria.actionRTS.contexts.main.controller.commands.network;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.services.impl;
 using com.elroria.actionRTS.contexts.main.enums;
-using com.elroria.actionRTS.contexts.main.healthbars.mediators;
 using com.elroria.actionRTS.contexts.main.healthbars.view.mediators;
-using com.elroria.actionRTS.contexts.main.healthbars.view.signals.logic;
-using com.elroria.actionRTS.contexts.main.healthbars.view.signals.ui;
 using com.elroria.actionRTS.contexts.main.healthbars.view.views;
-using com.elroria.actionRTS.contexts.main.model.useritem.vos;
-using com.elroria.actionRTS.contexts.main.shared.managers;
 using com.elroria.actionRTS.contexts.main.signals;
-using com.elroria.actionRTS.contexts.main.view.mediators;
 using com.elroria.actionRTS.contexts.main.view.views;
 using com.elroria.actionRTS.navigation.view.views;
-using com.elroria.actionRTS.Scripts.view.mediators;
-using com.elroria.actionRTS.scripts.view.views;
 using com.elroria.network.signals;
 using strange.extensions.command.api;
 using strange.extensions.context.api;
@@ -42,13 +32,11 @@ using com.elroria.actionRTS.contexts.defense.controller.commands.ui;
 using com.elroria.actionRTS.commons.ui.config;
 using com.elroria.actionRTS.contexts.basemanagement.view.signals.ui;
 using com.elroria.actionRTS.contexts.basemanagement.controller.commands.ui;
-using com.elroria.actionRTS.contexts.defense.controller.signals.tick;
 using com.elroria.actionRTS.contexts.defense.view.mediators.ui;
 using com.elroria.actionRTS.contexts.basemanagement.view.views.ui;
 using com.elroria.actionRTS.contexts.defense.view.views.ui;
 using com.elroria.actionRTS.contexts.basemanagement.view.mediators.ui;
 using com.elroria.actionRTS.commons.ui.view.views;
-using com.elroria.actionRTS.contexts.main.controller.commands.tick;
 
 namespace com.elroria.actionRTS.contexts.defense.config
 {

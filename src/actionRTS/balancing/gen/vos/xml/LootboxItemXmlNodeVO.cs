@@ -1,13 +1,9 @@
 using System.Xml.Serialization;
 using com.elroria.actionRTS.balancing.gen.vos;
-using com.elroria.actionRTS.entities.commons.services;
 using com.elroria.actionRTS.entities.commons.vos;
 using com.elroria.actionRTS.entities.xml.vos;
 using com.elroria.gameEntity.vos.balancing.cost;
 using com.elroria.gameEntity.vos.balancing.items;
-using com.elroria.gameEntity.vos.instance;
-using com.elroria.gameEntity.vos.instance.cost;
-using com.elroria.gameEntity.vos.instance.items;
 
 namespace com.elroria.actionRTS.balancing.gen.vos.xml
 {

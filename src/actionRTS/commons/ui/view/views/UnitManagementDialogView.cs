@@ -16,7 +16,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using com.elroria.actionRTS.commons.ui.utils.enums;
-using com.elroria.actionRTS.contexts.main.ui.view.views;
 
 namespace com.elroria.actionRTS.commons.ui.view.views
 {

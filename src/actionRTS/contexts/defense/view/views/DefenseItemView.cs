@@ -1,12 +1,8 @@
 using System;
 using strange.extensions.mediation.impl;
 using UnityEngine;
-using com.elroria.actionRTS.localization.impl;
 using com.elroria.actionRTS.localization;
-using com.elroria.actionRTS.ui.widget;
 using com.elroria.actionRTS.commons;
-using com.elroria.actionRTS.commons.enums;
-using com.elroria.actionRTS.contexts.basemanagement.model.configurations;
 using com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagement;
 using com.elroria.actionRTS.contexts.common.view.views;
 using com.elroria.actionRTS.contexts.gameplay.enums;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using com.elroria.actionRTS.contexts.gameplay.controller.condition.game;
 using com.elroria.actionRTS.contexts.gameplay.controller.services;
 using com.elroria.actionRTS.contexts.gameplay.model.map;
-using com.elroria.actionRTS.contexts.gameplay.model.map.utils;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.entities.commons.vos;
 using com.elroria.actionRTS.entities.serializable.vos;

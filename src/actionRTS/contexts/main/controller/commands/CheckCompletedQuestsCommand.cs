@@ -3,7 +3,6 @@ using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.signals;
 using com.elroria.actionRTS.contexts.main.model.quests;
 using com.elroria.gameEntity.model;
-using com.elroria.gameEntity.vos;
 
 namespace com.elroria.actionRTS.contexts.main.controller.commands
 {

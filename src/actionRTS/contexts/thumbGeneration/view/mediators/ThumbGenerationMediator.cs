@@ -1,5 +1,4 @@
 using System;
-using com.elroria.actionRTS.assetbundle.signals;
 using com.elroria.actionRTS.commons;
 using com.elroria.actionRTS.contexts.gameplay.enums;
 using com.elroria.actionRTS.contexts.gameplay.model.map;

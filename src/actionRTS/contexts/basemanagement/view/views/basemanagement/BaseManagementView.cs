@@ -6,7 +6,6 @@ using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.main.model.playerBase;
 using com.elroria.actionRTS.contexts.main.vos;
 using com.elroria.actionRTS.utils.helpers;
-using com.elroria.framework;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;

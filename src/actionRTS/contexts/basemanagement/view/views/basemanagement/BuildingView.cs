@@ -1,7 +1,6 @@
 using com.elroria.actionRTS.commons;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.main.model.playerBase;
-using com.elroria.actionRTS.data.vos;
 using com.elroria.actionRTS.utils.helpers;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using com.elroria.actionRTS.commons.ui.view.views;
-using com.elroria.actionRTS.commons.utils;
 using com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagement;
 using com.elroria.actionRTS.contexts.main.model.playerBase;
 using UnityEngine;

@@ -5,7 +5,6 @@ using com.elroria.actionRTS.contexts.gameplay.model.map.utils;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.utils;
 using com.elroria.actionRTS.contexts.main.model.defense;
-using com.elroria.actionRTS.contexts.main.model.input;
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base;
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base.vos;
 using static Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork;

@@ -1,7 +1,6 @@
 using System.Linq;
 using com.elroria.actionRTS.contexts.common.view.views;
 using com.elroria.actionRTS.contexts.defense.controller.signals;
-using com.elroria.actionRTS.contexts.defense.model.impl;
 using com.elroria.actionRTS.contexts.defense.vos;
 using com.elroria.actionRTS.contexts.defense.view.views;
 using com.elroria.actionRTS.contexts.gameplay.model.map;

@@ -2,6 +2,7 @@ using com.elroria.actionRTS.utils.helpers;
 using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.commons;
 using com.elroria.actionRTS.contexts.main.model;
+using com.elroria.actionRTS.contexts.gameplay.view.events.vo;
 using com.elroria.actionRTS.contexts.gameplay.view.managers;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map;
 using com.elroria.actionRTS.contexts.gameplay.view.views.ui.impl;
@@ -38,19 +39,19 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.ui
 		}
 
 		// default methods
-		private void OnEnemyDamage (ServerEntityKey enemyId, ServerEntityKey unitId, float damage, bool willDestroy)
+		private void OnEnemyDamage (DamageEventVO vo)
 		{
 			// retrieve enemy
-			var enemy = MapManager.Instance.GetMapObjectByModelId<IDestructibleView> (enemyId);
-			// The willDestroy flag is not used; a killing hit shows a number like any other.
-			View.ShowUnitAttackNumber (enemy, (int) damage);
+			var enemy = MapManager.Instance.GetMapObjectByModelId<IDestructibleView> (vo.TargetId);
+			// TargetKilled is not used; a killing hit shows a number like any other.
+			View.ShowUnitAttackNumber (enemy, (int) vo.Damage);
 		}
 
-		private void OnUnitDamage (ServerEntityKey unitId, ServerEntityKey enemyId, float damage, bool willDestroy)
+		private void OnUnitDamage (DamageEventVO vo)
 		{
 			// retrieve unit
-			var unit = (UnitView)MapManager.Instance.GetMapObjectByModelId<IDestructibleView> (unitId);
-			View.ShowUnitDamageNumber (unit, (int) damage);
+			var unit = MapManager.Instance.GetMapObjectByModelId<IUnitView> (vo.TargetId);
+			View.ShowUnitDamageNumber (unit, (int) vo.Damage);
 		}
 
 		private void OnEnemyDamagedBySupportTool(ServerEntityKey enemyId, float damage, bool willDestroy)

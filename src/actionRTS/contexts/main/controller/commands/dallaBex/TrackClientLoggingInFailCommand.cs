@@ -1,4 +1,3 @@
-using com.elroria.gameEntity.vos.server;
 using com.elroria.network.vos;
 using com.elroria.network.enums;
 using strange.extensions.command.impl;

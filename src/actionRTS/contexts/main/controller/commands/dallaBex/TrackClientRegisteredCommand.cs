@@ -1,4 +1,3 @@
-using com.elroria.gameEntity.vos.server;
 using com.elroria.network.vos;
 using com.elroria.actionRTS.nanigans.signals;
 using strange.extensions.command.impl;

@@ -1,4 +1,3 @@
-using com.elroria.gameEntity.vos.server;
 using com.elroria.network.vos;
 using strange.extensions.command.impl;
 using Gen.Com.Elroria.Rts.Commands.Data;

@@ -1,4 +1,3 @@
-using com.elroria.actionRTS.configuration;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.signals.server;
 using com.elroria.actionRTS.utils.helpers;

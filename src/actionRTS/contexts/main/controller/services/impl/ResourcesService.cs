@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.elroria.gameEntity.model;
-using com.elroria.gameEntity.vos;
 using com.elroria.gameEntity.vos.balancing.items;
 using com.elroria.actionRTS.balancing.gen.vos;
 

@@ -5,8 +5,6 @@ using com.elroria.actionRTS.contexts.main.controller.signals;
 using com.elroria.actionRTS.contexts.main.retentionchests.controller.signals;
 using com.elroria.actionRTS.contexts.main.retentionchests.controller.signals.vos;
 using com.elroria.actionRTS.ui.signals;
-using com.elroria.actionRTS.contexts.main.retentionchests.view.vos;
-using com.elroria.actionRTS.contexts.main.model.retentionchests;
 using com.elroria.actionRTS.contexts.main.view.signals;
 
 namespace com.elroria.actionRTS.contexts.sagamap.view.mediators.ui

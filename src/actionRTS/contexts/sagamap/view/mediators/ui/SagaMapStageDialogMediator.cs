@@ -1,5 +1,4 @@
 using com.elroria.actionRTS.ui.view.mediators;
-using com.elroria.actionRTS.gameplay.view.signals;
 using com.elroria.actionRTS.ui.controller.signals;
 using com.elroria.actionRTS.contexts.sagamap.view.views.ui;
 using com.elroria.actionRTS.contexts.sagamap.view.mediators.ui.vos;

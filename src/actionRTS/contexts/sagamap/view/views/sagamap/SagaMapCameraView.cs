@@ -1,9 +1,7 @@
 using com.elroria.actionRTS.commons;
 using System;
-using com.elroria.actionRTS.common.rotationMgmt.service;
 using UnityEngine;
 using strange.extensions.context.impl;
-using com.elroria.actionRTS.additionalTraining.strategies;
 
 namespace com.elroria.actionRTS.contexts.sagamap.view.views.sagamap
 {

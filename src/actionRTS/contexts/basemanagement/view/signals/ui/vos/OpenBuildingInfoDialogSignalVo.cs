@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.elroria.actionRTS.contexts.main.model;
-using com.elroria.actionRTS.contexts.basemanagement.view.controls.viewport;
 
 namespace com.elroria.actionRTS.contexts.basemanagement.view.signals.ui.vos
 {

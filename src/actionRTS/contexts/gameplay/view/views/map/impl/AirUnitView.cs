@@ -6,7 +6,6 @@ using com.elroria.actionRTS.balancing.gen.enums;
 using com.elroria.actionRTS.components.effect;
 using com.elroria.actionRTS.contexts.gameplay.view.utils;
 using UnityEngine;
-using Logger = com.elroria.framework.Framework.debug.Log;
 
 namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 {

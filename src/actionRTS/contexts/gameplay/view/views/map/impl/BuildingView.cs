@@ -4,7 +4,6 @@ using com.elroria.actionRTS.audio;
 using com.elroria.actionRTS.contexts.gameplay.view.utils;
 using UnityEngine;
 
-using Logger = com.elroria.framework.Framework.debug.Log;
 
 namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 {

@@ -2,7 +2,6 @@ using com.elroria.actionRTS.commons;
 using com.elroria.actionRTS.input;
 using com.elroria.actionRTS.input.enums;
 using UnityEngine;
-using Logger = com.elroria.framework.Framework.debug.Log;
 
 namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 {

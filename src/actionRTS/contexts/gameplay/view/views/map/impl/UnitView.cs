@@ -314,7 +314,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
         {
             // Disables colliders on all children, including the root, so a parked unit no longer
             // takes hits or knocks over trees.
-            Component[] colliders = gameObject.GetComponentsInChildren(typeof(Collider));
+            Component[] colliders = gameObject.GetComponentsInChildren<Collider>();
             for (int i = 0; i < colliders.Length; i++)
             {
                 Collider collider = colliders[ i ] as Collider;

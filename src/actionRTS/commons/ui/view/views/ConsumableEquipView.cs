@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-namespace com.elroria.actionRTS.contexts.main.ui.view.views
+namespace com.elroria.actionRTS.commons.ui.view.views
 {
     /// <summary>
     /// One equip slot of a unit (combat or booster): shows the equipped consumable and its amount, or

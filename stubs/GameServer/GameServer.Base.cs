@@ -1,0 +1,598 @@
+// Stand-in for the game server's base rules: construction, upgrades, resources, slots, unit
+// repairs, defense buildings and layout, items, and the outcome of saga map (PvE) battles.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Gen.Com.Elroria.Rts.Commands.Data;
+using Gen.Com.Elroria.Rts.Commands.Messages.Responses;
+using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Base;
+using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Defense;
+using Gen.Com.Elroria.Rts.Commands.Messages.Responses.Unit;
+using Gen.Com.Elroria.Rts.Commands.Requests;
+using Gen.Com.Elroria.Rts.Commands.Requests.Base;
+using Gen.Com.Elroria.Rts.Commands.Requests.Defense;
+using Gen.Com.Elroria.Rts.Commands.Requests.Unit;
+using Gen.Com.Elroria.Rts.Commands.Response.Unit;
+using Gen.Com.Elroria.Rts.Commands.Responses.Mailbox;
+using Gen.Com.Elroria.Rts.Entities.Sagamap;
+using Gen.Com.Elroria.Rts.Xml.Object;
+using BuffData = Gen.Com.Elroria.Warlands.Protocol.Data.Buff.DataBuffSynchronisationDataNetwork;
+using SilentOrbit.ProtocolBuffers;
+using Cmd = Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork.DataNetworkCommandType;
+using Code = Gen.Com.Elroria.Rts.Commands.Data.DataStatusCodeNetwork.DataStatusCodeType;
+
+namespace Stubs.GameServer
+{
+    public partial class GameServer
+    {
+        private bool DispatchBase(Call c, PlayerState p)
+        {
+            switch ((Cmd)c.Command)
+            {
+                case Cmd.StartBuildingConstruction: StartConstruction(c, p); return true;
+                case Cmd.FinishBuildingConstruction: FinishConstruction(c, p); return true;
+                case Cmd.StartBuildingUpgrade: StartUpgrade(c, p); return true;
+                case Cmd.CollectResources: Collect(c, p); return true;
+                case Cmd.UnlockSlot: UnlockSlot(c, p); return true;
+                case Cmd.BuyMissingResources: BuyResources(c, p); return true;
+                case Cmd.DemolishBuilding: Demolish(c, p); return true;
+                case Cmd.StartRepairUnit: StartRepair(c, p); return true;
+                case Cmd.FinishRepairUnit: FinishRepair(c, p); return true;
+                case Cmd.RepairAllUnits: RepairAll(c, p); return true;
+                case Cmd.StartDefenseBuildingUpgrade: StartDefenseUpgrade(c, p); return true;
+                case Cmd.FinishDefenseBuildingUpgrade: FinishDefenseUpgrade(c, p); return true;
+                case Cmd.DefenseSaveMapping: SaveDefenseMapping(c, p); return true;
+                case Cmd.ExecutePveBattle: ExecutePveBattle(c, p); return true;
+                case Cmd.BuyPackage: BuyPackage(c, p); return true;
+                case Cmd.DeleteItem: DeleteItem(c, p); return true;
+                case Cmd.SetUnitConsumable: SetUnitConsumable(c, p); return true;
+                case Cmd.ApplyItemToUnit: ApplyItemToUnit(c, p); return true;
+            }
+            return false;
+        }
+
+        /// <summary>Replies, then pushes a level up and quest changes the action caused.</summary>
+        private void ReplyAndPushProgress(Call c, PlayerState p, IProtoBuf reply, int newLevel)
+        {
+            c.Reply(reply);
+            if (newLevel > 0)
+            {
+                c.Push(p.Id, Cmd.PlayerLevelUp, new ResponsePlayerLevelUpNetwork { StatusCode = Status(Code.OK), NewPlayerLevel = newLevel });
+                List<BuildingState> granted = GrantDefenseBuildings(p);
+                if (granted.Count > 0)
+                {
+                    ResponseNewDefenseBuildingsNetwork news = new ResponseNewDefenseBuildingsNetwork { StatusCode = Status(Code.OK) };
+                    foreach (BuildingState b in granted) news.DefenseBuildings.Add(DefenseView(p, b));
+                    c.Push(p.Id, Cmd.NewDefenseBuildings, news);
+                }
+            }
+            List<QuestState> changed = UpdateQuests(p);
+            if (changed.Count > 0)
+            {
+                var update = new Gen.Com.Elroria.Rts.Commands.Messages.Responses.Quest.ResponseQuestUpdateNetwork { StatusCode = Status(Code.OK) };
+                foreach (QuestState q in changed) update.QuestInfos.Add(QuestView(q));
+                c.Push(p.Id, Cmd.QuestUpdate, update);
+            }
+        }
+
+        /// <summary>
+        /// Gives one more of each defense building the player has fewer of than its maxCount,
+        /// once the player level its first level needs is reached.
+        /// </summary>
+        private List<BuildingState> GrantDefenseBuildings(PlayerState p)
+        {
+            List<BuildingState> granted = new List<BuildingState>();
+            foreach (XElement building in catalog.All("building").Where(b => GameCatalog.Str(b, "defenseType") != null))
+            {
+                int id = GameCatalog.Int(building, "id");
+                XElement first = catalog.FirstLevelOfBuilding(id);
+                int max = GameCatalog.Int(building, "maxCount");
+                int count = p.DefenseBuildings.Count(b => GameCatalog.Int(catalog.Get(b.LevelId), "buildingId") == id);
+                if (first == null || max <= count || RequiredLevel(first) > p.SyncedLevel) continue;
+                BuildingState added = new BuildingState { Id = p.DefenseBuildings.Select(b => b.Id).DefaultIfEmpty(0).Max() + 1, LevelId = GameCatalog.Int(first, "id") };
+                p.DefenseBuildings.Add(added);
+                granted.Add(added);
+            }
+            return granted;
+        }
+
+        private int RequiredLevel(XElement item)
+        {
+            return catalog.LevelNumber(GameCatalog.Int(item, "requiredPlayerLevelId"));
+        }
+
+        private static List<KeyValuePair<int, double>> With(List<KeyValuePair<int, double>> costs, int hardCurrency)
+        {
+            List<KeyValuePair<int, double>> all = new List<KeyValuePair<int, double>>(costs);
+            if (hardCurrency > 0) all.Add(new KeyValuePair<int, double>(HardCurrency, hardCurrency));
+            return all;
+        }
+
+        private void StartConstruction(Call c, PlayerState p)
+        {
+            RequestStartBuildingConstructionNetwork req = c.Read<RequestStartBuildingConstructionNetwork>();
+            ResponseStartBuildingConstructionNetwork res = Reply<ResponseStartBuildingConstructionNetwork>(req.RequestId);
+            XElement slot = catalog.Get(req.SlotId), building = catalog.Get(req.BuildingXmlId);
+            XElement level = building == null ? null : catalog.FirstLevelOfBuilding(req.BuildingXmlId);
+            Code code = Code.OK;
+            if (slot == null || slot.Name != "playerbaseslot" || !p.UnlockedSlots.Contains(req.SlotId) || p.Buildings.Any(b => b.Id == req.SlotId))
+                code = Code.INVALID_SLOT;
+            else if (building == null || building.Name != "building" || level == null)
+                code = Code.INVALID_BUILDING;
+            else if (GameCatalog.Str(building, "slotType") != GameCatalog.Str(slot, "type"))
+                code = Code.INVALID_SLOT;
+            else if (RequiredLevel(level) > p.SyncedLevel)
+                code = Code.SLOT_REQUIREMENT_NOT_SATISFIED;
+            else if (GameCatalog.Int(building, "maxCount") > 0 && p.Buildings.Count(b => GameCatalog.Int(catalog.Get(b.LevelId), "buildingId") == req.BuildingXmlId) >= GameCatalog.Int(building, "maxCount"))
+                code = Code.INVALID_BUILDING;
+            else if (p.Buildings.Any(b => b.Construction != null))
+                code = Code.BUILDING_UNDER_CONSTRUCTION;
+            int levelId = GameCatalog.Int(level, "id");
+            int time = GameCatalog.Int(level, "buildingTime");
+            if (code == Code.OK)
+                code = TryPay(p, With(catalog.Costs(levelId, "build"), req.Instant ? SkipCost(time) : 0));
+            if (code != Code.OK)
+            {
+                res.StatusCode = Status(code);
+                c.Reply(res);
+                return;
+            }
+            List<BuffData> before = BaseBuffs(p);
+            BuildingState built = new BuildingState { Id = req.SlotId, LevelId = levelId, LastCollectTs = Now };
+            p.Buildings.Add(built);
+            UnitState unit = null;
+            int newLevel = 0;
+            if (time > 0 && !req.Instant)
+                built.Construction = new ConstructionState { NextLevelId = levelId, FinishTs = Now + time };
+            else
+            {
+                Give(p, catalog.Rewards(level));
+                unit = AddUnitOfBuilding(p, built);
+                newLevel = CheckLevelUp(p);
+            }
+            res.Building = BuildingView(p, built);
+            res.BuildingInventoryAndBuffs = BuildingUpdate(p, built);
+            res.EntityUpdates.Add(PlayerUpdate(p, false));
+            res.EntityUpdates.Add(BaseChange(p, before));
+            if (unit != null)
+            {
+                res.Unit = UnitView(p, unit);
+                res.EntityUpdates.Add(UnitUpdate(p, unit, true));
+            }
+            ReplyAndPushProgress(c, p, res, newLevel);
+        }
+
+        private void FinishConstruction(Call c, PlayerState p)
+        {
+            RequestFinishBuildingConstructionNetwork req = c.Read<RequestFinishBuildingConstructionNetwork>();
+            ResponseFinishBuildingConstructionNetwork res = Reply<ResponseFinishBuildingConstructionNetwork>(req.RequestId);
+            BuildingState b = p.Buildings.FirstOrDefault(x => x.Id == req.SlotId);
+            Code code = b == null ? Code.INVALID_SLOT : b.Construction == null ? Code.BUILDING_NOT_UNDER_CONSTRUCTION : Code.OK;
+            if (code == Code.OK)
+                code = PayForWait(p, b.Construction.FinishTs - Now, req.Instant);
+            if (code != Code.OK)
+            {
+                res.StatusCode = Status(code);
+                if (b != null) res.Building = BuildingView(p, b);
+                c.Reply(res);
+                return;
+            }
+            List<BuffData> before = BaseBuffs(p);
+            CompleteConstruction(p, b);
+            UnitState unit = AddUnitOfBuilding(p, b);
+            int newLevel = CheckLevelUp(p);
+            res.Building = BuildingView(p, b);
+            res.EntityUpdates.Add(PlayerUpdate(p, false));
+            res.EntityUpdates.Add(BaseChange(p, before));
+            if (unit != null)
+            {
+                res.Unit = UnitView(p, unit);
+                res.EntityUpdates.Add(UnitUpdate(p, unit, true));
+            }
+            ReplyAndPushProgress(c, p, res, newLevel);
+        }
+
+        /// <summary>
+        /// A wait that has not run out is refused, unless skipped for hard currency. Waits up to
+        /// the free seconds end at once.
+        /// </summary>
+        private Code PayForWait(PlayerState p, int remaining, bool instant)
+        {
+            if (remaining <= catalog.Constant(FreeSkipSeconds, 0)) return Code.OK;
+            if (!instant) return Code.CONSTRUCTION_NOT_FINISHED;
+            return TryPay(p, With(new List<KeyValuePair<int, double>>(), SkipCost(remaining)));
+        }
+
+        private void CompleteConstruction(PlayerState p, BuildingState b)
+        {
+            b.LevelId = b.Construction.NextLevelId;
+            b.Construction = null;
+            b.LastCollectTs = Now;
+            Give(p, catalog.Rewards(catalog.Get(b.LevelId)));
+        }
+
+        private void StartUpgrade(Call c, PlayerState p)
+        {
+            RequestStartBuildingUpgradeNetwork req = c.Read<RequestStartBuildingUpgradeNetwork>();
+            ResponseStartBuildingUpgradeNetwork res = Reply<ResponseStartBuildingUpgradeNetwork>(req.RequestId);
+            BuildingState b = p.Buildings.FirstOrDefault(x => x.Id == req.SlotId);
+            Code code = StartUpgradeOf(p, b, p.Buildings, req.Instant, out int newLevel);
+            res.StatusCode = Status(code);
+            if (b != null) res.Building = BuildingView(p, b);
+            if (code == Code.OK) ReplyAndPushProgress(c, p, res, newLevel);
+            else c.Reply(res);
+        }
+
+        /// <summary>Starts (or, when instant or without a building time, completes) the upgrade to the next level.</summary>
+        private Code StartUpgradeOf(PlayerState p, BuildingState b, List<BuildingState> group, bool instant, out int newLevel)
+        {
+            newLevel = 0;
+            if (b == null) return Code.INVALID_BUILDING;
+            if (b.Construction != null || group.Any(x => x.Construction != null)) return Code.BUILDING_UNDER_CONSTRUCTION;
+            XElement next = GameCatalog.Flag(catalog.Get(b.LevelId), "isMaxLevel") ? null : catalog.NextLevel(b.LevelId);
+            if (next == null) return Code.BUILDING_NOT_UPGRADEABLE;
+            if (RequiredLevel(next) > p.SyncedLevel) return Code.BUILDING_NOT_UPGRADEABLE;
+            int nextId = GameCatalog.Int(next, "id");
+            int time = GameCatalog.Int(next, "buildingTime");
+            Code code = TryPay(p, With(catalog.Costs(nextId, "build"), instant ? SkipCost(time) : 0));
+            if (code != Code.OK) return code;
+            b.Construction = new ConstructionState { IsUpgrade = true, NextLevelId = nextId, FinishTs = Now + time };
+            if (time <= 0 || instant)
+            {
+                CompleteConstruction(p, b);
+                newLevel = CheckLevelUp(p);
+            }
+            return Code.OK;
+        }
+
+        private void Collect(Call c, PlayerState p)
+        {
+            var req = c.Read<RequestCollectResourcesNetwork>();
+            BuildingState b = p.Buildings.FirstOrDefault(x => x.Id == req.SlotId);
+            XElement building = b == null ? null : catalog.Get(GameCatalog.Int(catalog.Get(b.LevelId), "buildingId"));
+            Code code = Code.OK;
+            if (b == null || GameCatalog.Str(building, "slotType") != "resourceProduction") code = Code.INVALID_BUILDING;
+            else if (b.Construction != null && !b.Construction.IsUpgrade) code = Code.BUILDING_UNDER_CONSTRUCTION;
+            else
+            {
+                Accrue(p);
+                b.LastCollectTs = Now;
+            }
+            c.Reply(Reply<ResponseCollectResourcesNetwork>(req.RequestId, code));
+        }
+
+        private void UnlockSlot(Call c, PlayerState p)
+        {
+            RequestUnlockSlotNetwork req = c.Read<RequestUnlockSlotNetwork>();
+            XElement slot = catalog.Get(req.SlotId);
+            Code code = Code.OK;
+            if (slot == null || slot.Name != "playerbaseslot") code = Code.INVALID_SLOT;
+            else if (p.UnlockedSlots.Contains(req.SlotId)) code = Code.SLOT_IS_ALREADY_UNLOCKED;
+            else if (RequiredLevel(slot) > p.SyncedLevel) code = Code.SLOT_REQUIREMENT_NOT_SATISFIED;
+            else
+            {
+                List<KeyValuePair<int, double>> costs = catalog.Costs(req.SlotId, "unlock");
+                if (req.UnlockForHC)
+                    costs = With(costs.Where(x => x.Key == HardCurrency).ToList(), costs.Where(x => x.Key != HardCurrency).Sum(x => ReplaceCost(x.Key, x.Value)));
+                code = TryPay(p, costs);
+            }
+            if (code == Code.OK) p.UnlockedSlots.Add(req.SlotId);
+            ResponseUnlockSlotNetwork res = Reply<ResponseUnlockSlotNetwork>(req.RequestId, code);
+            res.SlotId = req.SlotId;
+            c.Reply(res);
+        }
+
+        private void BuyResources(Call c, PlayerState p)
+        {
+            RequestBuyMissingResourcesNetwork req = c.Read<RequestBuyMissingResourcesNetwork>();
+            Code code = req.SteelAmount < 0 || req.FuelAmount < 0 ? Code.INVALID_INPUT
+                : TryPay(p, With(new List<KeyValuePair<int, double>>(), ReplaceCost(Steel, req.SteelAmount) + ReplaceCost(Fuel, req.FuelAmount)));
+            if (code == Code.OK)
+                Give(p, new[] { new KeyValuePair<int, double>(Steel, req.SteelAmount), new KeyValuePair<int, double>(Fuel, req.FuelAmount) });
+            c.Reply(Reply<ResponseBuyMissingResourcesNetwork>(req.RequestId, code));
+        }
+
+        private void Demolish(Call c, PlayerState p)
+        {
+            RequestDemolishBuildingNetwork req = c.Read<RequestDemolishBuildingNetwork>();
+            BuildingState b = p.Buildings.FirstOrDefault(x => x.Id == req.SlotId);
+            Func<BuildingState, string> slotType = x => GameCatalog.Str(catalog.Get(GameCatalog.Int(catalog.Get(x.LevelId), "buildingId")), "slotType");
+            Code code = Code.OK;
+            if (b == null || slotType(b) == "headquarter") code = Code.INVALID_BUILDING;
+            else if (slotType(b) == "resourceProduction" && p.Buildings.Count(x => slotType(x) == "resourceProduction") == 1) code = Code.LAST_RESOURCE_BUILDING;
+            else
+            {
+                Accrue(p);
+                p.Buildings.Remove(b);
+                p.Units.RemoveAll(u => u.BuildingSlotId == b.Id);
+            }
+            c.Reply(Reply<ResponseDemolishBuildingNetwork>(req.RequestId, code));
+        }
+
+        // ---- units
+
+        /// <summary>Share of the unit's health that is missing (0..1).</summary>
+        private double Damage(UnitState u)
+        {
+            double max = UnitMaxHealth(u);
+            return max <= 0 ? 0 : Math.Max(0, (max - UnitHealth(u)) / max);
+        }
+
+        private void StartRepair(Call c, PlayerState p)
+        {
+            RequestStartRepairUnitNetwork req = c.Read<RequestStartRepairUnitNetwork>();
+            UnitState u = p.Units.FirstOrDefault(x => x.UnitId == req.UnitId);
+            Code code = u == null || u.RepairFinishTs != 0 || Damage(u) <= 0 ? Code.INVALID_INPUT : Code.OK;
+            if (code == Code.OK)
+            {
+                XElement level = UnitLevel(u);
+                int levelId = GameCatalog.Int(level, "id");
+                List<KeyValuePair<int, double>> costs = catalog.Costs(levelId, "repair")
+                    .Select(x => new KeyValuePair<int, double>(x.Key, Math.Ceiling(x.Value * Damage(u)))).ToList();
+                code = TryPay(p, costs);
+                if (code == Code.OK) u.RepairFinishTs = Now + Math.Max(1, (int)Math.Ceiling(GameCatalog.Num(level, "repairTime") * Damage(u)));
+            }
+            ResponseStartRepairUnitNetwork res = Reply<ResponseStartRepairUnitNetwork>(req.RequestId, code);
+            if (u != null) res.UnitEntity = UnitView(p, u);
+            c.Reply(res);
+        }
+
+        private void FinishRepair(Call c, PlayerState p)
+        {
+            RequestFinishRepairUnitNetwork req = c.Read<RequestFinishRepairUnitNetwork>();
+            UnitState u = p.Units.FirstOrDefault(x => x.UnitId == req.UnitId);
+            Code code = u == null || u.RepairFinishTs == 0 ? Code.INVALID_INPUT : PayForWait(p, u.RepairFinishTs - Now, req.Instant);
+            if (code == Code.OK)
+            {
+                u.Health = -1;
+                u.RepairFinishTs = 0;
+            }
+            ResponseFinishRepairUnitNetwork res = Reply<ResponseFinishRepairUnitNetwork>(req.RequestId, code);
+            if (u != null) res.UnitEntity = UnitView(p, u);
+            c.Reply(res);
+        }
+
+        /// <summary>
+        /// Repairs every damaged unit at once for hard currency (the steel replaced plus the
+        /// skipped time), as the client prices it. Nothing is repaired when it cannot be paid.
+        /// </summary>
+        private void RepairAll(Call c, PlayerState p)
+        {
+            List<UnitState> damaged = p.Units.Where(u => Damage(u) > 0).ToList();
+            int total = 0;
+            foreach (UnitState u in damaged)
+            {
+                if (u.RepairFinishTs != 0)
+                    total += SkipCost(u.RepairFinishTs - Now);
+                else
+                {
+                    XElement level = UnitLevel(u);
+                    int levelId = GameCatalog.Int(level, "id");
+                    total += catalog.Costs(levelId, "repair").Sum(x => ReplaceCost(x.Key, Math.Ceiling(x.Value * Damage(u))));
+                    total += SkipCost((int)Math.Ceiling(GameCatalog.Num(level, "repairTime") * Damage(u)));
+                }
+            }
+            ResponseRepairAllUnitsNetwork res = Reply<ResponseRepairAllUnitsNetwork>(c.RequestId);
+            if (damaged.Count > 0 && TryPay(p, With(new List<KeyValuePair<int, double>>(), total)) == Code.OK)
+                foreach (UnitState u in damaged)
+                {
+                    u.Health = -1;
+                    u.RepairFinishTs = 0;
+                    res.UnitEntities.Add(UnitView(p, u));
+                }
+            c.Reply(res);
+        }
+
+        // ---- defense
+
+        private void StartDefenseUpgrade(Call c, PlayerState p)
+        {
+            RequestStartDefenseBuildingUpgradeNetwork req = c.Read<RequestStartDefenseBuildingUpgradeNetwork>();
+            BuildingState b = p.DefenseBuildings.FirstOrDefault(x => x.Id == req.BuildingId);
+            int newLevel = 0;
+            Code code = b == null ? Code.INVALID_DEFENSE_BUILDING : StartUpgradeOf(p, b, p.DefenseBuildings, req.Instant, out newLevel);
+            ResponseStartDefenseBuildingUpgradeNetwork res = Reply<ResponseStartDefenseBuildingUpgradeNetwork>(req.RequestId, code);
+            if (b != null) res.DefenseBuilding = DefenseView(p, b);
+            if (code == Code.OK) ReplyAndPushProgress(c, p, res, newLevel);
+            else c.Reply(res);
+        }
+
+        private void FinishDefenseUpgrade(Call c, PlayerState p)
+        {
+            RequestFinishDefenseBuildingUpgradeNetwork req = c.Read<RequestFinishDefenseBuildingUpgradeNetwork>();
+            BuildingState b = p.DefenseBuildings.FirstOrDefault(x => x.Id == req.BuildingId);
+            Code code = b == null ? Code.INVALID_DEFENSE_BUILDING : b.Construction == null ? Code.BUILDING_NOT_UNDER_CONSTRUCTION
+                : PayForWait(p, b.Construction.FinishTs - Now, req.Instant);
+            int newLevel = 0;
+            if (code == Code.OK)
+            {
+                CompleteConstruction(p, b);
+                newLevel = CheckLevelUp(p);
+            }
+            ResponseFinishDefenseBuildingUpgradeNetwork res = Reply<ResponseFinishDefenseBuildingUpgradeNetwork>(req.RequestId, code);
+            if (b != null) res.Building = DefenseView(p, b);
+            ReplyAndPushProgress(c, p, res, newLevel);
+        }
+
+        private void SaveDefenseMapping(Call c, PlayerState p)
+        {
+            RequestDefenseSaveMappingNetwork req = c.Read<RequestDefenseSaveMappingNetwork>();
+            var mapping = req.DefenseMapping;
+            Code code = Code.OK;
+            XElement map = mapping == null ? null : catalog.Get(mapping.DefenseMapXmlId);
+            if (map == null || map.Name != "defensemap") code = Code.INVALID_DEFENSE_MAPPING;
+            else
+            {
+                HashSet<int> used = new HashSet<int>(), slots = new HashSet<int>();
+                foreach (var entry in mapping.SlotMappings)
+                {
+                    if (entry.BuildingId != -1 && !p.DefenseBuildings.Any(b => b.Id == entry.BuildingId)) code = Code.INVALID_DEFENSE_BUILDING;
+                    else if (entry.BuildingId != -1 && !used.Add(entry.BuildingId)) code = Code.BUILDING_DUBLICATE;
+                    else if (!slots.Add(entry.SlotId)) code = Code.INVALID_SLOT;
+                    else if (entry.Rotation < 0 || entry.Rotation >= 360) code = Code.INVALID_ROTATION;
+                    if (code != Code.OK) break;
+                }
+            }
+            if (code == Code.OK)
+            {
+                p.DefenseMapId = mapping.DefenseMapXmlId;
+                p.DefenseSlots = mapping.SlotMappings.Select(e => new DefenseSlotState { SlotId = e.SlotId, BuildingId = e.BuildingId, Rotation = e.Rotation }).ToList();
+            }
+            c.Reply(Reply<ResponseDefenseSaveMappingNetwork>(req.RequestId, code));
+        }
+
+        // ---- saga map battles
+
+        /// <summary>
+        /// The server cannot replay the battle, so it judges it from the action log: a retreat
+        /// ends it as retreated, no attack as lost; otherwise it is won with one star, one more
+        /// for at most three spawns and one more when no spawn was bought with hard currency.
+        /// Spawns are paid, rewards of the difficulty given (scaled for two and three stars), the
+        /// stars kept, and a battle report is mailed.
+        /// </summary>
+        private void ExecutePveBattle(Call c, PlayerState p)
+        {
+            RequestExecutePveBattleNetwork req = c.Read<RequestExecutePveBattleNetwork>();
+            ResponseExecutePveBattleNetwork res = Reply<ResponseExecutePveBattleNetwork>(req.RequestId);
+            XElement level = catalog.Get(req.SagaMapLevelId);
+            string difficultyName = req.Difficulty != null && req.Difficulty.Value == DataDifficultyNetwork.DataDifficultyType.HARD ? "hard" : "normal";
+            XElement difficulty = level == null ? null : level.Elements("difficulty").FirstOrDefault(d => GameCatalog.Str(d, "type") == difficultyName);
+            int required = GameCatalog.Int(level, "requiredSagaMapLevelId");
+            int[] stars;
+            Code code = Code.OK;
+            if (level == null || level.Name != "sagamaplevel" || difficulty == null) code = Code.INVALID_INPUT;
+            else if (required != 0 && !(p.SagaStars.TryGetValue(required, out stars) && stars.Max() > 0)) code = Code.INVALID_INPUT;
+            List<KeyValuePair<int, double>> spawnCosts = new List<KeyValuePair<int, double>>();
+            int spawns = 0, attacks = 0;
+            bool retreat = false, boughtSpawn = false;
+            foreach (DataBattleUserActionNetwork action in req.ActionLog)
+            {
+                var type = action.ActionType == null ? 0 : action.ActionType.Value;
+                if (type == DataBattleActionTypeNetwork.DataBattleActionTypeType.PlayerRetreats) retreat = true;
+                else if (type == DataBattleActionTypeNetwork.DataBattleActionTypeType.UnitAttack) attacks++;
+                else if (type == DataBattleActionTypeNetwork.DataBattleActionTypeType.UnitSpawn)
+                {
+                    spawns++;
+                    UnitState unit = p.Units.FirstOrDefault(u => u.UnitId == action.UnitId);
+                    if (unit == null) { code = Code.INVALID_INPUT; continue; }
+                    List<KeyValuePair<int, double>> cost = catalog.Costs(GameCatalog.Int(UnitLevel(unit), "id"), "spawn");
+                    if (action.UseHardCurrency)
+                    {
+                        boughtSpawn = true;
+                        cost = With(new List<KeyValuePair<int, double>>(), cost.Sum(x => ReplaceCost(x.Key, x.Value)));
+                    }
+                    spawnCosts.AddRange(cost);
+                }
+            }
+            if (code == Code.OK) code = TryPay(p, spawnCosts);
+            if (code != Code.OK)
+            {
+                res.StatusCode = Status(code);
+                c.Reply(res);
+                return;
+            }
+            var outcome = retreat ? DataBattleStatusCodeNetwork.DataBattleStatusCodeType.PLAYER_RETREATED
+                : attacks == 0 ? DataBattleStatusCodeNetwork.DataBattleStatusCodeType.LOST_BATTLE
+                : DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE;
+            res.BattleStatusCode = new DataBattleStatusCodeNetwork { Value = outcome };
+            int index = difficultyName == "hard" ? 1 : 0;
+            if (!p.SagaStars.TryGetValue(req.SagaMapLevelId, out stars)) stars = p.SagaStars[req.SagaMapLevelId] = new int[2];
+            MailState mail = new MailState
+            {
+                Id = world.NextMessageId++,
+                Type = (int)Gen.Com.Elroria.Rts.Mailbox.DataMessageTypeNetwork.DataMessageTypeType.BATTLELOG_PVE,
+                Subject = GameCatalog.Str(level, "name"),
+                Timestamp = Now,
+                BattleId = ++p.LastBattleId,
+                AttackerName = p.Name,
+                DefenderName = GameCatalog.Str(level, "name")
+            };
+            if (outcome == DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE)
+            {
+                int earned = 1 + (spawns <= 3 ? 1 : 0) + (boughtSpawn ? 0 : 1);
+                stars[index] = Math.Max(stars[index], earned);
+                double factor = earned == 3 ? catalog.Constant(101006005, 1) : earned == 2 ? catalog.Constant(101006004, 1) : 1;
+                List<KeyValuePair<int, double>> rewards = catalog.Rewards(difficulty)
+                    .Select(r => new KeyValuePair<int, double>(r.Key, Math.Floor(r.Value * factor))).ToList();
+                Give(p, rewards);
+                foreach (var r in rewards)
+                {
+                    res.RewardedItems.Add(new DataCfgRewardNetwork { XmlId = r.Key, Amount = (int)r.Value });
+                    mail.Rewards[r.Key] = (int)r.Value;
+                }
+            }
+            res.SagaMapNode = new DataSagaMapNodeNetwork { SagaMapLevelId = req.SagaMapLevelId, EarnedStarsNormal = stars[0], EarnedStarsHard = stars[1] };
+            // The client reads ClientBattleId and BattleId; set once protocol.def declares them.
+            SetIfDeclared(res, "ClientBattleId", req.ClientBattleId);
+            SetIfDeclared(res, "BattleId", mail.BattleId);
+            int newLevel = CheckLevelUp(p);
+            res.EntityUpdates.Add(PlayerUpdate(p, false));
+            res.EntityUpdates.Add(BaseUpdate(p, false));
+            p.Mail.Add(mail);
+            ReplyAndPushProgress(c, p, res, newLevel);
+            c.Push(p.Id, Cmd.MailboxUpdate, new ResponseMailboxUpdateNetwork { StatusCode = Status(Code.OK), MessageHeader = MailHeader(mail) });
+            // A battle fought offline may have changed stars the client shows: the whole map follows.
+            if (req.OfflineBattle) c.Push(p.Id, Cmd.SagaMapInfo, SagaMapInfo(p, 0));
+        }
+
+        private static void SetIfDeclared(object message, string property, int value)
+        {
+            System.Reflection.PropertyInfo info = message.GetType().GetProperty(property);
+            if (info != null && info.PropertyType == typeof(int)) info.SetValue(message, value);
+        }
+
+        // ---- items
+
+        private void BuyPackage(Call c, PlayerState p)
+        {
+            RequestBuyPackageNetwork req = c.Read<RequestBuyPackageNetwork>();
+            XElement package = catalog.Get(req.PackageXmlId);
+            Code code = package == null || package.Name != "package" || req.Amount <= 0 ? Code.INVALID_INPUT
+                : TryPay(p, catalog.Costs(req.PackageXmlId, "buy").Select(x => new KeyValuePair<int, double>(x.Key, x.Value * req.Amount)).ToList());
+            if (code == Code.OK)
+                Give(p, catalog.Rewards(package).Select(r => new KeyValuePair<int, double>(r.Key, r.Value * req.Amount)));
+            c.Reply(Reply<ResponseBuyPackageNetwork>(req.RequestId, code));
+        }
+
+        private void DeleteItem(Call c, PlayerState p)
+        {
+            RequestDeleteItemNetwork req = c.Read<RequestDeleteItemNetwork>();
+            Code code = req.Amount <= 0 || Value(p.Storage, req.XmlId) < req.Amount ? Code.INVALID_INPUT : Code.OK;
+            if (code == Code.OK) p.Storage[req.XmlId] = Value(p.Storage, req.XmlId) - req.Amount;
+            c.Reply(Reply<ResponseDeleteItemNetwork>(req.RequestId, code));
+        }
+
+        /// <summary>Sets how many of a consumable the unit carries, taking them from or returning them to the storage.</summary>
+        private void SetUnitConsumable(Call c, PlayerState p)
+        {
+            RequestSetUnitConsumableNetwork req = c.Read<RequestSetUnitConsumableNetwork>();
+            UnitState u = p.Units.FirstOrDefault(x => x.UnitId == req.UnitId);
+            double carried = u == null ? 0 : Value(u.Consumables, req.ConsumableLevelId);
+            double needed = req.Amount - carried;
+            Code code = u == null || req.Amount < 0 || catalog.Get(req.ConsumableLevelId) == null || Value(p.Storage, req.ConsumableLevelId) < needed ? Code.INVALID_INPUT : Code.OK;
+            if (code == Code.OK)
+            {
+                p.Storage[req.ConsumableLevelId] = Value(p.Storage, req.ConsumableLevelId) - needed;
+                u.Consumables[req.ConsumableLevelId] = req.Amount;
+            }
+            c.Reply(Reply<ResponseSetUnitConsumableNetwork>(req.RequestId, code));
+        }
+
+        private void ApplyItemToUnit(Call c, PlayerState p)
+        {
+            RequestApplyItemToUnitNetwork req = c.Read<RequestApplyItemToUnitNetwork>();
+            UnitState u = p.Units.FirstOrDefault(x => x.UnitId == req.UnitId);
+            Code code = u == null || Value(p.Storage, req.ItemXmlId) < 1 ? Code.INVALID_INPUT : Code.OK;
+            ResponseApplyItemToUnitNetwork res = Reply<ResponseApplyItemToUnitNetwork>(req.RequestId, code);
+            if (code == Code.OK)
+            {
+                p.Storage[req.ItemXmlId] = Value(p.Storage, req.ItemXmlId) - 1;
+                u.Consumables[req.ItemXmlId] = Value(u.Consumables, req.ItemXmlId) + 1;
+                res.EntityUpdates.Add(StorageUpdate(p, false));
+                res.EntityUpdates.Add(UnitUpdate(p, u, false));
+            }
+            c.Reply(res);
+        }
+    }
+}
