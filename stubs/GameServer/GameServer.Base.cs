@@ -523,9 +523,7 @@ namespace Stubs.GameServer
                 }
             }
             res.SagaMapNode = new DataSagaMapNodeNetwork { SagaMapLevelId = req.SagaMapLevelId, EarnedStarsNormal = stars[0], EarnedStarsHard = stars[1] };
-            // The client reads ClientBattleId and BattleId; set once protocol.def declares them.
-            SetIfDeclared(res, "ClientBattleId", req.ClientBattleId);
-            SetIfDeclared(res, "BattleId", mail.BattleId);
+            res.ClientBattleId = req.ClientBattleId;
             int newLevel = CheckLevelUp(p);
             res.EntityUpdates.Add(PlayerUpdate(p, false));
             res.EntityUpdates.Add(BaseUpdate(p, false));
@@ -534,12 +532,6 @@ namespace Stubs.GameServer
             c.Push(p.Id, Cmd.MailboxUpdate, new ResponseMailboxUpdateNetwork { StatusCode = Status(Code.OK), MessageHeader = MailHeader(mail) });
             // A battle fought offline may have changed stars the client shows: the whole map follows.
             if (req.OfflineBattle) c.Push(p.Id, Cmd.SagaMapInfo, SagaMapInfo(p, 0));
-        }
-
-        private static void SetIfDeclared(object message, string property, int value)
-        {
-            System.Reflection.PropertyInfo info = message.GetType().GetProperty(property);
-            if (info != null && info.PropertyType == typeof(int)) info.SetValue(message, value);
         }
 
         // ---- items

@@ -23,7 +23,10 @@ namespace UnityEngine {
                 methods[(type, message)] = m;
             }
             if (m == null) return false;
-            object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg });
+            object result;
+            // As in Unity, an exception in one behaviour's message is logged and the frame goes on.
+            try { result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg }); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
             if (result is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
             return true;
         }
@@ -124,7 +127,10 @@ namespace UnityEngine {
             waitingOn = null;
             while (stack.Count > 0) {
                 IEnumerator top = stack.Peek();
-                if (!top.MoveNext()) { stack.Pop(); continue; }
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Debug.LogException(e); done = true; return false; }
+                if (!more) { stack.Pop(); continue; }
                 object y = top.Current;
                 switch (y) {
                     case WaitForSeconds w: waitUntil = Time.time + w.seconds; return true;

@@ -75,7 +75,7 @@ namespace com.elroria.actionRTS.strangeioc
         /// Runs TCommand for every pushed message of the given type. A later mapping of the same
         /// type replaces this one.
         /// </summary>
-        protected void MapServerCommand<TCommand>(DataNetworkCommandType messageType) where TCommand : ICommand
+        public void MapServerCommand<TCommand>(DataNetworkCommandType messageType) where TCommand : ICommand
         {
             ReceiveServerMessageSignal signal = new ReceiveServerMessageSignal();
             Type commandType = typeof(TCommand);
@@ -87,7 +87,7 @@ namespace com.elroria.actionRTS.strangeioc
         /// <summary>
         /// Removes this context's mapping of the type; a mapping made by another context stays.
         /// </summary>
-        protected void UnmapServerCommand<TCommand>(DataNetworkCommandType messageType) where TCommand : ICommand
+        public void UnmapServerCommand<TCommand>(DataNetworkCommandType messageType) where TCommand : ICommand
         {
             ReceiveServerMessageSignal signal;
             if (!serverSignals.TryGetValue(messageType, out signal))

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.elroria.actionRTS.contexts.defense.model;
 using com.elroria.actionRTS.contexts.gameplay.model.map;
 using com.elroria.actionRTS.contexts.main.controller.utils;
 using com.elroria.actionRTS.contexts.main.model.defense;

@@ -26,7 +26,7 @@ namespace com.elroria.actionRTS.contexts.main.services
 		void LoadAchievements(Action<IAchievement[]> OnLoadAchievements);
 		void ShowAchievementsUI();
         void ShowSaveGamesUI();
-		void SavePlayerGame(UnityAction<bool> OnGameSaved);
+		void SavePlayerGame(UnityAction<bool> OnGameSaved = null);
 		void SignOutUser();
 		/// <summary>
 		/// This takes the metadata of the save to restore, the same kind that AuthenticateUser

@@ -144,7 +144,7 @@ namespace com.elroria.actionRTS.commons.ui.view.views
         }
 
         /// <summary>
-        /// Buildings and defenses rank above everything else, new ones before upgrades, then by
+        /// Base buildings and defenses (any defense type but rating object) rank above everything else, new ones before upgrades, then by
         /// level, defense breaking ties; e.g. new building level 3 = 100000 + 10000 + 30 = 110030.
         /// Other items get 10000, plus 1000 for additions, plus level.
         /// </summary>
@@ -152,7 +152,7 @@ namespace com.elroria.actionRTS.commons.ui.view.views
         {
             var value = 0;
 
-            if (unlockVO.BuildingType == BuildingType.BUILDING || unlockVO.DefenseType == DefenseType.DEFENSE)
+            if (unlockVO.BuildingType == BuildingType.Base || unlockVO.DefenseType != DefenseType.RatingObject)
             {
                 value += 100000;
                 if (unlockVO.Type == PlayerLevelUnlockType.NEW_BUILDING)
@@ -160,7 +160,7 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 
                 value += unlockVO.Level * 10;
 
-                if (unlockVO.DefenseType == DefenseType.DEFENSE)
+                if (unlockVO.DefenseType != DefenseType.RatingObject)
                     value += 1;
             }
             else

@@ -112,7 +112,7 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands
         }
 
         /// <summary>
-        /// Level 1 entries count as new buildings only for the Default building type; higher levels
+        /// Level 1 entries count as new buildings only for the Base building type; higher levels
         /// count as upgrades whatever the type. Defense rewards are added after them as additions
         /// with their amount.
         /// </summary>
@@ -130,7 +130,7 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands
                     BuildingType buildingType = BalancingNamesConverter.GetBuildingTypeForString(buildingVO.Type);
 
                     // A level 1 building of any other type adds no unlock.
-                    if (buildingLevelVO.Level == 1 && buildingType == BuildingType.Default)
+                    if (buildingLevelVO.Level == 1 && buildingType == BuildingType.Base)
                     {
                         unlocks.Add(new PlayerLevelUnlockVO()
                         {

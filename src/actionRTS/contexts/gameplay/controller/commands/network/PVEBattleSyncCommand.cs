@@ -105,7 +105,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.commands.network
 
                 // The stored battle log is removed once the server has answered, on success as
                 // well as on an error status.
-                BattleLogDao.RemoveBattle(BattleLogLocalData.BattleId);
+                BattleLogDao.RemoveBattle(MessageObject.ClientBattleId);
 
                 CommitBattleActionConfirmVO vo = new CommitBattleActionConfirmVO
                 {
@@ -179,8 +179,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.commands.network
                             UnitLevelCapReached = levelCapReached,
                             UnitXpBeforeBattle = xpBeforeBattle,
                             UnitTotalGainedXp = unitTotalXpValue - xpBeforeBattle,
-                            UnitCurrentLevelRequiredXp = (int)currentUnitData.RequiredXp,
-                            UnitNextLevelRequiredXp = (int)nextUnitData.RequiredXp,
+                            UnitCurrentLevelRequiredXp = currentUnitData.RequiredXp,
+                            UnitNextLevelRequiredXp = nextUnitData.RequiredXp,
                             UnitHealth = unitHealthAmount,
                             UnitMaxHealth = healthBeforeBattle,
                             UnitAssetName = currentUnitData.AssetName
@@ -194,7 +194,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.commands.network
             {
                 GGLog.LogWarning("PVEBattleSyncResponseCommand: Invalid Status Code: " + MessageObject.StatusCode.Value, LogMessageType.Network);
 
-                BattleLogDao.RemoveBattle(BattleLogLocalData.BattleId);
+                BattleLogDao.RemoveBattle(MessageObject.ClientBattleId);
 
                 CommitBattleActionConfirmVO vo = new CommitBattleActionConfirmVO
                 {

@@ -20,6 +20,7 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses
         public List<DataCfgLootboxcontentNetwork> RewardedLootboxes { get; set; }
         public DataSagaMapNodeNetwork SagaMapNode { get; set; }
         public List<DataEntityUpdateNetwork> EntityUpdates { get; set; }
+        public int ClientBattleId { get; set; }
 
         public ResponseExecutePveBattleNetwork()
         {
@@ -99,6 +100,9 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses
                 case 58:
                     instance.EntityUpdates.Add(DataEntityUpdateNetwork.DeserializeLengthDelimited(stream));
                     return;
+                case 64:
+                    instance.ClientBattleId = (int)ProtocolParser.ReadUInt64(stream);
+                    return;
             }
             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
             if (key.Field == 0)
@@ -156,6 +160,8 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses
                     DataEntityUpdateNetwork.SerializeLengthDelimited(stream, item);
                 }
             }
+            stream.WriteByte(64);
+            ProtocolParser.WriteUInt64(stream, (ulong)instance.ClientBattleId);
         }
 
         public static byte[] SerializeToBytes(ResponseExecutePveBattleNetwork instance)
