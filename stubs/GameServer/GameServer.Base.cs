@@ -420,8 +420,8 @@ namespace Stubs.GameServer
             RequestDefenseSaveMappingNetwork req = c.Read<RequestDefenseSaveMappingNetwork>();
             var mapping = req.DefenseMapping;
             Code code = Code.OK;
-            XElement map = mapping == null ? null : catalog.Get(mapping.DefenseMapXmlId);
-            if (map == null || map.Name != "defensemap") code = Code.INVALID_DEFENSE_MAPPING;
+            XElement map = mapping == null ? null : catalog.All("defensemap").FirstOrDefault(m => GameCatalog.Int(m, "mapId") == mapping.DefenseMapXmlId);
+            if (map == null) code = Code.INVALID_DEFENSE_MAPPING;
             else
             {
                 HashSet<int> used = new HashSet<int>(), slots = new HashSet<int>();

@@ -33,8 +33,7 @@ namespace Stubs.GameServer
         private const int Health = 101003016;
         private const int HcPerSkipMinute = 101006002;
         private const int FreeSkipSeconds = 101006003;
-        /// <summary>Token type of buildings; the protocol's entity types stop at 5 (GameEntityTypeHelper).</summary>
-        private const int BuildingType = 6;
+        private const int BuildingType = (int)DataEntityTypeNetwork.DataEntityTypeType.BUILDING;
 
         // ---- tokens: player, base and storage use element -1; buildings their slot (base) or own
         // number (defense); units their unit xml id, one unit per unit type.
@@ -86,13 +85,14 @@ namespace Stubs.GameServer
             foreach (XElement tool in catalog.All("supporttoollevel").Where(t => GameCatalog.Int(t, "level") == 1))
                 p.SupportToolLevels.Add(GameCatalog.Int(tool, "id"));
             int defenseId = 1;
-            foreach (XElement building in catalog.All("building").Where(b => GameCatalog.Str(b, "defenseType") != null))
+            // The gate is not among them: it stands in a base slot (the client finds it there).
+            foreach (XElement building in catalog.All("building").Where(b => GameCatalog.Str(b, "defenseType") is string t && t != "gate"))
             {
                 XElement level = catalog.FirstLevelOfBuilding(GameCatalog.Int(building, "id"));
                 if (level != null) p.DefenseBuildings.Add(new BuildingState { Id = defenseId++, LevelId = GameCatalog.Int(level, "id") });
             }
             XElement map = catalog.All("defensemap").FirstOrDefault();
-            p.DefenseMapId = map == null ? 0 : GameCatalog.Int(map, "id");
+            p.DefenseMapId = map == null ? 0 : GameCatalog.Int(map, "mapId");   // the client names layouts by mapId
 
             XElement newPlayer = catalog.All("player").FirstOrDefault();
             Give(p, catalog.Rewards(newPlayer));

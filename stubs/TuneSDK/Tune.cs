@@ -1,4 +1,4 @@
-// Stand-in for the TUNE attribution SDK (TuneSDK: Tune, TuneListener, experiment details, ITuneConfiguration): no
+// Stand-in for the TUNE attribution SDK (TuneSDK: Tune, TuneListener, experiment details, ITuneConfiguration and its asset): no
 // tracking network here. Tune keeps the settings it is given and counts measured sessions; nothing is sent.
 // The rest of TuneSDK (TuneItem, Variation, ...) is in src/TuneSDK.
 using System;
@@ -10,6 +10,15 @@ namespace TuneSDK {
         string AdvertiserId { get; }
         string ConversionKey { get; }
         bool DebugMode { get; set; }
+    }
+
+    /// <summary>The configuration asset the game loads (Resources/Configurations/TuneConfiguration).</summary>
+    public class TuneConfiguration : ScriptableObject, ITuneConfiguration {
+        [SerializeField] private string advertiserId, conversionKey;
+        [SerializeField] private bool debugMode;
+        public string AdvertiserId { get { return advertiserId; } }
+        public string ConversionKey { get { return conversionKey; } }
+        public bool DebugMode { get { return debugMode; } set { debugMode = value; } }
     }
 
     public static class Tune {

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Threading;
-using strange.extensions.context.impl;
 using UnityEngine;
 using Xunit;
 
@@ -20,15 +19,5 @@ namespace Game.Tests {
             }
             return true;
         }
-    }
-
-    /// <summary>A context whose bindings a test maps the way a game context's mapBindings does.</summary>
-    public class TestContext : MVCSContext {
-        private readonly Action<MVCSContext> map;
-        public TestContext(Action<MVCSContext> map) : base(new GameObject("TestContext").AddComponent<ContextView>(), true) {
-            this.map = map;
-            Start();
-        }
-        protected override void mapBindings() { map(this); }
     }
 }

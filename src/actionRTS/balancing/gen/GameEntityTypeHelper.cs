@@ -11,9 +11,7 @@ namespace com.elroria.actionRTS.balancing.gen
 	public static class GameEntityTypeHelper
     {
 		/// <summary>
-		/// Token types of the entities the client builds (GameEntityFactory). The first five are
-		/// the server's entity types; buildings and merchants have no server type of their own in
-		/// the protocol, so they get numbers after those.
+		/// Token types of the entities the client builds (GameEntityFactory): the server's entity types.
 		/// </summary>
 		public enum GameEntityTypeID
 		{
@@ -22,8 +20,8 @@ namespace com.elroria.actionRTS.balancing.gen
 			PlayerBaseID = (int)DataEntityTypeNetwork.DataEntityTypeType.PLAYER_BASE,
 			PlayerStorageID = (int)DataEntityTypeNetwork.DataEntityTypeType.ITEM_STORAGE,
 			AllianceID = (int)DataEntityTypeNetwork.DataEntityTypeType.ALLIANCE,
-			BuildingID = 6,
-			MerchantID = 7
+			BuildingID = (int)DataEntityTypeNetwork.DataEntityTypeType.BUILDING,
+			MerchantID = (int)DataEntityTypeNetwork.DataEntityTypeType.MERCHANT
 		}
 
 		/// <summary>

@@ -7,7 +7,9 @@ using com.elroria.assetbundle.fileLoading.model.assetBundles;
 using com.elroria.assetbundle.fileLoading.signal;
 using com.elroria.assetbundle.locale.model;
 using com.elroria.assetbundle.platform.model;
+using com.elroria.assetbundle.utils.android;
 using com.elroria.environment.controller;
+using com.elroria.environment.model;
 using com.elroria.environment.path.data;
 using com.elroria.environment.path.factory;
 using com.elroria.environment.path.model;
@@ -33,8 +35,10 @@ namespace com.elroria.actionRTS.ui.config
             injectionBinder.Bind<IFileDataModel>().To<FileDataModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<IPlatformModel>().To<PlatformModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<ILocaleModel>().To<LocaleModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<AndroidNativeSdkBridge>().ToSingleton().CrossContext();
             injectionBinder.Bind<IAssetBundlePreloadService>().To<AssetBundlePreloadService>().ToSingleton().CrossContext();
 
+            injectionBinder.Bind<IEnvironmentModel>().To<EnvironmentModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<IEnvironmentData>().To<EnvironmentData>().ToSingleton().CrossContext();
             injectionBinder.Bind<IPathFactory>().To<PathFactory>().ToSingleton().CrossContext();
             injectionBinder.Bind<IEnvironmentPathModel>().To<EnvironmentPathModel>().ToSingleton().CrossContext();

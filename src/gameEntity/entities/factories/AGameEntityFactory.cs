@@ -57,7 +57,7 @@ namespace com.elroria.gameEntity.entities.factories
 			entity.ParentEntityToken = entityCreation.ParentToken;
 
 			// An own entity with a parent token gets its parent created or fetched at once. That
-			// parent is created with default flags, so it is not an own entity.
+			// parent is created with default flags, so it is an own entity too.
 			if (entity.IsOwnEntity && entity.Parent == null && entityCreation.ParentToken != null)
             { 
 				GameEntityCreationVO creationVO = new GameEntityCreationVO();

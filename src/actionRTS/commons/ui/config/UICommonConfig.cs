@@ -53,6 +53,8 @@ namespace com.elroria.actionRTS.commons.ui.config
 
 			// Bound for injection only. No command in this config handles it.
 			injectionBinder.Bind<MainMenuButtonPressedSignal>().ToSingleton();
+			// Floating numbers ask the resources panel to animate; both views live in the scene.
+			injectionBinder.Bind<com.elroria.actionRTS.contexts.main.controller.signals.AnimateResourceDisplaySignal>().ToSingleton();
 		}
 
 		/// <summary>

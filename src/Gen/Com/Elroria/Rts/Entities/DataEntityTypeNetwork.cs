@@ -13,8 +13,10 @@ namespace Gen.Com.Elroria.Rts.Entities
             PLAYER = 1,
             UNIT = 2,
             PLAYER_BASE = 3,
-            ITEM_STORAGE = 4,
-            ALLIANCE = 5
+            BUILDING = 4,
+            MERCHANT = 5,
+            ITEM_STORAGE = 6,
+            ALLIANCE = 7
         }
 
         /// <summary>Name of the DataEntityTypeType member with this number, or the number itself when none has it.</summary>
