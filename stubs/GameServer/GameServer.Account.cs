@@ -171,6 +171,7 @@ namespace Stubs.GameServer
                 c.PushTo(other, (int)Cmd.LoginError, new ResponseLoginErrorNetwork { StatusCode = Status(Code.INVALID_PLAYER_LOGIN) }.ToBytes(), true);
             }
             c.Session.PlayerId = p.Id;
+            acceptedLogins.Add(p.Id);
             Accrue(p);
             c.Reply(new ResponseLoginNetwork { RequestId = req.RequestId, StatusCode = Status(Code.OK) });
         }

@@ -217,9 +217,12 @@ namespace Stubs.GameServer
             RequestStartBuildingUpgradeNetwork req = c.Read<RequestStartBuildingUpgradeNetwork>();
             ResponseStartBuildingUpgradeNetwork res = Reply<ResponseStartBuildingUpgradeNetwork>(req.RequestId);
             BuildingState b = p.Buildings.FirstOrDefault(x => x.Id == req.SlotId);
+            List<BuffData> before = BaseBuffs(p);
             Code code = StartUpgradeOf(p, b, p.Buildings, req.Instant, out int newLevel);
             res.StatusCode = Status(code);
             if (b != null) res.Building = BuildingView(p, b);
+            res.EntityUpdates.Add(PlayerUpdate(p, false));
+            res.EntityUpdates.Add(BaseChange(p, before));
             if (code == Code.OK) ReplyAndPushProgress(c, p, res, newLevel);
             else c.Reply(res);
         }
@@ -259,7 +262,9 @@ namespace Stubs.GameServer
                 Accrue(p);
                 b.LastCollectTs = Now;
             }
-            c.Reply(Reply<ResponseCollectResourcesNetwork>(req.RequestId, code));
+            ResponseCollectResourcesNetwork res = Reply<ResponseCollectResourcesNetwork>(req.RequestId, code);
+            res.EntityUpdates.Add(BaseUpdate(p, false));
+            c.Reply(res);
         }
 
         private void UnlockSlot(Call c, PlayerState p)
@@ -267,7 +272,7 @@ namespace Stubs.GameServer
             RequestUnlockSlotNetwork req = c.Read<RequestUnlockSlotNetwork>();
             XElement slot = catalog.Get(req.SlotId);
             Code code = Code.OK;
-            if (slot == null || slot.Name != "playerbaseslot") code = Code.INVALID_SLOT;
+            if (slot == null || slot.Name != "playerbaseslot" || GameCatalog.Flag(slot, "isLocked")) code = Code.INVALID_SLOT;
             else if (p.UnlockedSlots.Contains(req.SlotId)) code = Code.SLOT_IS_ALREADY_UNLOCKED;
             else if (RequiredLevel(slot) > p.SyncedLevel) code = Code.SLOT_REQUIREMENT_NOT_SATISFIED;
             else
@@ -280,6 +285,8 @@ namespace Stubs.GameServer
             if (code == Code.OK) p.UnlockedSlots.Add(req.SlotId);
             ResponseUnlockSlotNetwork res = Reply<ResponseUnlockSlotNetwork>(req.RequestId, code);
             res.SlotId = req.SlotId;
+            res.EntityUpdates.Add(PlayerUpdate(p, false));
+            res.EntityUpdates.Add(BaseUpdate(p, false));
             c.Reply(res);
         }
 
@@ -299,6 +306,7 @@ namespace Stubs.GameServer
             BuildingState b = p.Buildings.FirstOrDefault(x => x.Id == req.SlotId);
             Func<BuildingState, string> slotType = x => GameCatalog.Str(catalog.Get(GameCatalog.Int(catalog.Get(x.LevelId), "buildingId")), "slotType");
             Code code = Code.OK;
+            List<BuffData> before = BaseBuffs(p);
             if (b == null || slotType(b) == "headquarter") code = Code.INVALID_BUILDING;
             else if (slotType(b) == "resourceProduction" && p.Buildings.Count(x => slotType(x) == "resourceProduction") == 1) code = Code.LAST_RESOURCE_BUILDING;
             else
@@ -307,7 +315,9 @@ namespace Stubs.GameServer
                 p.Buildings.Remove(b);
                 p.Units.RemoveAll(u => u.BuildingSlotId == b.Id);
             }
-            c.Reply(Reply<ResponseDemolishBuildingNetwork>(req.RequestId, code));
+            ResponseDemolishBuildingNetwork res = Reply<ResponseDemolishBuildingNetwork>(req.RequestId, code);
+            res.EntityUpdates.Add(BaseChange(p, before));
+            c.Reply(res);
         }
 
         // ---- units
@@ -335,6 +345,7 @@ namespace Stubs.GameServer
             }
             ResponseStartRepairUnitNetwork res = Reply<ResponseStartRepairUnitNetwork>(req.RequestId, code);
             if (u != null) res.UnitEntity = UnitView(p, u);
+            res.EntityUpdates.Add(BaseUpdate(p, false));
             c.Reply(res);
         }
 
@@ -350,6 +361,8 @@ namespace Stubs.GameServer
             }
             ResponseFinishRepairUnitNetwork res = Reply<ResponseFinishRepairUnitNetwork>(req.RequestId, code);
             if (u != null) res.UnitEntity = UnitView(p, u);
+            res.EntityUpdates.Add(PlayerUpdate(p, false));
+            if (u != null) res.EntityUpdates.Add(UnitUpdate(p, u, false));
             c.Reply(res);
         }
 
@@ -380,7 +393,9 @@ namespace Stubs.GameServer
                     u.Health = -1;
                     u.RepairFinishTs = 0;
                     res.UnitEntities.Add(UnitView(p, u));
+                    res.EntityUpdates.Add(UnitUpdate(p, u, false));
                 }
+            res.EntityUpdates.Add(PlayerUpdate(p, false));
             c.Reply(res);
         }
 

@@ -73,7 +73,9 @@ namespace Stubs.GameServer
 
             foreach (XElement slot in catalog.All("playerbaseslot"))
             {
-                if (!GameCatalog.Flag(slot, "isLocked")) p.UnlockedSlots.Add(GameCatalog.Int(slot, "id"));
+                // Open from the start: no level to reach and nothing to pay (isLocked slots never open).
+                if (!GameCatalog.Flag(slot, "isLocked") && GameCatalog.Int(slot, "requiredPlayerLevelId") == 0 && !slot.Elements("cost").Any())
+                    p.UnlockedSlots.Add(GameCatalog.Int(slot, "id"));
                 int levelId = GameCatalog.Int(slot, "defaultBuildingLevelId");
                 if (levelId != 0)
                 {

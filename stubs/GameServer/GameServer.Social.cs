@@ -359,24 +359,30 @@ namespace Stubs.GameServer
             c.Reply(Reply<ResponseKickMemberNetwork>(req.RequestId, code));
         }
 
-        /// <summary>Only the leader changes ranks; the leader rank itself is not given away.</summary>
+        /// <summary>Only the leader changes ranks; making an officer leader hands the lead over, the old leader becomes officer.</summary>
         private void ChangeRank(Call c, PlayerState p)
         {
             RequestChangeMemberRankNetwork req = c.Read<RequestChangeMemberRankNetwork>();
             AllianceState a = AllianceOf(p);
             XElement rank = catalog.Get(req.TargetRankXmlId);
-            Code code = a == null ? Code.INVALID_ALLIANCE : !a.Members.ContainsKey(req.MemberId) ? Code.INVALID_ALLIANCE_MEMBER
-                : a.Members[p.Id] != LeaderRank || req.MemberId == p.Id || req.TargetRankXmlId == LeaderRank || (rank == null && catalog.All("alliancerank").Any()) ? Code.INVALID_RIGHT : Code.OK;
+            Code code = a == null ? Code.INVALID_ALLIANCE : !a.Members.ContainsKey(req.MemberId) ? Code.NOT_IN_SAME_ALLIANCE
+                : a.Members[p.Id] != LeaderRank || req.MemberId == p.Id || (rank == null && catalog.All("alliancerank").Any())
+                || req.TargetRankXmlId == LeaderRank && RankNumber(a.Members[req.MemberId]) != 2 ? Code.INVALID_RIGHT : Code.OK;
             if (code == Code.OK && a.Members[req.MemberId] != req.TargetRankXmlId)
             {
-                bool promote = RankNumber(req.TargetRankXmlId) < RankNumber(a.Members[req.MemberId]);
-                a.Members[req.MemberId] = req.TargetRankXmlId;
-                PlayerState member = world.Players[req.MemberId];
-                member.AllianceRankId = req.TargetRankXmlId;
-                MemberEvent(c, member.Id, promote ? EventType.PROMOTE : EventType.DEMOTE);
-                Chat(c, a, member, promote ? EventType.PROMOTE : EventType.DEMOTE, "");
+                if (req.TargetRankXmlId == LeaderRank) SetRank(c, a, p, a.Members[req.MemberId]);
+                SetRank(c, a, world.Players[req.MemberId], req.TargetRankXmlId);
             }
             c.Reply(Reply<ResponseChangeMemberRankNetwork>(req.RequestId, code));
+        }
+
+        private void SetRank(Call c, AllianceState a, PlayerState member, int rankId)
+        {
+            bool promote = RankNumber(rankId) < RankNumber(a.Members[member.Id]);
+            a.Members[member.Id] = rankId;
+            member.AllianceRankId = rankId;
+            MemberEvent(c, member.Id, promote ? EventType.PROMOTE : EventType.DEMOTE);
+            Chat(c, a, member, promote ? EventType.PROMOTE : EventType.DEMOTE, "");
         }
 
         private void ChangeDescription(Call c, PlayerState p, bool internalText)
@@ -409,19 +415,18 @@ namespace Stubs.GameServer
             c.Reply(res);
         }
 
-        // ---- rankings (PvP points; point events keep no points here)
+        // ---- rankings (PvP points, or the points of a point event: GameServer.Events.cs)
 
         private XElement BracketOf(int level)
         {
-            return catalog.All("levelbracket").FirstOrDefault(b => catalog.LevelNumber(GameCatalog.Int(b, "minPlayerLevelId")) <= level
-                && (GameCatalog.Int(b, "maxPlayerLevelId") == 0 || level <= catalog.LevelNumber(GameCatalog.Int(b, "maxPlayerLevelId"))));
+            return catalog.All("levelbracket").Where(b => InBracket(b, level)).OrderBy(b => GameCatalog.Str(b, "type") == "all" ? 1 : 0).FirstOrDefault();
         }
 
         private List<PlayerState> Ranked(DataHighscoresNetwork type, int bracketId)
         {
-            if (type != null && type.Value != DataHighscoresNetwork.DataHighscoresType.PvpPoints) return new List<PlayerState>();
+            if (type != null && type.Value != DataHighscoresNetwork.DataHighscoresType.PvpPoints) return RankedInEvent(type.Value, bracketId);
             XElement bracket = catalog.Get(bracketId);
-            return world.Players.Values.Where(x => bracket == null || BracketOf(x.SyncedLevel) == bracket)
+            return world.Players.Values.Where(x => bracket == null || InBracket(bracket, x.SyncedLevel))
                 .OrderByDescending(x => Value(x.Inventory, PvpPoints)).ThenBy(x => x.Id).ToList();
         }
 
@@ -433,11 +438,11 @@ namespace Stubs.GameServer
             ResponseHighscoreInfoNetwork res = Reply<ResponseHighscoreInfoNetwork>(req.RequestId);
             res.LevelBracketId = bracketId;
             res.HighscoreSize = ranked.Count;
-            int start = Math.Max(1, req.Rank);
+            int start = Math.Max(0, req.Rank) + 1;
             for (int rank = start; rank < start + 20 && rank <= ranked.Count; rank++)
             {
                 PlayerState x = ranked[rank - 1];
-                res.Entries.Add(new DataPlayerHighscoreEntryInfoNetwork { Id = x.Id, Name = x.Name, Level = x.SyncedLevel, Rank = rank, Score = (long)Value(x.Inventory, PvpPoints) });
+                res.Entries.Add(new DataPlayerHighscoreEntryInfoNetwork { Id = x.Id, Name = x.Name, Level = x.SyncedLevel, Rank = rank, Score = Score(x, req.HighscoreType) });
             }
             c.Reply(res);
         }
@@ -454,14 +459,13 @@ namespace Stubs.GameServer
         private void AllianceHighscore(Call c, PlayerState p)
         {
             RequestHighscoreAllianceInfoNetwork req = c.Read<RequestHighscoreAllianceInfoNetwork>();
-            bool pvp = req.HighscoreType == null || req.HighscoreType.Value == DataHighscoresNetwork.DataHighscoresType.PvpPoints;
-            var ranked = pvp ? world.Alliances.Values.Select(a => new { a, score = a.Members.Keys.Where(world.Players.ContainsKey).Sum(id => (long)Value(world.Players[id].Inventory, PvpPoints)) })
-                .OrderByDescending(x => x.score).ThenBy(x => x.a.Id).ToList() : null;
+            var ranked = world.Alliances.Values.Select(a => new { a, score = a.Members.Keys.Where(world.Players.ContainsKey).Sum(id => Score(world.Players[id], req.HighscoreType)) })
+                .OrderByDescending(x => x.score).ThenBy(x => x.a.Id).ToList();
             ResponseHighscoreAllianceInfoNetwork res = Reply<ResponseHighscoreAllianceInfoNetwork>(req.RequestId);
             res.LevelBracketId = req.LevelBracketId;
-            res.HighscoreSize = ranked == null ? 0 : ranked.Count;
-            int start = Math.Max(1, req.Rank);
-            for (int rank = start; ranked != null && rank < start + 20 && rank <= ranked.Count; rank++)
+            res.HighscoreSize = ranked.Count;
+            int start = Math.Max(0, req.Rank) + 1;
+            for (int rank = start; rank < start + 20 && rank <= ranked.Count; rank++)
                 res.Entries.Add(new DataAllianceHighscoreEntryInfoNetwork { Id = ranked[rank - 1].a.Id, Name = ranked[rank - 1].a.Name, Rank = rank, Score = ranked[rank - 1].score });
             c.Reply(res);
         }
@@ -506,6 +510,9 @@ namespace Stubs.GameServer
                 newLevel = CheckLevelUp(p);
                 res.QuestInfos.Add(QuestView(q));
                 foreach (QuestState changed in UpdateQuests(p)) res.QuestInfos.Add(QuestView(changed));
+                res.EntityUpdates.Add(PlayerUpdate(p, false));
+                res.EntityUpdates.Add(BaseUpdate(p, false));
+                res.EntityUpdates.Add(StorageUpdate(p, false));
             }
             ReplyAndPushProgress(c, p, res, newLevel);
         }
@@ -577,7 +584,8 @@ namespace Stubs.GameServer
             {
                 p.Inventory[HardCurrency] = Value(p.Inventory, HardCurrency) + number(1);
                 res.EntityUpdates.Add(PlayerUpdate(p, false));
-                c.Push(p.Id, Cmd.Payment, new ResponsePaymentNetwork { StatusCode = Status(Code.OK) });
+                c.Push(p.Id, Cmd.Payment, new ResponsePaymentNetwork { StatusCode = Status(Code.OK), EntityUpdates = { PlayerUpdate(p, false) } });
+                PrimeDayPurchase(c, p, (int)number(1));
             }
             else if (name == "fillhighscore")
             {
@@ -599,7 +607,7 @@ namespace Stubs.GameServer
                     EndTimestamp = Now + (int)number(2)
                 });
             }
-            else
+            else if (!EventCheat(c, p, name, a, number, res))
                 res.StatusCode = Status(Code.INVALID_INPUT);
             ReplyAndPushProgress(c, p, res, newLevel);
         }
@@ -725,17 +733,20 @@ namespace Stubs.GameServer
         private void ChestInfo(Call c, PlayerState p)
         {
             ResponsePvpRetentionChestInfoNetwork res = Reply<ResponsePvpRetentionChestInfoNetwork>(c.RequestId);
-            res.PvpRetentionChest = new DataIPvpRetentionChestViewNetwork { Counter = p.PvpChestStars, WasReceived = false };
+            PlayerEventsState window = ChestWindow(p);
+            res.PvpRetentionChest = new DataIPvpRetentionChestViewNetwork { Counter = p.PvpChestStars, FinishTimestamp = window.ChestEndTs, WasReceived = window.ChestReceived };
             c.Reply(res);
         }
 
         private void ChestCollect(Call c, PlayerState p)
         {
             XElement chest = Chest;
-            bool ready = chest != null && p.PvpChestStars >= GameCatalog.Int(chest, "amountPvpStars");
+            PlayerEventsState window = ChestWindow(p);
+            bool ready = chest != null && !window.ChestReceived && p.PvpChestStars >= GameCatalog.Int(chest, "amountPvpStars");
             if (ready)
             {
                 p.PvpChestStars = 0;
+                window.ChestReceived = true;
                 Give(p, catalog.Rewards(chest));
             }
             c.Reply(Reply<ResponsePvpRetentionChestCollectNetwork>(c.RequestId, ready ? Code.OK : Code.PVP_RETENTION_CHEST_NOT_COLLECTABLE));
@@ -785,7 +796,8 @@ namespace Stubs.GameServer
                     VerifyPaymentReceiptRequestMsg verify = (VerifyPaymentReceiptRequestMsg)new VerifyPaymentReceiptRequestMsg().ToObject(c.Body);
                     int credited;
                     c.Reply(Verify(p, verify.Receipt, out credited));
-                    if (credited > 0) c.Push(p.Id, Cmd.Payment, new ResponsePaymentNetwork { StatusCode = Status(Code.OK) });
+                    if (credited > 0) c.Push(p.Id, Cmd.Payment, new ResponsePaymentNetwork { StatusCode = Status(Code.OK), EntityUpdates = { PlayerUpdate(p, false) } });
+                    PrimeDayPurchase(c, p, credited);
                     return true;
                 case OpenTransactions:
                     // Verified purchases are credited at once, so none stays open on the server.

@@ -107,6 +107,13 @@ namespace Stubs.GameServer
             lock (sync) timeShift += seconds;
         }
 
+        /// <summary>The ids of the players whose logins were accepted, oldest first.</summary>
+        public int[] AcceptedLogins
+        {
+            get { lock (sync) return acceptedLogins.ToArray(); }
+        }
+        private readonly List<int> acceptedLogins = new List<int>();
+
         /// <summary>Number of registered players.</summary>
         public int PlayerCount
         {
@@ -128,10 +135,16 @@ namespace Stubs.GameServer
             TcpListener l = listener;
             listener = null;
             if (l != null) l.Stop();
+            DisconnectAll();
+            lock (sync) world.Save(settings.DataFile);
+        }
+
+        /// <summary>Drops every client connection, as a lost network would; the server goes on listening.</summary>
+        public void DisconnectAll()
+        {
             Session[] open;
             lock (sync) open = sessions.ToArray();
             foreach (Session s in open) Close(s);
-            lock (sync) world.Save(settings.DataFile);
         }
 
         public void Dispose()

@@ -135,6 +135,9 @@ namespace Stubs.GameServer
         public int NextBattleId = 1;
         /// <summary>Saved PvP battle replays by battle id.</summary>
         public Dictionary<int, byte[]> Replays = new Dictionary<int, byte[]>();
+        /// <summary>Point events, prime day and retention chest window by player id.</summary>
+        public Dictionary<int, PlayerEventsState> Events = new Dictionary<int, PlayerEventsState>();
+        public int NextEventId = 1;
 
         public static GameWorld Load(string path)
         {

@@ -215,11 +215,16 @@ namespace UnityEngine {
             return copy;
         }
 
-        private static void Remap(Component c, Dictionary<Object, Object> map) {
-            for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+        private static void Remap(Component c, Dictionary<Object, Object> map) { Remap(c, map, 0); }
+
+        // References into the copied tree are pointed at the copies, also inside the [Serializable] objects a script holds.
+        private static void Remap(object c, Dictionary<Object, Object> map, int depth) {
+            for (Type t = c.GetType(); t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
                     object value = f.GetValue(c);
                     if (value is Object o && map.TryGetValue(o, out Object mapped)) f.SetValue(c, mapped);
+                    else if (value != null && !(value is Object) && !(value is string) && !(value is Delegate) && depth < 7 && f.FieldType.IsClass && !f.FieldType.IsArray && !f.FieldType.IsGenericType
+                             && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && AssetLoader.IsSerialized(f)) Remap(value, map, depth + 1);
                     else if (value is System.Collections.IList list && !(value is string) && (f.FieldType.IsArray || f.FieldType.IsGenericType)) {
                         Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
                         if (!typeof(Object).IsAssignableFrom(element)) continue;

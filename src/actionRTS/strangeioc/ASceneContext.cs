@@ -54,7 +54,8 @@ namespace com.elroria.actionRTS.strangeioc
 
     /// <summary>
     /// Last step of a scene context's init sequence: reports the active scene as loaded (when the
-    /// main context that handles scene loading is there).
+    /// main context that handles scene loading is there), then starts the queued navigation steps
+    /// (tutorial, teachings); with none, NavigationFinishedSignal tells the scene to start.
     /// </summary>
     public class SceneContextReadyCommand : Command
     {
@@ -64,6 +65,7 @@ namespace com.elroria.actionRTS.strangeioc
             if (sceneLoadedSignal != null)
             {
                 sceneLoadedSignal.Dispatch(SceneManager.GetActiveScene().name);
+                injectionBinder.GetInstance<com.elroria.actionRTS.navigation.signals.NavigationCheckSignal>().Dispatch();
             }
         }
     }

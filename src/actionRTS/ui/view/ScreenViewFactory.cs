@@ -46,8 +46,10 @@ namespace com.elroria.actionRTS.ui.view
                 return null;
             }
 
-            // The copy takes the VO from the template, so the view knows it as soon as it wakes.
-            template.ScreenVO = vo;
+            // The copy is made inactive and wakes (and so meets its mediator) only once it holds the VO:
+            // Instantiate does not copy the template's ScreenVO, which is not serialized.
+            bool prefabActive = prefab.activeSelf;
+            prefab.SetActive(false);
             GameObject copy;
             try
             {
@@ -55,7 +57,7 @@ namespace com.elroria.actionRTS.ui.view
             }
             finally
             {
-                template.ScreenVO = null;
+                prefab.SetActive(prefabActive);
             }
 
             copy.name = vo.Id.AssetId;

@@ -87,11 +87,11 @@ namespace com.elroria.actionRTS.contexts.gameplay.config
             var sceneModel = injectionBinder.GetInstance<ISceneModel>() as SceneModel;
             var battleType = (BattleType) sceneModel.Params["BATTLE_TYPE"];
             // NONE is treated like Pvp, so a scene without an explicit battle type gets the full
-            // interactive command set.
-            if (battleType == BattleType.NONE || battleType == BattleType.Pvp)
+            // interactive command set; a PvE battle is played the same way.
+            if (battleType == BattleType.NONE || battleType == BattleType.Pvp || battleType == BattleType.Pve)
             {
-                // Player input signals are wired only in this branch; in any other battle type,
-                // dispatching them runs no command.
+                // Player input signals are wired only in this branch; in a replay, dispatching
+                // them runs no command.
                 commandBinder.Bind<CommitBattleActionSignal>().To<controller.commands.CommitBattleActionCommand>();
                 commandBinder.Bind<GetAllUnitModelsSignal>().To<controller.commands.GetAllUnitModelsCommand>();
                 commandBinder.Bind<UnitSelectedSignal>().To<controller.commands.UnitSelectedCommand>();

@@ -90,6 +90,7 @@ namespace com.elroria.assetbundle.fileLoading.model.assetBundles {
             if (assetBundles.TryGetValue(bundleName, out assetBundle)) {
                 assetBundles[bundleName].Unload(destroyLoadedAssets);
                 assetBundles.Remove(bundleName);
+                AssetBundleManager.RemoveAssetBundleReference(bundleName);
                 //Dependencies
                 if (unloadDependecies) {
                     var list = platformManifest.GetAllDependencies(bundleName);

@@ -831,7 +831,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.utils
                 IDefenseSlotItemNodeVO slotVo = vo.DefenseSlots[i];
                                 
                 //Assign tile as defense slot
-                map.Tiles[slotVo.Row, slotVo.Col] = new TileModel(new ServerEntityKey(slotVo.MapObjectId, -1, -1))
+                map.Tiles[slotVo.Row, slotVo.Col] = new TileModel(MapEntityHelper.GetNewUniqueBattleKey(slotVo.MapObjectId))
                 {
                     Position = new GridIndex(slotVo.Row, slotVo.Col),
                     Type = TileType.Ground,

@@ -17,7 +17,7 @@ namespace com.elroria.actionRTS.contexts.main.achievements.model.achievementmode
             // as unlocked.
             var levelInfo = sagaMapService.GetSagaMapLevelInfoFromLevelId(115001015);
 
-            if (levelInfo.IsUnlocked) {
+            if (levelInfo != null && levelInfo.IsUnlocked) {
                 return true;
             } else {
                 return false;

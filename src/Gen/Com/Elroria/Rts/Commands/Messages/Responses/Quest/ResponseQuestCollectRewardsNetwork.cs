@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Quest;
+using Gen.Com.Elroria.Warlands.Protocol.Data;
 using SilentOrbit.ProtocolBuffers;
 
 namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Quest
@@ -14,10 +15,12 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Quest
         public int RequestId { get; set; }
         public DataStatusCodeNetwork StatusCode { get; set; }
         public List<DataPlayerQuestInfoNetwork> QuestInfos { get; set; }
+        public List<DataEntityUpdateNetwork> EntityUpdates { get; set; }
 
         public ResponseQuestCollectRewardsNetwork()
         {
             QuestInfos = new List<DataPlayerQuestInfoNetwork>();
+            EntityUpdates = new List<DataEntityUpdateNetwork>();
         }
 
         public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
@@ -64,6 +67,8 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Quest
         {
             if (instance.QuestInfos == null)
                 instance.QuestInfos = new List<DataPlayerQuestInfoNetwork>();
+            if (instance.EntityUpdates == null)
+                instance.EntityUpdates = new List<DataEntityUpdateNetwork>();
             switch (keyByte)
             {
                 case 8:
@@ -74,6 +79,9 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Quest
                     return;
                 case 26:
                     instance.QuestInfos.Add(DataPlayerQuestInfoNetwork.DeserializeLengthDelimited(stream));
+                    return;
+                case 34:
+                    instance.EntityUpdates.Add(DataEntityUpdateNetwork.DeserializeLengthDelimited(stream));
                     return;
             }
             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -100,6 +108,16 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Quest
                         continue;
                     stream.WriteByte(26);
                     DataPlayerQuestInfoNetwork.SerializeLengthDelimited(stream, item);
+                }
+            }
+            if (instance.EntityUpdates != null)
+            {
+                foreach (var item in instance.EntityUpdates)
+                {
+                    if (item == null)
+                        continue;
+                    stream.WriteByte(34);
+                    DataEntityUpdateNetwork.SerializeLengthDelimited(stream, item);
                 }
             }
         }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using Gen.Com.Elroria.Rts.Commands.Data;
 using Gen.Com.Elroria.Rts.Entities.Unit;
+using Gen.Com.Elroria.Warlands.Protocol.Data;
 using Gen.Com.Elroria.Warlands.Protocol.Model;
 using SilentOrbit.ProtocolBuffers;
 
@@ -15,10 +16,12 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Unit
         public int RequestId { get; set; }
         public DataUnitStatusCodeNetwork StatusCode { get; set; }
         public List<DataIUnitEntityViewNetwork> UnitEntities { get; set; }
+        public List<DataEntityUpdateNetwork> EntityUpdates { get; set; }
 
         public ResponseRepairAllUnitsNetwork()
         {
             UnitEntities = new List<DataIUnitEntityViewNetwork>();
+            EntityUpdates = new List<DataEntityUpdateNetwork>();
         }
 
         public IProtoBuf ToObject(byte[] buffer) => Deserialize(buffer, this);
@@ -65,6 +68,8 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Unit
         {
             if (instance.UnitEntities == null)
                 instance.UnitEntities = new List<DataIUnitEntityViewNetwork>();
+            if (instance.EntityUpdates == null)
+                instance.EntityUpdates = new List<DataEntityUpdateNetwork>();
             switch (keyByte)
             {
                 case 8:
@@ -75,6 +80,9 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Unit
                     return;
                 case 26:
                     instance.UnitEntities.Add(DataIUnitEntityViewNetwork.DeserializeLengthDelimited(stream));
+                    return;
+                case 34:
+                    instance.EntityUpdates.Add(DataEntityUpdateNetwork.DeserializeLengthDelimited(stream));
                     return;
             }
             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
@@ -101,6 +109,16 @@ namespace Gen.Com.Elroria.Rts.Commands.Messages.Responses.Unit
                         continue;
                     stream.WriteByte(26);
                     DataIUnitEntityViewNetwork.SerializeLengthDelimited(stream, item);
+                }
+            }
+            if (instance.EntityUpdates != null)
+            {
+                foreach (var item in instance.EntityUpdates)
+                {
+                    if (item == null)
+                        continue;
+                    stream.WriteByte(34);
+                    DataEntityUpdateNetwork.SerializeLengthDelimited(stream, item);
                 }
             }
         }

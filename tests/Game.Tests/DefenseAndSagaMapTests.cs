@@ -1,0 +1,329 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using com.elroria.actionRTS;
+using com.elroria.actionRTS.balancing.gen.enums;
+using com.elroria.actionRTS.contexts.defense.controller.signals;
+using com.elroria.actionRTS.contexts.defense.startup;
+using com.elroria.actionRTS.contexts.defense.view.signals.logic;
+using com.elroria.actionRTS.contexts.defense.view.signals.network;
+using com.elroria.actionRTS.contexts.defense.vos;
+using com.elroria.actionRTS.contexts.gameplay.enums;
+using com.elroria.actionRTS.contexts.gameplay.model.map;
+using com.elroria.actionRTS.contexts.main.controller.commands;
+using com.elroria.actionRTS.contexts.main.controller.services;
+using com.elroria.actionRTS.contexts.main.controller.signals;
+using com.elroria.actionRTS.contexts.main.controller.signals.vo;
+using com.elroria.actionRTS.contexts.main.controller.utils;
+using com.elroria.actionRTS.contexts.main.enums;
+using com.elroria.actionRTS.contexts.main.model;
+using com.elroria.actionRTS.contexts.main.signals;
+using com.elroria.actionRTS.contexts.main.view.signals;
+using com.elroria.actionRTS.contexts.sagamap.startup;
+using strange.extensions.context.impl;
+using strange.extensions.injector.api;
+using strange.extensions.signal.impl;
+using Xunit;
+
+namespace Game.Tests {
+    /// <summary>The defense layout editor (issue 7) and the saga map's chapters and levels, driven through the game's signals.</summary>
+    [Collection("game")]
+    public class DefenseAndSagaMapTests {
+        // The shipped data: one tower (limit 1 at level 1), two dark alloys (limit 1), layout 1's slots by map object id.
+        private const int Tower = 105005001, DarkAlloy = 111000000;
+        private const int TowerSlotA = 1, TowerSlotB = 2, PreferredTowerSlot = 3, GateSlot = 4, AlloySlot = 5;
+        private const int Level1 = 115001001, Level2 = 115001002;
+        private readonly GameFixture game;
+        private IInjectionBinder defense;
+        public DefenseAndSagaMapTests(GameFixture game) { this.game = game; }
+
+        private IDefenseService Service { get { return game.Get<IDefenseService>(); } }
+
+        private void LoadScene(SceneEnum scene) {
+            ISceneModel scenes = game.Get<ISceneModel>();
+            Assert.True(Frames.Until(() => !scenes.IsLoading, 60));
+            if (scenes.ActiveScene == scene) return;
+            game.Get<LoadSceneSignal>().Dispatch(scene, new Dictionary<string, object>(), false);
+            Assert.True(Frames.Until(() => !scenes.IsLoading && scenes.ActiveScene == scene, 60), "scene " + scene + " not loaded");
+        }
+
+        /// <summary>The defense scene up (loaded as the main menu loads it) and every item back in storage.</summary>
+        private void InDefenseWithAllStored() {
+            LoadScene(SceneEnum.Defense);
+            Assert.NotNull(DefenseContextEntryPoint.Instance);
+            defense = ((MVCSContext)DefenseContextEntryPoint.Instance.context).injectionBinder;
+            Assert.Equal(CommandStatusEnum.Success, Answer(Get<RemoveAllItemsConfirmSignal>(), () => Get<RemoveAllItemsSignal>().Dispatch()).Status);
+        }
+
+        private T Get<T>() { return defense.GetInstance<T>(); }
+
+        /// <summary>Dispatches through the game and waits (running frames) for the answer on the confirm signal.</summary>
+        private static T Answer<T>(Signal<T> confirm, Action dispatch) {
+            T result = default(T);
+            bool got = false;
+            Action<T> listener = v => { result = v; got = true; };
+            confirm.AddListener(listener);
+            try {
+                dispatch();
+                Assert.True(Frames.Until(() => got), "no " + confirm.GetType().Name);
+            } finally { confirm.RemoveListener(listener); }
+            return result;
+        }
+
+        private static U Answer<T, U>(Signal<T, U> confirm, Action dispatch) {
+            U result = default(U);
+            bool got = false;
+            Action<T, U> listener = (t, u) => { result = u; got = true; };
+            confirm.AddListener(listener);
+            try {
+                dispatch();
+                Assert.True(Frames.Until(() => got), "no " + confirm.GetType().Name);
+            } finally { confirm.RemoveListener(listener); }
+            return result;
+        }
+
+        private ITileModel Slot(int mapObjectId) { return Service.GetCurrentLayout().GetSlotTiles().Single(s => s.ModelUniqueId.ElementId == mapObjectId); }
+
+        private PlaceItemConfirmVO Place(int balancingId, ServerEntityKey slot) {
+            return Answer(Get<PlaceItemConfirmSignal>(), () => Get<PlaceItemSignal>().Dispatch(balancingId, slot));
+        }
+
+        private MoveItemConfirmVO Move(ServerEntityKey item, ServerEntityKey place) {
+            return Answer(Get<MoveItemConfirmSignal>(), () => Get<MoveItemSignal>().Dispatch(new MoveItemVO { ItemToMove = item, PlaceToMove = place }));
+        }
+
+        private IVisualComponent At(int mapObjectId) { return Service.GetItemFromCurrentLayout(Slot(mapObjectId).Position); }
+
+        private int Requirement(DefenseStorageItemType type) { return Service.GetDefenseRequirementFor(type).CurrentAmount; }
+
+        private void ReloadFromServer() {
+            bool got = false;
+            Action done = () => got = true;
+            game.Get<GetPlayerDefenseInfoConfirmSignal>().AddOnce(done);
+            game.Get<GetPlayerDefenseInfoSignal>().Dispatch();
+            Assert.True(Frames.Until(() => got), "no defense base info");
+        }
+
+        // ---- the defense jobs
+
+        [Fact]
+        public void PlacingAStoredTowerPutsItOnTheSlotAndCountsItAgainstTheLimit() {
+            InDefenseWithAllStored();
+            PlaceItemConfirmVO placed = Place(Tower, Slot(TowerSlotA).ModelUniqueId);
+            Assert.Equal(CommandStatusEnum.Success, placed.Status);
+            Assert.Same(placed.DefenseItem, At(TowerSlotA));
+            Assert.Equal(Tower, At(TowerSlotA).BalancingId);
+            Assert.Equal(0, Service.GetDefenseStorageItem(Tower).AvailableAmount);
+            Assert.True(Service.GetDefenseRequirementFor(DefenseStorageItemType.Tower).IsFulfilled);
+            Assert.False(Service.CurrentLayoutIsSaved());
+        }
+
+        [Fact]
+        public void MovingATowerToAnotherSlotFreesTheFirst() {
+            InDefenseWithAllStored();
+            IVisualComponent tower = Place(Tower, Slot(TowerSlotA).ModelUniqueId).DefenseItem;
+            MoveItemConfirmVO moved = Move(tower.ModelUniqueId, Slot(TowerSlotB).ModelUniqueId);
+            Assert.Equal(CommandStatusEnum.Success, moved.Status);
+            Assert.Null(At(TowerSlotA));
+            Assert.Same(tower, At(TowerSlotB));
+            Assert.Equal(1, Requirement(DefenseStorageItemType.Tower));
+        }
+
+        [Fact]
+        public void RemovingATowerReturnsItToStorage() {
+            InDefenseWithAllStored();
+            IVisualComponent tower = Place(Tower, Slot(TowerSlotA).ModelUniqueId).DefenseItem;
+            RemoveItemConfirmVO removed = Answer(Get<RemoveItemConfirmSignal>(), () => Get<RemoveItemSignal>().Dispatch(tower.ModelUniqueId));
+            Assert.Equal(CommandStatusEnum.Success, removed.Status);
+            Assert.Null(At(TowerSlotA));
+            Assert.Equal(1, Service.GetDefenseStorageItem(Tower).AvailableAmount);
+            Assert.Equal(0, Requirement(DefenseStorageItemType.Tower));
+        }
+
+        [Fact]
+        public void StoringAllTakesEveryPlacedItemOffTheLayout() {
+            InDefenseWithAllStored();
+            Place(Tower, Slot(TowerSlotA).ModelUniqueId);
+            Place(DarkAlloy, Slot(AlloySlot).ModelUniqueId);
+            RemoveAllItemsConfirmVO stored = Answer(Get<RemoveAllItemsConfirmSignal>(), () => Get<RemoveAllItemsSignal>().Dispatch());
+            Assert.Equal(CommandStatusEnum.Success, stored.Status);
+            Assert.Empty(Service.GetCurrentLayout().GetVisualComponents(VisualComponentType.Tower));
+            Assert.Empty(Service.GetCurrentLayout().GetVisualComponents(VisualComponentType.RatingObject));
+            Assert.All(Service.GetDefenseStorageItems(), s => Assert.Equal(s.TotalAmount, s.AvailableAmount));
+            Assert.All(Service.GetDefenseRequirements(), r => Assert.Equal(0, r.CurrentAmount));
+            Assert.NotNull(Service.GetCurrentLayout().GetDefenseGate());
+        }
+
+        [Fact]
+        public void AutoLayoutFillsEveryRequirementOnThePreferredSlots() {
+            InDefenseWithAllStored();
+            PerformAutoLayoutConfirmVO auto = Answer(Get<PerformAutoLayoutConfirmSignal>(), () => Get<PerformAutoLayoutSignal>().Dispatch());
+            Assert.Equal(CommandStatusEnum.Success, auto.Status);
+            Assert.Equal(Tower, At(PreferredTowerSlot).BalancingId);   // the tower slot of the lowest priority number
+            Assert.Equal(DarkAlloy, At(AlloySlot).BalancingId);
+            Assert.All(Service.GetDefenseRequirements(), r => Assert.Equal(r.RequiredAmount, r.CurrentAmount));
+        }
+
+        [Fact]
+        public void ASavedLayoutComesBackWithTheNextDefenseBaseInfo() {
+            InDefenseWithAllStored();
+            Place(Tower, Slot(TowerSlotB).ModelUniqueId);
+            Place(DarkAlloy, Slot(AlloySlot).ModelUniqueId);
+            Assert.Equal(CommandStatusEnum.Success, Answer(Get<SaveCurrentLayoutConfirmSignal>(), () => Get<SaveCurrentLayoutSignal>().Dispatch()));
+            Assert.True(Service.CurrentLayoutIsSaved());
+
+            // The edit left unsaved is dropped: the server's layout replaces it.
+            Answer(Get<RemoveAllItemsConfirmSignal>(), () => Get<RemoveAllItemsSignal>().Dispatch());
+            ReloadFromServer();
+            Assert.Equal(Tower, At(TowerSlotB).BalancingId);
+            Assert.Equal(DarkAlloy, At(AlloySlot).BalancingId);
+            Assert.Null(At(TowerSlotA));
+            Assert.Equal(1, Requirement(DefenseStorageItemType.Tower));
+            Assert.Equal(0, Service.GetDefenseStorageItem(Tower).AvailableAmount);
+        }
+
+        [Fact]
+        public void CancellingPutsTheSavedLayoutBack() {
+            InDefenseWithAllStored();
+            Place(Tower, Slot(TowerSlotA).ModelUniqueId);
+            Place(DarkAlloy, Slot(AlloySlot).ModelUniqueId);
+            Assert.Equal(CommandStatusEnum.Success, Answer(Get<SaveCurrentLayoutConfirmSignal>(), () => Get<SaveCurrentLayoutSignal>().Dispatch()));
+            Answer(Get<RemoveAllItemsConfirmSignal>(), () => Get<RemoveAllItemsSignal>().Dispatch());
+            RestoreSavedLayoutConfirmVO restored = Answer(Get<RestoreSavedLayoutConfirmSignal>(), () => Get<RestoreSavedLayoutSignal>().Dispatch());
+            Assert.Equal(CommandStatusEnum.Success, restored.Status);
+            Assert.Equal(Tower, At(TowerSlotA).BalancingId);
+            Assert.Equal(1, Requirement(DefenseStorageItemType.Tower));
+            Assert.Equal(1, Requirement(DefenseStorageItemType.RatingObject));
+            Assert.Equal(1, Service.GetDefenseStorageItem(DarkAlloy).AvailableAmount);
+            Assert.True(Service.CurrentLayoutIsSaved());
+        }
+
+        // ---- the rules they rest on
+
+        [Fact]
+        public void PlacementIsRefusedOnTakenOrUnknownSlotsAndBeyondStockOrLimit() {
+            InDefenseWithAllStored();
+            Assert.Equal(CommandStatusEnum.Success, Place(Tower, Slot(TowerSlotA).ModelUniqueId).Status);
+            // Overlap: a slot holding a tower, and the gate's slot.
+            Assert.Equal(PlaceItemConfirmVO.ErrorType.SlotOccupied, Place(DarkAlloy, Slot(TowerSlotA).ModelUniqueId).Error);
+            Assert.Equal(PlaceItemConfirmVO.ErrorType.SlotOccupied, Place(DarkAlloy, Slot(GateSlot).ModelUniqueId).Error);
+            // Off the map: no slot with that id.
+            Assert.Equal(PlaceItemConfirmVO.ErrorType.InvalidSlotId, Place(DarkAlloy, new ServerEntityKey(-1, 99, -1)).Error);
+            // Stock and limits: the only tower is out; the second dark alloy is over the limit of one.
+            Assert.Equal(PlaceItemConfirmVO.ErrorType.AmountIsZero, Place(Tower, Slot(TowerSlotB).ModelUniqueId).Error);
+            Assert.Equal(PlaceItemConfirmVO.ErrorType.InvalidItemId, Place(104005001, Slot(TowerSlotB).ModelUniqueId).Error);
+            Assert.Equal(CommandStatusEnum.Success, Place(DarkAlloy, Slot(AlloySlot).ModelUniqueId).Status);
+            PlaceItemConfirmVO overLimit = Place(DarkAlloy, Slot(TowerSlotB).ModelUniqueId);
+            Assert.Equal(CommandStatusEnum.Failed, overLimit.Status);
+            Assert.Equal(PlaceItemConfirmVO.ErrorType.MaximumAmountReached, overLimit.Error);
+            Assert.Equal(1, Requirement(DefenseStorageItemType.RatingObject));
+            Assert.Null(At(TowerSlotB));
+        }
+
+        [Fact]
+        public void StorageOffersOnlyFreeSlotsThatTakeTheItem() {
+            InDefenseWithAllStored();
+            Place(Tower, Slot(TowerSlotA).ModelUniqueId);
+            GetAvailableSlotsForStorageConfirmVO towerSlots = Answer(Get<GetAvailableSlotsForStorageConfirmSignal>(), () => Get<GetAvailableSlotsForStorageSignal>().Dispatch(Tower));
+            Assert.Equal(new[] { TowerSlotB, PreferredTowerSlot }.OrderBy(x => x), towerSlots.AvailableTiles.Select(k => k.ElementId).OrderBy(x => x));
+            GetAvailableSlotsForStorageConfirmVO alloySlots = Answer(Get<GetAvailableSlotsForStorageConfirmSignal>(), () => Get<GetAvailableSlotsForStorageSignal>().Dispatch(DarkAlloy));
+            Assert.Equal(new[] { AlloySlot }, alloySlots.AvailableTiles.Select(k => k.ElementId));
+        }
+
+        [Fact]
+        public void MovesOntoSlotsThatDoNotTakeTheItemOrOffTheMapAreRefused() {
+            InDefenseWithAllStored();
+            IVisualComponent tower = Place(Tower, Slot(TowerSlotA).ModelUniqueId).DefenseItem;
+            Assert.Equal(MoveItemConfirmVO.ErrorType.InvalidPlaceId, Move(tower.ModelUniqueId, Slot(AlloySlot).ModelUniqueId).Error);
+            Assert.Equal(MoveItemConfirmVO.ErrorType.InvalidPlaceId, Move(tower.ModelUniqueId, new ServerEntityKey(-1, 99, -1)).Error);
+            Assert.Equal(MoveItemConfirmVO.ErrorType.InvalidItemId, Move(new ServerEntityKey(-1, 99, -1), Slot(TowerSlotB).ModelUniqueId).Error);
+            Assert.Same(tower, At(TowerSlotA));
+            Assert.Null(At(AlloySlot));
+        }
+
+        [Fact]
+        public void AutoLayoutKeepsThePlayersPlacementsAndStopsWhenAllIsPlaced() {
+            InDefenseWithAllStored();
+            IVisualComponent tower = Place(Tower, Slot(TowerSlotA).ModelUniqueId).DefenseItem;
+            PerformAutoLayoutConfirmVO auto = Answer(Get<PerformAutoLayoutConfirmSignal>(), () => Get<PerformAutoLayoutSignal>().Dispatch());
+            Assert.Equal(CommandStatusEnum.Success, auto.Status);
+            Assert.Same(tower, At(TowerSlotA));
+            Assert.Null(At(PreferredTowerSlot));
+            // Every placed item stands alone on a slot that takes it, and the result is one the server accepts.
+            List<IVisualComponent> placed = Service.GetCurrentLayout().GetVisualComponents(VisualComponentType.Tower)
+                .Concat(Service.GetCurrentLayout().GetVisualComponents(VisualComponentType.RatingObject)).ToList();
+            Assert.Equal(2, placed.Count);
+            Assert.All(placed, item => Assert.True(Service.SlotAllowsItem(Service.GetSlotFromCurrentLayout(item.Position), item.BalancingId)));
+            Assert.Equal(placed.Count, placed.Select(i => i.Position).Distinct().Count());
+            Assert.Equal(CommandStatusEnum.Success, Answer(Get<SaveCurrentLayoutConfirmSignal>(), () => Get<SaveCurrentLayoutSignal>().Dispatch()));
+
+            PerformAutoLayoutConfirmVO again = Answer(Get<PerformAutoLayoutConfirmSignal>(), () => Get<PerformAutoLayoutSignal>().Dispatch());
+            Assert.Equal(PerformAutoLayoutConfirmVO.ErrorType.AlreadyFulfilled, again.Error);
+            Assert.True(Service.CurrentLayoutIsSaved());
+        }
+
+        [Fact]
+        public void ALayoutShortOfTheRequirementsIsNotSaved() {
+            InDefenseWithAllStored();
+            Place(Tower, Slot(PreferredTowerSlot).ModelUniqueId);
+            Place(DarkAlloy, Slot(AlloySlot).ModelUniqueId);
+            Assert.Equal(CommandStatusEnum.Success, Answer(Get<SaveCurrentLayoutConfirmSignal>(), () => Get<SaveCurrentLayoutSignal>().Dispatch()));
+            Answer(Get<RemoveItemConfirmSignal>(), () => Get<RemoveItemSignal>().Dispatch(At(AlloySlot).ModelUniqueId));
+            Assert.NotEqual(CommandStatusEnum.Success, Answer(Get<SaveCurrentLayoutConfirmSignal>(), () => Get<SaveCurrentLayoutSignal>().Dispatch()));
+            Assert.False(Service.CurrentLayoutIsSaved());
+            ReloadFromServer();
+            Assert.Equal(DarkAlloy, At(AlloySlot).BalancingId);
+        }
+
+        // ---- the saga map
+
+        [Fact]
+        public void TheSagaMapSceneGetsTheChaptersAndLevelsInOrder() {
+            SagaMapInfoVO info = Answer(game.Get<GetSagaMapInfoConfirmSignal>(), () => LoadScene(SceneEnum.SagaMap));
+            Assert.NotNull(SagaMapContextEntryPoint.Instance);
+            SagaMapChapterInfoVO chapter = Assert.Single(info.SagaMapChapters);
+            Assert.Equal(114000001, chapter.ID);
+            Assert.Equal("Chapter1", chapter.PrefabName);
+            Assert.Equal(new[] { Level1, Level2 }, chapter.SagaMapLevels.Select(l => l.ID));
+            Assert.Equal(new[] { SagaMapLevelType.Normal, SagaMapLevelType.Boss }, chapter.SagaMapLevels.Select(l => l.LevelType));
+            Assert.Equal(new object[] { 1, 2 }, chapter.SagaMapLevels.Select(l => l.Name.Replacements["{SAGAMAPLEVEL}"]));
+            Assert.True(chapter.SagaMapLevels[0].IsUnlocked);
+            Assert.Equal(2, chapter.SagaMapLevels[0].MapID[BattleDifficulty.HARD]);
+        }
+
+        [Fact]
+        public void LevelInfoGivesTheRewardsOfEachDifficulty() {
+            SagaMapLevelInfoVO level = Answer(game.Get<GetSagaMapLevelInfoConfirmSignal>(), () => game.Get<GetSagaMapLevelInfoSignal>().Dispatch(Level1));
+            Assert.Equal(Level1, level.ID);
+            Assert.Equal(new[] { 100.0, 10.0 }, level.Rewards[BattleDifficulty.NORMAL].Select(r => r.Amount));
+            Assert.Equal(new[] { 200.0, 20.0 }, level.Rewards[BattleDifficulty.HARD].Select(r => r.Amount));
+            Assert.Equal(3, level.AllowedUnitAmount);
+        }
+
+        [Fact]
+        public void ALevelUnlocksWithANormalStarOnTheLevelBeforeAndStarsAddUp() {
+            ISagaMapService saga = game.Get<ISagaMapService>();
+            SagaMapLevelInfoVO before1 = saga.GetSagaMapLevelInfoFromLevelId(Level1), before2 = saga.GetSagaMapLevelInfoFromLevelId(Level2);
+            try {
+                // As the server's saga map info gives them.
+                saga.UpdateEarnedStars(Level1, 0, 2);
+                saga.UpdateEarnedStars(Level2, 0, 0);
+                SagaMapInfoVO hardOnly = Answer(game.Get<GetSagaMapInfoConfirmSignal>(), () => game.Get<GetSagaMapInfoSignal>().Dispatch());
+                Assert.False(hardOnly.SagaMapChapters[0].SagaMapLevels[1].IsUnlocked);
+                Assert.Equal(Level1, hardOnly.CurrentSagaMapLevelID);
+
+                saga.UpdateEarnedStars(Level1, 1, 2);
+                saga.UpdateEarnedStars(Level2, 3, 0);
+                SagaMapInfoVO normal = Answer(game.Get<GetSagaMapInfoConfirmSignal>(), () => game.Get<GetSagaMapInfoSignal>().Dispatch());
+                Assert.True(normal.SagaMapChapters[0].SagaMapLevels[1].IsUnlocked);
+                Assert.Equal(Level2, normal.CurrentSagaMapLevelID);
+
+                SagaMapStarsInfoVO stars = Answer(game.Get<GetSagaMapStarsInfoConfirmSignal>(), () => game.Get<GetSagaMapStarsInfoSignal>().Dispatch());
+                Assert.Equal((4, 6, 2, 6), (stars.CurrentNormalStars, stars.MaxNormalStars, stars.CurrentHardStars, stars.MaxHardStars));
+            } finally {
+                saga.UpdateEarnedStars(Level1, before1.EarnedStars[BattleDifficulty.NORMAL], before1.EarnedStars[BattleDifficulty.HARD]);
+                saga.UpdateEarnedStars(Level2, before2.EarnedStars[BattleDifficulty.NORMAL], before2.EarnedStars[BattleDifficulty.HARD]);
+            }
+        }
+    }
+}
