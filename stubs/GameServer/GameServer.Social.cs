@@ -628,27 +628,41 @@ namespace Stubs.GameServer
 
         private void FindOpponent(Call c, PlayerState p)
         {
-            PlayerState opponent = world.Players.Values.Where(x => x.Id != p.Id && x.AllianceId != p.AllianceId || x.Id != p.Id && p.AllianceId == 0)
+            PlayerState opponent = PickOpponent(p);
+            c.Reply(Reply<ResponseFindPvpOpponentNetwork>(c.RequestId, opponent == null ? Code.INVALID_INPUT : Code.OK));
+            if (opponent != null) Match(c, p, opponent);
+        }
+
+        /// <summary>The nearest in PvP points among the players outside the attacker's alliance.</summary>
+        private PlayerState PickOpponent(PlayerState p)
+        {
+            return world.Players.Values.Where(x => x.Id != p.Id && x.AllianceId != p.AllianceId || x.Id != p.Id && p.AllianceId == 0)
                 .OrderBy(x => Math.Abs(Value(x.Inventory, PvpPoints) - Value(p.Inventory, PvpPoints))).ThenBy(x => x.Id).FirstOrDefault();
-            ResponseFindPvpOpponentNetwork res = Reply<ResponseFindPvpOpponentNetwork>(c.RequestId, opponent == null ? Code.INVALID_INPUT : Code.OK);
-            c.Reply(res);
-            if (opponent == null) return;
+        }
+
+        /// <summary>Assigns the opponent and a battle id, and tells the attacker (PvpBattleInfo).</summary>
+        private void Match(Call c, PlayerState p, PlayerState opponent)
+        {
             p.PvpOpponentId = opponent.Id;
             p.PvpBattleId = world.NextBattleId++;
             c.Push(p.Id, Cmd.PvpBattleInfo, new ResponsePvpBattleInfoNetwork { StatusCode = Status(Code.OK), PvpBattleId = p.PvpBattleId, DefenderInfo = DefenderInfo(p, opponent) });
         }
 
+        /// <summary>The opponent found before, if any; else the search starts (answered with no defender, the match
+        /// follows as PvpBattleInfo).</summary>
         private void OldOpponent(Call c, PlayerState p)
         {
-            PlayerState opponent;
+            PlayerState opponent, found = null;
             world.Players.TryGetValue(p.PvpOpponentId, out opponent);
-            ResponseGetOldPvpOpponentNetwork res = Reply<ResponseGetOldPvpOpponentNetwork>(c.RequestId, opponent == null ? Code.INVALID_INPUT : Code.OK);
+            if (opponent == null) found = PickOpponent(p);
+            ResponseGetOldPvpOpponentNetwork res = Reply<ResponseGetOldPvpOpponentNetwork>(c.RequestId, opponent == null && found == null ? Code.INVALID_INPUT : Code.OK);
             if (opponent != null)
             {
                 res.PvpBattleId = p.PvpBattleId;
                 res.DefenderInfo = DefenderInfo(p, opponent);
             }
             c.Reply(res);
+            if (found != null) Match(c, p, found);
         }
 
         private void StartPvp(Call c, PlayerState p)

@@ -118,12 +118,10 @@ namespace strange.extensions.mediation.impl {
         public void Unbind<T>() { Unbind(typeof(T), null); }
         public void Unbind(object key, object name) { bindings.Remove((Type)key); }
 
-        /// <summary>The binding for the view type, its nearest bound base type, or an interface it implements.</summary>
+        /// <summary>The binding for the view type or its nearest bound base type.</summary>
         private MediationBinding Find(Type viewType) {
             for (Type t = viewType; t != null; t = t.BaseType)
                 if (bindings.TryGetValue(t, out MediationBinding b)) return b;
-            foreach (Type i in viewType.GetInterfaces())   // a view bound through an interface it implements (Bind<IMapView>)
-                if (bindings.TryGetValue(i, out MediationBinding b)) return b;
             return null;
         }
 

@@ -53,9 +53,9 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands.network {
             for (int i = 0; i < primeDayRewards.Count; ++i){
                 IRewardItemNodeVO vo = primeDayRewards[i];
 
-                if (StaticDataService.IsStoragePackage(vo.Id))
+                if (StaticDataService.IsStoragePackage(vo.XmlId))
                 {
-                    PlayerInventoryService.SetPackageSeen(vo.Id, false);
+                    PlayerInventoryService.SetPackageSeen(vo.XmlId, false);
                 }
             }
         }

@@ -716,7 +716,7 @@ namespace com.elroria.actionRTS.contexts.main.controller.services.impl
 		{
 			List<IRewardItemNodeVO> primeDayRewards = new List<IRewardItemNodeVO> ();
 
-			IPrimedayItemNodeVO itemPrimeDayVo = GetItemVo (primeDayId) as IPrimedayItemNodeVO;
+			IPrimedayItemNodeVO itemPrimeDayVo = GetPrimeDay (primeDayId);
 			if (itemPrimeDayVo != null) {
 				primeDayRewards = itemPrimeDayVo.Rewards;
 			}
