@@ -29,7 +29,8 @@ namespace Game.Tests {
     /// <summary>The defense layout editor (issue 7) and the saga map's chapters and levels, driven through the game's signals.</summary>
     [Collection("game")]
     public class DefenseAndSagaMapTests {
-        // The shipped data: one tower (limit 1 at level 1), two dark alloys (limit 1), layout 1's slots by map object id.
+        // The shipped data: as many towers as their limit (one, two from player level 2), two dark alloys (limit one),
+        // layout 1's slots by map object id.
         private const int Tower = 105005001, DarkAlloy = 111000000;
         private const int TowerSlotA = 1, TowerSlotB = 2, PreferredTowerSlot = 3, GateSlot = 4, AlloySlot = 5;
         private const int Level1 = 115001001, Level2 = 115001002;
@@ -39,10 +40,10 @@ namespace Game.Tests {
 
         private IDefenseService Service { get { return game.Get<IDefenseService>(); } }
 
-        private void LoadScene(SceneEnum scene) {
+        private void LoadScene(SceneEnum scene, bool again = false) {
             ISceneModel scenes = game.Get<ISceneModel>();
             Assert.True(Frames.Until(() => !scenes.IsLoading, 60));
-            if (scenes.ActiveScene == scene) return;
+            if (scenes.ActiveScene == scene && !again) return;
             game.Get<LoadSceneSignal>().Dispatch(scene, new Dictionary<string, object>(), false);
             Assert.True(Frames.Until(() => !scenes.IsLoading && scenes.ActiveScene == scene, 60), "scene " + scene + " not loaded");
         }
@@ -96,6 +97,17 @@ namespace Game.Tests {
 
         private int Requirement(DefenseStorageItemType type) { return Service.GetDefenseRequirementFor(type).CurrentAmount; }
 
+        /// <summary>Places as many towers as the layout asks for, on the given slots in turn, and one dark alloy.</summary>
+        private void PlaceRequired(params int[] towerSlots) {
+            int towers = Service.GetDefenseRequirementFor(DefenseStorageItemType.Tower).RequiredAmount;
+            for (int i = 0; i < towers; i++) Assert.Equal(CommandStatusEnum.Success, Place(Tower, Slot(towerSlots[i]).ModelUniqueId).Status);
+            Assert.Equal(CommandStatusEnum.Success, Place(DarkAlloy, Slot(AlloySlot).ModelUniqueId).Status);
+        }
+
+        private CommandStatusEnum Save() {
+            return Answer(Get<SaveCurrentLayoutConfirmSignal>(), () => Get<SaveCurrentLayoutSignal>().Dispatch());
+        }
+
         private void ReloadFromServer() {
             bool got = false;
             Action done = () => got = true;
@@ -109,12 +121,13 @@ namespace Game.Tests {
         [Fact]
         public void PlacingAStoredTowerPutsItOnTheSlotAndCountsItAgainstTheLimit() {
             InDefenseWithAllStored();
+            int stored = Service.GetDefenseStorageItem(Tower).AvailableAmount;
             PlaceItemConfirmVO placed = Place(Tower, Slot(TowerSlotA).ModelUniqueId);
             Assert.Equal(CommandStatusEnum.Success, placed.Status);
             Assert.Same(placed.DefenseItem, At(TowerSlotA));
             Assert.Equal(Tower, At(TowerSlotA).BalancingId);
-            Assert.Equal(0, Service.GetDefenseStorageItem(Tower).AvailableAmount);
-            Assert.True(Service.GetDefenseRequirementFor(DefenseStorageItemType.Tower).IsFulfilled);
+            Assert.Equal(stored - 1, Service.GetDefenseStorageItem(Tower).AvailableAmount);
+            Assert.Equal(1, Requirement(DefenseStorageItemType.Tower));
             Assert.False(Service.CurrentLayoutIsSaved());
         }
 
@@ -132,11 +145,12 @@ namespace Game.Tests {
         [Fact]
         public void RemovingATowerReturnsItToStorage() {
             InDefenseWithAllStored();
+            int stored = Service.GetDefenseStorageItem(Tower).AvailableAmount;
             IVisualComponent tower = Place(Tower, Slot(TowerSlotA).ModelUniqueId).DefenseItem;
             RemoveItemConfirmVO removed = Answer(Get<RemoveItemConfirmSignal>(), () => Get<RemoveItemSignal>().Dispatch(tower.ModelUniqueId));
             Assert.Equal(CommandStatusEnum.Success, removed.Status);
             Assert.Null(At(TowerSlotA));
-            Assert.Equal(1, Service.GetDefenseStorageItem(Tower).AvailableAmount);
+            Assert.Equal(stored, Service.GetDefenseStorageItem(Tower).AvailableAmount);
             Assert.Equal(0, Requirement(DefenseStorageItemType.Tower));
         }
 
@@ -159,7 +173,7 @@ namespace Game.Tests {
             InDefenseWithAllStored();
             PerformAutoLayoutConfirmVO auto = Answer(Get<PerformAutoLayoutConfirmSignal>(), () => Get<PerformAutoLayoutSignal>().Dispatch());
             Assert.Equal(CommandStatusEnum.Success, auto.Status);
-            Assert.Equal(Tower, At(PreferredTowerSlot).BalancingId);   // the tower slot of the lowest priority number
+            Assert.Equal(Tower, At(PreferredTowerSlot).BalancingId);   // the tower slot of the lowest priority number is filled first
             Assert.Equal(DarkAlloy, At(AlloySlot).BalancingId);
             Assert.All(Service.GetDefenseRequirements(), r => Assert.Equal(r.RequiredAmount, r.CurrentAmount));
         }
@@ -167,9 +181,8 @@ namespace Game.Tests {
         [Fact]
         public void ASavedLayoutComesBackWithTheNextDefenseBaseInfo() {
             InDefenseWithAllStored();
-            Place(Tower, Slot(TowerSlotB).ModelUniqueId);
-            Place(DarkAlloy, Slot(AlloySlot).ModelUniqueId);
-            Assert.Equal(CommandStatusEnum.Success, Answer(Get<SaveCurrentLayoutConfirmSignal>(), () => Get<SaveCurrentLayoutSignal>().Dispatch()));
+            PlaceRequired(TowerSlotB, TowerSlotA);
+            Assert.Equal(CommandStatusEnum.Success, Save());
             Assert.True(Service.CurrentLayoutIsSaved());
 
             // The edit left unsaved is dropped: the server's layout replaces it.
@@ -177,23 +190,22 @@ namespace Game.Tests {
             ReloadFromServer();
             Assert.Equal(Tower, At(TowerSlotB).BalancingId);
             Assert.Equal(DarkAlloy, At(AlloySlot).BalancingId);
-            Assert.Null(At(TowerSlotA));
-            Assert.Equal(1, Requirement(DefenseStorageItemType.Tower));
+            Assert.Null(At(PreferredTowerSlot));
+            Assert.All(Service.GetDefenseRequirements(), r => Assert.Equal(r.RequiredAmount, r.CurrentAmount));
             Assert.Equal(0, Service.GetDefenseStorageItem(Tower).AvailableAmount);
         }
 
         [Fact]
         public void CancellingPutsTheSavedLayoutBack() {
             InDefenseWithAllStored();
-            Place(Tower, Slot(TowerSlotA).ModelUniqueId);
-            Place(DarkAlloy, Slot(AlloySlot).ModelUniqueId);
-            Assert.Equal(CommandStatusEnum.Success, Answer(Get<SaveCurrentLayoutConfirmSignal>(), () => Get<SaveCurrentLayoutSignal>().Dispatch()));
+            PlaceRequired(TowerSlotA, PreferredTowerSlot);
+            Assert.Equal(CommandStatusEnum.Success, Save());
             Answer(Get<RemoveAllItemsConfirmSignal>(), () => Get<RemoveAllItemsSignal>().Dispatch());
             RestoreSavedLayoutConfirmVO restored = Answer(Get<RestoreSavedLayoutConfirmSignal>(), () => Get<RestoreSavedLayoutSignal>().Dispatch());
             Assert.Equal(CommandStatusEnum.Success, restored.Status);
             Assert.Equal(Tower, At(TowerSlotA).BalancingId);
-            Assert.Equal(1, Requirement(DefenseStorageItemType.Tower));
-            Assert.Equal(1, Requirement(DefenseStorageItemType.RatingObject));
+            Assert.Equal(DarkAlloy, At(AlloySlot).BalancingId);
+            Assert.All(Service.GetDefenseRequirements(), r => Assert.Equal(r.RequiredAmount, r.CurrentAmount));
             Assert.Equal(1, Service.GetDefenseStorageItem(DarkAlloy).AvailableAmount);
             Assert.True(Service.CurrentLayoutIsSaved());
         }
@@ -203,21 +215,22 @@ namespace Game.Tests {
         [Fact]
         public void PlacementIsRefusedOnTakenOrUnknownSlotsAndBeyondStockOrLimit() {
             InDefenseWithAllStored();
-            Assert.Equal(CommandStatusEnum.Success, Place(Tower, Slot(TowerSlotA).ModelUniqueId).Status);
+            int towers = Service.GetDefenseRequirementFor(DefenseStorageItemType.Tower).RequiredAmount;
+            for (int i = 0; i < towers; i++) Assert.Equal(CommandStatusEnum.Success, Place(Tower, Slot(new[] { TowerSlotA, TowerSlotB }[i]).ModelUniqueId).Status);
             // Overlap: a slot holding a tower, and the gate's slot.
             Assert.Equal(PlaceItemConfirmVO.ErrorType.SlotOccupied, Place(DarkAlloy, Slot(TowerSlotA).ModelUniqueId).Error);
             Assert.Equal(PlaceItemConfirmVO.ErrorType.SlotOccupied, Place(DarkAlloy, Slot(GateSlot).ModelUniqueId).Error);
             // Off the map: no slot with that id.
             Assert.Equal(PlaceItemConfirmVO.ErrorType.InvalidSlotId, Place(DarkAlloy, new ServerEntityKey(-1, 99, -1)).Error);
-            // Stock and limits: the only tower is out; the second dark alloy is over the limit of one.
-            Assert.Equal(PlaceItemConfirmVO.ErrorType.AmountIsZero, Place(Tower, Slot(TowerSlotB).ModelUniqueId).Error);
-            Assert.Equal(PlaceItemConfirmVO.ErrorType.InvalidItemId, Place(104005001, Slot(TowerSlotB).ModelUniqueId).Error);
+            // Stock and limits: every tower is out; the second dark alloy is over the limit of one; a building id is no item.
+            Assert.Equal(PlaceItemConfirmVO.ErrorType.AmountIsZero, Place(Tower, Slot(PreferredTowerSlot).ModelUniqueId).Error);
+            Assert.Equal(PlaceItemConfirmVO.ErrorType.InvalidItemId, Place(104005001, Slot(PreferredTowerSlot).ModelUniqueId).Error);
             Assert.Equal(CommandStatusEnum.Success, Place(DarkAlloy, Slot(AlloySlot).ModelUniqueId).Status);
-            PlaceItemConfirmVO overLimit = Place(DarkAlloy, Slot(TowerSlotB).ModelUniqueId);
+            PlaceItemConfirmVO overLimit = Place(DarkAlloy, Slot(PreferredTowerSlot).ModelUniqueId);
             Assert.Equal(CommandStatusEnum.Failed, overLimit.Status);
             Assert.Equal(PlaceItemConfirmVO.ErrorType.MaximumAmountReached, overLimit.Error);
             Assert.Equal(1, Requirement(DefenseStorageItemType.RatingObject));
-            Assert.Null(At(TowerSlotB));
+            Assert.Null(At(PreferredTowerSlot));
         }
 
         [Fact]
@@ -248,14 +261,13 @@ namespace Game.Tests {
             PerformAutoLayoutConfirmVO auto = Answer(Get<PerformAutoLayoutConfirmSignal>(), () => Get<PerformAutoLayoutSignal>().Dispatch());
             Assert.Equal(CommandStatusEnum.Success, auto.Status);
             Assert.Same(tower, At(TowerSlotA));
-            Assert.Null(At(PreferredTowerSlot));
             // Every placed item stands alone on a slot that takes it, and the result is one the server accepts.
             List<IVisualComponent> placed = Service.GetCurrentLayout().GetVisualComponents(VisualComponentType.Tower)
                 .Concat(Service.GetCurrentLayout().GetVisualComponents(VisualComponentType.RatingObject)).ToList();
-            Assert.Equal(2, placed.Count);
+            Assert.Equal(Service.GetDefenseRequirements().Sum(r => r.RequiredAmount), placed.Count);
             Assert.All(placed, item => Assert.True(Service.SlotAllowsItem(Service.GetSlotFromCurrentLayout(item.Position), item.BalancingId)));
             Assert.Equal(placed.Count, placed.Select(i => i.Position).Distinct().Count());
-            Assert.Equal(CommandStatusEnum.Success, Answer(Get<SaveCurrentLayoutConfirmSignal>(), () => Get<SaveCurrentLayoutSignal>().Dispatch()));
+            Assert.Equal(CommandStatusEnum.Success, Save());
 
             PerformAutoLayoutConfirmVO again = Answer(Get<PerformAutoLayoutConfirmSignal>(), () => Get<PerformAutoLayoutSignal>().Dispatch());
             Assert.Equal(PerformAutoLayoutConfirmVO.ErrorType.AlreadyFulfilled, again.Error);
@@ -265,11 +277,10 @@ namespace Game.Tests {
         [Fact]
         public void ALayoutShortOfTheRequirementsIsNotSaved() {
             InDefenseWithAllStored();
-            Place(Tower, Slot(PreferredTowerSlot).ModelUniqueId);
-            Place(DarkAlloy, Slot(AlloySlot).ModelUniqueId);
-            Assert.Equal(CommandStatusEnum.Success, Answer(Get<SaveCurrentLayoutConfirmSignal>(), () => Get<SaveCurrentLayoutSignal>().Dispatch()));
+            PlaceRequired(PreferredTowerSlot, TowerSlotB);
+            Assert.Equal(CommandStatusEnum.Success, Save());
             Answer(Get<RemoveItemConfirmSignal>(), () => Get<RemoveItemSignal>().Dispatch(At(AlloySlot).ModelUniqueId));
-            Assert.NotEqual(CommandStatusEnum.Success, Answer(Get<SaveCurrentLayoutConfirmSignal>(), () => Get<SaveCurrentLayoutSignal>().Dispatch()));
+            Assert.NotEqual(CommandStatusEnum.Success, Save());
             Assert.False(Service.CurrentLayoutIsSaved());
             ReloadFromServer();
             Assert.Equal(DarkAlloy, At(AlloySlot).BalancingId);
@@ -279,7 +290,7 @@ namespace Game.Tests {
 
         [Fact]
         public void TheSagaMapSceneGetsTheChaptersAndLevelsInOrder() {
-            SagaMapInfoVO info = Answer(game.Get<GetSagaMapInfoConfirmSignal>(), () => LoadScene(SceneEnum.SagaMap));
+            SagaMapInfoVO info = Answer(game.Get<GetSagaMapInfoConfirmSignal>(), () => LoadScene(SceneEnum.SagaMap, true));
             Assert.NotNull(SagaMapContextEntryPoint.Instance);
             SagaMapChapterInfoVO chapter = Assert.Single(info.SagaMapChapters);
             Assert.Equal(114000001, chapter.ID);

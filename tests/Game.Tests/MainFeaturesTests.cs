@@ -76,19 +76,21 @@ namespace Game.Tests {
             }
         }
 
-        [Fact]
-        public void Explore() {
-            Assert.True(game.Started);
-            var nav = game.Get<com.elroria.actionRTS.navigation.controller.services.INavigationHandlerService>();
-            game.Get<com.elroria.actionRTS.navigation.signals.NavigationPerformActionsSignal>().AddListener(st => System.Console.WriteLine("PROBE perform " + st.ID));
-            game.Get<com.elroria.actionRTS.navigation.signals.NavigationFinishedSignal>().AddListener(() => System.Console.WriteLine("PROBE finished"));
-            System.Console.WriteLine("PROBE active " + game.Get<com.elroria.actionRTS.contexts.main.model.ISceneModel>().ActiveScene + " panel " + (com.elroria.actionRTS.commons.ui.view.views.TutorialPanelView.Instance != null));
-            for (int i = 0; i < 8; i++) {
-                Frames.Until(() => false, 1.5);
-                System.Console.WriteLine("PROBE scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + " step " + (nav.CurrentStep == null ? "none" : nav.CurrentStep.ID + " " + nav.CurrentStep.TrackingName));
-                Host.Program.Run("list");
-                Host.Program.Run("click Button");
-            }
+        /// <summary>The shop's packages as the hard-currency shop service gets them (server list, store prices).</summary>
+        private IGamePaymentPackage[] Packages() {
+            IGamePaymentPackage[] packages = null;
+            game.Get<GetPaymentPackageListConfirmSignal>().AddOnce((list, error) => packages = list ?? new IGamePaymentPackage[0]);
+            game.Get<IHardCurrencyShopService>().GetProductInfoAsync();
+            Assert.True(Frames.Until(() => packages != null, 15), "no package list");
+            return packages;
+        }
+
+        private bool Buy(string product) {
+            bool? bought = null;
+            game.Get<BuyHardCurrencyPackageConfirmSignal>().AddOnce(ok => bought = ok);
+            game.Get<BuyHardCurrencyPackageSignal>().Dispatch(product);
+            Assert.True(Frames.Until(() => bought != null, 15), "no purchase answer");
+            return bought.Value;
         }
 
         // ---- the jobs
@@ -114,7 +116,7 @@ namespace Game.Tests {
             IInboxService inbox = game.Get<IInboxService>();
             int id = inbox.GetAllMessages().Max(m => m.Id);
             Assert.False(inbox.GetMessage(id).IsRead);
-            (GetBattleLogMessageInfoConfirmVO read, CommandStatusEnum readStatus) = Ask(game.Get<GetBattleLogMessageInfoConfirmSignal>(),
+            (_, CommandStatusEnum readStatus) = Ask(game.Get<GetBattleLogMessageInfoConfirmSignal>(),
                 () => game.Get<GetBattleLogMessageInfoSignal>().Dispatch(new GetBattleLogMessageInfoVO { MessageId = id }));
             Assert.Equal(CommandStatusEnum.Success, readStatus);
             Assert.True(inbox.GetMessage(id).IsRead);
@@ -129,19 +131,12 @@ namespace Game.Tests {
         [Fact]
         public void TheShopListsTheServersPackagesAndTheUnpaidStoreBuysNothing() {
             Assert.True(game.Started);
-            IGamePaymentPackage[] packages = null;
-            game.Get<GetPaymentPackageListConfirmSignal>().AddOnce((list, error) => packages = list ?? new IGamePaymentPackage[0]);
-            game.Get<IHardCurrencyShopService>().GetProductInfoAsync();
-            Assert.True(Frames.Until(() => packages != null, 15));
+            IGamePaymentPackage[] packages = Packages();
             Assert.Equal(2, packages.Length);
             Assert.All(packages, p => Assert.Contains("EUR", p.ShopData.PriceAsString));
 
             long before = Player.GetHardCurrency();
-            bool? bought = null;
-            game.Get<BuyHardCurrencyPackageConfirmSignal>().AddOnce(ok => bought = ok);
-            game.Get<BuyHardCurrencyPackageSignal>().Dispatch(packages[0].ProductIdentifier);
-            Assert.True(Frames.Until(() => bought != null, 15));
-            Assert.False(bought.Value);
+            Assert.False(Buy(packages[0].ProductIdentifier));
             Assert.False(game.Get<IHardCurrencyShopService>().IsPaymentInProgress);
             Frames.Until(() => false, 1);
             Assert.Equal(before, Player.GetHardCurrency());
@@ -187,6 +182,7 @@ namespace Game.Tests {
             long before = Player.GetHardCurrency();
             Console("HcAdd 7", () => Player.GetHardCurrency() == before + 7);
         }
+
         // ---- the rules they rest on
 
         [Fact]
@@ -209,24 +205,26 @@ namespace Game.Tests {
         }
 
         [Fact]
-        public void AnUnknownPackageIsRefusedWithAWarningAndOnlyAReceiptTheServerIssuedIsCredited() {
+        public void FailedPurchasesWarnUnlessCancelledAndOnlyAReceiptTheServerIssuedIsCredited() {
             Assert.True(game.Started);
-            List<string> dialogs = new List<string>();
-            Action<com.elroria.actionRTS.ui.vos.OpenDialogVO, com.elroria.actionRTS.ui.enums.DialogPriority> onDialog = (d, p) => dialogs.Add(d.Id.ToString());
+            List<string> warnings = new List<string>();
+            Action<com.elroria.actionRTS.ui.vos.OpenDialogVO, com.elroria.actionRTS.ui.enums.DialogPriority> onDialog = (d, p) => {
+                if (d.Properties is com.elroria.actionRTS.commons.ui.vos.ConfirmationDialogPropertiesVO c) warnings.AddRange(c.Descriptions.Select(t => t.TextId));
+            };
             game.Get<com.elroria.actionRTS.ui.signals.OpenDialogSignal>().AddListener(onDialog);
             try {
                 Assert.False(Buy("no.such.package"));
-                Assert.NotEmpty(dialogs);
+                Assert.Equal(new[] { "paymentShop_info_purchaseFailed" }, warnings);
 
-                IGamePaymentPackage[] packages = null;
-                game.Get<GetPaymentPackageListConfirmSignal>().AddOnce((list, error) => packages = list ?? new IGamePaymentPackage[0]);
-                game.Get<IHardCurrencyShopService>().GetProductInfoAsync();
-                Assert.True(Frames.Until(() => packages != null && packages.Length > 0, 15));
-                string product = packages.First(p => p.ProductIdentifier.EndsWith("hc_small")).ProductIdentifier;
-
+                string product = Packages().First(p => p.ProductIdentifier.EndsWith("hc_small")).ProductIdentifier;
                 long before = Player.GetHardCurrency();
+                warnings.Clear();
+                Assert.False(Buy(product));   // the store stand-in: cancelled by the user
+                Assert.Empty(warnings);
+
                 DeviceStore.TestPurchaseHook = p => "forged-receipt";
                 Assert.False(Buy(product));
+                Assert.Equal(new[] { "paymentShop_info_purchaseFailed" }, warnings);
                 Frames.Until(() => false, 1);
                 Assert.Equal(before, Player.GetHardCurrency());
 
@@ -237,14 +235,6 @@ namespace Game.Tests {
                 DeviceStore.TestPurchaseHook = null;
                 game.Get<com.elroria.actionRTS.ui.signals.OpenDialogSignal>().RemoveListener(onDialog);
             }
-        }
-
-        private bool Buy(string product) {
-            bool? bought = null;
-            game.Get<BuyHardCurrencyPackageConfirmSignal>().AddOnce(ok => bought = ok);
-            game.Get<BuyHardCurrencyPackageSignal>().Dispatch(product);
-            Assert.True(Frames.Until(() => bought != null, 15), "no purchase answer");
-            return bought.Value;
         }
 
         [Fact]

@@ -64,8 +64,10 @@ namespace UnityEngine.SceneManagement {
 
         private static void Unload(Scene scene) {
             if (!loaded.ContainsKey(scene.handle)) return;
-            foreach (GameObject root in scene.GetRootGameObjects()) if (!root.dontDestroyOnLoad) Object.DestroyImmediate(root);
-                else root.sceneHandle = -1;
+            // Objects made while the scene goes (in an OnDestroy) go with it too, as Unity cleans them up.
+            for (int pass = 0; pass < 8 && scene.GetRootGameObjects().Any(r => !r.dontDestroyOnLoad); pass++)
+                foreach (GameObject root in scene.GetRootGameObjects()) if (!root.dontDestroyOnLoad) Object.DestroyImmediate(root);
+            foreach (GameObject root in scene.GetRootGameObjects()) root.sceneHandle = -1;
             loaded.Remove(scene.handle);
             sceneUnloaded?.Invoke(scene);
         }

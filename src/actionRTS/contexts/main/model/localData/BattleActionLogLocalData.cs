@@ -16,7 +16,9 @@ namespace com.elroria.actionRTS.contexts.main.model.localData
         {
         }
 
-        [PrimaryKey]
+        /// <summary>
+        /// Numbers the actions of one battle from 1; actions of several stored battles share numbers.
+        /// </summary>
         public int BattleActionId { get; set; }
 
         /// <summary>

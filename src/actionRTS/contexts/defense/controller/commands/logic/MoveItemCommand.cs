@@ -41,8 +41,8 @@ namespace com.elroria.actionRTS.contexts.defense.controller.commands.logic
 			IVisualComponent destinationItem = DefenseService.GetItemFromCurrentLayout (Params.PlaceToMove);
 			if (destinationSlot == null)
 			{
-				// If the id matches neither a slot nor an item, destinationSlot stays null and
-				// SlotAllowsItem receives null below.
+				// If the id matches neither a slot nor an item, destinationSlot stays null and the
+				// move is refused below.
 				if (destinationItem != null)
 				{
 					destinationSlot = DefenseService.GetSlotFromCurrentLayout (destinationItem.Position);
@@ -61,8 +61,8 @@ namespace com.elroria.actionRTS.contexts.defense.controller.commands.logic
 				destinationItem = DefenseService.GetItemFromCurrentLayout (destinationSlot.Position);
 			}
 
-			// The destination must accept the moving item's type.
-			if (!DefenseService.SlotAllowsItem (destinationSlot, itemToMove.BalancingId))
+			// The destination must exist and accept the moving item's type.
+			if (destinationSlot == null || !DefenseService.SlotAllowsItem (destinationSlot, itemToMove.BalancingId))
 			{
 				ConfirmSignal.Dispatch (new MoveItemConfirmVO() {
 					Status = CommandStatusEnum.Failed,

@@ -1,0 +1,408 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using com.elroria.actionRTS;
+using com.elroria.actionRTS.balancing.gen.enums;
+using com.elroria.actionRTS.contexts.basemanagement.matchmaking.view.signals.ui;
+using com.elroria.actionRTS.contexts.basemanagement.startup;
+using com.elroria.actionRTS.contexts.gameplay;
+using com.elroria.actionRTS.contexts.gameplay.controller.services;
+using com.elroria.actionRTS.contexts.gameplay.controller.signals;
+using com.elroria.actionRTS.contexts.gameplay.controller.signals.vo;
+using com.elroria.actionRTS.contexts.gameplay.enums;
+using com.elroria.actionRTS.contexts.gameplay.model.actions;
+using com.elroria.actionRTS.contexts.gameplay.model.map;
+using com.elroria.actionRTS.contexts.gameplay.model.map.impl;
+using com.elroria.actionRTS.contexts.gameplay.model.map.utils;
+using com.elroria.actionRTS.contexts.gameplay.startup;
+using com.elroria.actionRTS.contexts.gameplay.view.managers;
+using com.elroria.actionRTS.contexts.gameplay.view.signals;
+using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
+using com.elroria.actionRTS.contexts.main.cheats.view.signals;
+using com.elroria.actionRTS.contexts.main.controller.services;
+using com.elroria.actionRTS.contexts.main.controller.signals.server;
+using com.elroria.actionRTS.contexts.main.controller.utils;
+using com.elroria.actionRTS.contexts.main.enums;
+using com.elroria.actionRTS.contexts.main.model;
+using com.elroria.actionRTS.contexts.main.model.inbox.impl;
+using com.elroria.actionRTS.contexts.main.model.localData;
+using com.elroria.actionRTS.contexts.main.model.network;
+using com.elroria.actionRTS.contexts.main.signals;
+using com.elroria.actionRTS.contexts.main.view.signals.server;
+using com.elroria.actionRTS.contexts.main.vos;
+using com.elroria.actionRTS.contexts.sagamap.controller.signals;
+using com.elroria.actionRTS.contexts.sagamap.enums;
+using com.elroria.actionRTS.contexts.sagamap.startup;
+using com.elroria.actionRTS.contexts.sagamap.view.signals;
+using com.elroria.actionRTS.dao;
+using com.elroria.actionRTS.entities;
+using com.elroria.actionRTS.tutorial.controller.services;
+using com.elroria.dallaBex;
+using Gen.Com.Elroria.Rts.Highscores;
+using strange.extensions.context.impl;
+using strange.extensions.injector.api;
+using UnityEngine.SceneManagement;
+using Xunit;
+using GameState = com.elroria.actionRTS.contexts.gameplay.view.managers.GameStateManager.GameState;
+
+namespace Game.Tests {
+    /// <summary>Battles (issue 7): a saga map (PvE) battle and a PvP attack played through the game's signals and synced
+    /// with the server stand-in, the replay of the PvP battle, and the battle rules they rest on. The scene's 3D map view
+    /// is not filled (see host/SceneViews.cs), so each action is followed the way that view's mediator follows it: the
+    /// player action starts, and its end commits the turn.</summary>
+    [Collection("game")]
+    public class BattleTests {
+        private const int Level1 = 115001001;
+        private const int Tower = 104005001, Gate = 104005002, Fuel = 101000002;
+        private readonly GameFixture game;
+        public BattleTests(GameFixture game) { this.game = game; }
+
+        // ---- the jobs
+
+        [Fact]
+        public void SagaBattleIsPlayedRetreatedAndSyncedWithTheServer() {
+            StartSagaBattle(Level1);
+            Assert.Equal(GameState.PlayerTurn, GameStateManager.Instance.CurrentGameState);
+            Assert.Equal((int)BattleType.Pve, Log.BattleType);
+            Assert.Equal(Level1, Log.SagaMapLevelId);
+
+            IUnitModel unit = Battle.UnitsFromPlayer[0];
+            long fuel = Battle.PlayerFuelAmount;
+            SpawnUnitConfirmVO spawned = Spawn(unit, Map.GetTilesOfSelectedSpawnZone()[3]);
+            Assert.Equal(SpawnUnitStatus.SpawnSuccess, spawned.SpawnStatus);
+            Assert.Equal(fuel - unit.SpawnCostFuel, Battle.PlayerFuelAmount);
+
+            // Up to the gate, which does not shoot back, and at it until it falls.
+            long health = unit.HealthPoints;
+            IDestructible gate = Map.Buildings.Single(b => Level(b) == Gate);
+            List<GridIndex> path = Get<IPathFindingService>().FindPathToNearestPositionInRange(Unit(unit), gate);
+            Assert.Equal(CommitState.InProgress, Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, path.Last())));
+            Assert.Equal(path.Last(), unit.Position);
+            int hits = 0;
+            while (gate.HealthPoints > 0 && hits++ < 40)
+                Assert.Equal(CommitState.InProgress, Act(() => Attack(unit, gate)));
+            Assert.Equal(0, gate.HealthPoints);
+            Assert.Equal(health, unit.HealthPoints);
+            // Every turn is in the battle log, the refused attacks aside.
+            Assert.Equal(new[] { BattleActionType.Spawn, BattleActionType.Move }.Concat(Enumerable.Repeat(BattleActionType.Attack, hits)),
+                Log.Actions.Select(a => (BattleActionType)a.ActionType));
+
+            int mails = Inbox.GetAllMessages().Count;
+            int stars = game.Get<ISagaMapService>().GetSagaMapLevel(Level1).EarnedStars[BattleDifficulty.NORMAL];
+            int battleId = Log.BattleId;
+            BattleSyncConfirmVo synced = null;
+            CommandStatusEnum status = CommandStatusEnum.Failed;
+            Get<BattleSyncConfirmSignal>().AddOnce((vo, s) => { synced = vo; status = s; });
+            Get<RetreatFromBattleSignal>().Dispatch();
+            Assert.True(Frames.Until(() => synced != null && Inbox.GetAllMessages().Count > mails, 20), "no battle sync");
+
+            // The server judged the log it got (a retreat) and reported the battle in the mailbox.
+            Assert.Equal(CommandStatusEnum.Success, status);
+            Assert.Equal(BattleState.PlayerLost, synced.BattleState);
+            Assert.Empty(synced.Rewards);
+            Assert.Equal(InboxMessageType.PveBattleLog, Inbox.GetAllMessages().OrderBy(m => m.Id).Last().Type);
+            Assert.Equal(stars, game.Get<ISagaMapService>().GetSagaMapLevel(Level1).EarnedStars[BattleDifficulty.NORMAL]);
+            Assert.Null(game.Get<IBattleLogDAO>().GetBattle(battleId));
+        }
+
+        [Fact]
+        public void PvpOpponentIsFoundFoughtAndTheBattleIsReplayedFromItsLog() {
+            PastChapterOne();
+            LoadScene(SceneEnum.BaseManagement);
+            if (game.Servers.Game.PlayerCount == 1)   // no one to attack yet: the console's highscore filler adds players
+                game.Get<FillHighscoreCheatSignal>().Dispatch(DataHighscoresNetwork.DataHighscoresType.PvpPoints);
+            Assert.True(Frames.Until(() => game.Servers.Game.PlayerCount > 1));
+
+            GameplayContext before = Context;
+            // The matchmaking dialog, as the main menu's matchmaking button opens it once PvP is unlocked (player level 3;
+            // the shared test player is kept below it), then find an enemy and start the battle.
+            ((MVCSContext)BaseManagementContextEntryPoint.Instance.context).injectionBinder.GetInstance<OpenMatchmakingDialogSignal>().Dispatch();
+            Assert.True(Frames.Until(() => Clicked("FindEnemyButton")), "no matchmaking dialog");
+            Assert.True(Frames.Until(() => Clicked("StartBattleButton"), 10), "no enemy found");
+            Assert.True(Frames.Until(() => Context != null && Context != before && Ready, 60), "no PvP battle");
+            Assert.True(Get<IBattleService>().IsPvpBattle);
+            Assert.True(Map.IsPVP);
+
+            IUnitModel unit = Battle.UnitsFromPlayer[0];
+            GridIndex spawn = Map.GetTilesOfSelectedSpawnZone()[3];
+            Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(unit, spawn).SpawnStatus);
+            GridIndex forward = new GridIndex(spawn.Row - 3, spawn.Column);
+            Assert.Equal(CommitState.InProgress, Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, forward)));
+            Assert.Equal(forward, unit.Position);
+
+            int mails = Inbox.GetAllMessages().Count;
+            BattleSyncConfirmVo synced = null;
+            Get<BattleSyncConfirmSignal>().AddOnce((vo, s) => synced = vo);
+            Get<RetreatFromBattleSignal>().Dispatch();
+            Assert.True(Frames.Until(() => synced != null && Inbox.GetAllMessages().Count > mails, 20), "no battle sync");
+            Assert.Equal(BattleState.PlayerLost, synced.BattleState);
+
+            // The report's battle carries the replay the client built from its battle log and sent.
+            var report = Inbox.GetAllMessages().OrderBy(m => m.Id).Last();
+            Assert.Equal(InboxMessageType.PvpBattleLog, report.Type);
+            game.Get<GetBattleLogMessageInfoSignal>().Dispatch(new GetBattleLogMessageInfoVO { MessageId = report.Id });
+            Assert.True(Frames.Until(() => Inbox.GetMessage(report.Id).IsFetched));
+            int serverBattleId = ((BattleLogMessageParams)Inbox.GetMessage(report.Id).Params).ServerBattleId;
+            Assert.True(serverBattleId > 0, "no replay stored");
+
+            before = Context;
+            game.Get<StartBattleReplaySignal>().Dispatch(new StartBattleReplayVO { ServerBattleId = serverBattleId, MessageId = report.Id });
+            Assert.True(Frames.Until(() => Context != null && Context != before && Ready, 60), "no replay");
+            Assert.True(Get<IBattleService>().IsReplayBattle);
+
+            // The replay plays the logged actions, one per turn, then reports the logged result.
+            List<string> replayed = new List<string>();
+            Get<SpawnUnitConfirmSignal>().AddListener(vo => { replayed.Add("spawn " + vo.SpawnedUnit.Position); GameStateManager.Instance.StartPlayerAction(0); });
+            Get<MoveUnitConfirmSignal>().AddListener(actions => { replayed.Add("move"); GameStateManager.Instance.StartPlayerAction(0); });
+            BattleSyncConfirmVo result = null;
+            Get<BattleSyncConfirmSignal>().AddOnce((vo, s) => result = vo);
+            Assert.True(Frames.Until(() => result != null, 30), "replay did not end: " + string.Join(", ", replayed));
+            Assert.Equal(new[] { "spawn " + spawn, "move" }, replayed);
+            Assert.Equal(forward, Battle.UnitsFromPlayer.Single(u => u.ModelUniqueId.ElementId == unit.ModelUniqueId.ElementId).Position);
+            Assert.Equal(ReplayBattleStatus.RETREAT, Get<IReplayService>().BattleResult);
+        }
+
+        // ---- the rules the battles rest on
+
+        /// <summary>A path runs tile by tile from the unit to the goal around rocks, buildings, towers and units; a goal
+        /// on an occupied tile or off the map has none.</summary>
+        [Fact]
+        public void PathsStepToNeighbouringFreeTilesAndNeverOntoOccupiedOnes() {
+            StartSagaBattle(Level1);
+            IUnitModel unit = Battle.UnitsFromPlayer[0];
+            Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(unit, Map.GetTilesOfSelectedSpawnZone()[0]).SpawnStatus);
+            IPathFindingService paths = Get<IPathFindingService>();
+            HashSet<GridIndex> occupied = new HashSet<GridIndex>(Map.Blockers.SelectMany(b => b.UsedTileIndexes)
+                .Concat(Map.Buildings.SelectMany(b => b.UsedTileIndexes)).Concat(Map.Towers.SelectMany(t => t.GetUsedTileIndexes())));
+
+            foreach (GridIndex goal in new[] { new GridIndex(2, 3), new GridIndex(4, 9), new GridIndex(10, 17), new GridIndex(0, 0) }) {
+                List<GridIndex> path = paths.FindPath(Unit(unit), goal);
+                Assert.Equal(unit.Position, path.First());
+                Assert.Equal(goal, path.Last());
+                for (int i = 1; i < path.Count; i++) {
+                    Assert.Equal(1, Math.Abs(path[i].Row - path[i - 1].Row) + Math.Abs(path[i].Column - path[i - 1].Column));
+                    Assert.DoesNotContain(path[i], occupied);
+                }
+            }
+            Assert.Empty(paths.FindPath(Unit(unit), Map.Blockers[0].Position));
+            Assert.Empty(paths.FindPath(Unit(unit), Map.Towers[0].Position));
+            Assert.Empty(paths.FindPath(Unit(unit), new GridIndex(Map.Size.Rows, 0)));
+            Assert.Empty(paths.FindPath(Unit(unit), unit.Position));
+        }
+
+        /// <summary>A unit can hit a tower only from within its range, and a tower fires at what lies within the tower's:
+        /// moving up to a tower puts the unit under its fire before the tower is in the unit's own reach.</summary>
+        [Fact]
+        public void RangesDecideWhatAUnitCanHitAndWhatFiresAtIt() {
+            StartSagaBattle(Level1);
+            IUnitModel unit = Battle.UnitsFromPlayer[0];
+            Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(unit, Map.GetTilesOfSelectedSpawnZone()[3]).SpawnStatus);
+            IMapService map = Get<IMapService>();
+            ITowerModel tower = Map.Towers.OrderBy(t => t.Position.Column).First();
+            Assert.False(map.IsDestructibleOnRange((IDestructible)tower, unit));
+            Assert.Empty(FiringAt(unit));
+
+            // The path to the nearest firing tile ends where the unit first has the tower in reach: not a step earlier.
+            IDestructible target = (IDestructible)tower;
+            List<GridIndex> path = Get<IPathFindingService>().FindPathToNearestPositionInRange(Unit(unit), target);
+            for (int i = 1; i < path.Count; i++) {
+                Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, path[i]));
+                Assert.Equal(path[i], unit.Position);
+                Assert.Equal(i == path.Count - 1, map.IsDestructibleOnRange(target, unit) && map.CanUnitShootDestructible(unit, target));
+                // The tower reaches further than the unit: it fires already on the tile before.
+                if (i == path.Count - 2) Assert.Contains(tower.ModelUniqueId, FiringAt(unit));
+            }
+            Assert.Contains(tower.ModelUniqueId, FiringAt(unit));
+            // The tower answers the attack: the unit loses the tower's damage.
+            long health = unit.HealthPoints;
+            Act(() => Attack(unit, target));
+            Assert.True(unit.HealthPoints < health);
+            Assert.True(target.HealthPoints < target.MaxHealthPoints);
+        }
+
+        /// <summary>Level 1 is won by destroying both towers: one is not enough. A battle whose every unit is destroyed is
+        /// lost, and a lost battle is closed in the log and sent to the server.</summary>
+        [Fact]
+        public void OneOfTwoTowersDoesNotWinAndLosingTheLastUnitLosesTheBattle() {
+            StartSagaBattle(Level1);
+            IUnitModel unit = Battle.UnitsFromPlayer[0];
+            Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(unit, Map.GetTilesOfSelectedSpawnZone()[3]).SpawnStatus);
+            List<IDestructible> towers = Map.Towers.Cast<IDestructible>().OrderBy(t => t.Position.Column).ToList();
+            Assert.Equal(2, towers.Count(t => Level(t) == Tower));
+
+            CommitState state = CommitState.InProgress;
+            foreach (IDestructible tower in towers) {
+                List<GridIndex> path = Get<IPathFindingService>().FindPathToNearestPositionInRange(Unit(unit), tower);
+                if (path != null && path.Count > 1) state = Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, path.Last()));
+                for (int turn = 0; turn < 40 && state == CommitState.InProgress && tower.HealthPoints > 0; turn++)
+                    state = Act(() => Attack(unit, tower));
+                if (state != CommitState.InProgress) break;
+                Assert.Equal(0, tower.HealthPoints);
+                Assert.Equal(BattleState.InProgress, Get<IBattleService>().GetBattleState());
+            }
+            Assert.Equal(CommitState.Ended, state);
+            Assert.Equal(0, unit.HealthPoints);
+            Assert.True(towers[0].HealthPoints == 0 && towers[1].HealthPoints > 0);
+            Assert.Equal(BattleState.PlayerLost, Get<IBattleService>().GetBattleState());
+        }
+
+        /// <summary>A spawn is refused off the spawn zone, without the fuel for it and for a unit already on the map; a
+        /// refused spawn costs nothing and leaves nothing in the log.</summary>
+        [Fact]
+        public void SpawnsAreRefusedOffTheZoneTwiceForAUnitAndWithoutFuel() {
+            StartSagaBattle(Level1);
+            IUnitModel unit = Battle.UnitsFromPlayer[0];
+            List<GridIndex> zone = Map.GetTilesOfSelectedSpawnZone();
+            long fuel = Battle.PlayerFuelAmount;
+            Assert.Equal(SpawnUnitStatus.ErrorInvalidSpawnPoint, Spawn(unit, new GridIndex(2, 2)).SpawnStatus);
+            Assert.Equal(fuel, Battle.PlayerFuelAmount);
+
+            // The console's battle fuel cheat sets the player's fuel on the server too: it is set back, and awaited.
+            PlayerEntity player = game.Get<IGameEntityService>().GetOwnPlayer();
+            long stored = player.PlayerBase.GetLongValue(Fuel);
+            Host.Program.Run("console SetBattleFuel " + (unit.SpawnCostFuel - 1));
+            Assert.True(Frames.Until(() => player.PlayerBase.GetLongValue(Fuel) == unit.SpawnCostFuel - 1));
+            Assert.Equal(SpawnUnitStatus.NotEnoughFuel, Spawn(unit, zone[0]).SpawnStatus);
+            Host.Program.Run("console SetBattleFuel " + stored);
+            Assert.True(Frames.Until(() => player.PlayerBase.GetLongValue(Fuel) == stored));
+            Assert.Empty(Log.Actions);
+
+            Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(unit, zone[0]).SpawnStatus);
+            Assert.Equal(SpawnUnitStatus.ErrorInvalidUnit, Spawn(unit, zone[1]).SpawnStatus);
+            Assert.Single(Log.Actions);
+        }
+
+        /// <summary>A battle's actions are stored in full while an earlier battle is still stored (left unfinished, or
+        /// finished offline and not yet synced): each battle numbers its actions from 1.</summary>
+        [Fact]
+        public void ABattleIsLoggedInFullWhileAnEarlierOneIsStillStored() {
+            StartSagaBattle(Level1);
+            IUnitModel unit = Battle.UnitsFromPlayer[0];
+            Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(unit, Map.GetTilesOfSelectedSpawnZone()[2]).SpawnStatus);
+            int earlier = Log.BattleId;
+
+            StartSagaBattle(Level1);
+            Assert.NotNull(game.Get<IBattleLogDAO>().GetBattle(earlier));
+            unit = Battle.UnitsFromPlayer[0];
+            GridIndex spawn = Map.GetTilesOfSelectedSpawnZone()[2];
+            Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(unit, spawn).SpawnStatus);
+            Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, new GridIndex(spawn.Row - 2, spawn.Column)));
+            Assert.Equal(new[] { BattleActionType.Spawn, BattleActionType.Move },
+                game.Get<IBattleLogDAO>().GetBattle(Log.BattleId).Actions.Select(a => (BattleActionType)a.ActionType));
+            Assert.Single(game.Get<IBattleLogDAO>().GetBattle(earlier).Actions);
+        }
+
+        // ---- helpers
+
+        private enum CommitState { InProgress, Ended }
+
+        private static GameplayContext Context { get { return GameplayContextEntryPoint.Instance == null ? null : GameplayContextEntryPoint.Instance.context as GameplayContext; } }
+        private static T Get<T>() { return Context.injectionBinder.GetInstance<T>(); }
+        private static com.elroria.actionRTS.contexts.gameplay.model.battle.impl.BattleModel Battle { get { return Get<IBattleService>().BattleModel; } }
+        private static MapModel Map { get { return Get<IMapService>().GetMap(); } }
+        /// <summary>The enemy weapons that fire at the unit where it stands (range and line of sight).</summary>
+        private static List<ServerEntityKey> FiringAt(IUnitModel unit) {
+            return Get<IMapService>().GetEnemiesOnPathWithRangeShadowing(Unit(unit), new List<GridIndex> { unit.Position }).Select(w => w.Weapon.ModelUniqueId).ToList();
+        }
+        private static UnitModel Unit(IUnitModel unit) { return Get<IMapService>().GetUnitById(unit.ModelUniqueId); }
+        private static BattleLogLocalData Log { get { return Get<IBattleLogService>().GetCurrentBattleLogLocalData(); } }
+        private IInboxService Inbox { get { return game.Get<IInboxService>(); } }
+        private bool Ready { get { ISceneModel scenes = game.Get<ISceneModel>(); return !scenes.IsLoading && scenes.ActiveScene == SceneEnum.Gameplay; } }
+        private static int Level(IDestructible building) { return Context.injectionBinder.GetInstance<IStaticDataService>().GetBuildingLevel(building.BalancingId).BuildingId; }
+
+        /// <summary>A new battle of the saga level, started from the saga map as the player starts it.</summary>
+        private void StartSagaBattle(int level) {
+            PastChapterOne();
+            LoadScene(SceneEnum.SagaMap);
+            IInjectionBinder saga = ((MVCSContext)SagaMapContextEntryPoint.Instance.context).injectionBinder;
+            StartBattleResult result = StartBattleResult.InternalError;
+            saga.GetInstance<StartBattleConfirmSignal>().AddOnce(r => result = r);
+            GameplayContext before = Context;
+            saga.GetInstance<StartBattleSignal>().Dispatch(level, BattleDifficulty.NORMAL);
+            Assert.Equal(StartBattleResult.OK, result);
+            Assert.True(Frames.Until(() => Context != null && Context != before && Ready, 60), "no battle");
+        }
+
+        /// <summary>Spawns as the spawn zone's tap does; a spawn made is then played and committed as a turn, as the map
+        /// view does on its confirmation (a refused one only shows an alert).</summary>
+        private static SpawnUnitConfirmVO Spawn(IUnitModel unit, GridIndex tile) {
+            SpawnUnitConfirmVO confirm = null;
+            bool ended = false;
+            Act(() => {
+                Get<SpawnUnitConfirmSignal>().AddOnce(vo => confirm = vo);
+                Get<SpawnUnitSignal>().Dispatch(unit.ModelUniqueId, tile, false);
+                return confirm.SpawnStatus == SpawnUnitStatus.SpawnSuccess;
+            }, ref ended);
+            return confirm;
+        }
+
+        private static void Attack(IUnitModel unit, IDestructible target) {
+            Get<AttackEnemyTargetSignal>().Dispatch(new AttackEnemyTargetVO { UnitUniqueId = unit.ModelUniqueId, EnemyUniqueId = target.ModelUniqueId });
+        }
+
+        /// <summary>One turn: the action, then the player action the map view starts after it, whose end commits the
+        /// turn (GameStateManager, GameplayMediator, CommitBattleActionCommand); control comes back to the player while
+        /// the battle goes on. Returns whether the battle goes on.</summary>
+        private static CommitState Act(Action action) {
+            bool ended = false;
+            Act(() => { action(); return true; }, ref ended);
+            return ended ? CommitState.Ended : CommitState.InProgress;
+        }
+
+        /// <summary>An action that reports whether it was made: only one made is committed.</summary>
+        private static void Act(Func<bool> action, ref bool ended) {
+            bool committed = false, synced = false;
+            Action<CommitBattleActionConfirmVO> onCommit = vo => committed = true;
+            Action<BattleSyncConfirmVo, CommandStatusEnum> onSync = (vo, s) => synced = true;
+            Get<CommitBattleActionConfirmSignal>().AddListener(onCommit);
+            Get<BattleSyncConfirmSignal>().AddListener(onSync);
+            try {
+                if (!action()) return;
+                GameStateManager.Instance.StartPlayerAction(0);
+                Assert.True(Frames.Until(() => committed || synced, 20), "turn not committed");
+            } finally {
+                Get<CommitBattleActionConfirmSignal>().RemoveListener(onCommit);
+                Get<BattleSyncConfirmSignal>().RemoveListener(onSync);
+            }
+            ended = synced;
+            if (!ended) GameStateManager.Instance.StartPlayerTurn();
+        }
+
+        private void LoadScene(SceneEnum scene) {
+            ISceneModel scenes = game.Get<ISceneModel>();
+            Assert.True(Frames.Until(() => !scenes.IsLoading, 60));
+            if (scenes.ActiveScene == scene) return;
+            game.Get<LoadSceneSignal>().Dispatch(scene, new Dictionary<string, object>(), false);
+            Assert.True(Frames.Until(() => !scenes.IsLoading && scenes.ActiveScene == scene, 60), "scene " + scene + " not loaded");
+        }
+
+        private static void Click(string button) { Host.Program.Run("click " + button); }
+
+        /// <summary>Clicks the button once it is shown.</summary>
+        private static bool Clicked(string button) {
+            bool live = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Any(b => b.enabled && b.gameObject.name == button);
+            if (live) Click(button);
+            return live;
+        }
+
+        /// <summary>Battles are played past the tutorial's first chapter (its battle); the console marks it seen and
+        /// restarts, as ConnectionTests do.</summary>
+        private void PastChapterOne() {
+            Assert.True(WaitPlaying());
+            if (game.Get<ITutorialService>().IsChapterFinished(1)) return;
+            var before = game.Main;
+            Host.Program.Run("console tutSkipTill 1");
+            Assert.True(Frames.Until(() => { Host.Program.ResetIfRequested(); return game.Main != null && game.Main != before; }));
+            Assert.True(WaitPlaying());
+        }
+
+        private bool WaitPlaying() {
+            string[] startup = { "Main", "TransitionScene", "ResetScene" };
+            return Frames.Until(() => {
+                Host.Program.ResetIfRequested();
+                return game.Main != null && game.Get<IDallaBex>() != null && game.Get<IDallaBex>().IsLoggedIn() && !startup.Contains(SceneManager.GetActiveScene().name)
+                    && !game.Get<ISceneModel>().IsLoading;
+            }, 60);
+        }
+    }
+}
