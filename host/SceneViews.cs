@@ -42,11 +42,13 @@ namespace Host {
             });
         }
 
-        /// <summary>The base scene: the base view (its camera filled by the template) with a slot view and collider for each
-        /// base slot of the balancing, as the scene places one per slot.</summary>
+        /// <summary>The base scene: the navigation handler (tutorial chapters and teachings in the base) and the base view (its
+        /// camera filled by the template) with a slot view and collider for each base slot of the balancing, as the scene
+        /// places one per slot.</summary>
         private static void BaseManagement(Transform context) {
             BalancingModel balancing = MainContextEntryPoint.Instance.mainContext.injectionBinder.GetInstance<BalancingModel>();
             const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+            Root(context, typeof(NavigationHandlerView));
             Root(context, typeof(BaseManagementView), root => {
                 List<BuildingSlotView> slots = (List<BuildingSlotView>)typeof(BaseManagementView).GetField("slots", field).GetValue(root.GetComponent<BaseManagementView>());
                 foreach (IPlayerbaseslotItemNodeVO slot in balancing.GetItemsByIdMask<IPlayerbaseslotItemNodeVO>(100000020)) {

@@ -24,7 +24,7 @@ namespace UnityEngine.UI {
         public enum Type { Simple, Sliced, Tiled, Filled }
         public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 
-        private Sprite imageSprite;
+        [SerializeField] private Sprite imageSprite;   // serialized as in Unity, so a prefab's image shows a (blank) sprite
         private float amount = 1f;
         public Sprite sprite { get { return imageSprite; } set { if (imageSprite == value) return; imageSprite = value; SetAllDirty(); } }
         public Sprite overrideSprite { get; set; }

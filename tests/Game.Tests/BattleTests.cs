@@ -221,7 +221,7 @@ namespace Game.Tests {
         }
 
         /// <summary>Level 1 is won by destroying both towers: one is not enough. A battle whose every unit is destroyed is
-        /// lost, and a lost battle is closed in the log and sent to the server.</summary>
+        /// lost (the towers answer every attack).</summary>
         [Fact]
         public void OneOfTwoTowersDoesNotWinAndLosingTheLastUnitLosesTheBattle() {
             StartSagaBattle(Level1);

@@ -12,12 +12,15 @@ namespace Game.Tests {
         public readonly LocalGameServers Servers;
         public readonly string State = Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
         public readonly bool Started;
+        /// <summary>Players on the server once the first start is done (tests add others later).</summary>
+        public readonly int PlayersAtStart;
 
         public GameFixture() {
             string root = AppContext.BaseDirectory;
             while (!Directory.Exists(Path.Combine(root, "data", "Resources"))) root = Path.GetDirectoryName(root);
             Servers = Host.Program.Boot(root, State);
             Started = Frames.Until(() => Main != null && Main.IsReady && FirstSceneLoaded, 120);
+            PlayersAtStart = Servers.Game.PlayerCount;
         }
 
         public MainContext Main { get { return MainContextEntryPoint.Instance == null ? null : MainContextEntryPoint.Instance.mainContext; } }

@@ -14,7 +14,7 @@ namespace Game.Tests {
         [Fact]
         public void FirstStartRegistersSyncsAndKeepsTheLoginOnTheDevice() {
             Assert.True(game.Started);
-            Assert.Equal(1, game.Servers.Game.PlayerCount);
+            Assert.Equal(1, game.PlayersAtStart);
             SQLiteUtils.CloseConnection();
             SQLiteUtils.OpenConnection();
             PlayerLocalData login = game.Get<IPlayerDAO>().GetPlayerLoginInfo();
