@@ -53,14 +53,14 @@ namespace Game.Tests {
     [Collection("game")]
     public class BattleTests {
         private const int Level1 = 115001001;
-        private const int Tower = 104005001, Gate = 104005002, Fuel = 101000002;
+        private const int Tower = 104005001, Gate = 104005002, Fuel = 101000002, PlayerXp = 101003001;
         private readonly GameFixture game;
         public BattleTests(GameFixture game) { this.game = game; }
 
         // ---- the jobs
 
         [Fact]
-        public void SagaBattleIsPlayedRetreatedAndSyncedWithTheServer() {
+        public void SagaBattleIsPlayedWonAndSyncedWithTheServer() {
             StartSagaBattle(Level1);
             Assert.Equal(GameState.PlayerTurn, GameStateManager.Instance.CurrentGameState);
             Assert.Equal((int)BattleType.Pve, Log.BattleType);
@@ -72,36 +72,48 @@ namespace Game.Tests {
             Assert.Equal(SpawnUnitStatus.SpawnSuccess, spawned.SpawnStatus);
             Assert.Equal(fuel - unit.SpawnCostFuel, Battle.PlayerFuelAmount);
 
-            // Up to the gate, which does not shoot back, and at it until it falls.
-            long health = unit.HealthPoints;
-            IDestructible gate = Map.Buildings.Single(b => Level(b) == Gate);
-            List<GridIndex> path = Get<IPathFindingService>().FindPathToNearestPositionInRange(Unit(unit), gate);
-            Assert.Equal(CommitState.InProgress, Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, path.Last())));
-            Assert.Equal(path.Last(), unit.Position);
-            int hits = 0;
-            while (gate.HealthPoints > 0 && hits++ < 40)
-                Assert.Equal(CommitState.InProgress, Act(() => Attack(unit, gate)));
-            Assert.Equal(0, gate.HealthPoints);
-            Assert.Equal(health, unit.HealthPoints);
-            // Every turn is in the battle log, the refused attacks aside.
-            Assert.Equal(new[] { BattleActionType.Spawn, BattleActionType.Move }.Concat(Enumerable.Repeat(BattleActionType.Attack, hits)),
-                Log.Actions.Select(a => (BattleActionType)a.ActionType));
-
+            PlayerEntity player = game.Get<IGameEntityService>().GetOwnPlayer();
+            long xp = player.GetExpPoints();
             int mails = Inbox.GetAllMessages().Count;
-            int stars = game.Get<ISagaMapService>().GetSagaMapLevel(Level1).EarnedStars[BattleDifficulty.NORMAL];
             int battleId = Log.BattleId;
             BattleSyncConfirmVo synced = null;
             CommandStatusEnum status = CommandStatusEnum.Failed;
             Get<BattleSyncConfirmSignal>().AddOnce((vo, s) => { synced = vo; status = s; });
-            Get<RetreatFromBattleSignal>().Dispatch();
+
+            // Up under each tower's guns, closer than its minimum range, and at it until it falls: the last one wins.
+            CommitState state = CommitState.InProgress;
+            List<BattleActionType> turns = new List<BattleActionType> { BattleActionType.Spawn };
+            foreach (ITowerModel tower in Map.Towers.OrderBy(t => t.Position.Column).ToList()) {
+                IDestructible target = (IDestructible)tower;
+                GridIndex below = new GridIndex(tower.Position.Row + 1, tower.Position.Column);
+                Assert.True(GridIndex.Distance(below, tower.Position) < tower.MinShootingRange);
+                Assert.Equal(CommitState.InProgress, Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, below)));
+                Assert.Equal(below, unit.Position);
+                turns.Add(BattleActionType.Move);
+                Assert.Empty(FiringAt(unit));
+                long health = unit.HealthPoints;
+                for (int turn = 0; turn < 40 && state == CommitState.InProgress && target.HealthPoints > 0; turn++) {
+                    state = Act(() => Attack(unit, target));
+                    turns.Add(BattleActionType.Attack);
+                }
+                Assert.Equal(0, target.HealthPoints);
+                Assert.Equal(health, unit.HealthPoints);
+            }
+            Assert.Equal(CommitState.Ended, state);
+            Assert.Equal(BattleState.PlayerWon, Get<IBattleService>().GetBattleState());
+            // Every turn is in the battle log, up to the winning attack.
+            Assert.Equal(turns, Log.Actions.Select(a => (BattleActionType)a.ActionType));
             Assert.True(Frames.Until(() => synced != null && Inbox.GetAllMessages().Count > mails, 20), "no battle sync");
 
-            // The server judged the log it got (a retreat) and reported the battle in the mailbox.
+            // The server judged the log it got (a win with one spawn: three stars), paid the level's rewards into the
+            // player's entities and reported the battle in the mailbox.
             Assert.Equal(CommandStatusEnum.Success, status);
-            Assert.Equal(BattleState.PlayerLost, synced.BattleState);
-            Assert.Empty(synced.Rewards);
+            Assert.Equal(BattleState.PlayerWon, synced.BattleState);
+            Assert.Equal(3, game.Get<ISagaMapService>().GetSagaMapLevel(Level1).EarnedStars[BattleDifficulty.NORMAL]);
+            RewardVO xpReward = synced.Rewards.Single(r => r.RewardId == PlayerXp);
+            Assert.True(xpReward.Amount > 0);
+            Assert.True(Frames.Until(() => player.GetExpPoints() == xp + (long)xpReward.Amount), "no XP reward");
             Assert.Equal(InboxMessageType.PveBattleLog, Inbox.GetAllMessages().OrderBy(m => m.Id).Last().Type);
-            Assert.Equal(stars, game.Get<ISagaMapService>().GetSagaMapLevel(Level1).EarnedStars[BattleDifficulty.NORMAL]);
             Assert.Null(game.Get<IBattleLogDAO>().GetBattle(battleId));
         }
 
