@@ -10,7 +10,10 @@ using com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagement;
 using com.elroria.actionRTS.contexts.main.startup;
 using com.elroria.gameEntity.model;
 using com.elroria.actionRTS.commons.cameras;
+using com.elroria.actionRTS.commons.ui.view.views;
+using com.elroria.actionRTS.configurations;
 using com.elroria.actionRTS.contexts.gameplay.view.managers;
+using com.elroria.actionRTS.contexts.gameplay.view.utils;
 using com.elroria.actionRTS.contexts.gameplay.view.views;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map.impl;
 using com.elroria.actionRTS.navigation.view.views;
@@ -24,21 +27,33 @@ namespace Host {
             if (scene == "BaseManagementScene") BaseManagement(context.transform);
         }
 
-        /// <summary>The battle scene: the gameplay view, the navigation handler, the battle's state and animation managers
-        /// (each battle starts from a new, uninitialized state), MapManager with its map view (MapView on the mapView
-        /// object) and the camera rig (CameraManager's camera object with the combat and action cameras). The
-        /// map view's mediator is bound through IMapView, which the IoC stand-in does not mediate, so the map is not filled
-        /// with its 3D objects (terrain, tower and unit prefabs the shipped bundles do not hold); the battle runs on the
-        /// signals that mediator would send.</summary>
+        /// <summary>The battle scene: its UI canvas, the gameplay view, the navigation handler, the battle's animation and
+        /// state managers (each battle starts from a new, uninitialized state), MapManager with its map view (MapView and
+        /// the spawn zone animator on the mapView object, a collider on the spawn tile template) and the rock and wall
+        /// pieces the scene lists, and the camera rig (CameraManager's camera object with the combat and action cameras and
+        /// the combat camera's settings). The map's 3D objects come from the bundles' blank placeholder prefabs.</summary>
         private static void Gameplay(Transform context) {
+            Root(context, typeof(CanvasView), canvas => PrefabFactory.Add(canvas, typeof(RectTransform)));
             Root(context, typeof(GameplayView));
             Root(context, typeof(NavigationHandlerView));
+            Root(context, typeof(AnimationManager));   // updated before the state manager, whose commit may start the next animation
             Root(context, typeof(GameStateManager));
-            Root(context, typeof(AnimationManager));
-            Root(context, typeof(MapManager), map => PrefabFactory.Add(map.GetComponent<MapManager>().mapView, typeof(MapView)));
+            Root(context, typeof(MapManager), map => {
+                MapManager manager = map.GetComponent<MapManager>();
+                MapView view = (MapView)PrefabFactory.Add(manager.mapView, typeof(MapView));
+                PrefabFactory.Add(view.SpawnTilePrefab, typeof(BoxCollider));
+                PrefabFactory.Add(manager.mapView, typeof(SpawnZonesAnimator));
+                manager.RockPieces = new List<RockPieceConfig> { Piece("Alpine_Rock_1x1", new[,] { { true } }) };
+                manager.WallPieces = new List<RockPieceConfig> { Piece("Alpine_Wall_2x1", new[,] { { true, true } }),
+                    Piece("Alpine_Wall_Corner", new[,] { { true, true }, { true, false } }) };
+            });
             Root(context, typeof(CameraManager), rig => {
                 GameObject cameras = rig.GetComponent<CameraManager>().cameraObject;
                 foreach (Type t in new[] { typeof(Camera), typeof(CombatCameraView), typeof(ActionCameraView), typeof(CameraShake) }) PrefabFactory.Add(cameras, t);
+                // The camera's settings asset: one set whose default zoom is the middle stage, the zoom the tutorial's
+                // camera moves ask for, on any screen (the target aspect alone scales the zoom range).
+                cameras.GetComponent<CombatCameraView>().Configuration.Propertieses = new[] {
+                    new CombatCameraConfiguration.Properties { targetAspectRatioFactor = 1, zoomDefault = 139 } };
             });
         }
 
@@ -59,6 +74,15 @@ namespace Host {
                     slots.Add(view);
                 }
             });
+        }
+
+        /// <summary>A rock or wall piece prefab of the scene's lists: its name (the asset placed for it) and footprint.</summary>
+        private static RockPieceConfig Piece(string name, bool[,] usedTiles) {
+            RockPieceConfig piece = PrefabFactory.Create(typeof(RockPieceConfig), name).GetComponent<RockPieceConfig>();
+            piece.Height = usedTiles.GetLength(0);
+            piece.Width = usedTiles.GetLength(1);
+            piece.UsedTiles = usedTiles;
+            return piece;
         }
 
         private static void Root(Transform context, Type view, Action<GameObject> wire = null) {

@@ -118,10 +118,12 @@ namespace strange.extensions.mediation.impl {
         public void Unbind<T>() { Unbind(typeof(T), null); }
         public void Unbind(object key, object name) { bindings.Remove((Type)key); }
 
-        /// <summary>The binding for the view type or its nearest bound base type.</summary>
+        /// <summary>The binding for the view type, its nearest bound base type, or else an interface it implements.</summary>
         private MediationBinding Find(Type viewType) {
             for (Type t = viewType; t != null; t = t.BaseType)
                 if (bindings.TryGetValue(t, out MediationBinding b)) return b;
+            foreach (Type i in viewType.GetInterfaces())
+                if (bindings.TryGetValue(i, out MediationBinding b)) return b;
             return null;
         }
 

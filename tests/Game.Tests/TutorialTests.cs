@@ -1,8 +1,17 @@
+using Array = System.Array;
+using Math = System.Math;
 using System.Linq;
 using com.elroria.actionRTS.commons.ui.view.views;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.tutorial.controller.services;
+using com.elroria.actionRTS.contexts.gameplay.controller.services;
+using com.elroria.actionRTS.contexts.gameplay.model.map;
+using com.elroria.actionRTS.contexts.gameplay.model.map.impl;
+using com.elroria.actionRTS.contexts.gameplay.startup;
+using com.elroria.actionRTS.navigation.controller.services;
 using com.elroria.dallaBex;
+using strange.extensions.context.impl;
+using UnityEngine.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -13,9 +22,37 @@ namespace Game.Tests {
         private readonly GameFixture game;
         public TutorialTests(GameFixture game) { this.game = game; }
 
-        /// <summary>Chapter 1 (the first battle) can't be walked yet: its first camera move needs the map's tile grid, which
-        /// MapMediator builds and the host doesn't mediate. Past it, the base's chapter 3 shows the advisor's dialog on the
-        /// tutorial panel; tapping its OK finishes the chapter.</summary>
+        /// <summary>Chapter 1, the first battle, as a new player plays it: the advisor's dialogs are confirmed and each marked
+        /// tap area of the tutorial panel is tapped: the unit button, the spawn tile, the destination (picked, then confirmed),
+        /// the first tower (picked, then attacked until it falls). The chapter then turns to the second tower. (Its later
+        /// steps need a first level laid out for the tutorial: see README.)</summary>
+        [Fact]
+        public void ChapterOneSpawnsMovesAndDestroysTheFirstTower() {
+            Assert.True(WaitPlaying());
+            if (game.Get<ITutorialService>().IsChapterFinished(1)) {
+                var before = game.Main;
+                Host.Program.Run("console tutReset");   // a new player: the tutorial starts again
+                Assert.True(Frames.Until(() => { Host.Program.ResetIfRequested(); return game.Main != null && game.Main != before; }));
+                Assert.True(WaitPlaying());
+            }
+            INavigationHandlerService navigation = game.Get<INavigationHandlerService>();
+            int[] toFirstTower = { 1, 28, 2, 3, 4, 5, 6, 7 };   // the chapter's steps in their order, up to the first tower's fall
+            int reached = 0, frame = 0;
+            Assert.True(Frames.Until(() => {
+                if (++frame % 15 == 0)   // a tap every half second, as a player reads and taps
+                    foreach (string name in new[] { "InteractionButton", "ButtonOk" })
+                        if (Object.FindObjectsOfType<Button>().Any(b => b.isActiveAndEnabled && b.IsInteractable() && b.name == name)) { Host.Program.Run("click " + name); break; }
+                int at = navigation.CurrentStep == null ? -1 : Array.IndexOf(toFirstTower, navigation.CurrentStep.ID);
+                if (at == reached + 1 || at == 0) reached = Math.Max(reached, at);
+                return reached == toFirstTower.Length - 1 && navigation.CurrentStep != null && at < 0;
+            }, 120), "chapter 1 stopped after step " + toFirstTower[reached]);
+            MapModel map = ((MVCSContext)GameplayContextEntryPoint.Instance.context).injectionBinder.GetInstance<IMapService>().GetMap();
+            Assert.Single(map.Towers);   // of the level's two: a destroyed tower leaves the map
+            Assert.Single(map.Units, u => u.IsSpawned);
+        }
+
+        /// <summary>Past chapter 1, the base's chapter 3 shows the advisor's dialog on the tutorial panel; tapping its OK
+        /// finishes the chapter.</summary>
         [Fact]
         public void BaseChapterShowsTheAdvisorAndFinishesOnItsOk() {
             PastChapterOne();

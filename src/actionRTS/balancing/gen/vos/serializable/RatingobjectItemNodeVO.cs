@@ -9,7 +9,7 @@ namespace com.elroria.actionRTS.balancing.gen.vos.serializable
   /// fields below.
   /// </summary>
   [Serializable]
-  public class RatingobjectItemNodeVO : ItemNodeVO, IRatingobjectItemNodeVO
+  public class RatingobjectItemNodeVO : ItemNodeVO, IRatingobjectItemNodeVO, com.elroria.actionRTS.entities.commons.vos.IAssetNameRefVO
   {
 
     [SerializeField]

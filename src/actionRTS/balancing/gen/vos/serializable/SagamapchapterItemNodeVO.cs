@@ -9,7 +9,7 @@ namespace com.elroria.actionRTS.balancing.gen.vos.serializable
   /// data.
   /// </summary>
   [Serializable]
-  public class SagamapchapterItemNodeVO : ItemNodeVO, ISagamapchapterItemNodeVO
+  public class SagamapchapterItemNodeVO : ItemNodeVO, ISagamapchapterItemNodeVO, com.elroria.actionRTS.entities.commons.vos.IAssetNameRefVO
   {
 
     [SerializeField]

@@ -10,7 +10,7 @@ namespace com.elroria.actionRTS.balancing.gen.vos.serializable
   /// Runtime copy of one level of a support tool, including buffs, costs and tiles for that level.
   /// </summary>
   [Serializable]
-  public class SupporttoollevelItemNodeVO : ItemNodeVO, ISupporttoollevelItemNodeVO
+  public class SupporttoollevelItemNodeVO : ItemNodeVO, ISupporttoollevelItemNodeVO, com.elroria.actionRTS.entities.commons.vos.IAssetNameRefVO
   {
 
     public List<BuffNodeVO> _buffs = new List<BuffNodeVO>();

@@ -10,7 +10,7 @@ namespace com.elroria.actionRTS.balancing.gen.vos.serializable
   /// Runtime copy of one unit level with its buffs, costs and rewards.
   /// </summary>
   [Serializable]
-  public class UnitlevelItemNodeVO : ItemNodeVO, IUnitlevelItemNodeVO
+  public class UnitlevelItemNodeVO : ItemNodeVO, IUnitlevelItemNodeVO, com.elroria.actionRTS.entities.commons.vos.IAssetNameRefVO
   {
 
     public List<BuffNodeVO> _buffs = new List<BuffNodeVO>();
