@@ -2,6 +2,7 @@ using Array = System.Array;
 using Math = System.Math;
 using System.Linq;
 using com.elroria.actionRTS.commons.ui.view.views;
+using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.tutorial.controller.services;
 using com.elroria.actionRTS.contexts.gameplay.controller.services;
@@ -9,6 +10,8 @@ using com.elroria.actionRTS.contexts.gameplay.model.map;
 using com.elroria.actionRTS.contexts.gameplay.model.map.impl;
 using com.elroria.actionRTS.contexts.gameplay.startup;
 using com.elroria.actionRTS.navigation.controller.services;
+using com.elroria.actionRTS.navigation.enums;
+using com.elroria.actionRTS.teachings.controller.services;
 using com.elroria.dallaBex;
 using strange.extensions.context.impl;
 using UnityEngine.UI;
@@ -62,6 +65,30 @@ namespace Game.Tests {
                 && Advisor().Message.Text == "tutorialDialog_tutorial_110" && Advisor().FooterButtons.interactable, 30));
             Host.Program.Run("click ButtonOk");
             Assert.True(Frames.Until(() => tutorial.IsChapterFinished(3), 10));
+        }
+
+        /// <summary>Teaching 1 (the mission log): once the tutorial is done, the base shows an arrow at the quest button and
+        /// waits for its tap; the tap finishes the teaching, which is stored as seen.</summary>
+        [Fact]
+        public void MissionLogTeachingPointsAtTheQuestButtonUntilTapped() {
+            Assert.True(WaitPlaying());
+            var before = game.Main;
+            Host.Program.Run("console tutSkip");   // every chapter seen: the next start is past the tutorial
+            Assert.True(Frames.Until(() => { Host.Program.ResetIfRequested(); return game.Main != null && game.Main != before; }));
+            Assert.True(WaitPlaying());
+            if (game.Get<ISceneModel>().ActiveScene != SceneEnum.BaseManagement) {   // the first battle, left unfinished, resumes first
+                Host.Program.Run("console GoToBase");
+                Assert.True(Frames.Until(() => !game.Get<ISceneModel>().IsLoading && game.Get<ISceneModel>().ActiveScene == SceneEnum.BaseManagement, 60));
+            }
+            ITeachingsService teachings = game.Get<ITeachingsService>();
+            if (teachings.HaveSeenTeaching(1)) Host.Program.Run("console teachReset");
+            INavigationHandlerService navigation = game.Get<INavigationHandlerService>();
+            Assert.True(Frames.Until(() => {
+                return navigation.CurrentStep != null && navigation.CurrentStep.Source == NavigationActionSource.Teaching
+                && Object.FindObjectsOfType<Button>().Any(b => b.isActiveAndEnabled && b.name == "QuestButton"); }, 30));
+            Assert.False(teachings.HaveSeenTeaching(1));
+            Host.Program.Run("click QuestButton");
+            Assert.True(Frames.Until(() => teachings.HaveSeenTeaching(1), 10));
         }
 
         private static TutorialCharacterDialog Advisor() {

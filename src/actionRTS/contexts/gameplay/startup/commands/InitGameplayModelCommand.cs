@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using com.elroria.actionRTS.balancing.gen.enums;
+using com.elroria.actionRTS.balancing.gen.vos.serializable;
 using com.elroria.actionRTS.contexts.basemanagement.matchmaking.controller.signals.network.vos;
 using com.elroria.actionRTS.contexts.gameplay.controller.services;
 using com.elroria.actionRTS.contexts.gameplay.enums;
@@ -14,6 +15,7 @@ using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.main.model.localData;
 using com.elroria.actionRTS.contexts.main.model.network;
 using com.elroria.actionRTS.entities;
+using com.elroria.gameEntity.model;
 using com.elroria.ggLog;
 using strange.extensions.command.impl;
 
@@ -44,6 +46,9 @@ namespace com.elroria.actionRTS.contexts.gameplay.startup.commands
 
         [Inject]
         public IStaticDataService StaticDataService { get; set; }
+
+        [Inject]
+        public BalancingModel BalancingModel { get; set; }
 
         [Inject]
         public ISupportToolService SupportToolService { get; set; }
@@ -128,7 +133,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.startup.commands
             }
 
             List<IBattleEntity> entities = BattleLogService.GetBattleEntities(battleId) ?? new List<IBattleEntity>();
-            int mapId = GetParam("MAP_ID", 0);
+            // A battle resumed at start comes without MAP_ID: its map is the level's for the stored difficulty.
+            int mapId = GetParam("MAP_ID", BalancingModel.GetItemVO<SagamaplevelItemNodeVO>(battleLog.SagaMapLevelId).Difficultys[battleLog.Difficulty].MapId);
             BattleDifficulty difficulty = (BattleDifficulty)battleLog.Difficulty;
             MapService.LoadMap(mapId, battleLog, entities, () =>
             {
