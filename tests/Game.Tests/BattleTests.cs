@@ -36,12 +36,9 @@ using com.elroria.actionRTS.contexts.sagamap.startup;
 using com.elroria.actionRTS.contexts.sagamap.view.signals;
 using com.elroria.actionRTS.dao;
 using com.elroria.actionRTS.entities;
-using com.elroria.actionRTS.tutorial.controller.services;
-using com.elroria.dallaBex;
 using Gen.Com.Elroria.Rts.Highscores;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
-using UnityEngine.SceneManagement;
 using Xunit;
 using GameState = com.elroria.actionRTS.contexts.gameplay.view.managers.GameStateManager.GameState;
 
@@ -119,7 +116,7 @@ namespace Game.Tests {
 
         [Fact]
         public void PvpOpponentIsFoundFoughtAndTheBattleIsReplayedFromItsLog() {
-            PastChapterOne();
+            game.PastChapterOne();
             LoadScene(SceneEnum.BaseManagement);
             if (game.Servers.Game.PlayerCount == 1)   // no one to attack yet: the console's highscore filler adds players
                 game.Get<FillHighscoreCheatSignal>().Dispatch(DataHighscoresNetwork.DataHighscoresType.PvpPoints);
@@ -324,7 +321,7 @@ namespace Game.Tests {
 
         /// <summary>A new battle of the saga level, started from the saga map as the player starts it.</summary>
         private void StartSagaBattle(int level) {
-            PastChapterOne();
+            game.PastChapterOne();
             LoadScene(SceneEnum.SagaMap);
             IInjectionBinder saga = ((MVCSContext)SagaMapContextEntryPoint.Instance.context).injectionBinder;
             StartBattleResult result = StartBattleResult.InternalError;
@@ -395,26 +392,6 @@ namespace Game.Tests {
             bool live = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Any(b => b.enabled && b.gameObject.name == button);
             if (live) Click(button);
             return live;
-        }
-
-        /// <summary>Battles are played past the tutorial's first chapter (its battle); the console marks it seen and
-        /// restarts, as ConnectionTests do.</summary>
-        private void PastChapterOne() {
-            Assert.True(WaitPlaying());
-            if (game.Get<ITutorialService>().IsChapterFinished(1)) return;
-            var before = game.Main;
-            Host.Program.Run("console tutSkipTill 1");
-            Assert.True(Frames.Until(() => { Host.Program.ResetIfRequested(); return game.Main != null && game.Main != before; }));
-            Assert.True(WaitPlaying());
-        }
-
-        private bool WaitPlaying() {
-            string[] startup = { "Main", "TransitionScene", "ResetScene" };
-            return Frames.Until(() => {
-                Host.Program.ResetIfRequested();
-                return game.Main != null && game.Get<IDallaBex>() != null && game.Get<IDallaBex>().IsLoggedIn() && !startup.Contains(SceneManager.GetActiveScene().name)
-                    && !game.Get<ISceneModel>().IsLoading;
-            }, 60);
         }
     }
 }

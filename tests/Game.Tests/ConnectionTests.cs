@@ -8,7 +8,6 @@ using com.elroria.dallaBex;
 using com.elroria.network.enums;
 using com.elroria.network.signals;
 using com.elroria.network.vos;
-using UnityEngine.SceneManagement;
 using Xunit;
 using Code = Gen.Com.Elroria.Rts.Commands.Data.DataStatusCodeNetwork.DataStatusCodeType;
 
@@ -22,11 +21,11 @@ namespace Game.Tests {
 
         [Fact]
         public void SecondStartPastChapterOneLogsTheSamePlayerIn() {
-            Assert.True(WaitPlaying());
+            Assert.True(game.WaitPlaying());
             int id = Login.PlayerId, players = game.Servers.Game.PlayerCount, logins = game.Servers.Game.AcceptedLogins.Length;
             // The console marks chapter 1 seen, as finishing it does, and restarts the app.
-            Restart("tutSkipTill 1");
-            Assert.True(WaitPlaying());
+            game.Restart("tutSkipTill 1");
+            Assert.True(game.WaitPlaying());
             Assert.True(game.Get<ITutorialService>().IsChapterFinished(1));
             Assert.Equal(id, Login.PlayerId);
             Assert.Equal(players, game.Servers.Game.PlayerCount);
@@ -35,12 +34,12 @@ namespace Game.Tests {
 
         [Fact]
         public void RefusedLoginReachesTheFailSignalThreeTimesAndRegistersNoOne() {
-            PastChapterOne();
+            game.PastChapterOne();
             PlayerLocalData login = Login;
             int players = game.Servers.Game.PlayerCount, seenLevelUp = game.Get<IPlayerDAO>().GetLastSeenLevelUp();
             List<NetworkLoginConfirmVO> refused = new List<NetworkLoginConfirmVO>();
             // The console's support login stores an id and password and restarts.
-            Restart("Acc " + login.PlayerId + " not-" + login.Password + " \"\"");
+            game.Restart("Acc " + login.PlayerId + " not-" + login.Password + " \"\"");
             Assert.True(Frames.Until(() => game.Get<ClientLoggingInFailSignal>() != null));
             game.Get<ClientLoggingInFailSignal>().AddListener(refused.Add);
             Assert.True(Frames.Until(() => game.Get<IDallaBex>().State == DallaBexState.Disconnected && refused.Count > 0, 60));
@@ -48,15 +47,15 @@ namespace Game.Tests {
             Assert.All(refused, vo => Assert.Equal(Code.INVALID_PASSWORD, vo.serverResponse.StatusCode.Value));
             Assert.Equal(players, game.Servers.Game.PlayerCount);
 
-            Restart("Acc " + login.PlayerId + " " + login.Password + " \"\"");
-            Assert.True(WaitPlaying());
+            game.Restart("Acc " + login.PlayerId + " " + login.Password + " \"\"");
+            Assert.True(game.WaitPlaying());
             Assert.Equal(login.PlayerId, game.Servers.Game.AcceptedLogins.Last());
             game.Get<IPlayerDAO>().SaveLastSeenLevelUp(seenLevelUp);   // the support login set it to 99
         }
 
         [Fact]
         public void ConnectionLostWhenLoggedInReloadsTheGameAndLogsTheSamePlayerIn() {
-            PastChapterOne();
+            game.PastChapterOne();
             int id = Login.PlayerId, logins = game.Servers.Game.AcceptedLogins.Length;
             List<DisconnectReason> reasons = new List<DisconnectReason>();
             game.Get<ClientDisconnectedSignal>().AddListener(reasons.Add);
@@ -64,52 +63,27 @@ namespace Game.Tests {
             game.Servers.Game.DisconnectAll();
             Assert.True(Frames.Until(() => { Host.Program.ResetIfRequested(); return game.Main != before; }));
             Assert.Equal(new[] { DisconnectReason.Unknown }, reasons);
-            Assert.True(WaitPlaying());
+            Assert.True(game.WaitPlaying());
             Assert.Equal(new[] { id }, game.Servers.Game.AcceptedLogins.Skip(logins));
         }
 
         [Fact]
         public void ConnectionLostDuringLoginReconnectsWithoutReload() {
-            PastChapterOne();
+            game.PastChapterOne();
             int id = Login.PlayerId, logins = game.Servers.Game.AcceptedLogins.Length;
-            MainContext context = Restart("RestartApp");
+            MainContext context = game.Restart("RestartApp");
             List<DisconnectReason> reasons = new List<DisconnectReason>();
             // Dropped before the login is sent: a login answer already on its way would log in first.
             DallaBexState[] connecting = { DallaBexState.RequestingZoneSelection, DallaBexState.CheckingClientVersion };
             Assert.True(Frames.Until(() => game.Get<IDallaBex>() != null && connecting.Contains(game.Get<IDallaBex>().State), 60));
             game.Get<ClientDisconnectedSignal>().AddListener(reasons.Add);
             game.Servers.Game.DisconnectAll();
-            Assert.True(WaitPlaying());
+            Assert.True(game.WaitPlaying());
             Assert.Same(context, game.Main);
             Assert.Equal(new[] { DisconnectReason.Unknown }, reasons);
             Assert.Equal(new[] { id }, game.Servers.Game.AcceptedLogins.Skip(logins));
         }
 
         private PlayerLocalData Login { get { return game.Get<IPlayerDAO>().GetPlayerLoginInfo(); } }
-
-        /// <summary>Runs a debug console line that restarts the app; returns once the new main context exists.</summary>
-        private MainContext Restart(string line) {
-            MainContext before = game.Main;
-            Host.Program.Run("console " + line);
-            Assert.True(Frames.Until(() => { Host.Program.ResetIfRequested(); return game.Main != null && game.Main != before; }));
-            return game.Main;
-        }
-
-        /// <summary>Until chapter 1 is seen a restart registers anew (the tutorial wipes the stored login).</summary>
-        private void PastChapterOne() {
-            Assert.True(WaitPlaying());
-            if (game.Get<ITutorialService>().IsChapterFinished(1)) return;
-            Restart("tutSkipTill 1");
-            Assert.True(WaitPlaying());
-        }
-
-        /// <summary>Frames (with the host's reset) until the game is logged in and a scene after startup is loaded.</summary>
-        private bool WaitPlaying() {
-            string[] startup = { "Main", "TransitionScene", "ResetScene" };
-            return Frames.Until(() => {
-                Host.Program.ResetIfRequested();
-                return game.Main != null && game.Get<IDallaBex>() != null && game.Get<IDallaBex>().IsLoggedIn() && !startup.Contains(SceneManager.GetActiveScene().name);
-            }, 60);
-        }
     }
 }

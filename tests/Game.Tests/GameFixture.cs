@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using com.elroria.actionRTS.contexts.main.model;
+using com.elroria.actionRTS.tutorial.controller.services;
+using com.elroria.dallaBex;
 using com.elroria.actionRTS.contexts.main;
 using com.elroria.actionRTS.contexts.main.startup;
 using Stubs.GameServer;
@@ -30,6 +34,33 @@ namespace Game.Tests {
         }
 
         public T Get<T>() { return Main.injectionBinder.GetInstance<T>(); }
+
+        /// <summary>Runs a debug console line that restarts the app; returns once the new main context exists.</summary>
+        public MainContext Restart(string line) {
+            MainContext before = Main;
+            Host.Program.Run("console " + line);
+            Assert.True(Frames.Until(() => { Host.Program.ResetIfRequested(); return Main != null && Main != before; }));
+            return Main;
+        }
+
+        /// <summary>Frames (with the host's reset) until the game is logged in and a scene after startup is loaded.</summary>
+        public bool WaitPlaying() {
+            string[] startup = { "Main", "TransitionScene", "ResetScene" };
+            return Frames.Until(() => {
+                Host.Program.ResetIfRequested();
+                return Main != null && Get<IDallaBex>() != null && Get<IDallaBex>().IsLoggedIn() && !startup.Contains(SceneManager.GetActiveScene().name)
+                    && !Get<ISceneModel>().IsLoading;
+            }, 60);
+        }
+
+        /// <summary>Most jobs are played past the tutorial's first chapter (its battle): the console marks it seen and
+        /// restarts (until then a restart registers anew: the tutorial wipes the stored login).</summary>
+        public void PastChapterOne() {
+            Assert.True(WaitPlaying());
+            if (Get<ITutorialService>().IsChapterFinished(1)) return;
+            Restart("tutSkipTill 1");
+            Assert.True(WaitPlaying());
+        }
 
         public void Dispose() { Servers?.Dispose(); }
     }

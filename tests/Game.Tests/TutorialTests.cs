@@ -12,11 +12,9 @@ using com.elroria.actionRTS.contexts.gameplay.startup;
 using com.elroria.actionRTS.navigation.controller.services;
 using com.elroria.actionRTS.navigation.enums;
 using com.elroria.actionRTS.teachings.controller.services;
-using com.elroria.dallaBex;
 using strange.extensions.context.impl;
 using UnityEngine.UI;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests {
@@ -31,12 +29,10 @@ namespace Game.Tests {
         /// steps need a first level laid out for the tutorial: see README.)</summary>
         [Fact]
         public void ChapterOneSpawnsMovesAndDestroysTheFirstTower() {
-            Assert.True(WaitPlaying());
+            Assert.True(game.WaitPlaying());
             if (game.Get<ITutorialService>().IsChapterFinished(1)) {
-                var before = game.Main;
-                Host.Program.Run("console tutReset");   // a new player: the tutorial starts again
-                Assert.True(Frames.Until(() => { Host.Program.ResetIfRequested(); return game.Main != null && game.Main != before; }));
-                Assert.True(WaitPlaying());
+                game.Restart("tutReset");   // a new player: the tutorial starts again
+                Assert.True(game.WaitPlaying());
             }
             INavigationHandlerService navigation = game.Get<INavigationHandlerService>();
             int[] toFirstTower = { 1, 28, 2, 3, 4, 5, 6, 7 };   // the chapter's steps in their order, up to the first tower's fall
@@ -58,7 +54,7 @@ namespace Game.Tests {
         /// finishes the chapter.</summary>
         [Fact]
         public void BaseChapterShowsTheAdvisorAndFinishesOnItsOk() {
-            PastChapterOne();
+            game.PastChapterOne();
             ITutorialService tutorial = game.Get<ITutorialService>();
             Assert.False(tutorial.IsChapterFinished(3));
             Assert.True(Frames.Until(() => TutorialPanelView.Instance != null && Advisor() != null
@@ -71,21 +67,18 @@ namespace Game.Tests {
         /// waits for its tap; the tap finishes the teaching, which is stored as seen.</summary>
         [Fact]
         public void MissionLogTeachingPointsAtTheQuestButtonUntilTapped() {
-            Assert.True(WaitPlaying());
-            var before = game.Main;
-            Host.Program.Run("console tutSkip");   // every chapter seen: the next start is past the tutorial
-            Assert.True(Frames.Until(() => { Host.Program.ResetIfRequested(); return game.Main != null && game.Main != before; }));
-            Assert.True(WaitPlaying());
+            Assert.True(game.WaitPlaying());
+            if (game.Get<ITeachingsService>().HaveSeenTeaching(1)) Host.Program.Run("console teachReset");
+            game.Restart("tutSkip");   // every chapter seen: the next start is past the tutorial
+            Assert.True(game.WaitPlaying());
             if (game.Get<ISceneModel>().ActiveScene != SceneEnum.BaseManagement) {   // the first battle, left unfinished, resumes first
                 Host.Program.Run("console GoToBase");
                 Assert.True(Frames.Until(() => !game.Get<ISceneModel>().IsLoading && game.Get<ISceneModel>().ActiveScene == SceneEnum.BaseManagement, 60));
             }
             ITeachingsService teachings = game.Get<ITeachingsService>();
-            if (teachings.HaveSeenTeaching(1)) Host.Program.Run("console teachReset");
             INavigationHandlerService navigation = game.Get<INavigationHandlerService>();
-            Assert.True(Frames.Until(() => {
-                return navigation.CurrentStep != null && navigation.CurrentStep.Source == NavigationActionSource.Teaching
-                && Object.FindObjectsOfType<Button>().Any(b => b.isActiveAndEnabled && b.name == "QuestButton"); }, 30));
+            Assert.True(Frames.Until(() => navigation.CurrentStep != null && navigation.CurrentStep.Source == NavigationActionSource.Teaching
+                && Object.FindObjectsOfType<Button>().Any(b => b.isActiveAndEnabled && b.name == "QuestButton"), 30));
             Assert.False(teachings.HaveSeenTeaching(1));
             Host.Program.Run("click QuestButton");
             Assert.True(Frames.Until(() => teachings.HaveSeenTeaching(1), 10));
@@ -93,25 +86,6 @@ namespace Game.Tests {
 
         private static TutorialCharacterDialog Advisor() {
             return Object.FindObjectsOfType<TutorialCharacterDialog>().FirstOrDefault(d => d.gameObject.activeInHierarchy);
-        }
-
-        /// <summary>The console marks chapter 1 seen and restarts, as the other tests do.</summary>
-        private void PastChapterOne() {
-            Assert.True(WaitPlaying());
-            if (game.Get<ITutorialService>().IsChapterFinished(1)) return;
-            var before = game.Main;
-            Host.Program.Run("console tutSkipTill 1");
-            Assert.True(Frames.Until(() => { Host.Program.ResetIfRequested(); return game.Main != null && game.Main != before; }));
-            Assert.True(WaitPlaying());
-        }
-
-        private bool WaitPlaying() {
-            string[] startup = { "Main", "TransitionScene", "ResetScene" };
-            return Frames.Until(() => {
-                Host.Program.ResetIfRequested();
-                return game.Main != null && game.Get<IDallaBex>() != null && game.Get<IDallaBex>().IsLoggedIn() && !startup.Contains(SceneManager.GetActiveScene().name)
-                    && !game.Get<ISceneModel>().IsLoading;
-            }, 60);
         }
     }
 }

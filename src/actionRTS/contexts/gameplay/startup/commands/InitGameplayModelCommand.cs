@@ -133,8 +133,9 @@ namespace com.elroria.actionRTS.contexts.gameplay.startup.commands
             }
 
             List<IBattleEntity> entities = BattleLogService.GetBattleEntities(battleId) ?? new List<IBattleEntity>();
+            int mapId = GetParam("MAP_ID", 0);
             // A battle resumed at start comes without MAP_ID: its map is the level's for the stored difficulty.
-            int mapId = GetParam("MAP_ID", BalancingModel.GetItemVO<SagamaplevelItemNodeVO>(battleLog.SagaMapLevelId).Difficultys[battleLog.Difficulty].MapId);
+            if (mapId == 0) mapId = BalancingModel.GetItemVO<SagamaplevelItemNodeVO>(battleLog.SagaMapLevelId).Difficultys[battleLog.Difficulty].MapId;
             BattleDifficulty difficulty = (BattleDifficulty)battleLog.Difficulty;
             MapService.LoadMap(mapId, battleLog, entities, () =>
             {
