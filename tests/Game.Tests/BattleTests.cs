@@ -50,7 +50,7 @@ namespace Game.Tests {
     [Collection("game")]
     public class BattleTests {
         private const int Level1 = 115001001;
-        private const int Tower = 104005001, Gate = 104005002, Fuel = 101000002, PlayerXp = 101003001;
+        private const int Tower = 104005001, HeavyTower = 104005003, Headquarters = 104001001, Fuel = 101000002, PlayerXp = 101003001;
         private readonly GameFixture game;
         public BattleTests(GameFixture game) { this.game = game; }
 
@@ -77,25 +77,31 @@ namespace Game.Tests {
             CommandStatusEnum status = CommandStatusEnum.Failed;
             Get<BattleSyncConfirmSignal>().AddOnce((vo, s) => { synced = vo; status = s; });
 
-            // Up under each tower's guns, closer than its minimum range, and at it until it falls: the last one wins.
+            // Up under both towers' guns, closer than either's minimum range, and at each until it falls; then at the
+            // headquarters, whose fall wins.
             CommitState state = CommitState.InProgress;
             List<BattleActionType> turns = new List<BattleActionType> { BattleActionType.Spawn };
-            foreach (ITowerModel tower in Map.Towers.OrderBy(t => t.Position.Column).ToList()) {
-                IDestructible target = (IDestructible)tower;
-                GridIndex below = new GridIndex(tower.Position.Row + 1, tower.Position.Column);
-                Assert.True(GridIndex.Distance(below, tower.Position) < tower.MinShootingRange);
-                Assert.Equal(CommitState.InProgress, Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, below)));
-                Assert.Equal(below, unit.Position);
-                turns.Add(BattleActionType.Move);
-                Assert.Empty(FiringAt(unit));
-                long health = unit.HealthPoints;
+            GridIndex under = new GridIndex(10, 3);
+            foreach (ITowerModel tower in Map.Towers) Assert.True(GridIndex.Distance(under, tower.Position) < tower.MinShootingRange);
+            Assert.Equal(CommitState.InProgress, Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, under)));
+            Assert.Equal(under, unit.Position);
+            turns.Add(BattleActionType.Move);
+            Assert.Empty(FiringAt(unit));
+            long health = unit.HealthPoints;
+            IDestructible headquarters = Map.Buildings.Cast<IDestructible>().Single(b => Level(b) == Headquarters);
+            foreach (IDestructible target in Map.Towers.Cast<IDestructible>().Concat(new[] { headquarters }).ToList()) {
+                if (!Get<IMapService>().IsDestructibleOnRange(target, unit)) {
+                    List<GridIndex> path = Get<IPathFindingService>().FindPathToNearestPositionInRange(Unit(unit), target);
+                    Assert.Equal(CommitState.InProgress, Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, path.Last())));
+                    turns.Add(BattleActionType.Move);
+                }
                 for (int turn = 0; turn < 40 && state == CommitState.InProgress && target.HealthPoints > 0; turn++) {
                     state = Act(() => Attack(unit, target));
                     turns.Add(BattleActionType.Attack);
                 }
                 Assert.Equal(0, target.HealthPoints);
-                Assert.Equal(health, unit.HealthPoints);
             }
+            Assert.Equal(health, unit.HealthPoints);
             Assert.Equal(CommitState.Ended, state);
             Assert.Equal(BattleState.PlayerWon, Get<IBattleService>().GetBattleState());
             // Every turn is in the battle log, up to the winning attack.
@@ -229,20 +235,24 @@ namespace Game.Tests {
             Assert.True(target.HealthPoints < target.MaxHealthPoints);
         }
 
-        /// <summary>Level 1 is won by destroying both towers: one is not enough. A battle whose every unit is destroyed is
-        /// lost (the towers answer every attack).</summary>
+        /// <summary>Level 1 is won by destroying its headquarters: a fallen tower does not win it. A battle whose every unit
+        /// is destroyed is lost (the towers answer every attack).</summary>
         [Fact]
-        public void OneOfTwoTowersDoesNotWinAndLosingTheLastUnitLosesTheBattle() {
+        public void ATowerDoesNotWinAndLosingTheLastUnitLosesTheBattle() {
             StartSagaBattle(Level1);
             IUnitModel unit = Battle.UnitsFromPlayer[0];
             Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(unit, Map.GetTilesOfSelectedSpawnZone()[3]).SpawnStatus);
-            List<IDestructible> towers = Map.Towers.Cast<IDestructible>().OrderBy(t => t.Position.Column).ToList();
-            Assert.Equal(2, towers.Count(t => Level(t) == Tower));
+            List<IDestructible> towers = Map.Towers.Cast<IDestructible>().OrderBy(t => t.Position.Row).ToList();
+            Assert.Equal(new[] { Tower, HeavyTower }, towers.Select(Level));
 
             CommitState state = CommitState.InProgress;
             foreach (IDestructible tower in towers) {
-                List<GridIndex> path = Get<IPathFindingService>().FindPathToNearestPositionInRange(Unit(unit), tower);
-                if (path != null && path.Count > 1) state = Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, path.Last()));
+                // The first tower from the nearest tile in reach; the heavy tower from the unit's full reach straight before
+                // it, past its minimum range (the fallen tower's tile).
+                GridIndex from = tower == towers[0] ? Get<IPathFindingService>().FindPathToNearestPositionInRange(Unit(unit), tower).Last()
+                    : new GridIndex(tower.Position.Row - 3, tower.Position.Column);
+                if (from != unit.Position) state = Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, from));
+                Assert.Equal(from, unit.Position);
                 for (int turn = 0; turn < 40 && state == CommitState.InProgress && tower.HealthPoints > 0; turn++)
                     state = Act(() => Attack(unit, tower));
                 if (state != CommitState.InProgress) break;
@@ -295,7 +305,7 @@ namespace Game.Tests {
             unit = Battle.UnitsFromPlayer[0];
             GridIndex spawn = Map.GetTilesOfSelectedSpawnZone()[2];
             Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(unit, spawn).SpawnStatus);
-            Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, new GridIndex(spawn.Row - 2, spawn.Column)));
+            Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, new GridIndex(spawn.Row + 2, spawn.Column)));
             Assert.Equal(new[] { BattleActionType.Spawn, BattleActionType.Move },
                 game.Get<IBattleLogDAO>().GetBattle(Log.BattleId).Actions.Select(a => (BattleActionType)a.ActionType));
             Assert.Single(game.Get<IBattleLogDAO>().GetBattle(earlier).Actions);

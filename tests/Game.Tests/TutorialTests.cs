@@ -25,28 +25,34 @@ namespace Game.Tests {
 
         /// <summary>Chapter 1, the first battle, as a new player plays it: the advisor's dialogs are confirmed and each marked
         /// tap area of the tutorial panel is tapped: the unit button, the spawn tile, the destination (picked, then confirmed),
-        /// the first tower (picked, then attacked until it falls). The chapter then turns to the second tower. (Its later
-        /// steps need a first level laid out for the tutorial: see README.)</summary>
+        /// the first tower (picked, then attacked until it falls), the second destination, the heavy tower and the
+        /// headquarters, whose fall wins the battle; the victory dialog finishes the chapter, and its tap takes the player to
+        /// the base.</summary>
         [Fact]
-        public void ChapterOneSpawnsMovesAndDestroysTheFirstTower() {
+        public void ChapterOnePlaysTheFirstBattleToVictory() {
             Assert.True(game.WaitPlaying());
             if (game.Get<ITutorialService>().IsChapterFinished(1)) {
                 game.Restart("tutReset");   // a new player: the tutorial starts again
                 Assert.True(game.WaitPlaying());
             }
             INavigationHandlerService navigation = game.Get<INavigationHandlerService>();
-            int[] toFirstTower = { 1, 28, 2, 3, 4, 5, 6, 7 };   // the chapter's steps in their order, up to the first tower's fall
+            int[] chapter = { 1, 28, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 };   // the chapter's steps in their order
             int reached = 0, frame = 0;
+            MapModel map = null;
             Assert.True(Frames.Until(() => {
                 if (++frame % 15 == 0)   // a tap every half second, as a player reads and taps
                     foreach (string name in new[] { "InteractionButton", "ButtonOk" })
                         if (Object.FindObjectsOfType<Button>().Any(b => b.isActiveAndEnabled && b.IsInteractable() && b.name == name)) { Host.Program.Run("click " + name); break; }
-                int at = navigation.CurrentStep == null ? -1 : Array.IndexOf(toFirstTower, navigation.CurrentStep.ID);
+                int at = navigation.CurrentStep == null ? -1 : Array.IndexOf(chapter, navigation.CurrentStep.ID);
                 if (at == reached + 1 || at == 0) reached = Math.Max(reached, at);
-                return reached == toFirstTower.Length - 1 && navigation.CurrentStep != null && at < 0;
-            }, 120), "chapter 1 stopped after step " + toFirstTower[reached]);
-            MapModel map = ((MVCSContext)GameplayContextEntryPoint.Instance.context).injectionBinder.GetInstance<IMapService>().GetMap();
-            Assert.Single(map.Towers);   // of the level's two: a destroyed tower leaves the map
+                if (at >= 0 && GameplayContextEntryPoint.Instance != null)
+                    map = ((MVCSContext)GameplayContextEntryPoint.Instance.context).injectionBinder.GetInstance<IMapService>().GetMap();
+                ISceneModel scenes = game.Get<ISceneModel>();
+                return reached == chapter.Length - 1 && game.Get<ITutorialService>().IsChapterFinished(1)
+                    && !scenes.IsLoading && scenes.ActiveScene == SceneEnum.BaseManagement;
+            }, 240), "chapter 1 stopped after step " + chapter[reached]);
+            Assert.Empty(map.Towers);   // both towers fell, and the headquarters
+            Assert.DoesNotContain(map.Buildings, b => b.PrefabName == "Headquarter");
             Assert.Single(map.Units, u => u.IsSpawned);
         }
 
