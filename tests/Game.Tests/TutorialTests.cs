@@ -50,7 +50,7 @@ namespace Game.Tests {
                 ISceneModel scenes = game.Get<ISceneModel>();
                 return reached == chapter.Length - 1 && game.Get<ITutorialService>().IsChapterFinished(1)
                     && !scenes.IsLoading && scenes.ActiveScene == SceneEnum.BaseManagement;
-            }, 240), "chapter 1 stopped after step " + chapter[reached]);
+            }, 120), "chapter 1 stopped after step " + chapter[reached]);
             Assert.Empty(map.Towers);   // both towers fell, and the headquarters
             Assert.DoesNotContain(map.Buildings, b => b.PrefabName == "Headquarter");
             Assert.Single(map.Units, u => u.IsSpawned);
