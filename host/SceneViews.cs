@@ -57,17 +57,19 @@ namespace Host {
             });
         }
 
-        /// <summary>The base scene: the navigation handler (tutorial chapters and teachings in the base) and the base view (its
+        /// <summary>The base scene: its UI canvas, the navigation handler (tutorial chapters and teachings in the base) and the base view (its
         /// camera filled by the template) with a slot view and collider for each base slot of the balancing, as the scene
-        /// places one per slot.</summary>
+        /// places one per slot, each on its own spot.</summary>
         private static void BaseManagement(Transform context) {
             BalancingModel balancing = MainContextEntryPoint.Instance.mainContext.injectionBinder.GetInstance<BalancingModel>();
             const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+            Root(context, typeof(CanvasView), canvas => PrefabFactory.Add(canvas, typeof(RectTransform)));
             Root(context, typeof(NavigationHandlerView));
             Root(context, typeof(BaseManagementView), root => {
                 List<BuildingSlotView> slots = (List<BuildingSlotView>)typeof(BaseManagementView).GetField("slots", field).GetValue(root.GetComponent<BaseManagementView>());
                 foreach (IPlayerbaseslotItemNodeVO slot in balancing.GetItemsByIdMask<IPlayerbaseslotItemNodeVO>(100000020)) {
-                    GameObject go = new GameObject("slot " + slot.Id) { transform = { parent = root.transform } };
+                    // The scene lays the slots out on the ground apart from each other: here a row, 20 units apart.
+                    GameObject go = new GameObject("slot " + slot.Id) { transform = { parent = root.transform, localPosition = new Vector3(20 * slots.Count, 0, 0) } };
                     PrefabFactory.Add(go, typeof(BoxCollider));
                     BuildingSlotView view = (BuildingSlotView)PrefabFactory.Add(go, typeof(BuildingSlotView));
                     typeof(BuildingSlotView).GetField("id", field).SetValue(view, slot.Id);

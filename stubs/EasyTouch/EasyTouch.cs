@@ -42,15 +42,16 @@ public static class EasyTouch {
     /// Host entry: a one-finger tap at a screen position. The touched object is picked by a physics ray through the
     /// registered cameras (or Camera.main). Raises On_TouchStart, On_TouchDown, On_TouchUp, then On_SimpleTap.
     /// </summary>
-    public static void RaiseSimpleTap(Vector2 position) { RaiseSimpleTap(position, Pick(position)); }
+    public static Gesture RaiseSimpleTap(Vector2 position) { return RaiseSimpleTap(position, Pick(position)); }
 
     /// <summary>Host entry: a tap whose touched object the host already knows.</summary>
-    public static void RaiseSimpleTap(Vector2 position, GameObject pickedObject) {
+    public static Gesture RaiseSimpleTap(Vector2 position, GameObject pickedObject) {
         Gesture g = new Gesture { position = position, pickedObject = pickedObject };
         On_TouchStart?.Invoke(g);
         On_TouchDown?.Invoke(g);
         On_TouchUp?.Invoke(g);
         On_SimpleTap?.Invoke(g);
+        return g;
     }
 
     private static GameObject Pick(Vector2 position) {

@@ -70,6 +70,8 @@ namespace UnityEngine {
         public static void Broadcast(string message, object arg = null) {
             foreach (MonoBehaviour b in GameObject.All.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.awoken).ToList())
                 if (!b.destroyed) Send(b, message, arg);
+            // As Unity does, the prefs reach the disk when the app pauses and when it quits.
+            if (message == "OnApplicationQuit" || message == "OnApplicationPause" && Equals(arg, true)) PlayerPrefs.Save();
         }
 
         /// <summary>Runs frames until the condition holds or the frame budget is spent; true when it held.</summary>
