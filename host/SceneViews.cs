@@ -17,6 +17,7 @@ using com.elroria.actionRTS.contexts.gameplay.view.utils;
 using com.elroria.actionRTS.contexts.gameplay.view.views;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map.impl;
 using com.elroria.actionRTS.navigation.view.views;
+using com.elroria.actionRTS.contexts.sagamap.view.views.sagamap;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -25,6 +26,7 @@ namespace Host {
         public static void Create(string scene, GameObject context) {
             if (scene == "GameplayScene") Gameplay(context.transform);
             if (scene == "BaseManagementScene") BaseManagement(context.transform);
+            if (scene == "SagaMapScene") SagaMap(context.transform);
         }
 
         /// <summary>The battle scene: its UI canvas, the gameplay view, the navigation handler, the battle's animation and
@@ -75,6 +77,19 @@ namespace Host {
                     typeof(BuildingSlotView).GetField("id", field).SetValue(view, slot.Id);
                     slots.Add(view);
                 }
+            });
+        }
+
+        /// <summary>The saga map scene: its UI canvas, the navigation handler (teachings on the map) and the saga map view, whose
+        /// camera (the scene's main camera) looks down on the ground, where the chapters' stage buttons lie.</summary>
+        private static void SagaMap(Transform context) {
+            Root(context, typeof(CanvasView), canvas => PrefabFactory.Add(canvas, typeof(RectTransform)));
+            Root(context, typeof(NavigationHandlerView));
+            Root(context, typeof(SagaMapView), map => {
+                Transform camera = ((Component)typeof(SagaMapView).GetField("CameraView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(map.GetComponent<SagaMapView>())).transform;
+                camera.gameObject.tag = "MainCamera";
+                camera.localPosition = new Vector3(0, 60, 0);
+                camera.localRotation = Quaternion.Euler(90, 0, 0);
             });
         }
 

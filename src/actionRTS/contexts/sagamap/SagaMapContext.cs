@@ -3,6 +3,7 @@ using com.elroria.actionRTS.contexts.sagamap.startup.commands;
 using com.elroria.actionRTS.contexts.sagamap.view.utils;
 using com.elroria.actionRTS.contexts.main.popovers.config;
 using com.elroria.actionRTS.contexts.main.retentionchests.config;
+using com.elroria.actionRTS.contexts.main.rateme.config;
 using com.elroria.actionRTS.strangeioc;
 using strange.extensions.command.api;
 using strange.extensions.context.api;
@@ -27,6 +28,7 @@ namespace com.elroria.actionRTS.contexts.sagamap
             StrangeConfig.MapBindings<UISagaMapConfig>(this);
             StrangeConfig.MapBindings<UIRetentionChestConfig>(this);
             StrangeConfig.MapBindings<UIPopoverConfig>(this);
+            StrangeConfig.MapBindings<UIRateMeConfig>(this);
         }
 
         public override void mapServerCommands()
