@@ -32,6 +32,10 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators
 
         private IEnumerator WeatherEngine()
         {
+            // The first roll waits one interval too, so the effect's prefab, which Init loads
+            // asynchronously, is there when it is read.
+            yield return new WaitForSeconds(View.WeatherEffectTriggerIntervalInSeconds);
+
             while (isWeatherEngineRunning)
             {
                 float weatherVfxProbability = Random.Range(0.0f, 1.0f);
