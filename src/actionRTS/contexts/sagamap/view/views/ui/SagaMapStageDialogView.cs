@@ -14,8 +14,8 @@ namespace com.elroria.actionRTS.contexts.sagamap.view.views.ui
 {
     /// <summary>
     /// Dialog of one saga map stage: name, earned stars, rewards of the chosen difficulty, the units
-    /// that may go into battle, and the start button. Hard difficulty is offered once all normal
-    /// stars are earned.
+    /// that may go into battle, and the start button (for a locked stage, the locked info instead). Hard difficulty is
+    /// offered once all normal stars are earned.
     /// </summary>
     public class SagaMapStageDialogView : DialogScreenView
     {
@@ -53,6 +53,9 @@ namespace com.elroria.actionRTS.contexts.sagamap.view.views.ui
 
         [SerializeField]
         protected Text AllowedUnitsText;
+
+        [SerializeField]
+        protected Text LockedInfoText;
 
         [SerializeField]
         protected GameObjectPool UnitButtonPool = new GameObjectPool();
@@ -132,6 +135,18 @@ namespace com.elroria.actionRTS.contexts.sagamap.view.views.ui
             if (AllowedUnitsText != null)
             {
                 AllowedUnitsText.text = properties.AllowedUnitAmount.ToString();
+            }
+
+            // A locked stage shows why it can't be started, and its start button doesn't answer.
+            if (LockedInfoText != null)
+            {
+                LockedInfoText.gameObject.SetActive(!properties.IsUnlocked);
+                LockedInfoText.text = Localize.Text("stageDialog_stageLocked_info");
+            }
+
+            if (OkButton != null)
+            {
+                OkButton.interactable = properties.IsUnlocked;
             }
 
             ShowUnits();
