@@ -31,7 +31,7 @@ namespace Host {
 
         /// <summary>The battle scene: its UI canvas, the gameplay view, the navigation handler, the battle's animation and
         /// state managers (each battle starts from a new, uninitialized state), MapManager with its map view (MapView and
-        /// the spawn zone animator on the mapView object, a collider and the SpawnTile tag on the spawn tile template) and the rock and wall
+        /// the spawn zone animator on the mapView object, a collider and the SpawnTile tag on the spawn tile template, the MoveTarget tag on the move target marker's collider) and the rock and wall
         /// pieces the scene lists, and the camera rig (CameraManager's camera object with the combat and action cameras and
         /// the combat camera's settings). The map's 3D objects come from the bundles' blank placeholder prefabs.</summary>
         private static void Gameplay(Transform context) {
@@ -45,6 +45,7 @@ namespace Host {
                 MapView view = (MapView)PrefabFactory.Add(manager.mapView, typeof(MapView));
                 PrefabFactory.Add(view.SpawnTilePrefab, typeof(BoxCollider));
                 view.SpawnTilePrefab.tag = "SpawnTile";
+                view.movementTargetMarker.Collider.tag = "MoveTarget";
                 PrefabFactory.Add(manager.mapView, typeof(SpawnZonesAnimator));
                 manager.RockPieces = new List<RockPieceConfig> { Piece("Alpine_Rock_1x1", new[,] { { true } }) };
                 manager.WallPieces = new List<RockPieceConfig> { Piece("Alpine_Wall_2x1", new[,] { { true, true } }),

@@ -19,7 +19,14 @@ using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.main.signals;
 using com.elroria.actionRTS.contexts.main.view.signals;
+using com.elroria.actionRTS.contexts.sagamap.controller.signals;
+using com.elroria.actionRTS.contexts.sagamap.enums;
 using com.elroria.actionRTS.contexts.sagamap.startup;
+using com.elroria.actionRTS.contexts.sagamap.view.views.sagamap;
+using com.elroria.actionRTS.contexts.sagamap.view.views.ui;
+using com.elroria.actionRTS.contexts.gameplay.controller.services;
+using Core.Localization;
+using UnityEngine.UI;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
 using strange.extensions.signal.impl;
@@ -33,7 +40,7 @@ namespace Game.Tests {
         // layout 1's slots by map object id.
         private const int Tower = 105005001, DarkAlloy = 111000000;
         private const int TowerSlotA = 1, TowerSlotB = 2, PreferredTowerSlot = 3, GateSlot = 4, AlloySlot = 5;
-        private const int Level1 = 115001001, Level2 = 115001002;
+        private const int Level1 = 115001001, Level2 = 115001002, Level3 = 115001003, Level4 = 115001004;
         private readonly GameFixture game;
         private IInjectionBinder defense;
         public DefenseAndSagaMapTests(GameFixture game) { this.game = game; }
@@ -295,12 +302,46 @@ namespace Game.Tests {
             SagaMapChapterInfoVO chapter = Assert.Single(info.SagaMapChapters);
             Assert.Equal(114000001, chapter.ID);
             Assert.Equal("Chapter1", chapter.PrefabName);
-            Assert.Equal(new[] { Level1, Level2 }, chapter.SagaMapLevels.Select(l => l.ID));
-            Assert.Equal(new[] { SagaMapLevelType.Normal, SagaMapLevelType.Boss }, chapter.SagaMapLevels.Select(l => l.LevelType));
-            Assert.Equal(new object[] { 1, 2 }, chapter.SagaMapLevels.Select(l => l.Name.Replacements["{SAGAMAPLEVEL}"]));
+            Assert.Equal(new[] { Level1, Level2, Level3, Level4 }, chapter.SagaMapLevels.Select(l => l.ID));
+            Assert.Equal(new[] { SagaMapLevelType.Normal, SagaMapLevelType.Boss, SagaMapLevelType.Normal, SagaMapLevelType.Normal }, chapter.SagaMapLevels.Select(l => l.LevelType));
+            Assert.Equal(new object[] { 1, 2, 3, 4 }, chapter.SagaMapLevels.Select(l => l.Name.Replacements["{SAGAMAPLEVEL}"]));
             Assert.True(chapter.SagaMapLevels[0].IsUnlocked);
             Assert.Equal(2, chapter.SagaMapLevels[0].MapID[BattleDifficulty.HARD]);
         }
+
+        [Fact]
+        public void AStageTappedOnTheMapOpensItsDialogAndStartsItsBattle() {
+            game.PastChapterOne();
+            TapStage("Stage1");
+            Assert.Equal(StartBattleResult.OK, Answer(Saga<StartBattleConfirmSignal>(), () => Host.Program.Run("click OkButton")));
+            Assert.True(Frames.Until(() => !game.Get<ISceneModel>().IsLoading && game.Get<ISceneModel>().ActiveScene == SceneEnum.Gameplay, 60), "no battle");
+            Assert.Equal(Level1, game.Get<IBattleLogService>().GetCurrentBattleLogLocalData().SagaMapLevelId);
+        }
+
+        [Fact]
+        public void ALockedStageShowsWhyAndCannotBeStarted() {
+            game.PastChapterOne();
+            // Level 4 opens once level 3 is won, which no test does.
+            SagaMapStageDialogView dialog = TapStage("Stage4");
+            Button start = dialog.GetComponentsInChildren<Button>().Single(b => b.name == "OkButton");
+            Assert.False(start.IsInteractable());
+            Assert.Contains(dialog.GetComponentsInChildren<Text>(), t => t.text == Localize.Text("stageDialog_stageLocked_info"));
+            Host.Program.Run("click OkButton");
+            Frames.Until(() => game.Get<ISceneModel>().IsLoading, 1);
+            Assert.Equal(SceneEnum.SagaMap, game.Get<ISceneModel>().ActiveScene);
+            Host.Program.Run("click SagaMapStageDialogView.CloseButton");
+        }
+
+        /// <summary>The saga map loaded, its chapter's stages laid out, and the stage dialog a tap on the stage opened.</summary>
+        private SagaMapStageDialogView TapStage(string stage) {
+            LoadScene(SceneEnum.SagaMap, true);
+            Assert.True(Frames.Until(() => SagaMapView.Instance != null && SagaMapView.Instance.GetStageButton(Level4) != null), "no stages");
+            Host.Program.Run("tap " + stage);
+            Assert.True(Frames.Until(() => SagaMapStageDialogView.Instance != null && SagaMapStageDialogView.Instance.isActiveAndEnabled), "no stage dialog");
+            return SagaMapStageDialogView.Instance;
+        }
+
+        private T Saga<T>() { return ((MVCSContext)SagaMapContextEntryPoint.Instance.context).injectionBinder.GetInstance<T>(); }
 
         [Fact]
         public void LevelInfoGivesTheRewardsOfEachDifficulty() {
@@ -330,7 +371,7 @@ namespace Game.Tests {
                 Assert.Equal(Level2, normal.CurrentSagaMapLevelID);
 
                 SagaMapStarsInfoVO stars = Answer(game.Get<GetSagaMapStarsInfoConfirmSignal>(), () => game.Get<GetSagaMapStarsInfoSignal>().Dispatch());
-                Assert.Equal((4, 6, 2, 6), (stars.CurrentNormalStars, stars.MaxNormalStars, stars.CurrentHardStars, stars.MaxHardStars));
+                Assert.Equal((4, 12, 2, 12), (stars.CurrentNormalStars, stars.MaxNormalStars, stars.CurrentHardStars, stars.MaxHardStars));
             } finally {
                 saga.UpdateEarnedStars(Level1, before1.EarnedStars[BattleDifficulty.NORMAL], before1.EarnedStars[BattleDifficulty.HARD]);
                 saga.UpdateEarnedStars(Level2, before2.EarnedStars[BattleDifficulty.NORMAL], before2.EarnedStars[BattleDifficulty.HARD]);
