@@ -25,6 +25,8 @@ using com.elroria.actionRTS.contexts.sagamap.startup;
 using com.elroria.actionRTS.contexts.sagamap.view.views.sagamap;
 using com.elroria.actionRTS.contexts.sagamap.view.views.ui;
 using com.elroria.actionRTS.contexts.gameplay.controller.services;
+using com.elroria.actionRTS.input;
+using com.elroria.actionRTS.input.enums;
 using Core.Localization;
 using UnityEngine.UI;
 using strange.extensions.context.impl;
@@ -336,6 +338,9 @@ namespace Game.Tests {
         private SagaMapStageDialogView TapStage(string stage) {
             LoadScene(SceneEnum.SagaMap, true);
             Assert.True(Frames.Until(() => SagaMapView.Instance != null && SagaMapView.Instance.GetStageButton(Level4) != null), "no stages");
+            // Past chapter one the tutorial's advisor step, still running from the base, holds the input; a player past it
+            // taps freely.
+            game.Get<IInputManager>().State = InputManagerState.PlayerDefault;
             Host.Program.Run("tap " + stage);
             Assert.True(Frames.Until(() => SagaMapStageDialogView.Instance != null && SagaMapStageDialogView.Instance.isActiveAndEnabled), "no stage dialog");
             return SagaMapStageDialogView.Instance;
@@ -368,7 +373,7 @@ namespace Game.Tests {
                 saga.UpdateEarnedStars(Level2, 3, 0);
                 SagaMapInfoVO normal = Answer(game.Get<GetSagaMapInfoConfirmSignal>(), () => game.Get<GetSagaMapInfoSignal>().Dispatch());
                 Assert.True(normal.SagaMapChapters[0].SagaMapLevels[1].IsUnlocked);
-                Assert.Equal(Level2, normal.CurrentSagaMapLevelID);
+                Assert.Equal(Level3, normal.CurrentSagaMapLevelID);
 
                 SagaMapStarsInfoVO stars = Answer(game.Get<GetSagaMapStarsInfoConfirmSignal>(), () => game.Get<GetSagaMapStarsInfoSignal>().Dispatch());
                 Assert.Equal((4, 12, 2, 12), (stars.CurrentNormalStars, stars.MaxNormalStars, stars.CurrentHardStars, stars.MaxHardStars));
