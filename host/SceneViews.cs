@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using com.elroria.actionRTS.balancing.gen.vos;
 using com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagement;
+using com.elroria.actionRTS.contexts.common.view.views;
 using com.elroria.actionRTS.contexts.main.startup;
 using com.elroria.gameEntity.model;
 using com.elroria.actionRTS.commons.cameras;
@@ -57,7 +58,8 @@ namespace Host {
             });
         }
 
-        /// <summary>The base scene: its UI canvas, the navigation handler (tutorial chapters and teachings in the base) and the base view (its
+        /// <summary>The base scene: its UI canvas, the navigation handler (tutorial chapters and teachings in the base), the watcher
+        /// of running processes (CurrentProcessesView, which finishes them when due and refreshes the processes panel) and the base view (its
         /// camera filled by the template) with a slot view and collider for each base slot of the balancing, as the scene
         /// places one per slot, each on its own spot.</summary>
         private static void BaseManagement(Transform context) {
@@ -65,6 +67,7 @@ namespace Host {
             const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
             Root(context, typeof(CanvasView), canvas => PrefabFactory.Add(canvas, typeof(RectTransform)));
             Root(context, typeof(NavigationHandlerView));
+            Root(context, typeof(CurrentProcessesView));
             Root(context, typeof(BaseManagementView), root => {
                 List<BuildingSlotView> slots = (List<BuildingSlotView>)typeof(BaseManagementView).GetField("slots", field).GetValue(root.GetComponent<BaseManagementView>());
                 foreach (IPlayerbaseslotItemNodeVO slot in balancing.GetItemsByIdMask<IPlayerbaseslotItemNodeVO>(100000020)) {

@@ -23,12 +23,13 @@ namespace com.elroria.actionRTS
         {
         }
 
-        public GameEntityToken EntityToken { get; private set; }
-        public GameEntityToken ParentToken { get; private set; }
+        /// <summary>Null in a key that names no entity (a default key).</summary>
+        public IGameEntityToken EntityToken { get; private set; }
+        public IGameEntityToken ParentToken { get; private set; }
 
         public int ElementId
         {
-            get { return EntityToken.ElementId; }
+            get { return Token(EntityToken).ElementId; }
         }
 
         public bool Equals(ServerEntityKey other)
@@ -36,9 +37,15 @@ namespace com.elroria.actionRTS
             return Same(EntityToken, other.EntityToken) && Same(ParentToken, other.ParentToken);
         }
 
-        private static bool Same(GameEntityToken a, GameEntityToken b)
+        private static bool Same(IGameEntityToken a, IGameEntityToken b)
         {
-            return a.EntityId == b.EntityId && a.ElementId == b.ElementId && a.Type == b.Type;
+            return Token(a) == Token(b);
+        }
+
+        /// <summary>The token's parts; a missing token counts as the zero token.</summary>
+        private static GameEntityToken Token(IGameEntityToken token)
+        {
+            return token == null ? new GameEntityToken() : new GameEntityToken(token);
         }
 
         public override bool Equals(object obj)
@@ -48,7 +55,8 @@ namespace com.elroria.actionRTS
 
         public override int GetHashCode()
         {
-            return HashCode.Combine(EntityToken.EntityId, EntityToken.ElementId, EntityToken.Type, ParentToken.EntityId, ParentToken.ElementId, ParentToken.Type);
+            GameEntityToken entity = Token(EntityToken), parent = Token(ParentToken);
+            return HashCode.Combine(entity.EntityId, entity.ElementId, entity.Type, parent.EntityId, parent.ElementId, parent.Type);
         }
 
         public static bool operator ==(ServerEntityKey a, ServerEntityKey b)
@@ -63,7 +71,8 @@ namespace com.elroria.actionRTS
 
         public override string ToString()
         {
-            return string.Format("[{0},{1},{2}]<[{3},{4},{5}]", EntityToken.EntityId, EntityToken.ElementId, EntityToken.Type, ParentToken.EntityId, ParentToken.ElementId, ParentToken.Type);
+            GameEntityToken entity = Token(EntityToken), parent = Token(ParentToken);
+            return string.Format("[{0},{1},{2}]<[{3},{4},{5}]", entity.EntityId, entity.ElementId, entity.Type, parent.EntityId, parent.ElementId, parent.Type);
         }
     }
 }

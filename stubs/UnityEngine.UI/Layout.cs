@@ -14,7 +14,8 @@ namespace UnityEngine.UI {
         private Vector2 position = new Vector2(0f, 1f);
 
         public ScrollRectEvent onValueChanged { get { return PerInstance.Get(this, ref changed, ref changedOwner); } set { PerInstance.Set(this, ref changed, ref changedOwner, value); } }
-        public RectTransform content { get; set; }
+        [SerializeField] private RectTransform m_Content;   // serialized as in Unity: a prefab's scroll view holds its content
+        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
         public RectTransform viewport { get; set; }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;

@@ -1,23 +1,32 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using com.elroria.actionRTS.commons.ui.view.views;
+using com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagement;
+using com.elroria.actionRTS.contexts.basemanagement.view.views.ui;
 using com.elroria.actionRTS.contexts.main.controller.commands.network.vos;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.signals;
 using com.elroria.actionRTS.contexts.main.controller.signals.server;
 using com.elroria.actionRTS.contexts.main.controller.utils;
 using com.elroria.actionRTS.contexts.main.enums;
+using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.main.model.playerBase;
 using com.elroria.actionRTS.contexts.main.signals;
 using com.elroria.actionRTS.contexts.main.signals.vos;
 using com.elroria.actionRTS.contexts.main.view.signals.server;
 using com.elroria.actionRTS.contexts.main.vos;
 using com.elroria.actionRTS.entities;
+using com.elroria.actionRTS.navigation.controller.services;
+using com.elroria.actionRTS.navigation.enums;
+using com.elroria.actionRTS.tutorial.controller.services;
 using com.elroria.gameEntity.model;
 using com.elroria.network.enums;
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base.vos;
 using strange.extensions.signal.impl;
+using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests {
     /// <summary>
@@ -141,7 +150,9 @@ namespace Game.Tests {
 
         private void FinishRunningConstruction() {
             IPlayerBaseSlotModel busy = Base.GetSlotUnderConstruction();
-            if (busy != null) Assert.Equal(ServerCommandStatus.OK, Finish(busy.SlotID, true).Item1);
+            if (busy == null) return;
+            Cheat(Player.GameEntityToken, HardCurrency, 50);
+            Assert.Equal(ServerCommandStatus.OK, Finish(busy.SlotID, true).Item1);
         }
 
         private void SteelMillOnFreeSlot() {
@@ -150,7 +161,7 @@ namespace Game.Tests {
             ReachLevelTwo();
             SetBase(Fuel, 1000);
             Assert.Equal(CommandStatusEnum.Success, Build(FreeSlot, SteelMill).status);
-            Assert.Equal(ServerCommandStatus.OK, Finish(FreeSlot).Item1);
+            FinishRunningConstruction();
         }
 
         private void EmptyFreeSlot() {
@@ -191,7 +202,8 @@ namespace Game.Tests {
             Assert.Same(Slot(FreeSlot), Base.GetSlotUnderConstruction());
             Assert.InRange(Player.GetFuel(), 800, 805);
 
-            (ServerCommandStatus finished, FinishBuildingConstructionConfirmVO vo) = Finish(FreeSlot);
+            Cheat(Player.GameEntityToken, HardCurrency, 50);
+            (ServerCommandStatus finished, FinishBuildingConstructionConfirmVO vo) = Finish(FreeSlot, true);
             Assert.Equal(ServerCommandStatus.OK, finished);
             Assert.Equal(CommandStatusEnum.Success, vo.Status);
             Assert.Null(Slot(FreeSlot).Building.Construction);
@@ -308,7 +320,7 @@ namespace Game.Tests {
             Assert.Equal(CommandStatusEnum.Success, Build(FreeSlot, SteelMill).status);
             Assert.Equal(CommandStatusEnum.MaxBuildingCountReached, Build(LevelTwoSlot, SteelMill).status);
             Assert.Equal(CommandStatusEnum.HasOngoingConstruction, Build(LevelTwoSlot, FuelPump).status);
-            Assert.Equal(ServerCommandStatus.OK, Finish(FreeSlot).Item1);
+            FinishRunningConstruction();
 
             // The client sends an upgrade of a building at its last level (it offers the same level as
             // the next); the server refuses it.
@@ -361,6 +373,84 @@ namespace Game.Tests {
             Assert.Equal(CommandStatusEnum.Success, StartRepair().Item2.Status);
             Assert.Equal(CommandStatusEnum.InvalidParameters, FinishRepair(false).Item2.Status);
             Assert.True(Tank.IsRepairing);
+        }
+
+        // ---- the base scene as a player works it: taps on slots, the dialogs they open
+
+        /// <summary>The base scene past the whole tutorial, with no tutorial step running (they hold the taps).</summary>
+        private void InTheBase() {
+            Assert.True(game.WaitPlaying());
+            if (!game.Get<ITutorialService>().IsChapterFinished(3)) { game.Restart("tutSkip"); Assert.True(game.WaitPlaying()); }
+            ISceneModel scenes = game.Get<ISceneModel>();
+            INavigationHandlerService navigation = game.Get<INavigationHandlerService>();
+            Host.Program.Run("console teachSkip");   // no teaching starts; a running one ends with its scene
+            if (navigation.CurrentStep != null && navigation.CurrentStep.Source == NavigationActionSource.Teaching) {
+                Host.Program.Run("console GoToSagaMap");
+                Assert.True(Frames.Until(() => !scenes.IsLoading && scenes.ActiveScene == SceneEnum.SagaMap, 60));
+            }
+            Assert.True(Frames.Until(() => {   // an unfinished battle resumes first; a step left running waits for its tap
+                if (scenes.IsLoading) return false;
+                if (scenes.ActiveScene != SceneEnum.BaseManagement) Host.Program.Run("console GoToBase");
+                else if (navigation.CurrentStep != null && navigation.CurrentStep.Source == NavigationActionSource.Tutorial)
+                    foreach (Button b in Object.FindObjectsOfType<Button>().Where(b => b.name == "ButtonOk" || b.name == "InteractionButton")) b.onClick.Invoke();
+                return scenes.ActiveScene == SceneEnum.BaseManagement && Object.FindObjectsOfType<BuildingSlotView>().Any()
+                    && navigation.CurrentStep == null;
+            }, 60));
+            if (PlayerLevelUpDialogView.Instance != null) Host.Program.Run("click PlayerLevelUpDialogView.CollectButton");
+        }
+
+        /// <summary>Taps the slot, picks the building in the selection dialog and confirms; the construction's answer.</summary>
+        private CommandStatusEnum TapSlotAndBuild(int slot, string building) {
+            CommandStatusEnum? status = null;
+            game.Get<StartBuildingConstructionConfirmSignal>().AddOnce((vo, s) => status = s);
+            Host.Program.Run("tap slot " + slot);
+            Assert.True(Frames.Until(() => BuildingSelectionDialogView.Instance != null && BuildingSelectionDialogView.Instance.buildingInfoViews.Count > 0), "no selection");
+            Host.Program.Run("click " + building);
+            Assert.True(Frames.Until(() => ConstructionConfirmationDialogView.Instance != null), "no confirmation");
+            Host.Program.Run("click ConstructionConfirmationDialogView.BuildButton");
+            Assert.True(Frames.Until(() => status != null, 15), "no answer");
+            return status.Value;
+        }
+
+        [Fact]
+        public void TappingAFreeSlotBuildsTheChosenBuilding() {
+            InTheBase();
+            FinishRunningConstruction();
+            EmptyFreeSlot();
+            ReachLevelTwo();
+            SetBase(Fuel, 1000);
+            Assert.Equal(CommandStatusEnum.Success, TapSlotAndBuild(FreeSlot, "building_name_steelmill1"));
+            Assert.Equal(PlayerBaseConstructionState.NewBuilding, Slot(FreeSlot).Building.Construction.State);
+        }
+
+        [Fact]
+        public void TooFewResourcesOpenTheMissingResourcesDialogAndSendNothing() {
+            InTheBase();
+            FinishRunningConstruction();
+            EmptyFreeSlot();
+            ReachLevelTwo();
+            SetBase(Fuel, 100);
+            Assert.Equal(CommandStatusEnum.NotEnoughResources, TapSlotAndBuild(FreeSlot, "building_name_steelmill1"));
+            Assert.True(Frames.Until(() => Object.FindObjectsOfType<MissingResourcesDialogView>().Any()));
+            Assert.Null(Slot(FreeSlot).Building);
+            Host.Program.Run("click MissingResourcesDialogView.BtnBack");
+            Host.Program.Run("click ConstructionConfirmationDialogView.CancelButton");
+        }
+
+        [Fact]
+        public void ASlotAboveThePlayersLevelOffersNoUnlockForResources() {
+            InTheBase();
+            Assert.True(Player.GetCurrentLevel() < 3);   // the shared player stays below PvP's level 3
+            bool answered = false;
+            game.Get<UnlockSlotConfirmSignal>().AddOnce((s, vo) => answered = true);
+            Host.Program.Run("tap slot " + LevelThreeSlot);
+            Assert.True(Frames.Until(() => Object.FindObjectsOfType<UnlockSlotDialogView>().Any()), "no unlock dialog");
+            Button resources = Object.FindObjectsOfType<Button>().Single(b => b.name == "ResourcesUnlockButton");
+            Assert.False(resources.IsInteractable());
+            Host.Program.Run("click UnlockSlotDialogView.ResourcesUnlockButton");
+            Assert.False(Frames.Until(() => answered, 1));
+            Assert.False(Slot(LevelThreeSlot).Unlocked);
+            Host.Program.Run("click UnlockSlotDialogView.BackButton");
         }
     }
 }

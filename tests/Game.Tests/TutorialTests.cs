@@ -52,7 +52,7 @@ namespace Game.Tests {
                     && !scenes.IsLoading && scenes.ActiveScene == SceneEnum.BaseManagement;
             }, 120), "chapter 1 stopped after step " + chapter[reached]);
             Assert.Empty(map.Towers);   // both towers fell, and the headquarters
-            Assert.DoesNotContain(map.Buildings, b => b.PrefabName == "Headquarter");
+            Assert.DoesNotContain(map.Buildings, b => b.PrefabName == "Headquarter_pve");
             Assert.Single(map.Units, u => u.IsSpawned);
         }
 
