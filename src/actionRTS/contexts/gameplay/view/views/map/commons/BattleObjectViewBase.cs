@@ -42,7 +42,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.commons
         {
             base.OnDestroy();
 
-            if (MonoSingleton<MapManager>.Instance != null)
+            // Outside a battle (a unit parked in the base's factory) there is no manager to make.
+            if (MonoSingleton<MapManager>.HasInstance)
             {
                 MonoSingleton<MapManager>.Instance.RemoveMapObjectByModelId(ModelUniqueId);
             }
