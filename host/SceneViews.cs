@@ -17,6 +17,10 @@ using com.elroria.actionRTS.contexts.gameplay.view.utils;
 using com.elroria.actionRTS.contexts.gameplay.view.views;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map.impl;
 using com.elroria.actionRTS.navigation.view.views;
+using com.elroria.actionRTS.commons.collections;
+using com.elroria.actionRTS.contexts.main.pointevents.view.views;
+using com.elroria.actionRTS.contexts.main.retentionchests.view.views;
+using UnityEngine.UI;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -57,7 +61,8 @@ namespace Host {
             });
         }
 
-        /// <summary>The base scene: its UI canvas, the navigation handler (tutorial chapters and teachings in the base) and the base view (its
+        /// <summary>The base scene: its UI canvas, the navigation handler (tutorial chapters and teachings in the base), the point-event
+        /// icon, the PvP retention chest (its progress toggles and reward rows) and the base view (its
         /// camera filled by the template) with a slot view and collider for each base slot of the balancing, as the scene
         /// places one per slot, each on its own spot.</summary>
         private static void BaseManagement(Transform context) {
@@ -65,6 +70,12 @@ namespace Host {
             const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
             Root(context, typeof(CanvasView), canvas => PrefabFactory.Add(canvas, typeof(RectTransform)));
             Root(context, typeof(NavigationHandlerView));
+            Root(context, typeof(PointEventIconView));
+            Root(context, typeof(RetentionChestPvpView), chest => {
+                RetentionChestPvpView view = chest.GetComponent<RetentionChestPvpView>();
+                PrefabFactory.Add(((GameObjectPool)typeof(RetentionChestPvpView).GetField("ProgressObjectPool", field).GetValue(view)).Template, typeof(Toggle));
+                PrefabFactory.Add(((RewardsView)typeof(RetentionChestPvpView).GetField("Rewards", field).GetValue(view)).RewardItemPool.Template, typeof(RewardItemView));
+            });
             Root(context, typeof(BaseManagementView), root => {
                 List<BuildingSlotView> slots = (List<BuildingSlotView>)typeof(BaseManagementView).GetField("slots", field).GetValue(root.GetComponent<BaseManagementView>());
                 foreach (IPlayerbaseslotItemNodeVO slot in balancing.GetItemsByIdMask<IPlayerbaseslotItemNodeVO>(100000020)) {

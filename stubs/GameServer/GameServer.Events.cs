@@ -110,7 +110,12 @@ namespace Stubs.GameServer
             {
                 PointEventState ev = PointEvent(c, p, (int)number(2), true);
                 if (ev == null) res.StatusCode = Status(Code.INVALID_INPUT);
-                else SetEventPoints(c, p, ev, (long)Apply(a[1], ev.Points, number(3)));
+                else if (SetEventPoints(c, p, ev, (long)Apply(a[1], ev.Points, number(3))))
+                {
+                    res.EntityUpdates.Add(PlayerUpdate(p, false));
+                    res.EntityUpdates.Add(BaseUpdate(p, false));
+                    res.EntityUpdates.Add(StorageUpdate(p, false));
+                }
             }
             else if (name == "activeprimeday" && !double.IsNaN(number(1)))
             {
@@ -167,8 +172,8 @@ namespace Stubs.GameServer
             return ev;
         }
 
-        /// <summary>Sets the points, tells the client, and rewards each threshold reached for the first time.</summary>
-        private void SetEventPoints(Call c, PlayerState p, PointEventState ev, long points)
+        /// <summary>Sets the points, tells the client, and rewards each threshold reached for the first time; true when one was.</summary>
+        private bool SetEventPoints(Call c, PlayerState p, PointEventState ev, long points)
         {
             ev.Points = Math.Max(0, points);
             c.Push(p.Id, Cmd.UpdatePointEvent, new ResponseUpdatePointEventNetwork { StatusCode = Status(Code.OK), EventId = ev.Id, NewPoints = ev.Points });
@@ -191,6 +196,7 @@ namespace Stubs.GameServer
                 message.Rewards.AddRange(rewards.Select(r => new DataCfgRewardNetwork { XmlId = r.Key, Amount = (int)r.Value }));
                 c.Push(p.Id, Cmd.GenericReward, message);
             }
+            return reached.Any();
         }
 
         /// <summary>Is the level within the level bracket (no highest level: open above)?</summary>

@@ -757,13 +757,17 @@ namespace Stubs.GameServer
             XElement chest = Chest;
             PlayerEventsState window = ChestWindow(p);
             bool ready = chest != null && !window.ChestReceived && p.PvpChestStars >= GameCatalog.Int(chest, "amountPvpStars");
+            ResponsePvpRetentionChestCollectNetwork res = Reply<ResponsePvpRetentionChestCollectNetwork>(c.RequestId, ready ? Code.OK : Code.PVP_RETENTION_CHEST_NOT_COLLECTABLE);
             if (ready)
             {
                 p.PvpChestStars = 0;
                 window.ChestReceived = true;
                 Give(p, catalog.Rewards(chest));
+                res.EntityUpdates.Add(PlayerUpdate(p, false));
+                res.EntityUpdates.Add(BaseUpdate(p, false));
+                res.EntityUpdates.Add(StorageUpdate(p, false));
             }
-            c.Reply(Reply<ResponsePvpRetentionChestCollectNetwork>(c.RequestId, ready ? Code.OK : Code.PVP_RETENTION_CHEST_NOT_COLLECTABLE));
+            c.Reply(res);
         }
 
         // ---- payment (commands of Core.Payment.NetworkSettings; answers share the request's number)
