@@ -364,9 +364,23 @@ namespace Stubs.GameServer
 
         private DataEntityUpdateNetwork BuildingUpdate(PlayerState p, BuildingState b)
         {
-            DataEntityUpdateNetwork update = Update(BuildingToken(p, b.Id), BaseToken(p), true, null);
+            DataEntityUpdateNetwork update = Update(BuildingToken(p, b.Id), BaseToken(p), true, ProducerInventory(p, b));
             update.AddedBuffs.AddRange(LevelBuffs(b.LevelId, false));
             return update;
+        }
+
+        /// <summary>
+        /// A standing production building's own values (null for any other building): its production an hour, the
+        /// storage it fills (the base's capacity for its resource) and what it produced since its last collection, up to that.
+        /// </summary>
+        private Dictionary<int, double> ProducerInventory(PlayerState p, BuildingState b)
+        {
+            XElement building = catalog.Get(GameCatalog.Int(catalog.Get(b.LevelId), "buildingId"));
+            if (GameCatalog.Str(building, "slotType") != "resourceProduction" || b.Construction != null && !b.Construction.IsUpgrade) return null;
+            int resource = GameCatalog.Int(building, "resourceId");
+            int production = GameCatalog.Int(catalog.Get(resource), "intervalPropertyId"), capacity = resource == Fuel ? FuelCapacity : SteelCapacity;
+            double rate = Calc(LevelBuffs(b.LevelId, true), production), limit = Calc(p, capacity);
+            return new Dictionary<int, double> { { resource, Math.Min(limit, rate * (Now - b.LastCollectTs) / 3600.0) }, { production, rate }, { capacity, limit } };
         }
 
         private DataConstructionDataNetwork ConstructionView(ConstructionState c)
@@ -507,6 +521,8 @@ namespace Stubs.GameServer
                     return p.SagaStars.TryGetValue(xmlId, out stars) && (stars[0] >= 3 || stars[1] >= 3) ? 1 : 0;
                 case "playerLevel":
                     return p.SyncedLevel;
+                case "playerName":
+                    return p.NameChosen ? 1 : 0;
                 default:
                     return 0;
             }

@@ -527,7 +527,7 @@ namespace Stubs.GameServer
                 p.Name = req.NewName.Trim();
                 p.NameChosen = true;
             }
-            c.Reply(new ResponseSetPlayerNameNetwork { RequestId = req.RequestId, StatusCode = Status(code), PlayerName = p.Name });
+            ReplyAndPushProgress(c, p, new ResponseSetPlayerNameNetwork { RequestId = req.RequestId, StatusCode = Status(code), PlayerName = p.Name }, 0);
         }
 
         // ---- cheats: "setproperty" op id value, "rewardpackage" op id amount, "triggerpayment"

@@ -1,5 +1,6 @@
 // Stand-in for the TUNE attribution SDK (TuneSDK: Tune, TuneListener, experiment details, ITuneConfiguration and its asset): no
-// tracking network here. Tune keeps the settings it is given and counts measured sessions; nothing is sent.
+// tracking network here. Tune keeps the settings it is given and counts measured sessions, and logs one line for each call the
+// game makes, with what it hands over; nothing is sent.
 // The rest of TuneSDK (TuneItem, Variation, ...) is in src/TuneSDK.
 using System;
 using UnityEngine;
@@ -26,22 +27,24 @@ namespace TuneSDK {
         private static bool debugMode, delegateEnabled, facebookLogging, facebookLimitUsage, automateIap;
         private static int measuredSessions;
 
-        public static void Init(string advertiserId, string conversionKey) { Tune.advertiserId = advertiserId; Tune.conversionKey = conversionKey; }
-        public static void SetPackageName(string packageName) { Tune.packageName = packageName; }
-        public static void SetUserId(string userId) { Tune.userId = userId; }
-        public static void SetDebugMode(bool debug) { debugMode = debug; }
-        public static void SetDelegate(bool enable) { delegateEnabled = enable; }
-        public static void SetFacebookEventLogging(bool enable, bool limit) { facebookLogging = enable; facebookLimitUsage = limit; }
-        public static void AutomateIapEventMeasurement(bool automate) { automateIap = automate; }
+        public static void Init(string advertiserId, string conversionKey) { Tune.advertiserId = advertiserId; Tune.conversionKey = conversionKey; Log("init advertiser " + advertiserId + ", conversion key " + conversionKey); }
+        public static void SetPackageName(string packageName) { Tune.packageName = packageName; Log("package name " + packageName); }
+        public static void SetUserId(string userId) { Tune.userId = userId; Log("user id " + userId); }
+        public static void SetDebugMode(bool debug) { debugMode = debug; Log("debug mode " + debug); }
+        public static void SetDelegate(bool enable) { delegateEnabled = enable; Log("delegate " + enable); }
+        public static void SetFacebookEventLogging(bool enable, bool limit) { facebookLogging = enable; facebookLimitUsage = limit; Log("facebook event logging " + enable + ", limited " + limit); }
+        public static void AutomateIapEventMeasurement(bool automate) { automateIap = automate; Log("automatic IAP measurement " + automate); }
 
         public static void MeasureEvent(string eventName) {
-            if (debugMode) Debug.Log("[Tune] event " + eventName + " (not sent: tracking not available)");
+            Log("event " + eventName + " (not sent: tracking not available)");
         }
 
         public static void MeasureSession() {
             measuredSessions++;
-            if (debugMode) Debug.Log("[Tune] session " + measuredSessions + " for " + packageName + " (not sent: tracking not available)");
+            Log("session " + measuredSessions + " for " + packageName + " (not sent: tracking not available)");
         }
+
+        private static void Log(string line) { Debug.Log("[Tune] " + line); }
     }
 
     /// <summary>The object the SDK's native side reports to; it receives nothing here.</summary>
