@@ -93,6 +93,7 @@ namespace Stubs.GameServer
                     return;
                 case Cmd.SyncFinished:
                     c.Reply(Reply<ResponseSyncFinishedNetwork>(c.RequestId));
+                    PushRunningEvents(c, p);
                     return;
             }
             c.Reply(EmptyReply(c.Command, c.RequestId, Code.INVALID_INPUT));

@@ -153,23 +153,42 @@ namespace Stubs.GameServer
             if (bracket == null) return null;
             ev = new PointEventState { Id = world.NextEventId++, TypeId = typeId, BracketId = GameCatalog.Int(bracket, "id"), EndTs = Now + (typeId == WeeklyPointEvent ? 7 : 1) * DayLength };
             e.PointEvents.Add(ev);
+            c.Push(p.Id, Cmd.PointEventStart, Started(ev));
+            return ev;
+        }
+
+        /// <summary>What the client is told of a point event as it starts: its type, bracket, end and rewards.</summary>
+        private ResponsePointEventStartNetwork Started(PointEventState ev)
+        {
             ResponsePointEventStartNetwork started = new ResponsePointEventStartNetwork
             {
                 StatusCode = Status(Code.OK),
                 EventId = ev.Id,
-                EventTypeId = typeId,
+                EventTypeId = ev.TypeId,
                 ActiveConditionId = GameCatalog.Int(catalog.All("pointeventcondition").FirstOrDefault(), "id"),
                 LeagueId = ev.BracketId,
                 EventEndTimestamp = ev.EndTs
             };
-            foreach (XElement step in bracket.Elements("pointeventstep"))
+            foreach (XElement step in catalog.Get(ev.BracketId).Elements("pointeventstep"))
                 foreach (KeyValuePair<int, double> r in catalog.Rewards(step))
                     if (GameCatalog.Str(step, "type") == "threshold")
                         started.ThresholdRewards.Add(new DataPointEventThresholdRewardNetwork { XmlId = r.Key, Amount = (int)r.Value, RequiredPoints = (long)GameCatalog.Num(step, "requiredPoints") });
                     else
                         started.RankRewards.Add(new DataPointEventRankRewardNetwork { XmlId = r.Key, Amount = (int)r.Value, RequiredRank = GameCatalog.Int(step, "topXValue") });
-            c.Push(p.Id, Cmd.PointEventStart, started);
-            return ev;
+            return started;
+        }
+
+        /// <summary>At the end of a login's first sync: the running point events with their points and the running prime day, as told when they started.</summary>
+        private void PushRunningEvents(Call c, PlayerState p)
+        {
+            PlayerEventsState e = Events(p);
+            e.PointEvents.RemoveAll(x => x.EndTs <= Now);
+            foreach (PointEventState ev in e.PointEvents)
+            {
+                c.Push(p.Id, Cmd.PointEventStart, Started(ev));
+                c.Push(p.Id, Cmd.UpdatePointEvent, new ResponseUpdatePointEventNetwork { StatusCode = Status(Code.OK), EventId = ev.Id, NewPoints = ev.Points });
+            }
+            if (e.PrimeDay != null && e.PrimeDay.EndTs > Now) PushPrimeDay(c, p);
         }
 
         /// <summary>Sets the points, tells the client, and rewards each threshold reached for the first time; true when one was.</summary>

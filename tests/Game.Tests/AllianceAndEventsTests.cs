@@ -19,6 +19,7 @@ using com.elroria.actionRTS.contexts.main.controller.utils;
 using com.elroria.actionRTS.contexts.main.pointevents.controller.services.api;
 using com.elroria.actionRTS.contexts.main.pointevents.controller.signals;
 using com.elroria.actionRTS.contexts.main.pointevents.view.mediators.vos;
+using com.elroria.actionRTS.contexts.main.pointevents.view.views;
 using com.elroria.actionRTS.contexts.main.rankings.controller.signals;
 using com.elroria.actionRTS.contexts.main.rankings.controller.signals.vos;
 using com.elroria.actionRTS.contexts.main.rankings.enums;
@@ -27,6 +28,7 @@ using com.elroria.actionRTS.contexts.main.rankings.view.signals.vos;
 using com.elroria.actionRTS.contexts.main.retentionchests.controller.signals;
 using com.elroria.actionRTS.contexts.main.retentionchests.controller.signals.cheats;
 using com.elroria.actionRTS.contexts.main.retentionchests.controller.signals.vos;
+using com.elroria.actionRTS.contexts.main.retentionchests.view.views;
 using Extensions.External.DallaBex.messageHandling.controller.commands.@base.vos;
 using Gen.Com.Elroria.Rts.Commands.Request.Alliance;
 using Gen.Com.Elroria.Rts.Commands.Response.Alliance;
@@ -264,6 +266,8 @@ namespace Game.Tests {
             double hardCurrency = Own(p => p.Inventory[101000001]);
             Assert.Equal(CommandStatusEnum.Success, Confirm(game.Get<CollectPvpRetentionChestConfirmSignal>(), () => game.Get<CollectPvpRetentionChestSignal>().Dispatch()).status);
             Assert.Equal(hardCurrency + 5, Own(p => p.Inventory[101000001]));
+            // The game holds the reward as the collection is confirmed.
+            Assert.Equal(hardCurrency + 5, game.Get<IGameEntityService>().GetOwnPlayer().GetHardCurrency());
             Assert.Equal(0, Own(p => p.PvpChestStars));
 
             var (chest, status) = ChestInfo();
@@ -272,6 +276,21 @@ namespace Game.Tests {
             Assert.Equal(10, chest.RequiredValue);
             // A collected chest shows no countdown until its day is over.
             Assert.Equal(chest.StartTime, chest.FinishTime);
+        }
+
+        [Fact]
+        public void ThePointEventIconLeadsToTheEventAndTheBaseShowsTheChest() {
+            game.InTheBase();
+            game.Get<SetPointEventPointsCheatSignal>().Dispatch(CheatOperationType.Set, "130000001", 3);
+            Assert.True(Frames.Until(() => game.Get<IPointEventService>().GetPointEventByType(130000001)?.PlayerPoints == 3 && UnityEngine.Object.FindObjectOfType<PointEventIconView>() != null));
+            Host.Program.Run("click PointEventIconView.Button");
+            Assert.Contains("Daily event", Shown<EventStreamDialogView>());
+            Host.Program.Run("click Daily event");
+            Assert.Contains("| 3 |", Shown<PointEventDialogView>());
+            // The chest asked the server for its day as the base came up: a toggle per star it needs.
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<RetentionChestPvpView>());
+            Host.Program.Run("click PointEventDialogView.CloseButton");
+            Host.Program.Run("click EventStreamDialogView.CloseButton");
         }
 
         // ---- rules
@@ -412,10 +431,15 @@ namespace Game.Tests {
             var received = new System.Collections.Generic.List<ReceivedPointEventRewardsVO>();
             Action<ReceivedPointEventRewardsVO> onReceived = received.Add;
             game.Get<PointEventRewardsReceivedSignal>().AddListener(onReceived);
+            var player = game.Get<IGameEntityService>().GetOwnPlayer();
+            Host.Program.Run("console SteelSet 100");
+            Assert.True(Frames.Until(() => player.GetSteel() == 100));
             try {
                 foreach (int points in new[] { 60, 120, 10, 150 }) {
                     game.Get<SetPointEventPointsCheatSignal>().Dispatch(CheatOperationType.Set, "130000002", points);
                     Assert.True(Frames.Until(() => events.GetPointEventByType(130000002)?.PlayerPoints == points));
+                    // The threshold's steel (200) is in the game at once, without a sync; below it nothing comes.
+                    Assert.True(Frames.Until(() => player.GetSteel() == (points == 60 ? 100 : 300), 5));
                 }
             } finally { game.Get<PointEventRewardsReceivedSignal>().RemoveListener(onReceived); }
             ReceivedPointEventRewardsVO reward = Assert.Single(received);
@@ -466,6 +490,13 @@ namespace Game.Tests {
         }
 
         // ---- helpers
+
+        /// <summary>The texts of the dialog of that kind once it shows.</summary>
+        private static string Shown<T>() where T : UnityEngine.Component {
+            T view = null;
+            Assert.True(Frames.Until(() => (view = UnityEngine.Object.FindObjectOfType<T>()) != null), typeof(T).Name + " not shown");
+            return string.Join(" | ", view.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text));
+        }
 
         private T Own<T>(Func<PlayerState, T> look) { return server.Peek(w => look(w.Players[me])); }
 

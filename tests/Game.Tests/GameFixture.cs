@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.model;
+using com.elroria.actionRTS.teachings.controller.services;
+using com.elroria.actionRTS.ui.signals;
 using com.elroria.actionRTS.tutorial.controller.services;
 using com.elroria.dallaBex;
 using com.elroria.actionRTS.contexts.main;
@@ -60,6 +63,25 @@ namespace Game.Tests {
             if (Get<ITutorialService>().IsChapterFinished(1)) return;
             Restart("tutSkipTill 1");
             Assert.True(WaitPlaying());
+        }
+
+        /// <summary>In the base, past the whole tutorial (the console skips it and restarts) and any teaching that blocks it.</summary>
+        public void InTheBase() {
+            Assert.True(WaitPlaying());
+            if (!Get<ITutorialService>().TutorialFinished()) {
+                Restart("tutSkip");
+                Assert.True(WaitPlaying());
+            }
+            // A teaching that blocks the base (its event icons, dialogs), which other tests left running, is marked seen.
+            bool blocked = Get<ITeachingsService>().HasActiveBlockerTeaching();
+            if (blocked) Host.Program.Run("console teachSkip");
+            if (blocked || Get<ISceneModel>().ActiveScene != SceneEnum.BaseManagement) {
+                Host.Program.Run("console GoToBase");
+                Assert.True(Frames.Until(() => !Get<ISceneModel>().IsLoading && Get<ISceneModel>().ActiveScene == SceneEnum.BaseManagement, 60));
+            }
+            Assert.False(Get<ITeachingsService>().HasActiveBlockerTeaching());
+            // Dialogs other tests left open (a completed quest's, say) are closed, as the player would.
+            Get<CloseAllDialogsSignal>().Dispatch();
         }
 
         public void Dispose() { Servers?.Dispose(); }

@@ -34,7 +34,7 @@ namespace Game.Tests {
     /// <summary>Quests, mail, shop, name, notifications, achievements and cheats, played through the running game.</summary>
     [Collection("game")]
     public class MainFeaturesTests {
-        private const int FirstVictoryQuest = 123000001, FirstSagaLevel = 115001001;
+        private const int FirstVictoryQuest = 123000001, NameQuest = 123000003, FirstSagaLevel = 115001001;
         private readonly GameFixture game;
         public MainFeaturesTests(GameFixture game) { this.game = game; }
 
@@ -149,6 +149,8 @@ namespace Game.Tests {
             Assert.Equal(CommandStatusEnum.Success, status);
             Assert.Equal("Commander Jo", vo.Name);
             Assert.Equal("Commander Jo", Player.Name);
+            // The quest to choose a name (playerName objective) is complete.
+            Assert.True(Frames.Until(() => game.Get<IQuestService>().GetQuest(NameQuest)?.IsComplete == true, 5));
             (_, CommandStatusEnum again) = Ask(game.Get<SetPlayerNameConfirmSignal>(), () => game.Get<SetPlayerNameSignal>().Dispatch("Other Name"));
             Assert.Equal(CommandStatusEnum.NameAlreadySet, again);
             Assert.Equal("Commander Jo", Player.Name);
