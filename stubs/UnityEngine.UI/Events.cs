@@ -24,7 +24,9 @@ namespace UnityEngine.Events {
     public class UnityEvent : UnityEventBase {
         public void AddListener(UnityAction call) { Add(call); }
         public void RemoveListener(UnityAction call) { Remove(call); }
-        public void Invoke() { foreach (Delegate d in Snapshot()) ((UnityAction)d)(); }
+        /// <summary>The calls a prefab wires to the event (Unity's persistent calls); they run before the runtime listeners.</summary>
+        internal UnityAction persistent;
+        public void Invoke() { persistent?.Invoke(); foreach (Delegate d in Snapshot()) ((UnityAction)d)(); }
     }
 
     [Serializable]

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's UnityEngine.UI controls: Selectable, Button, Toggle/ToggleGroup, Slider and InputField.
 // Values are kept and events fire as in Unity (setting Toggle.isOn, Slider.value or InputField.text raises onValueChanged
-// when the value changes). A host clicks a control through IPointerClickHandler/ISubmitHandler, which respect interactable.
+// when the value changes). A host clicks a control through IPointerClickHandler/ISubmitHandler, which respect interactable. A button also runs the calls its prefab wires to
+// its onClick (onClickCalls: Unity's persistent calls, "Field.Path.Method(Argument.Path)").
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,7 +43,37 @@ namespace UnityEngine.UI {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         private ButtonClickedEvent click;
         private int clickOwner;
-        public ButtonClickedEvent onClick { get { return PerInstance.Get(this, ref click, ref clickOwner); } set { PerInstance.Set(this, ref click, ref clickOwner, value); } }
+        public ButtonClickedEvent onClick {
+            get { ButtonClickedEvent e = PerInstance.Get(this, ref click, ref clickOwner); e.persistent = CallPersistent; return e; }
+            set { PerInstance.Set(this, ref click, ref clickOwner, value); }
+        }
+
+        /// <summary>The calls the prefab wires to onClick (Unity's persistent calls), each "Field.Path.Method(Argument.Path)":
+        /// both paths are read from the nearest component at or above the button that has the path's first field.</summary>
+        [SerializeField] private string[] onClickCalls = new string[0];
+
+        private void CallPersistent() {
+            foreach (string call in onClickCalls) {
+                int open = call.IndexOf('(');
+                string[] path = call.Substring(0, open).Split('.');
+                string argument = call.Substring(open + 1, call.Length - open - 2);
+                Component owner = null;
+                for (Transform t = transform; t != null && owner == null; t = t.parent) owner = t.GetComponents<Component>().FirstOrDefault(c => Follow(c, path.Take(1)) != null);
+                if (owner == null) { Debug.LogError("No " + path[0] + " above " + name + " for its click"); continue; }
+                object target = Follow(owner, path.Take(path.Length - 1));
+                object[] args = argument.Length == 0 ? new object[0] : new[] { Follow(owner, argument.Split('.')) };
+                target.GetType().GetMethods().First(m => m.Name == path[path.Length - 1] && m.GetParameters().Length == args.Length).Invoke(target, args);
+            }
+        }
+
+        private static object Follow(object from, IEnumerable<string> fields) {
+            foreach (string field in fields) {
+                System.Reflection.FieldInfo f = null;
+                for (Type t = from?.GetType(); t != null && f == null; t = t.BaseType) f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                from = f?.GetValue(from);
+            }
+            return from;
+        }
 
         private void Press() { if (CanBeUsed()) onClick.Invoke(); }
         public virtual void OnPointerClick(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) Press(); }
