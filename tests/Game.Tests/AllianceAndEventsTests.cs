@@ -35,6 +35,21 @@ using SilentOrbit.ProtocolBuffers;
 using strange.extensions.signal.impl;
 using Stubs.GameServer;
 using Xunit;
+using UnityEngine;
+using UnityEngine.UI;
+using Core.Localization;
+using com.elroria.actionRTS.commons.ui.view.views;
+using com.elroria.actionRTS.contexts.main.alliances.view.signals.ui;
+using com.elroria.actionRTS.contexts.main.alliances.view.signals.ui.vos;
+using com.elroria.actionRTS.contexts.main.alliances.view.views;
+using com.elroria.actionRTS.contexts.main.chats.view.views;
+using com.elroria.actionRTS.contexts.main.rankings.view.views;
+using com.elroria.actionRTS.contexts.basemanagement.startup;
+using com.elroria.actionRTS.contexts.main.enums;
+using com.elroria.actionRTS.contexts.main.model;
+using com.elroria.actionRTS.contexts.main.signals;
+using strange.extensions.context.impl;
+using Object = UnityEngine.Object;
 using Cmd = Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork.DataNetworkCommandType;
 using Code = Gen.Com.Elroria.Rts.Commands.Data.DataStatusCodeNetwork.DataStatusCodeType;
 
@@ -465,7 +480,127 @@ namespace Game.Tests {
             Assert.True(next.FinishTime > next.StartTime);
         }
 
+        // ---- screens: the dialogs as a player reaches them
+
+        [Fact]
+        public void TheJoinOrFoundDialogFoundsOnlyWithANameAndShowsTheNewAlliance() {
+            InBase<OpenAllianceDialogSignal>().Dispatch(new OpenAllianceDialogVO());
+            JoinFoundAllianceDialogView dialog = Shown<JoinFoundAllianceDialogView>();
+            Button found = Field<ButtonWithCostView>(dialog.FoundView, "FoundButton").GetComponent<Button>();
+            Assert.False(found.IsInteractable());
+            string name = NewName();
+            Field<InputField>(dialog.FoundView, "Name").text = name;
+            Assert.True(found.IsInteractable());
+            found.onClick.Invoke();
+            AllianceDialogView shown = Shown<AllianceDialogView>();
+            Assert.Equal(name, Field<Text>(shown.LandingPage, "AllianceName").text);
+            Assert.Equal(Leader, server.Peek(w => w.Alliances[alliance.AllianceId].Members[me]));
+            Field<Button>(shown, "CloseButton").onClick.Invoke();
+        }
+
+        [Fact]
+        public void ASearchedAllianceIsJoinedAfterTheConfirmationAndListsBothMembers() {
+            int other = server.AddOfflinePlayer("Ally", 3);
+            int id = OtherFounds(other, out string name);
+            InBase<OpenAllianceDialogSignal>().Dispatch(new OpenAllianceDialogVO());
+            JoinFoundAllianceDialogView dialog = Shown<JoinFoundAllianceDialogView>();
+            Field<InputField>(dialog, "SearchInput").onEndEdit.Invoke(name);
+            AllianceListEntryView row = null;
+            Assert.True(Frames.Until(() => (row = Object.FindObjectsOfType<AllianceListEntryView>().FirstOrDefault(r => r.name == "Alliance " + name)) != null));
+            Field<Button>(row, "Button").onClick.Invoke();
+            Field<Button>(Shown<JoinAllianceConfirmationDialogView>(), "JoinButton").onClick.Invoke();
+            AllianceDialogView shown = Shown<AllianceDialogView>();
+            ClickIn(shown, "MemberListButton");
+            string[] names = server.Peek(w => new[] { w.Players[me].Name, w.Players[other].Name });
+            Assert.True(Frames.Until(() => names.All(n => shown.MemberList.GetComponentsInChildren<AllianceMemberListEntryView>().Any(r => r.name == "Member " + n))));
+            Assert.Equal(Member, server.Peek(w => w.Alliances[id].Members[me]));
+            Field<Button>(shown, "CloseButton").onClick.Invoke();
+        }
+
+        [Fact]
+        public void TheChatViewSendsTypedMessagesInOrderButNoEmptyOneAndShowsTheOthers() {
+            Found(NewName());
+            int other = server.AddOfflinePlayer("Ally", 3);
+            Act<ResponseJoinAllianceNetwork>(other, Cmd.JoinAlliance, new RequestJoinAllianceNetwork { AllianceId = alliance.AllianceId });
+            InBase<OpenAllianceDialogSignal>().Dispatch(new OpenAllianceDialogVO { InitialPage = AllianceDialogPage.Chat });
+            AllianceDialogView shown = Shown<AllianceDialogView>();
+            ChatInputView input = Field<ChatInputView>(shown.Chat, "ChatInput");
+            Func<string[]> posted = () => server.Peek(w => w.Alliances[alliance.AllianceId].Chat.Where(m => m.PlayerId == me).Select(m => m.Text).ToArray());
+            foreach (string text in new[] { "", "first", "second" }) {
+                Field<InputField>(input, "Input").text = text;
+                Field<Button>(input, "SendButton").onClick.Invoke();
+            }
+            Assert.True(Frames.Until(() => posted().Length == 2));
+            Assert.Equal(new[] { "first", "second" }, posted());
+            Act<ResponsePostInAllianceChatNetwork>(other, Cmd.PostInAllianceChat, new RequestPostInAllianceChatNetwork { MessageText = "welcome" });
+            Assert.True(Frames.Until(() => shown.Chat.ChatMessages.Entries.Any(m => m.Text == "welcome" && m.Type == ChatMessageType.IncomingMessage)));
+            Assert.Equal(new[] { "first", "second", "welcome" }, shown.Chat.ChatMessages.Entries.Where(m => m.Type != ChatMessageType.System).Select(m => m.Text).TakeLast(3));
+            Field<Button>(shown, "CloseButton").onClick.Invoke();
+        }
+
+        [Fact]
+        public void LeavingFromTheManagementPageTakesTheConfirmation() {
+            int other = server.AddOfflinePlayer("Ally", 3);
+            int id = OtherFounds(other, out _);
+            Join(id);
+            InBase<OpenAllianceDialogSignal>().Dispatch(new OpenAllianceDialogVO { InitialPage = AllianceDialogPage.Management });
+            AllianceDialogView shown = Shown<AllianceDialogView>();
+            Field<Button>(shown.Management, "LeaveButton").onClick.Invoke();
+            Button yes = null;
+            Assert.True(Frames.Until(() => (yes = Object.FindObjectsOfType<ConfirmationDialogView>().Where(c => c.Title.Text == "alliance_confirmation_leave_title").SelectMany(c => c.GetComponentsInChildren<Button>())
+                .SingleOrDefault(b => b.GetComponentsInChildren<Text>().Any(t => t.text == Localize.Text("generic_button_yes")))) != null));
+            yes.onClick.Invoke();
+            Assert.True(Frames.Until(() => !alliance.IsThereAnyAlliance() && shown == null));
+            Assert.Equal(1, server.Peek(w => w.Alliances[id].Members.Count));
+        }
+
+        [Fact]
+        public void TheRankingDialogListsTheServersOrderMarksTheOwnRowAndSwitchesBrackets() {
+            Cheat(101000006, 9000, () => Own(p => p.Inventory[101000006]) == 9000);
+            InBase<OpenRankingDialogSignal>().Dispatch(RankingType.PvpPoints);
+            RankingDialogView shown = Shown<RankingDialogView>();
+            RankingListEntryView[] rows = null;
+            Assert.True(Frames.Until(() => (rows = shown.GetComponentsInChildren<RankingListEntryView>()).Length > 1));
+            Assert.Equal(server.Peek(w => w.Players[me].Name), Field<Text>(rows[0], "PlayerName").text);
+            Assert.True(Field<GameObject>(rows[0], "Highlight").activeSelf);
+            Assert.False(Field<GameObject>(rows[1], "Highlight").activeSelf);
+            int bracket = shown.BracketId;
+            Field<Button>(shown, "NextRankingButton").onClick.Invoke();
+            Assert.NotEqual(bracket, shown.BracketId);
+            Field<Button>(shown, "PrevRankingButton").onClick.Invoke();
+            Assert.Equal(bracket, shown.BracketId);
+            Field<Button>(shown, "CloseButton").onClick.Invoke();
+            // The dialog's last requests are answered before this one.
+            Assert.True(Frames.Until(() => shown == null));
+            Confirm(game.Get<GetOwnPlayerRankingInfoConfirmSignal>(), () => game.Get<GetOwnPlayerRankingInfoSignal>().Dispatch(RankingType.PvpPoints));
+        }
+
         // ---- helpers
+        /// <summary>The screen of that view once it is mediated.</summary>
+        private static T Shown<T>() where T : Component {
+            T view = null;
+            Assert.True(Frames.Until(() => (view = Object.FindObjectOfType<T>()) != null && view.GetComponents<strange.extensions.mediation.impl.Mediator>().Length > 0), typeof(T).Name + " not shown");
+            return view;
+        }
+
+        /// <summary>From the base scene's context, where the alliance and ranking screens are bound; the base is loaded first.</summary>
+        private T InBase<T>() {
+            ISceneModel scenes = game.Get<ISceneModel>();
+            if (scenes.ActiveScene != SceneEnum.BaseManagement) game.Get<LoadSceneSignal>().Dispatch(SceneEnum.BaseManagement, new System.Collections.Generic.Dictionary<string, object>(), false);
+            Assert.True(Frames.Until(() => !scenes.IsLoading && scenes.ActiveScene == SceneEnum.BaseManagement, 60));
+            return ((MVCSContext)BaseManagementContextEntryPoint.Instance.context).injectionBinder.GetInstance<T>();
+        }
+
+        private static T Field<T>(object owner, string name) {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType) {
+                System.Reflection.FieldInfo f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (f != null) return (T)f.GetValue(owner);
+            }
+            throw new ArgumentException(name);
+        }
+
+        private static void ClickIn(Component screen, string button) { screen.GetComponentsInChildren<Button>().Single(b => b.name == button).onClick.Invoke(); }
+
 
         private T Own<T>(Func<PlayerState, T> look) { return server.Peek(w => look(w.Players[me])); }
 
