@@ -15,6 +15,7 @@ using Gen.Com.Elroria.Rts.Commands.Requests.Defense;
 using Gen.Com.Elroria.Rts.Commands.Requests.Unit;
 using Gen.Com.Elroria.Rts.Commands.Response.Unit;
 using Gen.Com.Elroria.Rts.Commands.Responses.Mailbox;
+using Gen.Com.Elroria.Rts.Entities;
 using Gen.Com.Elroria.Rts.Entities.Sagamap;
 using Gen.Com.Elroria.Rts.Xml.Object;
 using BuffData = Gen.Com.Elroria.Warlands.Protocol.Data.Buff.DataBuffSynchronisationDataNetwork;
@@ -455,6 +456,119 @@ namespace Stubs.GameServer
                 p.DefenseSlots = mapping.SlotMappings.Select(e => new DefenseSlotState { SlotId = e.SlotId, BuildingId = e.BuildingId, Rotation = e.Rotation }).ToList();
             }
             c.Reply(Reply<ResponseDefenseSaveMappingNetwork>(req.RequestId, code));
+        }
+
+        // ---- cheats: "sagamap" unlockall | lockall | unlock levelId difficulty stars, "quest"
+        // RUNNING | REWARDING | FINISHED questId, "adddefense" buildingLevelId amount,
+        // "upgradedefense" level (for the defense building of the token)
+
+        /// <summary>The cheats of this file; false for any other cheat name.</summary>
+        private bool BaseCheat(Call c, PlayerState p, RequestCheatNetwork req, string name, List<string> a, Func<int, double> number, ResponseCheatNetwork res)
+        {
+            bool ok;
+            if (name == "sagamap" && a.Count >= 2)
+            {
+                ok = SagaMapCheat(p, a, number);
+                // The client keeps the stars it is told of (SagaMapInfo push); a level it is not told of keeps its own.
+                if (ok) c.Push(p.Id, Cmd.SagaMapInfo, SagaMapInfo(p, 0));
+            }
+            else if (name == "quest" && a.Count >= 3)
+            {
+                QuestState q = QuestCheat(p, a[1], number(2));
+                ok = q != null;
+                if (ok)
+                {
+                    List<QuestState> changed = UpdateQuests(p);
+                    changed.Remove(q);
+                    changed.Insert(0, q);
+                    var update = new Gen.Com.Elroria.Rts.Commands.Messages.Responses.Quest.ResponseQuestUpdateNetwork { StatusCode = Status(Code.OK) };
+                    foreach (QuestState x in changed) update.QuestInfos.Add(QuestView(x));
+                    c.Push(p.Id, Cmd.QuestUpdate, update);
+                }
+            }
+            else if (name == "adddefense" && a.Count >= 3)
+            {
+                // Any defense building level but the gate's (the gate stands in a base slot); no limit to the count.
+                XElement level = double.IsNaN(number(1)) ? null : catalog.Get((int)number(1));
+                string defenseType = level == null || level.Name != "buildinglevel" ? null : GameCatalog.Str(catalog.Get(GameCatalog.Int(level, "buildingId")), "defenseType");
+                ok = defenseType != null && defenseType != "gate" && number(2) >= 1;
+                for (int i = 0; ok && i < (int)number(2); i++)
+                    p.DefenseBuildings.Add(new BuildingState { Id = p.DefenseBuildings.Select(b => b.Id).DefaultIfEmpty(0).Max() + 1, LevelId = GameCatalog.Int(level, "id") });
+            }
+            else if (name == "upgradedefense" && a.Count >= 2)
+            {
+                // Sets the level (up or down) and drops a running upgrade.
+                BuildingState b = req.EntityToken == null || req.EntityToken.Type == null || req.EntityToken.Type.Value != DataEntityTypeNetwork.DataEntityTypeType.BUILDING ? null
+                    : p.DefenseBuildings.FirstOrDefault(x => x.Id == req.EntityToken.ElementId);
+                int buildingId = b == null ? 0 : GameCatalog.Int(catalog.Get(b.LevelId), "buildingId");
+                XElement level = b == null ? null : catalog.All("buildinglevel").FirstOrDefault(l => GameCatalog.Int(l, "buildingId") == buildingId && GameCatalog.Int(l, "level") == number(1));
+                ok = level != null;
+                if (ok)
+                {
+                    b.LevelId = GameCatalog.Int(level, "id");
+                    b.Construction = null;
+                }
+            }
+            else
+                return false;
+            if (!ok) res.StatusCode = Status(Code.INVALID_INPUT);
+            return true;
+        }
+
+        /// <summary>
+        /// unlockall: every level that another level needs gets a normal star, so every level is open;
+        /// lockall: all stars go; unlock: the levels the given one needs get a normal star, and the
+        /// level at least the given stars on the difficulty (hard opens with three normal stars).
+        /// </summary>
+        private bool SagaMapCheat(PlayerState p, List<string> a, Func<int, double> number)
+        {
+            if (a[1] == "lockall")
+                p.SagaStars.Clear();
+            else if (a[1] == "unlockall")
+                foreach (XElement level in catalog.All("sagamaplevel")) OpenUpTo(p, GameCatalog.Int(level, "requiredSagaMapLevelId"));
+            else
+            {
+                XElement level = a[1] == "unlock" && a.Count >= 5 && !double.IsNaN(number(2)) ? catalog.Get((int)number(2)) : null;
+                int difficulty = level == null || !level.Elements("difficulty").Any(d => GameCatalog.Str(d, "type") == a[3]) ? -1 : Array.IndexOf(new[] { "normal", "hard" }, a[3]);
+                if (level == null || level.Name != "sagamaplevel" || difficulty < 0 || !(number(4) >= 0 && number(4) <= 3)) return false;
+                OpenUpTo(p, GameCatalog.Int(level, "requiredSagaMapLevelId"));
+                int[] stars = SagaStars(p, GameCatalog.Int(level, "id"));
+                if (difficulty == 1) stars[0] = 3;
+                stars[difficulty] = Math.Max(stars[difficulty], (int)number(4));
+            }
+            return true;
+        }
+
+        /// <summary>The level and the levels it needs, in turn, get a normal star where they have none.</summary>
+        private void OpenUpTo(PlayerState p, int levelId)
+        {
+            for (; levelId != 0; levelId = GameCatalog.Int(catalog.Get(levelId), "requiredSagaMapLevelId"))
+            {
+                int[] stars = SagaStars(p, levelId);
+                stars[0] = Math.Max(stars[0], 1);
+            }
+        }
+
+        private static int[] SagaStars(PlayerState p, int levelId)
+        {
+            int[] stars;
+            if (!p.SagaStars.TryGetValue(levelId, out stars)) stars = p.SagaStars[levelId] = new int[2];
+            return stars;
+        }
+
+        /// <summary>Puts a quest of the balancing in the state, open or not yet: running starts it over,
+        /// rewarding reaches its objective, finished ends it unrewarded. Null for a wrong state or id.</summary>
+        private QuestState QuestCheat(PlayerState p, string stateName, double questId)
+        {
+            int state = Array.IndexOf(new[] { "RUNNING", "REWARDING", "FINISHED" }, stateName) + 1;
+            XElement quest = double.IsNaN(questId) ? null : catalog.Get((int)questId);
+            if (state == 0 || quest == null || quest.Name != "quest") return null;
+            QuestState q = p.Quests.FirstOrDefault(x => x.QuestId == (int)questId);
+            if (q == null) p.Quests.Add(q = new QuestState { QuestId = (int)questId });
+            q.State = state;
+            if (state == 1) q.Value = 0;
+            if (state == 2) q.Value = Math.Max(1, GameCatalog.Int(quest.Element("objective"), "value"));
+            return q;
         }
 
         // ---- saga map battles

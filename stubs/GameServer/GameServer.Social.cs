@@ -531,7 +531,7 @@ namespace Stubs.GameServer
         }
 
         // ---- cheats: "setproperty" op id value, "rewardpackage" op id amount, "triggerpayment"
-        // amount, "fillhighscore" type, "privateprimetime" percent seconds
+        // amount, "fillhighscore" type, "privateprimetime" percent seconds, "attack" player name or id
 
         private static double Apply(string op, double current, double value)
         {
@@ -546,6 +546,7 @@ namespace Stubs.GameServer
             Func<int, double> number = i => a.Count > i && double.TryParse(a[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double v) ? v : double.NaN;
             string name = a.Count > 0 ? a[0].ToLowerInvariant() : "";
             int newLevel = 0;
+            PlayerState attacked = null;
             if (name == "setproperty" && a.Count >= 4 && !double.IsNaN(number(2)) && !double.IsNaN(number(3)))
             {
                 int prop = (int)number(2);
@@ -607,9 +608,17 @@ namespace Stubs.GameServer
                     EndTimestamp = Now + (int)number(2)
                 });
             }
-            else if (!EventCheat(c, p, name, a, number, res))
+            else if (name == "attack" && a.Count >= 2)
+            {
+                // Any other player, past matchmaking's choice.
+                attacked = world.Players.Values.FirstOrDefault(x => x.Id != p.Id && (x.Id.ToString() == a[1] || string.Equals(x.Name, a[1], StringComparison.OrdinalIgnoreCase)));
+                if (attacked == null) res.StatusCode = Status(Code.INVALID_INPUT);
+            }
+            else if (!EventCheat(c, p, name, a, number, res) && !BaseCheat(c, p, req, name, a, number, res))
                 res.StatusCode = Status(Code.INVALID_INPUT);
             ReplyAndPushProgress(c, p, res, newLevel);
+            // After the reply, on which the client opens its search dialog: the match follows as a search's does.
+            if (attacked != null) Match(c, p, attacked);
         }
 
         // ---- PvP: an opponent is any other player; the battle is judged like a saga battle
