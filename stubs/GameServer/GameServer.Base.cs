@@ -492,8 +492,9 @@ namespace Stubs.GameServer
                 XElement level = double.IsNaN(number(1)) ? null : catalog.Get((int)number(1));
                 string defenseType = level == null || level.Name != "buildinglevel" ? null : GameCatalog.Str(catalog.Get(GameCatalog.Int(level, "buildingId")), "defenseType");
                 ok = defenseType != null && defenseType != "gate" && number(2) >= 1;
+                int next = p.DefenseBuildings.Select(b => b.Id).DefaultIfEmpty(0).Max() + 1;
                 for (int i = 0; ok && i < (int)number(2); i++)
-                    p.DefenseBuildings.Add(new BuildingState { Id = p.DefenseBuildings.Select(b => b.Id).DefaultIfEmpty(0).Max() + 1, LevelId = GameCatalog.Int(level, "id") });
+                    p.DefenseBuildings.Add(new BuildingState { Id = next + i, LevelId = GameCatalog.Int(level, "id") });
             }
             else if (name == "upgradedefense" && a.Count >= 2)
             {
