@@ -6,7 +6,9 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using com.elroria.actionRTS.balancing.gen.vos;
+using com.elroria.actionRTS.commons.collections;
 using com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagement;
+using com.elroria.actionRTS.contexts.defense.view.views;
 using com.elroria.actionRTS.contexts.main.startup;
 using com.elroria.gameEntity.model;
 using com.elroria.actionRTS.commons.cameras;
@@ -25,6 +27,7 @@ namespace Host {
         public static void Create(string scene, GameObject context) {
             if (scene == "GameplayScene") Gameplay(context.transform);
             if (scene == "BaseManagementScene") BaseManagement(context.transform);
+            if (scene == "DefenseScene") Defense(context.transform);
         }
 
         /// <summary>The battle scene: its UI canvas, the gameplay view, the navigation handler, the battle's animation and
@@ -75,6 +78,24 @@ namespace Host {
                     typeof(BuildingSlotView).GetField("id", field).SetValue(view, slot.Id);
                     slots.Add(view);
                 }
+            });
+        }
+
+        /// <summary>The defense scene: its UI canvas, the navigation handler and the defense view, whose camera, terrain
+        /// container and pools the template fills: the slot rows carry a slot view and its collider, the item rows an item
+        /// view and its collider (the view lays each row on its map tile), and the rock and wall pieces the scene lists.</summary>
+        private static void Defense(Transform context) {
+            const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+            Root(context, typeof(CanvasView), canvas => PrefabFactory.Add(canvas, typeof(RectTransform)));
+            Root(context, typeof(NavigationHandlerView));
+            Root(context, typeof(DefenseView), root => {
+                DefenseView view = root.GetComponent<DefenseView>();
+                Func<string, GameObject> template = pool => ((GameObjectPool)typeof(DefenseView).GetField(pool, field).GetValue(view)).Template;
+                foreach (Type t in new[] { typeof(BoxCollider), typeof(DefenseSlotView) }) PrefabFactory.Add(template("SlotObjectPool"), t);
+                foreach (Type t in new[] { typeof(BoxCollider), typeof(DefenseItemView) }) PrefabFactory.Add(template("ItemObjectPool"), t);
+                typeof(DefenseView).GetField("RockPieces", field).SetValue(view, new List<RockPieceConfig> { Piece("Alpine_Rock_1x1", new[,] { { true } }) });
+                typeof(DefenseView).GetField("WallPieces", field).SetValue(view, new List<RockPieceConfig> { Piece("Alpine_Wall_2x1", new[,] { { true, true } }),
+                    Piece("Alpine_Wall_Corner", new[,] { { true, true }, { true, false } }) });
             });
         }
 

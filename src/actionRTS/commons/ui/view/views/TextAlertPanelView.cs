@@ -68,12 +68,13 @@ namespace com.elroria.actionRTS.commons.ui.view.views {
         /// value.
         /// </summary>
         protected override void Awake() {
-            base.Awake();
-
+            // Built before the base wakes: registering with the context hands the mediator the first alert.
             textLocalizers = new Dictionary<TextAlertTypeEnum, TextLocalizer>();
             textLocalizers[TextAlertTypeEnum.Info] = TextInfo;
             textLocalizers[TextAlertTypeEnum.Warn] = TextWarn;
             textLocalizers[TextAlertTypeEnum.Special] = TextSpecial;
+
+            base.Awake();
         }
     }
 }

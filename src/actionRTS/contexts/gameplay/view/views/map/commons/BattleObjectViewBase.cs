@@ -32,7 +32,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.commons
         {
             // The manager can be gone, for example during scene teardown, so both calls check it
             // first.
-            if (MonoSingleton<MapManager>.Instance != null)
+            if (MonoSingleton<MapManager>.HasInstance)
             {
                 MonoSingleton<MapManager>.Instance.MarkAsDestroyedObject(ModelUniqueId);
             }
@@ -42,7 +42,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.commons
         {
             base.OnDestroy();
 
-            if (MonoSingleton<MapManager>.Instance != null)
+            if (MonoSingleton<MapManager>.HasInstance)
             {
                 MonoSingleton<MapManager>.Instance.RemoveMapObjectByModelId(ModelUniqueId);
             }
