@@ -20,9 +20,19 @@ using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.contexts.main.signals;
 using com.elroria.actionRTS.contexts.main.view.signals;
 using com.elroria.actionRTS.contexts.sagamap.startup;
+using com.elroria.actionRTS.tutorial.controller.services;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
 using strange.extensions.signal.impl;
+using com.elroria.actionRTS.commons;
+using com.elroria.actionRTS.commons.ui.signals;
+using com.elroria.actionRTS.commons.ui.signals.vo;
+using com.elroria.actionRTS.contexts.defense.view.enums;
+using com.elroria.actionRTS.contexts.defense.view.managers;
+using com.elroria.actionRTS.contexts.defense.view.views;
+using com.elroria.actionRTS.contexts.defense.view.views.ui;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
 using Xunit;
 
 namespace Game.Tests {
@@ -284,6 +294,76 @@ namespace Game.Tests {
             Assert.False(Service.CurrentLayoutIsSaved());
             ReloadFromServer();
             Assert.Equal(DarkAlloy, At(AlloySlot).BalancingId);
+        }
+
+        // ---- the defense scene as a player taps it
+
+        /// <summary>As a player reaches it past the tutorial (whose steps hold the input), the defense scene (its teaching
+        /// seen) with every item stored.</summary>
+        private void InDefenseToTap() {
+            Assert.True(game.WaitPlaying());
+            if (!game.Get<ITutorialService>().TutorialFinished()) {
+                game.Restart("tutSkip");
+                Assert.True(game.WaitPlaying());
+            }
+            Host.Program.Run("console teachSkip 18");
+            LoadScene(SceneEnum.Defense, true);
+            InDefenseWithAllStored();
+        }
+
+        private static bool Live(string name) {
+            return Object.FindObjectsOfType<Button>().Any(b => b.isActiveAndEnabled && (b.name == name || b.GetComponentsInChildren<Text>().Any(t => t.text == name)));
+        }
+
+        private static void Click(string name) {
+            Assert.True(Frames.Until(() => Live(name)), "no button " + name);
+            Host.Program.Run("click " + name);
+        }
+
+        /// <summary>The storage row of the item clicked, then a tap on the slot's tile.</summary>
+        private void PlaceByTap(int balancingId, int mapObjectId) {
+            Object.FindObjectsOfType<DefenseStorageItemButtonView>().Single(r => r.Item.BalancingId == balancingId).GetComponentInChildren<Button>().onClick.Invoke();
+            Assert.True(Frames.Until(() => MonoSingleton<DefenseStateManager>.Instance.CurrentState == DefenseState.Placing));
+            Host.Program.Run("tap " + Slot(mapObjectId).Position.Row + " " + Slot(mapObjectId).Position.Column);
+        }
+
+        [Fact]
+        public void ATowerPlacedByTapIsSavedAndTheServerKeepsIt() {
+            InDefenseToTap();
+            PlaceByTap(Tower, TowerSlotA);
+            Assert.True(Frames.Until(() => At(TowerSlotA) != null && DefenseView.Instance.GetItemById(At(TowerSlotA).ModelUniqueId) != null));
+            Assert.Equal(Tower, At(TowerSlotA).BalancingId);
+            // Short of the dark alloy: saving offers the auto layout, whose Save fills the rest and sends the layout.
+            Assert.Equal(CommandStatusEnum.Success, Answer(Get<SaveCurrentLayoutConfirmSignal>(), () => { Click("ButtonSave"); Click("Save"); }));
+            ReloadFromServer();
+            Assert.Equal(Tower, At(TowerSlotA).BalancingId);
+            Assert.Equal(DarkAlloy, At(AlloySlot).BalancingId);
+        }
+
+        [Fact]
+        public void ATapOnAPlacedItemWhilePlacingIsRefused() {
+            InDefenseToTap();
+            PlaceByTap(Tower, TowerSlotA);
+            Assert.True(Frames.Until(() => At(TowerSlotA) != null));
+            ShowTextAlertVO alert = Answer(Get<ShowTextAlertSignal>(), () => PlaceByTap(DarkAlloy, TowerSlotA));
+            Assert.Equal("alert_placement_invalidDefensePosition", alert.Text.TextId);
+            Assert.Equal(Tower, At(TowerSlotA).BalancingId);
+            Assert.Equal(0, Requirement(DefenseStorageItemType.RatingObject));
+            Assert.Equal(DefenseState.Placing, MonoSingleton<DefenseStateManager>.Instance.CurrentState);
+        }
+
+        [Fact]
+        public void LeavingWithAnUnsavedChangeAsksFirst() {
+            InDefenseToTap();   // storing all is a change
+            Click("ButtonExit");
+            Click("No");
+            Assert.True(Frames.Until(() => !Live("No")));
+            Assert.Equal(SceneEnum.Defense, game.Get<ISceneModel>().ActiveScene);
+            Assert.True(MonoSingleton<DefenseStateManager>.Instance.IsCurrentLayoutDirty);
+            Click("ButtonExit");
+            Click("Yes");
+            LoadScene(SceneEnum.BaseManagement);
+            Assert.True(Service.CurrentLayoutIsSaved());   // the saved layout is back
         }
 
         // ---- the saga map
