@@ -14,8 +14,11 @@ namespace UnityEngine.UI {
         private Vector2 position = new Vector2(0f, 1f);
 
         public ScrollRectEvent onValueChanged { get { return PerInstance.Get(this, ref changed, ref changedOwner); } set { PerInstance.Set(this, ref changed, ref changedOwner, value); } }
-        public RectTransform content { get; set; }
-        public RectTransform viewport { get; set; }
+        // Serialized as in Unity, so a prefab's scroll view has its content and viewport objects.
+        [SerializeField] private RectTransform m_Content;
+        [SerializeField] private RectTransform m_Viewport;
+        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
+        public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
         public Vector2 velocity { get; set; }

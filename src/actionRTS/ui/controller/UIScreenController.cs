@@ -53,7 +53,13 @@ namespace com.elroria.actionRTS.ui.controller
                 return;
             }
 
-            // Opening a dialog that is shown already only refreshes it.
+            // Opening a dialog that is shown already (the same VO or identifier) only refreshes it.
+            OpenDialogVO shown = dialogVO.View == null ? DialogService.Get(dialogVO.Id).FirstOrDefault(vo => vo.View != null) : null;
+            if (shown != null)
+            {
+                shown.ReplaceContents(dialogVO);
+                dialogVO = shown;
+            }
             if (dialogVO.View != null)
             {
                 if (priority == DialogPriority.ForceForeground && DialogService.CurrentDialog != dialogVO)
