@@ -557,9 +557,14 @@ namespace Stubs.GameServer
             XElement package = catalog.Get(req.PackageXmlId);
             Code code = package == null || package.Name != "package" || req.Amount <= 0 ? Code.INVALID_INPUT
                 : TryPay(p, catalog.Costs(req.PackageXmlId, "buy").Select(x => new KeyValuePair<int, double>(x.Key, x.Value * req.Amount)).ToList());
+            ResponseBuyPackageNetwork res = Reply<ResponseBuyPackageNetwork>(req.RequestId, code);
             if (code == Code.OK)
+            {
                 Give(p, catalog.Rewards(package).Select(r => new KeyValuePair<int, double>(r.Key, r.Value * req.Amount)));
-            c.Reply(Reply<ResponseBuyPackageNetwork>(req.RequestId, code));
+                res.EntityUpdates.Add(PlayerUpdate(p, false));
+                res.EntityUpdates.Add(StorageUpdate(p, false));
+            }
+            c.Reply(res);
         }
 
         private void DeleteItem(Call c, PlayerState p)
