@@ -209,11 +209,15 @@ namespace strange.extensions.context.impl {
 
         public override void AddView(object view) {
             if (!(view is IView v)) return;
-            // As StrangeIoC's injectViewAndChildren: child views that are not awake yet (inactive) are mediated with the
-            // view, so their mediators are injected before they are first enabled.
+            // As StrangeIoC's injectViewAndChildren: child views that are not awake yet (inactive) and that this context
+            // mediates are mediated with the view, so their mediators are injected before they are first enabled.
             if (view is View parent)
                 foreach (View child in parent.GetComponentsInChildren<View>(true))
-                    if (!child.registeredWithContext && !child.gameObject.activeInHierarchy) { child.registeredWithContext = true; child.registeredContext = this; AddView(child); }
+                    if (!child.registeredWithContext && !child.gameObject.activeInHierarchy && Mediates(child.GetType())) {
+                        child.registeredWithContext = true;
+                        child.registeredContext = this;
+                        AddView(child);
+                    }
             if (mapped) mediation.Trigger(MediationEvent.AWAKE, v);
             else if (!waitingViews.Contains(v)) waitingViews.Add(v);
         }
