@@ -6,8 +6,10 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using com.elroria.actionRTS.balancing.gen.vos;
+using com.elroria.actionRTS.commons.collections;
 using com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagement;
 using com.elroria.actionRTS.contexts.common.view.views;
+using com.elroria.actionRTS.contexts.defense.view.views;
 using com.elroria.actionRTS.contexts.main.startup;
 using com.elroria.gameEntity.model;
 using com.elroria.actionRTS.commons.cameras;
@@ -18,6 +20,10 @@ using com.elroria.actionRTS.contexts.gameplay.view.utils;
 using com.elroria.actionRTS.contexts.gameplay.view.views;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map.impl;
 using com.elroria.actionRTS.navigation.view.views;
+using com.elroria.actionRTS.commons.collections;
+using com.elroria.actionRTS.contexts.main.pointevents.view.views;
+using com.elroria.actionRTS.contexts.main.retentionchests.view.views;
+using UnityEngine.UI;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -26,6 +32,7 @@ namespace Host {
         public static void Create(string scene, GameObject context) {
             if (scene == "GameplayScene") Gameplay(context.transform);
             if (scene == "BaseManagementScene") BaseManagement(context.transform);
+            if (scene == "DefenseScene") Defense(context.transform);
         }
 
         /// <summary>The battle scene: its UI canvas, the gameplay view, the navigation handler, the battle's animation and
@@ -58,8 +65,9 @@ namespace Host {
             });
         }
 
-        /// <summary>The base scene: its UI canvas, the navigation handler (tutorial chapters and teachings in the base), the watcher
-        /// of running processes (CurrentProcessesView, which finishes them when due and refreshes the processes panel) and the base view (its
+        /// <summary>The base scene: its UI canvas, the navigation handler (tutorial chapters and teachings in the base), the watcher of running
+        /// processes (CurrentProcessesView, which finishes them when due and refreshes the processes panel), the point-event
+        /// icon, the PvP retention chest (its progress toggles and reward rows) and the base view (its
         /// camera filled by the template) with a slot view and collider for each base slot of the balancing, as the scene
         /// places one per slot, each on its own spot.</summary>
         private static void BaseManagement(Transform context) {
@@ -68,6 +76,12 @@ namespace Host {
             Root(context, typeof(CanvasView), canvas => PrefabFactory.Add(canvas, typeof(RectTransform)));
             Root(context, typeof(NavigationHandlerView));
             Root(context, typeof(CurrentProcessesView));
+            Root(context, typeof(PointEventIconView));
+            Root(context, typeof(RetentionChestPvpView), chest => {
+                RetentionChestPvpView view = chest.GetComponent<RetentionChestPvpView>();
+                PrefabFactory.Add(((GameObjectPool)typeof(RetentionChestPvpView).GetField("ProgressObjectPool", field).GetValue(view)).Template, typeof(Toggle));
+                PrefabFactory.Add(((RewardsView)typeof(RetentionChestPvpView).GetField("Rewards", field).GetValue(view)).RewardItemPool.Template, typeof(RewardItemView));
+            });
             Root(context, typeof(BaseManagementView), root => {
                 List<BuildingSlotView> slots = (List<BuildingSlotView>)typeof(BaseManagementView).GetField("slots", field).GetValue(root.GetComponent<BaseManagementView>());
                 foreach (IPlayerbaseslotItemNodeVO slot in balancing.GetItemsByIdMask<IPlayerbaseslotItemNodeVO>(100000020)) {
@@ -78,6 +92,24 @@ namespace Host {
                     typeof(BuildingSlotView).GetField("id", field).SetValue(view, slot.Id);
                     slots.Add(view);
                 }
+            });
+        }
+
+        /// <summary>The defense scene: its UI canvas, the navigation handler and the defense view, whose camera, terrain
+        /// container and pools the template fills: the slot rows carry a slot view and its collider, the item rows an item
+        /// view and its collider (the view lays each row on its map tile), and the rock and wall pieces the scene lists.</summary>
+        private static void Defense(Transform context) {
+            const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+            Root(context, typeof(CanvasView), canvas => PrefabFactory.Add(canvas, typeof(RectTransform)));
+            Root(context, typeof(NavigationHandlerView));
+            Root(context, typeof(DefenseView), root => {
+                DefenseView view = root.GetComponent<DefenseView>();
+                Func<string, GameObject> template = pool => ((GameObjectPool)typeof(DefenseView).GetField(pool, field).GetValue(view)).Template;
+                foreach (Type t in new[] { typeof(BoxCollider), typeof(DefenseSlotView) }) PrefabFactory.Add(template("SlotObjectPool"), t);
+                foreach (Type t in new[] { typeof(BoxCollider), typeof(DefenseItemView) }) PrefabFactory.Add(template("ItemObjectPool"), t);
+                typeof(DefenseView).GetField("RockPieces", field).SetValue(view, new List<RockPieceConfig> { Piece("Alpine_Rock_1x1", new[,] { { true } }) });
+                typeof(DefenseView).GetField("WallPieces", field).SetValue(view, new List<RockPieceConfig> { Piece("Alpine_Wall_2x1", new[,] { { true, true } }),
+                    Piece("Alpine_Wall_Corner", new[,] { { true, true }, { true, false } }) });
             });
         }
 

@@ -32,7 +32,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.commons
         {
             // The manager can be gone, for example during scene teardown, so both calls check it
             // first.
-            if (MonoSingleton<MapManager>.Instance != null)
+            if (MonoSingleton<MapManager>.HasInstance)
             {
                 MonoSingleton<MapManager>.Instance.MarkAsDestroyedObject(ModelUniqueId);
             }
@@ -42,7 +42,6 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.commons
         {
             base.OnDestroy();
 
-            // Outside a battle (a unit parked in the base's factory) there is no manager to make.
             if (MonoSingleton<MapManager>.HasInstance)
             {
                 MonoSingleton<MapManager>.Instance.RemoveMapObjectByModelId(ModelUniqueId);
