@@ -633,11 +633,12 @@ namespace Stubs.GameServer
             if (opponent != null) Match(c, p, opponent);
         }
 
-        /// <summary>The nearest in PvP points among the players outside the attacker's alliance.</summary>
+        /// <summary>The nearest in PvP points among the players outside the attacker's alliance; a new search (restart)
+        /// passes over the opponent found before while there is another.</summary>
         private PlayerState PickOpponent(PlayerState p)
         {
             return world.Players.Values.Where(x => x.Id != p.Id && x.AllianceId != p.AllianceId || x.Id != p.Id && p.AllianceId == 0)
-                .OrderBy(x => Math.Abs(Value(x.Inventory, PvpPoints) - Value(p.Inventory, PvpPoints))).ThenBy(x => x.Id).FirstOrDefault();
+                .OrderBy(x => x.Id == p.PvpOpponentId).ThenBy(x => Math.Abs(Value(x.Inventory, PvpPoints) - Value(p.Inventory, PvpPoints))).ThenBy(x => x.Id).FirstOrDefault();
         }
 
         /// <summary>Assigns the opponent and a battle id, and tells the attacker (PvpBattleInfo).</summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using com.elroria.actionRTS.assetbundle.enums;
 using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.assetbundle.services;
+using com.elroria.actionRTS.assetbundle.services.impl;
 using com.elroria.assetbundle.assetprovider;
 using com.elroria.assetbundle.fileLoading.vo;
 using com.elroria.ggLog;
@@ -65,6 +66,8 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
 				    {
 				        _bundlesToLoad.Add(GetMapAssetBundleName((int)sceneModel.Params["MAP_ID"]));
 				    }
+				    // The battle's setting (its terrain, pieces and weather) is the one chosen before the load.
+				    _bundlesToLoad.Add("setting_" + AssetSettingService.Instance.GetCurrentSetting().ToString().ToLower());
 					
 					break;
 				default:
