@@ -31,7 +31,7 @@ namespace Host {
         /// state managers (each battle starts from a new, uninitialized state), MapManager with its map view (MapView and
         /// the spawn zone animator on the mapView object, a collider on the spawn tile template) and the rock and wall
         /// pieces the scene lists, and the camera rig (CameraManager's camera object with the combat and action cameras and
-        /// the combat camera's settings). The map's 3D objects come from the bundles' blank placeholder prefabs.</summary>
+        /// the combat camera's settings; tagged MainCamera). The map's 3D objects come from the bundles' blank placeholder prefabs.</summary>
         private static void Gameplay(Transform context) {
             Root(context, typeof(CanvasView), canvas => PrefabFactory.Add(canvas, typeof(RectTransform)));
             Root(context, typeof(GameplayView));
@@ -50,6 +50,7 @@ namespace Host {
             Root(context, typeof(CameraManager), rig => {
                 GameObject cameras = rig.GetComponent<CameraManager>().cameraObject;
                 foreach (Type t in new[] { typeof(Camera), typeof(CombatCameraView), typeof(ActionCameraView), typeof(CameraShake) }) PrefabFactory.Add(cameras, t);
+                cameras.tag = "MainCamera";   // the scene's camera, through which touches pick the map's objects
                 // The camera's settings asset: one set whose default zoom is the middle stage, the zoom the tutorial's
                 // camera moves ask for, on any screen (the target aspect alone scales the zoom range).
                 cameras.GetComponent<CombatCameraView>().Configuration.Propertieses = new[] {

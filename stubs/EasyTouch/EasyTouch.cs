@@ -55,6 +55,8 @@ public static class EasyTouch {
     }
 
     private static GameObject Pick(Vector2 position) {
+        // A camera of a scene since unloaded is gone, as the EasyTouch object of that scene is.
+        cameras.RemoveAll(c => c == null);
         List<Camera> order = new List<Camera>(cameras);
         if (order.Count == 0 && Camera.main != null) order.Add(Camera.main);
         for (int i = order.Count - 1; i >= 0; i--) {
