@@ -11,7 +11,8 @@ namespace com.elroria.actionRTS.ui.view
     /// <summary>
     /// Makes and removes screen views. A screen's prefab is the asset named by its identifier's
     /// AssetId; the copy gets the screen's VO before it wakes up, registers with the context that
-    /// mediates its view type (StrangeIoC view registration) and so gets its mediator. Removing a
+    /// mediates its view type (StrangeIoC view registration) and so gets its mediator, which reads the
+    /// properties once every object of the copy is awake. Removing a
     /// screen destroys the copy at once, which removes the mediator too.
     /// </summary>
     public static class ScreenViewFactory
@@ -66,7 +67,10 @@ namespace com.elroria.actionRTS.ui.view
             vo.View = view;
             if (!copy.activeSelf)
             {
+                view.IsWaking = true;
                 copy.SetActive(true);
+                view.IsWaking = false;
+                view.NotifyPropertiesChanged();
             }
             copy.transform.SetAsLastSibling();
             return view;

@@ -61,7 +61,10 @@ namespace com.elroria.actionRTS.ui.view.mediators
 
             OnDialogRegister();
             OnAssetsLoaded();
-            ApplyProperties();
+            if (!View.IsWaking)
+            {
+                ApplyProperties();
+            }
         }
 
         public override void OnRemove()

@@ -56,7 +56,10 @@ namespace com.elroria.actionRTS.ui.view.mediators
 
             OnPanelRegister();
             OnAssetsLoaded();
-            ApplyProperties();
+            if (!View.IsWaking)
+            {
+                ApplyProperties();
+            }
         }
 
         public override void OnRemove()

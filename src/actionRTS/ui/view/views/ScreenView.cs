@@ -25,6 +25,10 @@ namespace com.elroria.actionRTS.ui.view.views
 
         public AScreenVO ScreenVO { get; set; }
 
+        /// <summary>True while the screen's copy wakes up (its objects' Awake, its mediators' register); the
+        /// properties are handed over once the whole copy is awake.</summary>
+        public bool IsWaking { get; set; }
+
         public ScreenIdentifier Identifier
         {
             get { return ScreenVO != null ? ScreenVO.Id : null; }

@@ -68,12 +68,12 @@ namespace com.elroria.actionRTS.commons.ui.view.views {
         /// value.
         /// </summary>
         protected override void Awake() {
+            base.Awake();
+
             textLocalizers = new Dictionary<TextAlertTypeEnum, TextLocalizer>();
             textLocalizers[TextAlertTypeEnum.Info] = TextInfo;
             textLocalizers[TextAlertTypeEnum.Warn] = TextWarn;
             textLocalizers[TextAlertTypeEnum.Special] = TextSpecial;
-
-            base.Awake();
         }
     }
 }
