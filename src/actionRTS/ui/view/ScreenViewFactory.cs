@@ -70,7 +70,15 @@ namespace com.elroria.actionRTS.ui.view
                 view.IsWaking = true;
                 copy.SetActive(true);
                 view.IsWaking = false;
-                view.NotifyPropertiesChanged();
+                // Part of the copy's waking: what it throws is logged as an Awake's exception is, and the opening goes on.
+                try
+                {
+                    view.NotifyPropertiesChanged();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
             copy.transform.SetAsLastSibling();
             return view;
