@@ -42,6 +42,7 @@ namespace Host {
                 MapManager manager = map.GetComponent<MapManager>();
                 MapView view = (MapView)PrefabFactory.Add(manager.mapView, typeof(MapView));
                 PrefabFactory.Add(view.SpawnTilePrefab, typeof(BoxCollider));
+                view.SpawnTilePrefab.tag = "SpawnTile";   // as the prefab is tagged: a tap on it spawns the selected unit
                 PrefabFactory.Add(manager.mapView, typeof(SpawnZonesAnimator));
                 manager.RockPieces = new List<RockPieceConfig> { Piece("Alpine_Rock_1x1", new[,] { { true } }) };
                 manager.WallPieces = new List<RockPieceConfig> { Piece("Alpine_Wall_2x1", new[,] { { true, true } }),

@@ -1,14 +1,22 @@
 using System.Linq;
+using com.elroria.actionRTS.commons.ui.view.views;
+using com.elroria.actionRTS.contexts.basemanagement.matchmaking.view.signals.ui;
 using com.elroria.actionRTS.contexts.basemanagement.startup;
+using com.elroria.actionRTS.contexts.main.cheats.view.signals;
+using com.elroria.actionRTS.contexts.main.controller.services;
+using Gen.Com.Elroria.Rts.Highscores;
+using strange.extensions.context.impl;
 using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests {
-    /// <summary>PvP, inbox and back, played through the running game.</summary>
+    /// <summary>PvP and the inbox, played through the running game as a player taps.</summary>
     [Collection("game")]
     public class PvpInboxTests {
         private readonly GameFixture game;
         public PvpInboxTests(GameFixture game) { this.game = game; }
+
+        private IInboxService Inbox { get { return game.Get<IInboxService>(); } }
 
         /// <summary>Locked PvP (the shared test player stays below level 3): the main menu's matchmaking button shows the
         /// level requirement as an alert.</summary>
@@ -16,14 +24,53 @@ namespace Game.Tests {
         public void LockedPvpShowsTheLevelRequirement() {
             game.PastChapterOne();
             Assert.True(Frames.Until(() => BaseManagementContextEntryPoint.Instance != null && Clicked("MatchmakingButton"), 60), "no main menu");
-            Assert.True(Frames.Until(() => Texts().Contains("Requires player level 3")), "no level alert");
+            Assert.True(Frames.Until(() => Texts(null).Contains("Requires player level 3")), "no level alert");
         }
 
-        private static string[] Texts() { return UnityEngine.Object.FindObjectsOfType<Text>().Select(t => t.text).ToArray(); }
+        /// <summary>The inbox lists the battle reports; delete is offered only with a message checked, and deletes the
+        /// checked one on the server and from the list.</summary>
+        [Fact]
+        public void InboxDeletesTheCheckedMessage() {
+            game.PastChapterOne();
+            Assert.True(Frames.Until(() => BaseManagementContextEntryPoint.Instance != null, 60), "no base");
+            if (Inbox.GetAllMessages().Count == 0) RetreatFromPvp();
+            int messages = Inbox.GetAllMessages().Count;
+            Assert.True(Frames.Until(() => Clicked("InboxButton"), 60), "no main menu");
+            Assert.True(Frames.Until(() => Rows().Length == messages), "inbox rows");
+            Button delete = UnityEngine.Object.FindObjectOfType<InboxDialogView>().GetComponentsInChildren<Button>().Single(b => b.name == "DeleteMessageButton");
+            Assert.False(delete.interactable);   // nothing checked: nothing to delete
 
+            Rows()[0].isOn = true;
+            Assert.True(delete.interactable);
+            Click("DeleteMessageButton");
+            Assert.True(Frames.Until(() => Inbox.GetAllMessages().Count == messages - 1 && Rows().Length == messages - 1), "not deleted");
+            Assert.False(delete.interactable);
+        }
+
+        /// <summary>A PvP battle left by retreat (its confirmation's Yes) leaves a report; back to the base.</summary>
+        private void RetreatFromPvp() {
+            if (game.Servers.Game.PlayerCount == 1) game.Get<FillHighscoreCheatSignal>().Dispatch(DataHighscoresNetwork.DataHighscoresType.PvpPoints);
+            Assert.True(Frames.Until(() => game.Servers.Game.PlayerCount > 1));
+            ((MVCSContext)BaseManagementContextEntryPoint.Instance.context).injectionBinder.GetInstance<OpenMatchmakingDialogSignal>().Dispatch();
+            foreach (string button in new[] { "FindEnemyButton", "StartBattleButton", "RetreatButton", "Yes", "ButtonGoToBase" })
+                Assert.True(Frames.Until(() => Clicked(button), 60), "no " + button);
+            Assert.True(Frames.Until(() => Inbox.GetAllMessages().Count > 0 && BaseManagementContextEntryPoint.Instance != null, 60), "no report");
+        }
+
+        private static Toggle[] Rows() {
+            return UnityEngine.Object.FindObjectsOfType<Toggle>().Where(t => t.enabled && t.transform.parent.name == "template(Clone)").ToArray();
+        }
+
+        private static string[] Texts(Button b) {
+            return (b == null ? UnityEngine.Object.FindObjectsOfType<Text>() : b.GetComponentsInChildren<Text>()).Select(t => t.text).ToArray();
+        }
+
+        private static void Click(string button) { Host.Program.Run("click " + button); }
+
+        /// <summary>Clicks the button (by name or text) once it is shown.</summary>
         private static bool Clicked(string button) {
-            bool live = UnityEngine.Object.FindObjectsOfType<Button>().Any(b => b.enabled && b.gameObject.name == button);
-            if (live) Host.Program.Run("click " + button);
+            bool live = UnityEngine.Object.FindObjectsOfType<Button>().Any(b => b.enabled && b.interactable && (b.gameObject.name == button || Texts(b).Contains(button)));
+            if (live) Click(button);
             return live;
         }
     }
