@@ -704,7 +704,7 @@ namespace Stubs.GameServer
                 : attacked ? DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE : DataBattleStatusCodeNetwork.DataBattleStatusCodeType.LOST_BATTLE;
             res.BattleId = p.PvpBattleId;
             res.BattleStatusCode = new DataBattleStatusCodeNetwork { Value = outcome };
-            MailState report = new MailState { Type = (int)DataMessageTypeNetwork.DataMessageTypeType.BATTLELOG_PVP, FromPlayerId = p.Id, FromPlayerName = p.Name, Subject = p.Name + " - " + defender.Name, Timestamp = Now, BattleId = p.PvpBattleId, AttackerName = p.Name, DefenderName = defender.Name };
+            MailState report = new MailState { Type = (int)DataMessageTypeNetwork.DataMessageTypeType.BATTLELOG_PVP, FromPlayerId = p.Id, FromPlayerName = p.Name, Timestamp = Now, BattleId = p.PvpBattleId, AttackerName = p.Name, DefenderName = defender.Name };
             if (outcome == DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE)
             {
                 p.Inventory[PvpPoints] = Value(p.Inventory, PvpPoints) + 10;
@@ -718,6 +718,8 @@ namespace Stubs.GameServer
             {
                 MailState copy = JsonConvert.DeserializeObject<MailState>(JsonConvert.SerializeObject(report));
                 copy.Id = world.NextMessageId++;
+                // The client reads a PvP report's subject as "isAttacker#wasAttackSuccessful".
+                copy.Subject = (owner == p ? "true" : "false") + "#" + (outcome == DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE ? "true" : "false");
                 owner.Mail.Add(copy);
                 c.Push(owner.Id, Cmd.MailboxUpdate, new ResponseMailboxUpdateNetwork { StatusCode = Status(Code.OK), MessageHeader = MailHeader(copy) });
             }
