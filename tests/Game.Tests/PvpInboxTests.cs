@@ -4,6 +4,7 @@ using com.elroria.actionRTS.contexts.basemanagement.matchmaking.view.signals.ui;
 using com.elroria.actionRTS.contexts.basemanagement.startup;
 using com.elroria.actionRTS.contexts.main.cheats.view.signals;
 using com.elroria.actionRTS.contexts.main.controller.services;
+using com.elroria.actionRTS.navigation.controller.services;
 using Gen.Com.Elroria.Rts.Highscores;
 using strange.extensions.context.impl;
 using UnityEngine.UI;
@@ -45,6 +46,21 @@ namespace Game.Tests {
             Click("DeleteMessageButton");
             Assert.True(Frames.Until(() => Inbox.GetAllMessages().Count == messages - 1 && Rows().Length == messages - 1), "not deleted");
             Assert.False(delete.interactable);
+        }
+
+        /// <summary>Back (Escape) while a navigation step runs (the shared player's tutorial chapter past the first) does
+        /// nothing: the open inbox stays; its own back button closes it.</summary>
+        [Fact]
+        public void BackDuringANavigationStepKeepsTheDialog() {
+            game.PastChapterOne();
+            Assert.True(Frames.Until(() => BaseManagementContextEntryPoint.Instance != null && Clicked("InboxButton"), 60), "no main menu");
+            Assert.True(Frames.Until(() => UnityEngine.Object.FindObjectOfType<InboxDialogView>() != null), "no inbox");
+            Assert.NotNull(game.Get<INavigationHandlerService>().CurrentStep);
+            Host.Program.Run("back");
+            Frames.Until(() => false, 0.5);
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<InboxDialogView>());
+            Click("InboxDialogView.BackButton");
+            Assert.True(Frames.Until(() => UnityEngine.Object.FindObjectOfType<InboxDialogView>() == null), "inbox not closed");
         }
 
         /// <summary>A PvP battle left by retreat (its confirmation's Yes) leaves a report; back to the base.</summary>
