@@ -642,11 +642,12 @@ namespace Stubs.GameServer
             if (opponent != null) Match(c, p, opponent);
         }
 
-        /// <summary>The nearest in PvP points among the players outside the attacker's alliance.</summary>
+        /// <summary>The nearest in PvP points among the players outside the attacker's alliance; a new search (restart)
+        /// passes over the opponent found before while there is another.</summary>
         private PlayerState PickOpponent(PlayerState p)
         {
             return world.Players.Values.Where(x => x.Id != p.Id && x.AllianceId != p.AllianceId || x.Id != p.Id && p.AllianceId == 0)
-                .OrderBy(x => Math.Abs(Value(x.Inventory, PvpPoints) - Value(p.Inventory, PvpPoints))).ThenBy(x => x.Id).FirstOrDefault();
+                .OrderBy(x => x.Id == p.PvpOpponentId).ThenBy(x => Math.Abs(Value(x.Inventory, PvpPoints) - Value(p.Inventory, PvpPoints))).ThenBy(x => x.Id).FirstOrDefault();
         }
 
         /// <summary>Assigns the opponent and a battle id, and tells the attacker (PvpBattleInfo).</summary>
@@ -712,7 +713,7 @@ namespace Stubs.GameServer
                 : attacked ? DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE : DataBattleStatusCodeNetwork.DataBattleStatusCodeType.LOST_BATTLE;
             res.BattleId = p.PvpBattleId;
             res.BattleStatusCode = new DataBattleStatusCodeNetwork { Value = outcome };
-            MailState report = new MailState { Type = (int)DataMessageTypeNetwork.DataMessageTypeType.BATTLELOG_PVP, FromPlayerId = p.Id, FromPlayerName = p.Name, Subject = p.Name + " - " + defender.Name, Timestamp = Now, BattleId = p.PvpBattleId, AttackerName = p.Name, DefenderName = defender.Name };
+            MailState report = new MailState { Type = (int)DataMessageTypeNetwork.DataMessageTypeType.BATTLELOG_PVP, FromPlayerId = p.Id, FromPlayerName = p.Name, Timestamp = Now, BattleId = p.PvpBattleId, AttackerName = p.Name, DefenderName = defender.Name };
             if (outcome == DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE)
             {
                 p.Inventory[PvpPoints] = Value(p.Inventory, PvpPoints) + 10;
@@ -726,6 +727,8 @@ namespace Stubs.GameServer
             {
                 MailState copy = JsonConvert.DeserializeObject<MailState>(JsonConvert.SerializeObject(report));
                 copy.Id = world.NextMessageId++;
+                // The client reads a PvP report's subject as "isAttacker#wasAttackSuccessful".
+                copy.Subject = (owner == p ? "true" : "false") + "#" + (outcome == DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE ? "true" : "false");
                 owner.Mail.Add(copy);
                 c.Push(owner.Id, Cmd.MailboxUpdate, new ResponseMailboxUpdateNetwork { StatusCode = Status(Code.OK), MessageHeader = MailHeader(copy) });
             }
