@@ -61,6 +61,8 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 
 		protected override void Awake()
 		{
+			base.Awake();
+
 			// The icons configuration arrives through a callback; if AssetProvider has no instance
 			// it stays null and InitItemIcon passes null on to the item view.
 			if (AssetProvider.Instance != null)
@@ -72,8 +74,6 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 					} 
 				);
 			}
-
-			base.Awake();
 		}
 
 		public void SetProperties(ConsumableInfoDialogPropertiesVO properties, UnityAction onClose, UnityAction<int, long, int> onBuy, UnityAction<int> onUse, UnityAction onDelete)

@@ -93,16 +93,14 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 
         protected override void Awake()
         {
-            // Starts locked until SetPvpUnlocked(true) is called: before the base wakes, since registering with the
-            // context hands the mediator the panel's properties (which may unlock it).
-            SetPvpUnlocked(false);
-
             base.Awake();
 
             MoreButton.onClick.AddListener(OnMore);
 
             MoreMenu.gameObject.SetActive(false);
             Quests.gameObject.SetActive(true);
+            // Starts locked until SetPvpUnlocked(true) is called.
+            SetPvpUnlocked(false);
 
             Instance = this;
         }

@@ -37,6 +37,8 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 
         protected override void Awake()
         {
+            base.Awake();
+
             // The icon configuration loads through a callback; if the shop is shown before it
             // arrives, the panels receive null.
             if (AssetProvider.Instance != null)
@@ -48,7 +50,6 @@ namespace com.elroria.actionRTS.commons.ui.view.views
                     });
             }
 
-            base.Awake();
         }
 
 		/// <summary>

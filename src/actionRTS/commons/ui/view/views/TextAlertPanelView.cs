@@ -68,13 +68,12 @@ namespace com.elroria.actionRTS.commons.ui.view.views {
         /// value.
         /// </summary>
         protected override void Awake() {
-            // Built before the base wakes: registering with the context hands the mediator the first alert.
+            base.Awake();
+
             textLocalizers = new Dictionary<TextAlertTypeEnum, TextLocalizer>();
             textLocalizers[TextAlertTypeEnum.Info] = TextInfo;
             textLocalizers[TextAlertTypeEnum.Warn] = TextWarn;
             textLocalizers[TextAlertTypeEnum.Special] = TextSpecial;
-
-            base.Awake();
         }
     }
 }
