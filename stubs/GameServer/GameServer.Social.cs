@@ -527,11 +527,11 @@ namespace Stubs.GameServer
                 p.Name = req.NewName.Trim();
                 p.NameChosen = true;
             }
-            c.Reply(new ResponseSetPlayerNameNetwork { RequestId = req.RequestId, StatusCode = Status(code), PlayerName = p.Name });
+            ReplyAndPushProgress(c, p, new ResponseSetPlayerNameNetwork { RequestId = req.RequestId, StatusCode = Status(code), PlayerName = p.Name }, 0);
         }
 
         // ---- cheats: "setproperty" op id value, "rewardpackage" op id amount, "triggerpayment"
-        // amount, "fillhighscore" type, "privateprimetime" percent seconds
+        // amount, "fillhighscore" type, "privateprimetime" percent seconds, "attack" player name or id
 
         private static double Apply(string op, double current, double value)
         {
@@ -546,6 +546,7 @@ namespace Stubs.GameServer
             Func<int, double> number = i => a.Count > i && double.TryParse(a[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double v) ? v : double.NaN;
             string name = a.Count > 0 ? a[0].ToLowerInvariant() : "";
             int newLevel = 0;
+            PlayerState attacked = null;
             if (name == "setproperty" && a.Count >= 4 && !double.IsNaN(number(2)) && !double.IsNaN(number(3)))
             {
                 int prop = (int)number(2);
@@ -607,9 +608,17 @@ namespace Stubs.GameServer
                     EndTimestamp = Now + (int)number(2)
                 });
             }
-            else if (!EventCheat(c, p, name, a, number, res))
+            else if (name == "attack" && a.Count >= 2)
+            {
+                // Any other player, past matchmaking's choice.
+                attacked = world.Players.Values.FirstOrDefault(x => x.Id != p.Id && (x.Id.ToString() == a[1] || string.Equals(x.Name, a[1], StringComparison.OrdinalIgnoreCase)));
+                if (attacked == null) res.StatusCode = Status(Code.INVALID_INPUT);
+            }
+            else if (!EventCheat(c, p, name, a, number, res) && !BaseCheat(c, p, req, name, a, number, res))
                 res.StatusCode = Status(Code.INVALID_INPUT);
             ReplyAndPushProgress(c, p, res, newLevel);
+            // After the reply, on which the client opens its search dialog: the match follows as a search's does.
+            if (attacked != null) Match(c, p, attacked);
         }
 
         // ---- PvP: an opponent is any other player; the battle is judged like a saga battle
@@ -633,11 +642,12 @@ namespace Stubs.GameServer
             if (opponent != null) Match(c, p, opponent);
         }
 
-        /// <summary>The nearest in PvP points among the players outside the attacker's alliance.</summary>
+        /// <summary>The nearest in PvP points among the players outside the attacker's alliance; a new search (restart)
+        /// passes over the opponent found before while there is another.</summary>
         private PlayerState PickOpponent(PlayerState p)
         {
             return world.Players.Values.Where(x => x.Id != p.Id && x.AllianceId != p.AllianceId || x.Id != p.Id && p.AllianceId == 0)
-                .OrderBy(x => Math.Abs(Value(x.Inventory, PvpPoints) - Value(p.Inventory, PvpPoints))).ThenBy(x => x.Id).FirstOrDefault();
+                .OrderBy(x => x.Id == p.PvpOpponentId).ThenBy(x => Math.Abs(Value(x.Inventory, PvpPoints) - Value(p.Inventory, PvpPoints))).ThenBy(x => x.Id).FirstOrDefault();
         }
 
         /// <summary>Assigns the opponent and a battle id, and tells the attacker (PvpBattleInfo).</summary>
@@ -703,7 +713,7 @@ namespace Stubs.GameServer
                 : attacked ? DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE : DataBattleStatusCodeNetwork.DataBattleStatusCodeType.LOST_BATTLE;
             res.BattleId = p.PvpBattleId;
             res.BattleStatusCode = new DataBattleStatusCodeNetwork { Value = outcome };
-            MailState report = new MailState { Type = (int)DataMessageTypeNetwork.DataMessageTypeType.BATTLELOG_PVP, FromPlayerId = p.Id, FromPlayerName = p.Name, Subject = p.Name + " - " + defender.Name, Timestamp = Now, BattleId = p.PvpBattleId, AttackerName = p.Name, DefenderName = defender.Name };
+            MailState report = new MailState { Type = (int)DataMessageTypeNetwork.DataMessageTypeType.BATTLELOG_PVP, FromPlayerId = p.Id, FromPlayerName = p.Name, Timestamp = Now, BattleId = p.PvpBattleId, AttackerName = p.Name, DefenderName = defender.Name };
             if (outcome == DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE)
             {
                 p.Inventory[PvpPoints] = Value(p.Inventory, PvpPoints) + 10;
@@ -717,6 +727,8 @@ namespace Stubs.GameServer
             {
                 MailState copy = JsonConvert.DeserializeObject<MailState>(JsonConvert.SerializeObject(report));
                 copy.Id = world.NextMessageId++;
+                // The client reads a PvP report's subject as "isAttacker#wasAttackSuccessful".
+                copy.Subject = (owner == p ? "true" : "false") + "#" + (outcome == DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE ? "true" : "false");
                 owner.Mail.Add(copy);
                 c.Push(owner.Id, Cmd.MailboxUpdate, new ResponseMailboxUpdateNetwork { StatusCode = Status(Code.OK), MessageHeader = MailHeader(copy) });
             }
@@ -757,13 +769,17 @@ namespace Stubs.GameServer
             XElement chest = Chest;
             PlayerEventsState window = ChestWindow(p);
             bool ready = chest != null && !window.ChestReceived && p.PvpChestStars >= GameCatalog.Int(chest, "amountPvpStars");
+            ResponsePvpRetentionChestCollectNetwork res = Reply<ResponsePvpRetentionChestCollectNetwork>(c.RequestId, ready ? Code.OK : Code.PVP_RETENTION_CHEST_NOT_COLLECTABLE);
             if (ready)
             {
                 p.PvpChestStars = 0;
                 window.ChestReceived = true;
                 Give(p, catalog.Rewards(chest));
+                res.EntityUpdates.Add(PlayerUpdate(p, false));
+                res.EntityUpdates.Add(BaseUpdate(p, false));
+                res.EntityUpdates.Add(StorageUpdate(p, false));
             }
-            c.Reply(Reply<ResponsePvpRetentionChestCollectNetwork>(c.RequestId, ready ? Code.OK : Code.PVP_RETENTION_CHEST_NOT_COLLECTABLE));
+            c.Reply(res);
         }
 
         // ---- payment (commands of Core.Payment.NetworkSettings; answers share the request's number)
