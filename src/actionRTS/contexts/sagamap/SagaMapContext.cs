@@ -4,6 +4,7 @@ using com.elroria.actionRTS.contexts.sagamap.view.utils;
 using com.elroria.actionRTS.contexts.main.popovers.config;
 using com.elroria.actionRTS.contexts.main.retentionchests.config;
 using com.elroria.actionRTS.contexts.main.rateme.config;
+using com.elroria.actionRTS.contexts.main.alliances.config;
 using com.elroria.actionRTS.strangeioc;
 using strange.extensions.command.api;
 using strange.extensions.context.api;
@@ -29,6 +30,7 @@ namespace com.elroria.actionRTS.contexts.sagamap
             StrangeConfig.MapBindings<UIRetentionChestConfig>(this);
             StrangeConfig.MapBindings<UIPopoverConfig>(this);
             StrangeConfig.MapBindings<UIRateMeConfig>(this);
+            StrangeConfig.MapBindings<UIAllianceConfig>(this);
         }
 
         public override void mapServerCommands()
