@@ -19,6 +19,7 @@ namespace Stubs.GameServer
         private readonly Dictionary<int, XElement> items = new Dictionary<int, XElement>();
         private readonly Dictionary<int, string> holder = new Dictionary<int, string>();
         private readonly Dictionary<string, List<int>> inventoryProperties = new Dictionary<string, List<int>>();
+        private readonly Dictionary<int, List<XElement>> defenseSlots = new Dictionary<int, List<XElement>>();
 
         public string Version { get; private set; }
 
@@ -58,7 +59,23 @@ namespace Stubs.GameServer
                     catalog.inventoryProperties[name] = props;
                 }
             }
+            // The PvP defense layouts (data/maps/<bundle>/actdefenseN.xml beside Resources): their slots by map id.
+            string maps = resourcesFolder == null ? null : Path.Combine(resourcesFolder, "..", "maps");
+            if (maps != null && Directory.Exists(maps))
+                foreach (string file in Directory.GetFiles(maps, "actdefense*.xml", SearchOption.AllDirectories))
+                {
+                    XElement map = XElement.Load(file);
+                    catalog.defenseSlots[Int(map, "id")] = map.Descendants("defenseslot").ToList();
+                }
             return catalog;
+        }
+
+        /// <summary>The slots of a PvP defense layout (mapObjectId, slot type xmlId, row, col, rot, priority,
+        /// autoDefenseXmlId); none for an unknown map.</summary>
+        public List<XElement> DefenseSlots(int mapId)
+        {
+            List<XElement> slots;
+            return defenseSlots.TryGetValue(mapId, out slots) ? slots : new List<XElement>();
         }
 
         /// <summary>

@@ -632,7 +632,7 @@ namespace Stubs.GameServer
             {
                 Id = world.NextMessageId++,
                 Type = (int)Gen.Com.Elroria.Rts.Mailbox.DataMessageTypeNetwork.DataMessageTypeType.BATTLELOG_PVE,
-                Subject = GameCatalog.Str(level, "name"),
+                Subject = req.SagaMapLevelId + "#" + difficultyName,   // the client reads "levelId#difficulty"
                 Timestamp = Now,
                 BattleId = ++p.LastBattleId,
                 AttackerName = p.Name,

@@ -30,6 +30,7 @@ namespace Stubs.GameServer
         private const int PlayerXp = 101003001;
         private const int UnitXp = 101003002;
         private const int MaxHealth = 101003006;
+        private const int DamagePower = 101003007;
         private const int Health = 101003016;
         private const int HcPerSkipMinute = 101006002;
         private const int FreeSkipSeconds = 101006003;

@@ -686,13 +686,31 @@ namespace Stubs.GameServer
                 defender = world.Players[p.PvpOpponentId];
                 res.PvpBattleId = p.PvpBattleId;
                 res.Defense = new DataPvpDefenseMappingNetwork { DefenseMapXmlId = defender.DefenseMapId };
-                foreach (DefenseSlotState s in defender.DefenseSlots)
+                foreach (DefenseSlotState s in DefenseLayout(defender))
                 {
-                    BuildingState b = defender.DefenseBuildings.FirstOrDefault(x => x.Id == s.BuildingId);
+                    BuildingState b = defender.DefenseBuildings.FirstOrDefault(x => x.Id == s.BuildingId) ?? defender.Buildings.FirstOrDefault(x => x.Id == s.BuildingId);
                     res.Defense.SlotMappings.Add(new DataPvpSlotMappingEntryNetwork { SlotId = s.SlotId, BuildingLevelXmlId = b == null ? 0 : b.LevelId, Rotation = s.Rotation });
                 }
             }
             c.Reply(res);
+        }
+
+        /// <summary>The defender's saved layout or, if it never saved one, its defenses as the defense editor's auto layout
+        /// places them (slot by slot in priority order, a defense of the building the slot prefers); and the gate, a base
+        /// building, in the slot that prefers it.</summary>
+        private List<DefenseSlotState> DefenseLayout(PlayerState p)
+        {
+            List<DefenseSlotState> layout = new List<DefenseSlotState>(p.DefenseSlots);
+            foreach (XElement slot in catalog.DefenseSlots(p.DefenseMapId).OrderBy(x => GameCatalog.Int(x, "priority")))
+            {
+                int slotId = GameCatalog.Int(slot, "mapObjectId"), preferred = GameCatalog.Int(slot, "autoDefenseXmlId");
+                bool gate = GameCatalog.Str(catalog.Get(preferred), "defenseType") == "gate";
+                BuildingState b = (gate ? p.Buildings : p.DefenseSlots.Count == 0 ? p.DefenseBuildings : new List<BuildingState>())
+                    .FirstOrDefault(x => GameCatalog.Int(catalog.Get(x.LevelId), "buildingId") == preferred && layout.All(s => s.BuildingId != x.Id));
+                if (b != null && layout.All(s => s.SlotId != slotId))
+                    layout.Add(new DefenseSlotState { SlotId = slotId, BuildingId = b.Id, Rotation = GameCatalog.Int(slot, "rot") });
+            }
+            return layout;
         }
 
         /// <summary>Won: 10 PvP points for the attacker, 5 off the defender; both get a battle report.</summary>
@@ -721,6 +739,13 @@ namespace Stubs.GameServer
                 p.PvpChestStars++;
                 res.RewardedItems.Add(new DataCfgRewardNetwork { XmlId = PvpPoints, Amount = 10 });
                 report.Rewards[PvpPoints] = 10;
+                List<KeyValuePair<int, double>> loot = DestructionRewards(p, defender, req.ActionLog);
+                Give(p, loot);
+                foreach (var r in loot)
+                {
+                    res.RewardedItems.Add(new DataCfgRewardNetwork { XmlId = r.Key, Amount = (int)r.Value });
+                    report.Rewards[r.Key] = (int)r.Value;
+                }
             }
             res.EntityUpdates.Add(PlayerUpdate(p, false));
             foreach (PlayerState owner in new[] { p, defender })
@@ -734,6 +759,26 @@ namespace Stubs.GameServer
             }
             p.PvpOpponentId = 0;
             c.Reply(res);
+        }
+
+        /// <summary>The destruction rewards of the defender's defenses that the log's attacks brought down: each attack
+        /// deals the attacking unit's damage to the target (a defense is named by its layout slot).</summary>
+        private List<KeyValuePair<int, double>> DestructionRewards(PlayerState p, PlayerState defender, List<DataBattleUserActionNetwork> log)
+        {
+            Dictionary<int, double> damage = new Dictionary<int, double>();
+            foreach (DataBattleUserActionNetwork a in log.Where(x => x.ActionType != null && x.ActionType.Value == DataBattleActionTypeNetwork.DataBattleActionTypeType.UnitAttack))
+            {
+                UnitState unit = p.Units.FirstOrDefault(u => u.UnitId == a.UnitId);
+                if (unit != null) damage[a.TargetId] = Value(damage, a.TargetId) + Calc(LevelBuffs(GameCatalog.Int(UnitLevel(unit), "id"), false), DamagePower);
+            }
+            List<KeyValuePair<int, double>> rewards = new List<KeyValuePair<int, double>>();
+            foreach (DefenseSlotState s in DefenseLayout(defender))
+            {
+                BuildingState b = defender.DefenseBuildings.FirstOrDefault(x => x.Id == s.BuildingId) ?? defender.Buildings.FirstOrDefault(x => x.Id == s.BuildingId);
+                if (b != null && Value(damage, s.SlotId) >= Calc(LevelBuffs(b.LevelId, false), MaxHealth))
+                    rewards.AddRange(catalog.Rewards(catalog.Get(b.LevelId), "destruction"));
+            }
+            return rewards.GroupBy(r => r.Key).Select(g => new KeyValuePair<int, double>(g.Key, g.Sum(r => r.Value))).ToList();
         }
 
         private void SaveReplay(Call c, PlayerState p)

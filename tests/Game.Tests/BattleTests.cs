@@ -141,7 +141,7 @@ namespace Game.Tests {
             IUnitModel unit = Battle.UnitsFromPlayer[0];
             GridIndex spawn = Map.GetTilesOfSelectedSpawnZone()[3];
             Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(unit, spawn).SpawnStatus);
-            GridIndex forward = new GridIndex(spawn.Row - 3, spawn.Column);
+            GridIndex forward = new GridIndex(spawn.Row + 3, spawn.Column);   // toward the defenses
             Assert.Equal(CommitState.InProgress, Act(() => Get<MoveUnitSignal>().Dispatch(unit.ModelUniqueId, forward)));
             Assert.Equal(forward, unit.Position);
 
