@@ -238,7 +238,9 @@ namespace Game.Tests {
             IPrimeDaysService primeDays = game.Get<IPrimeDaysService>();
             game.Get<ActivePrimeDayCheatSignal>().Dispatch(1);
             int eventId = 0;
-            Assert.True(Frames.Until(() => (eventId = server.Peek(w => w.Events.TryGetValue(me, out var e) && e.PrimeDay != null ? e.PrimeDay.EventId : 0)) != 0 && primeDays.EventId == eventId));
+            // A prime day another test started may still run: the client follows once the server holds day 1.
+            Assert.True(Frames.Until(() => (eventId = server.Peek(w => w.Events.TryGetValue(me, out var e) && e.PrimeDay != null ? e.PrimeDay.EventId : 0)) != 0 && primeDays.EventId == eventId
+                && primeDays.GetPrimeDaysInfo().ActivePrimeDay == 1));
             var offer = primeDays.GetPrimeDaysInfo();
             Assert.Equal(124000001, offer.ActivePrimeDaySetId);
             Assert.Equal(1, offer.ActivePrimeDay);
