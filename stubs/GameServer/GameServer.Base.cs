@@ -703,7 +703,13 @@ namespace Stubs.GameServer
                 p.Storage[req.ConsumableLevelId] = Value(p.Storage, req.ConsumableLevelId) - needed;
                 u.Consumables[req.ConsumableLevelId] = req.Amount;
             }
-            c.Reply(Reply<ResponseSetUnitConsumableNetwork>(req.RequestId, code));
+            ResponseSetUnitConsumableNetwork res = Reply<ResponseSetUnitConsumableNetwork>(req.RequestId, code);
+            if (code == Code.OK)
+            {
+                res.EntityUpdates.Add(StorageUpdate(p, false));
+                res.EntityUpdates.Add(UnitUpdate(p, u, false));
+            }
+            c.Reply(res);
         }
 
         private void ApplyItemToUnit(Call c, PlayerState p)
