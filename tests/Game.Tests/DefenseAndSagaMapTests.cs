@@ -36,6 +36,11 @@ using strange.extensions.signal.impl;
 using com.elroria.actionRTS.commons;
 using com.elroria.actionRTS.commons.ui.signals;
 using com.elroria.actionRTS.commons.ui.signals.vo;
+using com.elroria.actionRTS.commons.ui.view.views;
+using com.elroria.actionRTS.contexts.main.controller.commands.network.vos;
+using com.elroria.actionRTS.contexts.main.controller.signals.server;
+using com.elroria.actionRTS.contexts.main.view.signals.server;
+using com.elroria.actionRTS.contexts.main.vos;
 using com.elroria.actionRTS.contexts.defense.view.enums;
 using com.elroria.actionRTS.contexts.defense.view.managers;
 using com.elroria.actionRTS.contexts.defense.view.views;
@@ -412,6 +417,40 @@ namespace Game.Tests {
             Frames.Until(() => game.Get<ISceneModel>().IsLoading, 1);
             Assert.Equal(SceneEnum.SagaMap, game.Get<ISceneModel>().ActiveScene);
             Host.Program.Run("click SagaMapStageDialogView.CloseButton");
+        }
+
+        private const int LightTank = 102000001, Ammo = 119001001;
+
+        [Fact]
+        public void AmmoEquippedInTheStageDialogsUnitManagementComesOutOfTheStorageAndGoesBack() {
+            game.PastChapterOne();
+            IPlayerInventoryService storage = game.Get<IPlayerInventoryService>();
+            float stored = storage.GetItemAmountFromInventory(Ammo) + 3;
+            Host.Program.Run("console AddRewardPackage " + Ammo + " 3");
+            Assert.True(Frames.Until(() => storage.GetItemAmountFromInventory(Ammo) == stored, 15));
+            SagaMapStageDialogView dialog = TapStage("Stage1");
+            Host.Program.Run("click " + dialog.GetComponentsInChildren<Button>().First(b => b.name == "template(Clone)").GetComponentInChildren<Text>().text);
+            Assert.True(Frames.Until(() => Object.FindObjectOfType<UnitManagementDialogView>() != null), "no unit management");
+            Host.Program.Run("click SlotButton");   // the combat slot: the storage's ammo is listed
+            EquipConsumableConfirmVO equipped = null;
+            game.Get<EquipConsumableConfirmSignal>().AddOnce((vo, status) => equipped = vo);
+            Assert.Equal(CommandStatusEnum.Success, Answer(game.Get<EquipConsumableConfirmSignal>(), () => Host.Program.Run("click EquipButton")));
+            int carried = (int)Math.Min(5, stored);   // one stack
+            Assert.Equal(carried, equipped.UpdatedUnit.CombatConsumable.ConsumableAmount);
+            Assert.Equal(stored - carried, storage.GetItemAmountFromInventory(Ammo));
+            Assert.Equal(CommandStatusEnum.Success, Answer(game.Get<UnequipConsumableConfirmSignal>(), () => Host.Program.Run("click UnequipButton")));
+            Assert.Equal(stored, storage.GetItemAmountFromInventory(Ammo));
+            Host.Program.Run("click UnitManagementDialogView.CloseButton");
+            Host.Program.Run("click SagaMapStageDialogView.CloseButton");
+        }
+
+        [Fact]
+        public void EquippingMoreAmmoThanStoredIsRefused() {
+            game.PastChapterOne();
+            float stored = game.Get<IPlayerInventoryService>().GetItemAmountFromInventory(Ammo);
+            EquipConsumableVO tooMany = new EquipConsumableVO { UnitEntityId = LightTank, ConsumableLevelId = Ammo, Amount = (int)stored + 100 };
+            Assert.Equal(CommandStatusEnum.Failed, Answer(game.Get<EquipConsumableConfirmSignal>(), () => game.Get<EquipConsumableSignal>().Dispatch(tooMany)));
+            Assert.Equal(stored, game.Get<IPlayerInventoryService>().GetItemAmountFromInventory(Ammo));
         }
 
         /// <summary>The saga map loaded, its chapter's stages laid out, and the stage dialog a tap on the stage opened.</summary>
