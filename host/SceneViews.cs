@@ -20,7 +20,6 @@ using com.elroria.actionRTS.contexts.gameplay.view.utils;
 using com.elroria.actionRTS.contexts.gameplay.view.views;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map.impl;
 using com.elroria.actionRTS.navigation.view.views;
-using com.elroria.actionRTS.commons.collections;
 using com.elroria.actionRTS.contexts.main.pointevents.view.views;
 using com.elroria.actionRTS.contexts.main.retentionchests.view.views;
 using UnityEngine.UI;

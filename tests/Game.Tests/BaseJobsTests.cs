@@ -38,9 +38,9 @@ namespace Game.Tests {
     public class BaseJobsTests {
         private const int HardCurrency = 101000001, Fuel = 101000002, Steel = 101000003, PlayerXp = 101003001;
         private const int SteelProduction = 101001002, Health = 101003016, MaxHealth = 101003006, LightTank = 102000001;
-        private const int HeadquarterSlot = 120000001, StorageSlot = 120000002, PumpSlot = 120000003;
+        private const int HeadquarterSlot = 120000003, StorageSlot = 120000008, PumpSlot = 120000001;
         private const int LevelTwoSlot = 120000005, FreeSlot = 120000006, LevelThreeSlot = 120000007;
-        private const int SteelMill = 105003101, FuelPump = 105003001;
+        private const int SteelMill = 105006001, FuelPump = 105003001;
         private readonly GameFixture game;
 
         public BaseJobsTests(GameFixture game) {

@@ -45,7 +45,6 @@ using com.elroria.actionRTS.contexts.defense.view.enums;
 using com.elroria.actionRTS.contexts.defense.view.managers;
 using com.elroria.actionRTS.contexts.defense.view.views;
 using com.elroria.actionRTS.contexts.defense.view.views.ui;
-using UnityEngine.UI;
 using Object = UnityEngine.Object;
 using Xunit;
 

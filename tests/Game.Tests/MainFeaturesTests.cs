@@ -34,7 +34,7 @@ namespace Game.Tests {
     /// <summary>Quests, mail, shop, name, notifications, achievements and cheats, played through the running game.</summary>
     [Collection("game")]
     public class MainFeaturesTests {
-        private const int FirstVictoryQuest = 123000001, NameQuest = 123000003, FirstSagaLevel = 115001001;
+        private const int FirstVictoryQuest = 123000001, NameQuest = 123000003, FirstSagaLevel = 115001002;
         private readonly GameFixture game;
         public MainFeaturesTests(GameFixture game) { this.game = game; }
 

@@ -5,6 +5,8 @@ using com.elroria.actionRTS.commons.ui.view.views;
 using com.elroria.actionRTS.contexts.main.enums;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.tutorial.controller.services;
+using com.elroria.actionRTS.tutorial.signals;
+using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.gameplay.controller.services;
 using com.elroria.actionRTS.contexts.gameplay.model.map;
 using com.elroria.actionRTS.contexts.gameplay.model.map.impl;
@@ -40,9 +42,7 @@ namespace Game.Tests {
             int reached = 0, frame = 0;
             MapModel map = null;
             Assert.True(Frames.Until(() => {
-                if (++frame % 15 == 0)   // a tap every half second, as a player reads and taps
-                    foreach (string name in new[] { "InteractionButton", "ButtonOk" })
-                        if (Object.FindObjectsOfType<Button>().Any(b => b.isActiveAndEnabled && b.IsInteractable() && b.name == name)) { Host.Program.Run("click " + name); break; }
+                if (++frame % 15 == 0) TapTheMarkedArea();   // a tap every half second, as a player reads and taps
                 int at = navigation.CurrentStep == null ? -1 : Array.IndexOf(chapter, navigation.CurrentStep.ID);
                 if (at == reached + 1 || at == 0) reached = Math.Max(reached, at);
                 if (at >= 0 && GameplayContextEntryPoint.Instance != null)
@@ -88,6 +88,33 @@ namespace Game.Tests {
             Assert.False(teachings.HaveSeenTeaching(1));
             Host.Program.Run("click QuestButton");
             Assert.True(Frames.Until(() => teachings.HaveSeenTeaching(1), 10));
+        }
+
+        /// <summary>Chapters 6 to 12, the base's, for a new player: the steel mill is built on the marked slot and
+        /// finished by its free skip, the mission log's show-me leads to the fuel pump's upgrade, finished free as well, the
+        /// completed mission's reward brings the level-up, whose reward is collected, and the last tap ends the tutorial.</summary>
+        [Fact]
+        public void TheBaseChaptersPlayToTheTutorialsEnd() {
+            Assert.True(game.WaitPlaying());
+            game.Restart("tutReset");   // a new player
+            Assert.True(game.WaitPlaying());
+            game.Restart("tutSkipTill 4");   // chapters 1 to 5 seen: the base starts at chapter 6
+            Assert.True(game.WaitPlaying());
+            bool finished = false;
+            game.Get<TutorialFinishedSignal>().AddOnce(() => finished = true);
+            int frame = 0;
+            Assert.True(Frames.Until(() => { if (++frame % 15 == 0) TapTheMarkedArea(); return finished; }, 120), "the tutorial did not finish");
+            Assert.True(game.Get<ITutorialService>().TutorialFinished());
+            IPlayerBaseService playerBase = game.Get<IPlayerBaseService>();
+            Assert.Equal("SteelMill", playerBase.GetSlotByID(120000002).Building.PrefabName);
+            Assert.Equal(2, playerBase.GetSlotByID(120000001).Building.Level);   // the fuel pump
+            Assert.Equal(2, game.Get<IGameEntityService>().GetOwnPlayer().GetCurrentLevel());
+        }
+
+        /// <summary>A tap on the tutorial panel's marked area, else on the advisor's OK, where one is shown.</summary>
+        private static void TapTheMarkedArea() {
+            foreach (string name in new[] { "InteractionButton", "ButtonOk" })
+                if (Object.FindObjectsOfType<Button>().Any(b => b.isActiveAndEnabled && b.IsInteractable() && b.name == name)) { Host.Program.Run("click " + name); return; }
         }
 
         private static TutorialCharacterDialog Advisor() {
