@@ -20,6 +20,7 @@ namespace Stubs.GameServer
         private readonly Dictionary<int, string> holder = new Dictionary<int, string>();
         private readonly Dictionary<string, List<int>> inventoryProperties = new Dictionary<string, List<int>>();
         private readonly Dictionary<int, List<XElement>> defenseSlots = new Dictionary<int, List<XElement>>();
+        private readonly Dictionary<int, XElement> battleMaps = new Dictionary<int, XElement>();
 
         public string Version { get; private set; }
 
@@ -67,7 +68,21 @@ namespace Stubs.GameServer
                     XElement map = XElement.Load(file);
                     catalog.defenseSlots[Int(map, "id")] = map.Descendants("defenseslot").ToList();
                 }
+            // The saga maps (actmapN.xml): their buildings, objects and star conditions by map id.
+            if (maps != null && Directory.Exists(maps))
+                foreach (string file in Directory.GetFiles(maps, "actmap*.xml", SearchOption.AllDirectories))
+                {
+                    XElement map = XElement.Load(file);
+                    catalog.battleMaps[Int(map, "id")] = map;
+                }
             return catalog;
+        }
+
+        /// <summary>A saga battle map by its id; null for an unknown one.</summary>
+        public XElement BattleMap(int mapId)
+        {
+            XElement map;
+            return battleMaps.TryGetValue(mapId, out map) ? map : null;
         }
 
         /// <summary>The slots of a PvP defense layout (mapObjectId, slot type xmlId, row, col, rot, priority,

@@ -576,11 +576,33 @@ namespace Stubs.GameServer
 
         /// <summary>
         /// The server cannot replay the battle, so it judges it from the action log: a retreat
-        /// ends it as retreated, no attack as lost; otherwise it is won with one star, one more
-        /// for at most three spawns and one more when no spawn was bought with hard currency.
-        /// Spawns are paid, rewards of the difficulty given (scaled for two and three stars), the
-        /// stars kept, and a battle report is mailed.
+        /// ends it as retreated, no attack as lost; otherwise it is won, with the stars of the
+        /// map's star conditions that the attacked targets meet (a unit attacks its target until
+        /// it falls). Spawns are paid, rewards of the difficulty given (scaled for two and three
+        /// stars), the stars kept, and a battle report is mailed.
         /// </summary>
+        /// <summary>The star entries of the map whose conditions all hold when the attacked buildings and blockers are
+        /// down; at least one, as the battle was won.</summary>
+        private int PveStars(XElement map, List<DataBattleUserActionNetwork> log)
+        {
+            if (map == null) return 1;
+            HashSet<int> down = new HashSet<int>(log.Where(a => a.ActionType != null && a.ActionType.Value == DataBattleActionTypeNetwork.DataBattleActionTypeType.UnitAttack).Select(a => a.TargetId));
+            List<int> buildingsDown = map.Descendants("building").Where(b => down.Contains(GameCatalog.Int(b, "mapObjectId")))
+                .Select(b => GameCatalog.Int(catalog.Get(GameCatalog.Int(b, "xmlId")), "buildingId")).ToList();
+            bool Holds(XElement condition)
+            {
+                switch (GameCatalog.Str(condition, "name"))
+                {
+                    case "destroyBuilding": return buildingsDown.Count(id => id == GameCatalog.Int(condition, "xmlId")) >= Math.Max(1, GameCatalog.Int(condition, "count"));
+                    case "destroyObject":   // an object that can't be destroyed (not a building or blocker) counts as down, as the client's condition
+                        int id = GameCatalog.Int(condition, "mapObjectId");
+                        return down.Contains(id) || !map.Descendants("building").Concat(map.Descendants("blocker")).Any(o => GameCatalog.Int(o, "mapObjectId") == id);
+                    default: return false;
+                }
+            }
+            return Math.Max(1, map.Descendants("star").Count(star => star.Elements("condition").All(Holds)));
+        }
+
         private void ExecutePveBattle(Call c, PlayerState p)
         {
             RequestExecutePveBattleNetwork req = c.Read<RequestExecutePveBattleNetwork>();
@@ -594,8 +616,8 @@ namespace Stubs.GameServer
             if (level == null || level.Name != "sagamaplevel" || difficulty == null) code = Code.INVALID_INPUT;
             else if (required != 0 && !(p.SagaStars.TryGetValue(required, out stars) && stars.Max() > 0)) code = Code.INVALID_INPUT;
             List<KeyValuePair<int, double>> spawnCosts = new List<KeyValuePair<int, double>>();
-            int spawns = 0, attacks = 0;
-            bool retreat = false, boughtSpawn = false;
+            int attacks = 0;
+            bool retreat = false;
             foreach (DataBattleUserActionNetwork action in req.ActionLog)
             {
                 var type = action.ActionType == null ? 0 : action.ActionType.Value;
@@ -603,15 +625,11 @@ namespace Stubs.GameServer
                 else if (type == DataBattleActionTypeNetwork.DataBattleActionTypeType.UnitAttack) attacks++;
                 else if (type == DataBattleActionTypeNetwork.DataBattleActionTypeType.UnitSpawn)
                 {
-                    spawns++;
                     UnitState unit = p.Units.FirstOrDefault(u => u.UnitId == action.UnitId);
                     if (unit == null) { code = Code.INVALID_INPUT; continue; }
                     List<KeyValuePair<int, double>> cost = catalog.Costs(GameCatalog.Int(UnitLevel(unit), "id"), "spawn");
                     if (action.UseHardCurrency)
-                    {
-                        boughtSpawn = true;
                         cost = With(new List<KeyValuePair<int, double>>(), cost.Sum(x => ReplaceCost(x.Key, x.Value)));
-                    }
                     spawnCosts.AddRange(cost);
                 }
             }
@@ -640,7 +658,7 @@ namespace Stubs.GameServer
             };
             if (outcome == DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE)
             {
-                int earned = 1 + (spawns <= 3 ? 1 : 0) + (boughtSpawn ? 0 : 1);
+                int earned = PveStars(catalog.BattleMap(GameCatalog.Int(difficulty, "mapId")), req.ActionLog);
                 stars[index] = Math.Max(stars[index], earned);
                 double factor = earned == 3 ? catalog.Constant(101006005, 1) : earned == 2 ? catalog.Constant(101006004, 1) : 1;
                 List<KeyValuePair<int, double>> rewards = catalog.Rewards(difficulty)

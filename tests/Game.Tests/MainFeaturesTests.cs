@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using com.elroria.actionRTS.contexts.gameplay.controller.signals;
+using com.elroria.actionRTS.contexts.gameplay.controller.signals.vo;
 using com.elroria.actionRTS.contexts.gameplay.enums;
 using com.elroria.actionRTS.contexts.main.achievements;
 using com.elroria.actionRTS.contexts.main.achievements.controller.services;
@@ -34,7 +35,7 @@ namespace Game.Tests {
     /// <summary>Quests, mail, shop, name, notifications, achievements and cheats, played through the running game.</summary>
     [Collection("game")]
     public class MainFeaturesTests {
-        private const int FirstVictoryQuest = 123000001, NameQuest = 123000003, FirstSagaLevel = 115001002;
+        private const int FirstVictoryQuest = 123000001, NameQuest = 123000003, FirstVictoryLevel = 115001002, Level1 = 115001001, PlayerXp = 101003001;
         private readonly GameFixture game;
         public MainFeaturesTests(GameFixture game) { this.game = game; }
 
@@ -56,16 +57,20 @@ namespace Game.Tests {
             Assert.True(Frames.Until(done, 15), "console " + line + " did not take effect");
         }
 
-        /// <summary>A won battle on the first saga level (one spawn, one attack), synced as a battle's end syncs it.</summary>
-        private void WinFirstBattle() {
+        /// <summary>A won battle on a saga level (one spawn, an attack on each target), synced as a battle's end syncs it.</summary>
+        private BattleSyncConfirmVo WinBattle(int level, params long[] targets) {
             IInboxService inbox = game.Get<IInboxService>();
             int mails = inbox.GetAllMessages().Count;
             long unit = Player.Units[0].GameEntityToken.ElementId;
-            BattleLogLocalData battle = new BattleLogLocalData { BattleId = Environment.TickCount & 0xffff, SagaMapLevelId = FirstSagaLevel, BattleType = (int)BattleType.Pve };
+            BattleLogLocalData battle = new BattleLogLocalData { BattleId = Environment.TickCount & 0xffff, SagaMapLevelId = level, BattleType = (int)BattleType.Pve };
             battle.Actions.Add(new BattleActionLogLocalData { ActionType = (int)BattleActionType.UNIT_SPAWN, UnitId = unit });
-            battle.Actions.Add(new BattleActionLogLocalData { ActionType = (int)BattleActionType.UNIT_ATTACK, UnitId = unit });
+            foreach (long target in targets.DefaultIfEmpty())
+                battle.Actions.Add(new BattleActionLogLocalData { ActionType = (int)BattleActionType.UNIT_ATTACK, UnitId = unit, TargetId = target });
+            BattleSyncConfirmVo synced = null;
+            game.Get<BattleSyncConfirmSignal>().AddOnce((vo, status) => synced = vo);
             game.Get<PveBattleSyncSignal>().Dispatch(battle, false);
-            Assert.True(Frames.Until(() => game.Get<IInboxService>().GetAllMessages().Count > mails, 15), "no battle report");
+            Assert.True(Frames.Until(() => synced != null && game.Get<IInboxService>().GetAllMessages().Count > mails, 15), "no battle report");
+            return synced;
         }
 
         /// <summary>The push notification stand-in behind the game's notification service.</summary>
@@ -99,7 +104,7 @@ namespace Game.Tests {
         public void CollectingACompletedQuestPaysItsReward() {
             Assert.True(game.Started);
             IQuestService quests = game.Get<IQuestService>();
-            if (quests.GetQuest(FirstVictoryQuest) == null || !quests.GetQuest(FirstVictoryQuest).IsComplete) WinFirstBattle();
+            if (quests.GetQuest(FirstVictoryQuest) == null || !quests.GetQuest(FirstVictoryQuest).IsComplete) { WinBattle(Level1); WinBattle(FirstVictoryLevel); }
             Assert.True(Frames.Until(() => quests.GetQuest(FirstVictoryQuest) != null && quests.GetQuest(FirstVictoryQuest).IsComplete, 10));
             long before = Player.GetHardCurrency();
             (CollectQuestRewardsConfirmVO vo, CommandStatusEnum status) = Ask(game.Get<CollectQuestRewardsConfirmSignal>(),
@@ -109,10 +114,20 @@ namespace Game.Tests {
             Assert.Null(quests.GetQuest(FirstVictoryQuest));
         }
 
+        /// <summary>The server's stars follow the level's map: the headquarters (map object 3) alone earn one star and the
+        /// level's rewards; the two towers as well earn three (the map's rating object can't be destroyed, so it counts)
+        /// and the three-star rewards.</summary>
+        [Fact]
+        public void AWonBattleEarnsTheStarsOfTheMapConditionsItsAttacksMet() {
+            Assert.True(game.Started);
+            Assert.Equal(10, WinBattle(Level1, 3).Rewards.Single(r => r.RewardId == PlayerXp).Amount);
+            Assert.Equal(15, WinBattle(Level1, 1, 2, 3).Rewards.Single(r => r.RewardId == PlayerXp).Amount);
+        }
+
         [Fact]
         public void ABattleReportIsReadAndDeletedFromTheInbox() {
             Assert.True(game.Started);
-            WinFirstBattle();
+            WinBattle(Level1);
             IInboxService inbox = game.Get<IInboxService>();
             int id = inbox.GetAllMessages().Max(m => m.Id);
             Assert.False(inbox.GetMessage(id).IsRead);
