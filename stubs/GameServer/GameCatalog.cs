@@ -60,21 +60,22 @@ namespace Stubs.GameServer
                     catalog.inventoryProperties[name] = props;
                 }
             }
-            // The PvP defense layouts (data/maps/<bundle>/actdefenseN.xml beside Resources): their slots by map id.
+            // The PvP defense layouts (data/maps/<bundle>/actdefenseN.xml beside Resources): their slots by map id; the
+            // saga maps (actmapN.xml): their buildings, objects and star conditions by map id.
             string maps = resourcesFolder == null ? null : Path.Combine(resourcesFolder, "..", "maps");
             if (maps != null && Directory.Exists(maps))
+            {
                 foreach (string file in Directory.GetFiles(maps, "actdefense*.xml", SearchOption.AllDirectories))
                 {
                     XElement map = XElement.Load(file);
                     catalog.defenseSlots[Int(map, "id")] = map.Descendants("defenseslot").ToList();
                 }
-            // The saga maps (actmapN.xml): their buildings, objects and star conditions by map id.
-            if (maps != null && Directory.Exists(maps))
                 foreach (string file in Directory.GetFiles(maps, "actmap*.xml", SearchOption.AllDirectories))
                 {
                     XElement map = XElement.Load(file);
                     catalog.battleMaps[Int(map, "id")] = map;
                 }
+            }
             return catalog;
         }
 

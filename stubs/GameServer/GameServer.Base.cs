@@ -574,21 +574,21 @@ namespace Stubs.GameServer
 
         // ---- saga map battles
 
-        /// <summary>
-        /// The server cannot replay the battle, so it judges it from the action log: a retreat
-        /// ends it as retreated, no attack as lost; otherwise it is won, with the stars of the
-        /// map's star conditions that the attacked targets meet (a unit attacks its target until
-        /// it falls). Spawns are paid, rewards of the difficulty given (scaled for two and three
-        /// stars), the stars kept, and a battle report is mailed.
-        /// </summary>
+        /// <summary>The unit attacks of a battle's action log.</summary>
+        private static IEnumerable<DataBattleUserActionNetwork> Attacks(List<DataBattleUserActionNetwork> log)
+        {
+            return log.Where(x => x.ActionType != null && x.ActionType.Value == DataBattleActionTypeNetwork.DataBattleActionTypeType.UnitAttack);
+        }
+
         /// <summary>The star entries of the map whose conditions all hold when the attacked buildings and blockers are
         /// down; at least one, as the battle was won.</summary>
         private int PveStars(XElement map, List<DataBattleUserActionNetwork> log)
         {
             if (map == null) return 1;
-            HashSet<int> down = new HashSet<int>(log.Where(a => a.ActionType != null && a.ActionType.Value == DataBattleActionTypeNetwork.DataBattleActionTypeType.UnitAttack).Select(a => a.TargetId));
+            HashSet<int> down = new HashSet<int>(Attacks(log).Select(a => a.TargetId));
             List<int> buildingsDown = map.Descendants("building").Where(b => down.Contains(GameCatalog.Int(b, "mapObjectId")))
                 .Select(b => GameCatalog.Int(catalog.Get(GameCatalog.Int(b, "xmlId")), "buildingId")).ToList();
+            HashSet<int> destructible = new HashSet<int>(map.Descendants("building").Concat(map.Descendants("blocker")).Select(o => GameCatalog.Int(o, "mapObjectId")));
             bool Holds(XElement condition)
             {
                 switch (GameCatalog.Str(condition, "name"))
@@ -596,13 +596,20 @@ namespace Stubs.GameServer
                     case "destroyBuilding": return buildingsDown.Count(id => id == GameCatalog.Int(condition, "xmlId")) >= Math.Max(1, GameCatalog.Int(condition, "count"));
                     case "destroyObject":   // an object that can't be destroyed (not a building or blocker) counts as down, as the client's condition
                         int id = GameCatalog.Int(condition, "mapObjectId");
-                        return down.Contains(id) || !map.Descendants("building").Concat(map.Descendants("blocker")).Any(o => GameCatalog.Int(o, "mapObjectId") == id);
+                        return down.Contains(id) || !destructible.Contains(id);
                     default: return false;
                 }
             }
             return Math.Max(1, map.Descendants("star").Count(star => star.Elements("condition").All(Holds)));
         }
 
+        /// <summary>
+        /// The server cannot replay the battle, so it judges it from the action log: a retreat
+        /// ends it as retreated, no attack as lost; otherwise it is won, with the stars of the
+        /// map's star conditions that the attacked targets meet (a unit attacks its target until
+        /// it falls). Spawns are paid, rewards of the difficulty given (scaled for two and three
+        /// stars), the stars kept, and a battle report is mailed.
+        /// </summary>
         private void ExecutePveBattle(Call c, PlayerState p)
         {
             RequestExecutePveBattleNetwork req = c.Read<RequestExecutePveBattleNetwork>();

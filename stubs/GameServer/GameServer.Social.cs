@@ -726,7 +726,7 @@ namespace Stubs.GameServer
                 return;
             }
             bool retreat = req.ActionLog.Any(x => x.ActionType != null && x.ActionType.Value == DataBattleActionTypeNetwork.DataBattleActionTypeType.PlayerRetreats);
-            bool attacked = req.ActionLog.Any(x => x.ActionType != null && x.ActionType.Value == DataBattleActionTypeNetwork.DataBattleActionTypeType.UnitAttack);
+            bool attacked = Attacks(req.ActionLog).Any();
             var outcome = retreat ? DataBattleStatusCodeNetwork.DataBattleStatusCodeType.PLAYER_RETREATED
                 : attacked ? DataBattleStatusCodeNetwork.DataBattleStatusCodeType.WON_BATTLE : DataBattleStatusCodeNetwork.DataBattleStatusCodeType.LOST_BATTLE;
             res.BattleId = p.PvpBattleId;
@@ -766,7 +766,7 @@ namespace Stubs.GameServer
         private List<KeyValuePair<int, double>> DestructionRewards(PlayerState p, PlayerState defender, List<DataBattleUserActionNetwork> log)
         {
             Dictionary<int, double> damage = new Dictionary<int, double>();
-            foreach (DataBattleUserActionNetwork a in log.Where(x => x.ActionType != null && x.ActionType.Value == DataBattleActionTypeNetwork.DataBattleActionTypeType.UnitAttack))
+            foreach (DataBattleUserActionNetwork a in Attacks(log))
             {
                 UnitState unit = p.Units.FirstOrDefault(u => u.UnitId == a.UnitId);
                 if (unit != null) damage[a.TargetId] = Value(damage, a.TargetId) + Calc(LevelBuffs(GameCatalog.Int(UnitLevel(unit), "id"), false), DamagePower);
