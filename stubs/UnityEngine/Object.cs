@@ -85,8 +85,9 @@ namespace UnityEngine {
         public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
         public static Object[] FindObjectsOfType(Type type) {
-            if (typeof(GameObject).IsAssignableFrom(type)) return GameObject.All.Where(g => g.activeInHierarchy).ToArray();
-            return GameObject.All.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+            // As Unity's, it leaves out objects flagged DontSave (HideAndDontSave includes it).
+            if (typeof(GameObject).IsAssignableFrom(type)) return GameObject.All.Where(g => g.activeInHierarchy && (g.hideFlags & HideFlags.DontSave) == 0).ToArray();
+            return GameObject.All.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(c => type.IsInstanceOfType(c) && (c.hideFlags & HideFlags.DontSave) == 0).ToArray();
         }
     }
 

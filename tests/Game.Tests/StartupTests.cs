@@ -3,6 +3,7 @@ using com.elroria.actionRTS.contexts.main.model.localData;
 using com.elroria.actionRTS.dao;
 using com.elroria.actionRTS.sqlite;
 using com.elroria.gameEntity.model;
+using com.elroria.Tracking.signals;
 using Xunit;
 
 namespace Game.Tests {
@@ -27,6 +28,20 @@ namespace Game.Tests {
             Assert.True(game.Started);
             IBuildingItemNodeVO headquarter = game.Get<BalancingModel>().GetItemVO<IBuildingItemNodeVO>(104001001);
             Assert.Equal("headquarter", headquarter.Name);
+        }
+
+        /// <summary>A funnel event queued just before the game restarts itself reaches the collector afterwards: the core
+        /// modules' hidden object outlives the restart with the tracking queue, and the new start reuses its modules.</summary>
+        [Fact]
+        public void FunnelEventQueuedBeforeARestartIsSentAfterIt() {
+            Assert.True(game.WaitPlaying());
+            ITrackingService tracking = game.Get<ITrackingService>();
+            game.Get<TrackClientFunnelSignal>().Dispatch("APP_GOES_BACKGROUND");
+            int due = tracking.Stats.EventsSent + tracking.QueuedEventsCount;
+            game.Restart("RestartApp");
+            Assert.True(game.WaitPlaying());
+            Assert.Same(tracking, game.Get<ITrackingService>());
+            Assert.True(Frames.Until(() => tracking.Stats.EventsSent >= due));
         }
     }
 }
