@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using com.elroria.actionRTS.contexts.main;
+using com.elroria.actionRTS.contexts.main.enums;
+using com.elroria.actionRTS.contexts.main.signals;
 using com.elroria.actionRTS.contexts.main.model.localData;
 using com.elroria.actionRTS.dao;
 using com.elroria.actionRTS.tutorial.controller.services;
@@ -63,6 +65,19 @@ namespace Game.Tests {
             game.Servers.Game.DisconnectAll();
             Assert.True(Frames.Until(() => { Host.Program.ResetIfRequested(); return game.Main != before; }));
             Assert.Equal(new[] { DisconnectReason.Unknown }, reasons);
+            Assert.True(game.WaitPlaying());
+            Assert.Equal(new[] { id }, game.Servers.Game.AcceptedLogins.Skip(logins));
+        }
+
+        [Fact]
+        public void DisconnectFromTheConsoleReloadsAtTheNextSceneChangeAndLogsTheSamePlayerIn() {
+            game.PastChapterOne();
+            int id = Login.PlayerId, logins = game.Servers.Game.AcceptedLogins.Length;
+            MainContext before = game.Main;
+            Host.Program.Run("console disconnect");
+            Assert.Equal(DallaBexState.Disconnected, game.Get<IDallaBex>().State);
+            game.Get<LoadSceneSignal>().Dispatch(SceneEnum.SagaMap, new Dictionary<string, object>(), false);
+            Assert.True(Frames.Until(() => { Host.Program.ResetIfRequested(); return game.Main != before; }));
             Assert.True(game.WaitPlaying());
             Assert.Equal(new[] { id }, game.Servers.Game.AcceptedLogins.Skip(logins));
         }

@@ -23,7 +23,8 @@ namespace Core.Net
 	/// Frames BinaryServerCommands over a socket connection. Connect starts a background thread
 	/// that connects and then reads frames into a queue; Update (on the engine's thread) raises
 	/// the connection events and GetNextQueuedMessage hands out the received commands, both in
-	/// the order things happened. Commands sent while connecting go out once connected; commands
+	/// the order things happened; a Disconnect call raises OnDisconnectedHandler before it returns
+	/// and drops what is still queued. Commands sent while connecting go out once connected; commands
 	/// that cannot be sent are handed back through OnUnsentMessagesHandler on the next Update.
 	/// </summary>
 	public class BinaryConnectionProtocol : IConnectionProtocol
@@ -121,8 +122,10 @@ namespace Core.Net
 				closingByUs = true;
 				status = NetworkStatus.DISCONNECTING;
 				conn = connection;
+				generation++;
 			}
 			conn.Disconnect(terminateWithoutMercy);
+			Raise(new Item { Kind = ItemKind.Disconnected });
 		}
 
 		public void Send(BinaryServerCommand cmd)

@@ -4,7 +4,8 @@ namespace Core.Net
 {
 	/// <summary>
 	/// The game's socket: a connection protocol whose events and received commands are raised on
-	/// the engine thread when OnFrameUpdate runs (the network module calls it every frame).
+	/// the engine thread when OnFrameUpdate runs (the network module calls it every frame); a
+	/// Disconnect call reports its disconnect before it returns.
 	/// </summary>
 	public class SocketService : ISocketService
 	{
