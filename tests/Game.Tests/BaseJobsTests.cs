@@ -16,9 +16,11 @@ using com.elroria.actionRTS.contexts.main.signals;
 using com.elroria.actionRTS.contexts.main.signals.vos;
 using com.elroria.actionRTS.contexts.main.view.signals.server;
 using com.elroria.actionRTS.contexts.main.vos;
+using com.elroria.actionRTS.dao;
 using com.elroria.actionRTS.entities;
 using com.elroria.actionRTS.navigation.controller.services;
 using com.elroria.actionRTS.navigation.enums;
+using com.elroria.actionRTS.teachings.controller.services;
 using com.elroria.actionRTS.tutorial.controller.services;
 using com.elroria.gameEntity.model;
 using com.elroria.network.enums;
@@ -39,7 +41,7 @@ namespace Game.Tests {
         private const int HardCurrency = 101000001, Fuel = 101000002, Steel = 101000003, PlayerXp = 101003001;
         private const int SteelProduction = 101001002, Health = 101003016, MaxHealth = 101003006, LightTank = 102000001;
         private const int HeadquarterSlot = 120000003, StorageSlot = 120000008, PumpSlot = 120000001;
-        private const int LevelTwoSlot = 120000005, FreeSlot = 120000006, LevelThreeSlot = 120000007;
+        private const int LevelTwoSlot = 120000005, FreeSlot = 120000006, LevelThreeSlot = 120000007, FactorySlot = 120000004;
         private const int SteelMill = 105006001, FuelPump = 105003001;
         private readonly GameFixture game;
 
@@ -451,6 +453,32 @@ namespace Game.Tests {
             Assert.False(Frames.Until(() => answered, 1));
             Assert.False(Slot(LevelThreeSlot).Unlocked);
             Host.Program.Run("click UnlockSlotDialogView.BackButton");
+        }
+
+        /// <summary>Teaching 2: the light tank at the level its tank factory allows, the base leads to the factory's Upgrade
+        /// (the marked area, then the advisor's OK); the confirmed upgrade, once finished, raises the tank's level cap.</summary>
+        [Fact]
+        public void UnitLevelCapTeachingLeadsToTheTankFactorysUpgrade() {
+            InTheBase();
+            FinishRunningConstruction();
+            SetBase(Steel, 1000);
+            Assert.True(Base.HasReachedLevelCap(Tank));
+            game.Get<ITeachingsDAO>().SaveTeachingWasSeen(2, false);   // of the teachings only this one unseen
+            game.Get<ITeachingsService>().Init();
+            Host.Program.Run("console GoToBase");
+            INavigationHandlerService navigation = game.Get<INavigationHandlerService>();
+            Assert.True(Frames.Until(() => navigation.CurrentStep?.TrackingName == "020_010_teaching_upgrade_tapped"
+                && Object.FindObjectsOfType<Button>().Any(b => b.isActiveAndEnabled && b.name == "InteractionButton"), 60));
+            Host.Program.Run("click InteractionButton");
+            Assert.True(Frames.Until(() => ConstructionConfirmationDialogView.Instance != null && navigation.CurrentStep?.ID == 2
+                && Object.FindObjectsOfType<TutorialCharacterDialog>().Any(d => d.gameObject.activeInHierarchy && d.FooterButtons.interactable)));
+            Host.Program.Run("click ButtonOk");
+            Assert.True(Frames.Until(() => game.Get<ITeachingsService>().HaveSeenTeaching(2)));
+            Assert.Equal(CommandStatusEnum.Success, Ask(game.Get<StartBuildingUpgradeConfirmSignal>(),
+                () => Host.Program.Run("click ConstructionConfirmationDialogView.BuildButton")).status);
+            Assert.Equal(ServerCommandStatus.OK, Finish(FactorySlot).Item1);   // within the free skip
+            Assert.Equal(2, Slot(FactorySlot).Building.Level);
+            Assert.False(Base.HasReachedLevelCap(Tank));
         }
     }
 }
