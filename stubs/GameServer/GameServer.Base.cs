@@ -156,6 +156,7 @@ namespace Stubs.GameServer
             res.BuildingInventoryAndBuffs = BuildingUpdate(p, built);
             res.EntityUpdates.Add(PlayerUpdate(p, false));
             res.EntityUpdates.Add(BaseChange(p, before));
+            res.EntityUpdates.AddRange(ProducerUpdates(p));
             if (unit != null)
             {
                 res.Unit = UnitView(p, unit);
@@ -186,6 +187,7 @@ namespace Stubs.GameServer
             res.Building = BuildingView(p, b);
             res.EntityUpdates.Add(PlayerUpdate(p, false));
             res.EntityUpdates.Add(BaseChange(p, before));
+            res.EntityUpdates.AddRange(ProducerUpdates(p));
             if (unit != null)
             {
                 res.Unit = UnitView(p, unit);
@@ -224,6 +226,7 @@ namespace Stubs.GameServer
             if (b != null) res.Building = BuildingView(p, b);
             res.EntityUpdates.Add(PlayerUpdate(p, false));
             res.EntityUpdates.Add(BaseChange(p, before));
+            res.EntityUpdates.AddRange(ProducerUpdates(p));
             if (code == Code.OK) ReplyAndPushProgress(c, p, res, newLevel);
             else c.Reply(res);
         }
@@ -265,6 +268,7 @@ namespace Stubs.GameServer
             }
             ResponseCollectResourcesNetwork res = Reply<ResponseCollectResourcesNetwork>(req.RequestId, code);
             res.EntityUpdates.Add(BaseUpdate(p, false));
+            res.EntityUpdates.AddRange(ProducerUpdates(p));
             c.Reply(res);
         }
 
@@ -318,6 +322,7 @@ namespace Stubs.GameServer
             }
             ResponseDemolishBuildingNetwork res = Reply<ResponseDemolishBuildingNetwork>(req.RequestId, code);
             res.EntityUpdates.Add(BaseChange(p, before));
+            res.EntityUpdates.AddRange(ProducerUpdates(p));
             c.Reply(res);
         }
 

@@ -286,7 +286,7 @@ namespace Stubs.GameServer
         }
 
         /// <summary>A property's value from its default and buffs, as the client computes it.</summary>
-        private double Calc(IEnumerable<DataBuffSynchronisationDataNetwork> buffs, int prop)
+        private double Calc(IEnumerable<DataBuffSynchronisationDataNetwork> buffs, int prop, double? baseValue = null)
         {
             double plain = 0, multiplication = 1, addition = 1, onTop = 0;
             foreach (DataBuffSynchronisationDataNetwork b in buffs.Where(x => x.PropertyId == prop))
@@ -296,7 +296,14 @@ namespace Stubs.GameServer
                 else if (b.CalculationPosition == 2) addition += b.Value;
                 else onTop += b.Value;
             }
-            return (catalog.DefaultValue(prop) + plain) * multiplication * addition + onTop;
+            return ((baseValue ?? catalog.DefaultValue(prop)) + plain) * multiplication * addition + onTop;
+        }
+
+        /// <summary>The base value that the client's computation with these buffs (linear in it) turns into the target.</summary>
+        private double BaseValue(List<DataBuffSynchronisationDataNetwork> buffs, int prop, double target)
+        {
+            double zero = Calc(buffs, prop, 0);
+            return (target - zero) / (Calc(buffs, prop, 1) - zero);
         }
 
         private double Calc(PlayerState p, int prop)
@@ -353,8 +360,10 @@ namespace Stubs.GameServer
         {
             List<DataBuffSynchronisationDataNetwork> after = BaseBuffs(p);
             DataEntityUpdateNetwork update = BaseUpdate(p, false);
-            update.RemovedBuffs.AddRange(before.Where(b => !after.Any(a => a.SourceObjectId == b.SourceObjectId && a.BuffId == b.BuffId)));
-            update.AddedBuffs.AddRange(after.Where(a => !before.Any(b => a.SourceObjectId == b.SourceObjectId && a.BuffId == b.BuffId)));
+            // Buildings of one level put the same buffs on the base: each one counts.
+            Func<DataBuffSynchronisationDataNetwork, DataBuffSynchronisationDataNetwork, bool> same = (x, y) => x.SourceObjectId == y.SourceObjectId && x.BuffId == y.BuffId;
+            update.RemovedBuffs.AddRange(before.Where((b, i) => before.Take(i + 1).Count(x => same(x, b)) > after.Count(x => same(x, b))));
+            update.AddedBuffs.AddRange(after.Where((a, i) => after.Take(i + 1).Count(x => same(x, a)) > before.Count(x => same(x, a))));
             return update;
         }
 
@@ -370,18 +379,27 @@ namespace Stubs.GameServer
             return update;
         }
 
+        /// <summary>The production buildings' own values, after the base's buffs (which the client adds to them) changed.</summary>
+        private IEnumerable<DataEntityUpdateNetwork> ProducerUpdates(PlayerState p)
+        {
+            return p.Buildings.Select(b => Update(BuildingToken(p, b.Id), BaseToken(p), false, ProducerInventory(p, b))).Where(u => u.InventoryChanges.Count > 0);
+        }
+
         /// <summary>
-        /// A standing production building's own values (null for any other building): its production an hour, the
-        /// storage it fills (the base's capacity for its resource) and what it produced since its last collection, up to that.
+        /// A production building's own values (null for any other building): what it produced since its construction's
+        /// end or its last collection (none while it is built), up to the storage it fills (the base's capacity for its
+        /// resource), and its production an hour (its level's) and that storage as the base values that the client's
+        /// computation with the buffs it adds (the base's and the building's own) turns into them.
         /// </summary>
         private Dictionary<int, double> ProducerInventory(PlayerState p, BuildingState b)
         {
             XElement building = catalog.Get(GameCatalog.Int(catalog.Get(b.LevelId), "buildingId"));
-            if (GameCatalog.Str(building, "slotType") != "resourceProduction" || b.Construction != null && !b.Construction.IsUpgrade) return null;
+            if (GameCatalog.Str(building, "slotType") != "resourceProduction") return null;
             int resource = GameCatalog.Int(building, "resourceId");
             int production = GameCatalog.Int(catalog.Get(resource), "intervalPropertyId"), capacity = resource == Fuel ? FuelCapacity : SteelCapacity;
-            double rate = Calc(LevelBuffs(b.LevelId, true), production), limit = Calc(p, capacity);
-            return new Dictionary<int, double> { { resource, Math.Min(limit, rate * (Now - b.LastCollectTs) / 3600.0) }, { production, rate }, { capacity, limit } };
+            double rate = b.Construction != null && !b.Construction.IsUpgrade ? 0 : Calc(LevelBuffs(b.LevelId, true), production), limit = Calc(p, capacity);
+            List<DataBuffSynchronisationDataNetwork> buffs = BaseBuffs(p).Concat(LevelBuffs(b.LevelId, false)).ToList();
+            return new Dictionary<int, double> { { resource, Math.Min(limit, rate * (Now - b.LastCollectTs) / 3600.0) }, { production, BaseValue(buffs, production, rate) }, { capacity, BaseValue(buffs, capacity, limit) } };
         }
 
         private DataConstructionDataNetwork ConstructionView(ConstructionState c)

@@ -37,7 +37,7 @@ namespace Game.Tests {
     [Collection("game")]
     public class BaseJobsTests {
         private const int HardCurrency = 101000001, Fuel = 101000002, Steel = 101000003, PlayerXp = 101003001;
-        private const int SteelProduction = 101001002, Health = 101003016, MaxHealth = 101003006, LightTank = 102000001;
+        private const int FuelProduction = 101001001, SteelProduction = 101001002, Health = 101003016, MaxHealth = 101003006, LightTank = 102000001;
         private const int HeadquarterSlot = 120000003, StorageSlot = 120000008, PumpSlot = 120000001;
         private const int LevelTwoSlot = 120000005, FreeSlot = 120000006, LevelThreeSlot = 120000007;
         private const int SteelMill = 105006001, FuelPump = 105003001;
@@ -248,6 +248,18 @@ namespace Game.Tests {
             Assert.Same(Slot(PumpSlot), vo.SlotModel);
             Assert.InRange(vo.CollectedFuel, 355, 365);
             Assert.Equal(Player.GetFuel(), vo.PlayerFuelAmount);
+        }
+
+        [Fact]
+        public void AProducerHoldsWhatItMadeSinceItsConstructionAtItsLevelsRateUpToTheBaseStorage() {
+            EmptyFreeSlot();
+            SteelMillOnFreeSlot();
+            IPlayerBaseBuildingModel mill = Slot(FreeSlot).Building, pump = Slot(PumpSlot).Building;
+            Assert.Equal(0, mill.ResourceAmount);
+            Assert.Equal(360, mill.ResourceProductionRate);
+            Assert.Equal(Player.GetSteelStorageCapicity(), mill.ResourceLimit);
+            Assert.Equal(Player.PlayerBase.GetIntValue(FuelProduction), pump.ResourceProductionRate);
+            Assert.Equal(Player.GetFuelStorageCapacity(), pump.ResourceLimit);
         }
 
         [Fact]
