@@ -45,6 +45,7 @@ using com.elroria.actionRTS.contexts.main.alliances.view.signals.ui;
 using com.elroria.actionRTS.contexts.main.alliances.view.signals.ui.vos;
 using com.elroria.actionRTS.contexts.main.alliances.view.views;
 using com.elroria.actionRTS.contexts.main.chats.view.views;
+using com.elroria.actionRTS.localization.view.views;
 using com.elroria.actionRTS.contexts.main.rankings.view.views;
 using com.elroria.actionRTS.contexts.basemanagement.startup;
 using com.elroria.actionRTS.contexts.main.enums;
@@ -562,6 +563,27 @@ namespace Game.Tests {
             Assert.True(Frames.Until(() => shown.Chat.ChatMessages.Entries.Any(m => m.Text == "welcome" && m.Type == ChatMessageType.IncomingMessage)));
             Assert.Equal(new[] { "first", "second", "welcome" }, shown.Chat.ChatMessages.Entries.Where(m => m.Type != ChatMessageType.System).Select(m => m.Text).TakeLast(3));
             Field<Button>(shown, "CloseButton").onClick.Invoke();
+        }
+
+        [Fact]
+        public void TheChatPageAndTheBasesPreviewListMessagesAsPostedWithTodaysTime() {
+            Found(NewName());
+            InBase<OpenAllianceDialogSignal>().Dispatch(new OpenAllianceDialogVO { InitialPage = AllianceDialogPage.Chat });
+            AllianceDialogView shown = Shown<AllianceDialogView>();
+            Confirm(game.Get<SendChatMessageConfirmSignal>(), () => game.Get<SendChatMessageSignal>().Dispatch("hello"));
+            int other = server.AddOfflinePlayer("Ally", 3);
+            Act<ResponseJoinAllianceNetwork>(other, Cmd.JoinAlliance, new RequestJoinAllianceNetwork { AllianceId = alliance.AllianceId });
+            Act<ResponsePostInAllianceChatNetwork>(other, Cmd.PostInAllianceChat, new RequestPostInAllianceChatNetwork { MessageText = "welcome" });
+            Func<Component, string[]> rows = list => list.GetComponentsInChildren<ChatMessageView>().Select(r => r.Message.Type + " " + r.Message.Text).ToArray();
+            Assert.True(Frames.Until(() => rows(shown.Chat.ChatMessages).LastOrDefault() == "Other welcome"));
+            string joined = "System " + shown.Chat.ChatMessages.Entries.Last(m => m.Type == ChatMessageType.System).Text;
+            Assert.Equal(new[] { "Own hello", joined, "Other welcome" }, rows(shown.Chat.ChatMessages).TakeLast(3));
+            Assert.Equal(new[] { joined, "Other welcome" }, rows(Object.FindObjectOfType<AllianceChatPreviewView>()));
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            string time = Field<DateLocalizer>(shown.Chat.ChatMessages.GetComponentsInChildren<ChatMessageView>().Last(), "Timestamp").TextObject.text;
+            Assert.Contains(time, new[] { Localize.DateTime(now - 60), Localize.DateTime(now) });
+            shown.GoBackOrClose();   // the chat page, then the dialog
+            shown.GoBackOrClose();
         }
 
         [Fact]

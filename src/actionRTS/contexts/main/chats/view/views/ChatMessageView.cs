@@ -1,3 +1,4 @@
+using System;
 using com.elroria.actionRTS.contexts.main.chats.view.vos;
 using com.elroria.actionRTS.localization.view.views;
 using UnityEngine;
@@ -41,7 +42,8 @@ namespace com.elroria.actionRTS.contexts.main.chats.view.views
             }
             if (Timestamp != null && Timestamp.TextObject != null)
             {
-                Timestamp.Time = message.Timestamp;
+                // The message's time is on the realtimeSinceStartup clock (ServerTimeService.ConvertToLocalTime).
+                Timestamp.SetTime(DateTime.UtcNow.AddSeconds(message.Timestamp - Time.realtimeSinceStartup));
             }
         }
     }

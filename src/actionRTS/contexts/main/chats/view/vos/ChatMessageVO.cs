@@ -4,7 +4,7 @@ namespace com.elroria.actionRTS.contexts.main.chats.view.vos
 {
     /// <summary>
     /// One chat line ready for display: who sent it, the sender's rank label, the text and the
-    /// local timestamp in seconds since 1970.
+    /// local time in seconds on the realtimeSinceStartup clock.
     /// </summary>
     public class ChatMessageVO
     {
