@@ -570,6 +570,9 @@ namespace Game.Tests {
             Found(NewName());
             InBase<OpenAllianceDialogSignal>().Dispatch(new OpenAllianceDialogVO { InitialPage = AllianceDialogPage.Chat });
             AllianceDialogView shown = Shown<AllianceDialogView>();
+            MainMenuPanelView panel = Object.FindObjectOfType<MainMenuPanelView>();
+            panel.HideMoreMenu();   // the more menu hides the chat preview
+            AllianceChatPreviewView preview = Field<AllianceChatPreviewView>(panel, "AllianceChatPreviewView");
             Confirm(game.Get<SendChatMessageConfirmSignal>(), () => game.Get<SendChatMessageSignal>().Dispatch("hello"));
             int other = server.AddOfflinePlayer("Ally", 3);
             Act<ResponseJoinAllianceNetwork>(other, Cmd.JoinAlliance, new RequestJoinAllianceNetwork { AllianceId = alliance.AllianceId });
@@ -578,7 +581,7 @@ namespace Game.Tests {
             Assert.True(Frames.Until(() => rows(shown.Chat.ChatMessages).LastOrDefault() == "Other welcome"));
             string joined = "System " + shown.Chat.ChatMessages.Entries.Last(m => m.Type == ChatMessageType.System).Text;
             Assert.Equal(new[] { "Own hello", joined, "Other welcome" }, rows(shown.Chat.ChatMessages).TakeLast(3));
-            Assert.Equal(new[] { joined, "Other welcome" }, rows(Object.FindObjectOfType<AllianceChatPreviewView>()));
+            Assert.True(Frames.Until(() => rows(preview).SequenceEqual(new[] { joined, "Other welcome" })));
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             string time = Field<DateLocalizer>(shown.Chat.ChatMessages.GetComponentsInChildren<ChatMessageView>().Last(), "Timestamp").TextObject.text;
             Assert.Contains(time, new[] { Localize.DateTime(now - 60), Localize.DateTime(now) });
