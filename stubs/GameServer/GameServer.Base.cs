@@ -659,7 +659,7 @@ namespace Stubs.GameServer
                 Type = (int)Gen.Com.Elroria.Rts.Mailbox.DataMessageTypeNetwork.DataMessageTypeType.BATTLELOG_PVE,
                 Subject = req.SagaMapLevelId + "#" + difficultyName,   // the client reads "levelId#difficulty"
                 Timestamp = Now,
-                BattleId = ++p.LastBattleId,
+                BattleId = world.NextBattleId++,
                 AttackerName = p.Name,
                 DefenderName = GameCatalog.Str(level, "name")
             };

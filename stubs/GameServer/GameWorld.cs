@@ -90,7 +90,6 @@ namespace Stubs.GameServer
         public int AllianceRankId;
         public int SyncedLevel = 1;
         public int LastAccrueTs;
-        public int LastBattleId;
         public int PvpOpponentId;
         public int PvpBattleId;
         public int PvpChestStars;
@@ -132,7 +131,7 @@ namespace Stubs.GameServer
         public Dictionary<int, AllianceState> Alliances = new Dictionary<int, AllianceState>();
         /// <summary>Receipts issued through the test purchase hook, and whether they were spent.</summary>
         public Dictionary<string, bool> TestReceipts = new Dictionary<string, bool>();
-        public int NextBattleId = 1;
+        public int NextBattleId = 1;   // PvE and PvP battles alike
         /// <summary>Saved PvP battle replays by battle id.</summary>
         public Dictionary<int, byte[]> Replays = new Dictionary<int, byte[]>();
         /// <summary>Point events, prime day and retention chest window by player id.</summary>
