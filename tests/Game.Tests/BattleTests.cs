@@ -122,19 +122,7 @@ namespace Game.Tests {
 
         [Fact]
         public void PvpOpponentIsFoundFoughtAndTheBattleIsReplayedFromItsLog() {
-            game.PastChapterOne();
-            LoadScene(SceneEnum.BaseManagement);
-            if (game.Servers.Game.PlayerCount == 1)   // no one to attack yet: the console's highscore filler adds players
-                game.Get<FillHighscoreCheatSignal>().Dispatch(DataHighscoresNetwork.DataHighscoresType.PvpPoints);
-            Assert.True(Frames.Until(() => game.Servers.Game.PlayerCount > 1));
-
-            GameplayContext before = Context;
-            // The matchmaking dialog, as the main menu's matchmaking button opens it once PvP is unlocked (player level 3;
-            // the shared test player is kept below it), then find an enemy and start the battle.
-            ((MVCSContext)BaseManagementContextEntryPoint.Instance.context).injectionBinder.GetInstance<OpenMatchmakingDialogSignal>().Dispatch();
-            Assert.True(Frames.Until(() => Clicked("FindEnemyButton")), "no matchmaking dialog");
-            Assert.True(Frames.Until(() => Clicked("StartBattleButton"), 10), "no enemy found");
-            Assert.True(Frames.Until(() => Context != null && Context != before && Ready, 60), "no PvP battle");
+            StartPvpBattle();
             Assert.True(Get<IBattleService>().IsPvpBattle);
             Assert.True(Map.IsPVP);
 
@@ -155,12 +143,10 @@ namespace Game.Tests {
             // The report's battle carries the replay the client built from its battle log and sent.
             var report = Inbox.GetAllMessages().OrderBy(m => m.Id).Last();
             Assert.Equal(InboxMessageType.PvpBattleLog, report.Type);
-            game.Get<GetBattleLogMessageInfoSignal>().Dispatch(new GetBattleLogMessageInfoVO { MessageId = report.Id });
-            Assert.True(Frames.Until(() => Inbox.GetMessage(report.Id).IsFetched));
-            int serverBattleId = ((BattleLogMessageParams)Inbox.GetMessage(report.Id).Params).ServerBattleId;
+            int serverBattleId = ReplayOf(report.Id);
             Assert.True(serverBattleId > 0, "no replay stored");
 
-            before = Context;
+            GameplayContext before = Context;
             game.Get<StartBattleReplaySignal>().Dispatch(new StartBattleReplayVO { ServerBattleId = serverBattleId, MessageId = report.Id });
             Assert.True(Frames.Until(() => Context != null && Context != before && Ready, 60), "no replay");
             Assert.True(Get<IBattleService>().IsReplayBattle);
@@ -175,6 +161,18 @@ namespace Game.Tests {
             Assert.Equal(new[] { "spawn " + spawn, "move" }, replayed);
             Assert.Equal(forward, Battle.UnitsFromPlayer.Single(u => u.ModelUniqueId.ElementId == unit.ModelUniqueId.ElementId).Position);
             Assert.Equal(ReplayBattleStatus.RETREAT, Get<IReplayService>().BattleResult);
+        }
+
+        /// <summary>A report offers the replay of the battle it reports only: after a campaign battle and a PvP battle
+        /// whose replay the server holds, the PvP report offers it and no campaign report offers one.</summary>
+        [Fact]
+        public void OnlyAPvpReportOffersAReplay() {
+            StartSagaBattle(Level1);
+            Retreat();
+            StartPvpBattle();
+            Retreat();
+            Assert.True(ReplayOf(Inbox.GetAllMessages().OrderBy(m => m.Id).Last().Id) > 0, "no replay offered");
+            Assert.All(Inbox.GetAllMessages().Where(m => m.Type == InboxMessageType.PveBattleLog), m => Assert.Equal(-1, ReplayOf(m.Id)));
         }
 
         // ---- the rules the battles rest on
@@ -340,6 +338,37 @@ namespace Game.Tests {
             saga.GetInstance<StartBattleSignal>().Dispatch(level, BattleDifficulty.NORMAL);
             Assert.Equal(StartBattleResult.OK, result);
             Assert.True(Frames.Until(() => Context != null && Context != before && Ready, 60), "no battle");
+        }
+
+        /// <summary>A PvP battle, started from the matchmaking dialog as the player starts it.</summary>
+        private void StartPvpBattle() {
+            game.PastChapterOne();
+            LoadScene(SceneEnum.BaseManagement);
+            if (game.Servers.Game.PlayerCount == 1)   // no one to attack yet: the console's highscore filler adds players
+                game.Get<FillHighscoreCheatSignal>().Dispatch(DataHighscoresNetwork.DataHighscoresType.PvpPoints);
+            Assert.True(Frames.Until(() => game.Servers.Game.PlayerCount > 1));
+
+            GameplayContext before = Context;
+            // The matchmaking dialog, as the main menu's matchmaking button opens it once PvP is unlocked (player level 3;
+            // the shared test player is kept below it), then find an enemy and start the battle.
+            ((MVCSContext)BaseManagementContextEntryPoint.Instance.context).injectionBinder.GetInstance<OpenMatchmakingDialogSignal>().Dispatch();
+            Assert.True(Frames.Until(() => Clicked("FindEnemyButton")), "no matchmaking dialog");
+            Assert.True(Frames.Until(() => Clicked("StartBattleButton"), 10), "no enemy found");
+            Assert.True(Frames.Until(() => Context != null && Context != before && Ready, 60), "no PvP battle");
+        }
+
+        /// <summary>The battle left by retreat, and its report in the inbox.</summary>
+        private void Retreat() {
+            int mails = Inbox.GetAllMessages().Count;
+            Get<RetreatFromBattleSignal>().Dispatch();
+            Assert.True(Frames.Until(() => Inbox.GetAllMessages().Count > mails, 20), "no battle report");
+        }
+
+        /// <summary>The battle whose replay a report offers, as its dialog reads it once fetched (-1: none).</summary>
+        private int ReplayOf(int messageId) {
+            game.Get<GetBattleLogMessageInfoSignal>().Dispatch(new GetBattleLogMessageInfoVO { MessageId = messageId });
+            Assert.True(Frames.Until(() => Inbox.GetMessage(messageId).IsFetched));
+            return ((BattleLogMessageParams)Inbox.GetMessage(messageId).Params).ServerBattleId;
         }
 
         /// <summary>Spawns as the spawn zone's tap does; a spawn made is then played and committed as a turn, as the map

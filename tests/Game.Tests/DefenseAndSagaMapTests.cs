@@ -418,6 +418,27 @@ namespace Game.Tests {
             Host.Program.Run("click SagaMapStageDialogView.CloseButton");
         }
 
+        /// <summary>A stage shows its earned stars by lighting that many of its star objects, on the map and in its dialog.</summary>
+        [Fact]
+        public void AStageLightsItsEarnedStarsOnTheMapAndInItsDialog() {
+            game.PastChapterOne();
+            ISagaMapService saga = game.Get<ISagaMapService>();
+            SagaMapLevelInfoVO before = saga.GetSagaMapLevelInfoFromLevelId(Level3);
+            try {
+                saga.UpdateEarnedStars(Level3, 2, 0);
+                SagaMapStageDialogView dialog = TapStage("Stage3");
+                Assert.Equal((2, 0), (Lit(SagaMapView.Instance.GetStageButton(Level3), "NormalStars"), Lit(SagaMapView.Instance.GetStageButton(Level3), "HardStars")));
+                Assert.Equal(2, Lit(dialog, "Stars"));
+                Host.Program.Run("click SagaMapStageDialogView.CloseButton");
+            } finally {
+                saga.UpdateEarnedStars(Level3, before.EarnedStars[BattleDifficulty.NORMAL], before.EarnedStars[BattleDifficulty.HARD]);
+            }
+        }
+
+        private static int Lit(UnityEngine.Component view, string stars) {
+            return view.transform.Cast<UnityEngine.Transform>().Count(t => t.name.StartsWith(stars) && t.gameObject.activeSelf);
+        }
+
         private const int LightTank = 102000001, Ammo = 119001001;
 
         [Fact]
