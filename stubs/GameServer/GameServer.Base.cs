@@ -155,8 +155,7 @@ namespace Stubs.GameServer
             res.Building = BuildingView(p, built);
             res.BuildingInventoryAndBuffs = BuildingUpdate(p, built);
             res.EntityUpdates.Add(PlayerUpdate(p, false));
-            res.EntityUpdates.Add(BaseChange(p, before));
-            res.EntityUpdates.AddRange(ProducerUpdates(p));
+            res.EntityUpdates.AddRange(BaseChange(p, before));
             if (unit != null)
             {
                 res.Unit = UnitView(p, unit);
@@ -186,8 +185,7 @@ namespace Stubs.GameServer
             int newLevel = CheckLevelUp(p);
             res.Building = BuildingView(p, b);
             res.EntityUpdates.Add(PlayerUpdate(p, false));
-            res.EntityUpdates.Add(BaseChange(p, before));
-            res.EntityUpdates.AddRange(ProducerUpdates(p));
+            res.EntityUpdates.AddRange(BaseChange(p, before));
             if (unit != null)
             {
                 res.Unit = UnitView(p, unit);
@@ -225,8 +223,7 @@ namespace Stubs.GameServer
             res.StatusCode = Status(code);
             if (b != null) res.Building = BuildingView(p, b);
             res.EntityUpdates.Add(PlayerUpdate(p, false));
-            res.EntityUpdates.Add(BaseChange(p, before));
-            res.EntityUpdates.AddRange(ProducerUpdates(p));
+            res.EntityUpdates.AddRange(BaseChange(p, before));
             if (code == Code.OK) ReplyAndPushProgress(c, p, res, newLevel);
             else c.Reply(res);
         }
@@ -321,8 +318,7 @@ namespace Stubs.GameServer
                 p.Units.RemoveAll(u => u.BuildingSlotId == b.Id);
             }
             ResponseDemolishBuildingNetwork res = Reply<ResponseDemolishBuildingNetwork>(req.RequestId, code);
-            res.EntityUpdates.Add(BaseChange(p, before));
-            res.EntityUpdates.AddRange(ProducerUpdates(p));
+            res.EntityUpdates.AddRange(BaseChange(p, before));
             c.Reply(res);
         }
 

@@ -355,8 +355,11 @@ namespace Stubs.GameServer
             return update;
         }
 
-        /// <summary>Base update after building levels changed: the buffs of the old levels out, of the new in.</summary>
-        private DataEntityUpdateNetwork BaseChange(PlayerState p, List<DataBuffSynchronisationDataNetwork> before)
+        /// <summary>
+        /// Base update after building levels changed: the buffs of the old levels out, of the new in; then the production
+        /// buildings' own values, which the client computes with the base's buffs.
+        /// </summary>
+        private IEnumerable<DataEntityUpdateNetwork> BaseChange(PlayerState p, List<DataBuffSynchronisationDataNetwork> before)
         {
             List<DataBuffSynchronisationDataNetwork> after = BaseBuffs(p);
             DataEntityUpdateNetwork update = BaseUpdate(p, false);
@@ -364,7 +367,7 @@ namespace Stubs.GameServer
             Func<DataBuffSynchronisationDataNetwork, DataBuffSynchronisationDataNetwork, bool> same = (x, y) => x.SourceObjectId == y.SourceObjectId && x.BuffId == y.BuffId;
             update.RemovedBuffs.AddRange(before.Where((b, i) => before.Take(i + 1).Count(x => same(x, b)) > after.Count(x => same(x, b))));
             update.AddedBuffs.AddRange(after.Where((a, i) => after.Take(i + 1).Count(x => same(x, a)) > before.Count(x => same(x, a))));
-            return update;
+            return new[] { update }.Concat(ProducerUpdates(p));
         }
 
         private DataEntityUpdateNetwork StorageUpdate(PlayerState p, bool full)
