@@ -12,6 +12,9 @@ namespace UnityEngine {
         private static readonly List<Coroutine> running = new List<Coroutine>();
         private static readonly List<(float at, Action action)> timers = new List<(float, Action)>();
         private static List<Action> endOfFrame = new List<Action>();
+        /// <summary>The project's script execution order (a Unity project setting, set by the host): a script type's order,
+        /// 0 when not listed; within a frame, Start, Update and the other messages reach lower orders first.</summary>
+        public static readonly Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
 
         /// <summary>Calls a message method (Awake, Update, OnApplicationPause, ...) on a component if it declares one.</summary>
         public static bool Send(Component c, string message, object arg = null) {
@@ -50,7 +53,8 @@ namespace UnityEngine {
             Input.BeginFrame();
             foreach (Func<bool> p in pending.ToList()) if (p()) pending.Remove(p);
             List<MonoBehaviour> live = GameObject.All.ToList().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled && b.awoken).ToList();
+                .SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled && b.awoken)
+                .OrderBy(b => ExecutionOrder.TryGetValue(b.GetType(), out int order) ? order : 0).ToList();
             foreach (MonoBehaviour b in live) if (!b.started && !b.destroyed) { b.started = true; Send(b, "Start"); }
             foreach (MonoBehaviour b in live) if (!b.destroyed && b.started) Send(b, "FixedUpdate");
             foreach (MonoBehaviour b in live) if (!b.destroyed && b.started) Send(b, "Update");
