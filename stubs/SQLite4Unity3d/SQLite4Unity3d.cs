@@ -2,12 +2,13 @@
 // package (namespace SQLite), which does the actual work.
 //
 // sqlite-net matches [PrimaryKey], [AutoIncrement] and [Column] by exact attribute type, so
-// subclasses of them are not seen. Those three names are therefore global aliases of sqlite-net's
-// own attributes (they resolve ahead of `using SQLite4Unity3d;`). [Table] and [Ignore] are looked
-// up with inheritance and are subclasses below.
+// subclasses of them are not seen. Those three names and [Indexed] are therefore global aliases of
+// sqlite-net's own attributes (they resolve ahead of `using SQLite4Unity3d;`). [Table] and [Ignore]
+// are looked up with inheritance and are subclasses below.
 global using PrimaryKeyAttribute = SQLite.PrimaryKeyAttribute;
 global using AutoIncrementAttribute = SQLite.AutoIncrementAttribute;
 global using ColumnAttribute = SQLite.ColumnAttribute;
+global using IndexedAttribute = SQLite.IndexedAttribute;
 using System;
 using System.Collections;
 using System.Collections.Generic;

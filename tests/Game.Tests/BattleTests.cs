@@ -309,6 +309,18 @@ namespace Game.Tests {
             Assert.Single(game.Get<IBattleLogDAO>().GetBattle(earlier).Actions);
         }
 
+        /// <summary>The log keeps each object of a battle once, in its latest state, however often a turn changes it: a
+        /// battle continued from the log rebuilds each once, where it was left (issue 37).</summary>
+        [Fact]
+        public void TheBattleLogKeepsEachObjectOnceInItsLatestState() {
+            StartSagaBattle(Level1);
+            IUnitModel unit = Battle.UnitsFromPlayer[0];
+            Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(unit, Map.GetTilesOfSelectedSpawnZone()[3]).SpawnStatus);
+            List<IBattleEntity> logged = game.Get<IBattleLogDAO>().GetAllBattleEntities(Log.BattleId);
+            Assert.Equal(logged.Count, logged.Select(e => e.ModelUniqueId).Distinct().Count());
+            Assert.Equal(Map.GetTilesOfSelectedSpawnZone()[3], ((IUnitModel)logged.Single(e => e.ModelUniqueId == unit.ModelUniqueId)).Position);
+        }
+
         // ---- helpers
 
         private enum CommitState { InProgress, Ended }

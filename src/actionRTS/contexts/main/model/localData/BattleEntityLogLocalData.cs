@@ -23,6 +23,7 @@ namespace com.elroria.actionRTS.contexts.main.model.localData
         {
         }
 
+        [Indexed(Name = "BattleEntityKey", Order = 1, Unique = true)]
         public int BattleId { get; set; }
 
         /// <summary>
@@ -30,6 +31,7 @@ namespace com.elroria.actionRTS.contexts.main.model.localData
         /// matching token.
         /// </summary>
         private int _entityId = -1;
+        [Indexed(Name = "BattleEntityKey", Order = 2, Unique = true)]
         public int EntityId
         {
             get { return _entityId; }
@@ -37,6 +39,7 @@ namespace com.elroria.actionRTS.contexts.main.model.localData
         }
         
         private int _elementId = -1;
+        [Indexed(Name = "BattleEntityKey", Order = 3, Unique = true)]
         public int ElementId
         {
             get { return _elementId; }
@@ -44,6 +47,7 @@ namespace com.elroria.actionRTS.contexts.main.model.localData
         }
 
         private int _type = -1;
+        [Indexed(Name = "BattleEntityKey", Order = 4, Unique = true)]
         public int Type
         {
             get { return _type; }
@@ -51,6 +55,7 @@ namespace com.elroria.actionRTS.contexts.main.model.localData
         }
 
         private int _parentEntityId = -1;
+        [Indexed(Name = "BattleEntityKey", Order = 5, Unique = true)]
         public int ParentEntityId
         {
             get { return _parentEntityId; }
@@ -58,6 +63,7 @@ namespace com.elroria.actionRTS.contexts.main.model.localData
         }
 
         private int _parentElementId = -1;
+        [Indexed(Name = "BattleEntityKey", Order = 6, Unique = true)]
         public int ParentElementId
         {
             get { return _parentElementId; }
@@ -65,6 +71,7 @@ namespace com.elroria.actionRTS.contexts.main.model.localData
         }
 
         private int _parentType = -1;
+        [Indexed(Name = "BattleEntityKey", Order = 7, Unique = true)]
         public int ParentType
         {
             get { return _parentType; }
