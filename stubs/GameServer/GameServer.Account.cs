@@ -173,7 +173,6 @@ namespace Stubs.GameServer
             }
             c.Session.PlayerId = p.Id;
             acceptedLogins.Add(p.Id);
-            Accrue(p);
             c.Reply(new ResponseLoginNetwork { RequestId = req.RequestId, StatusCode = Status(Code.OK) });
         }
 

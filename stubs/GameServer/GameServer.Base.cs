@@ -209,6 +209,7 @@ namespace Stubs.GameServer
         {
             b.LevelId = b.Construction.NextLevelId;
             b.Construction = null;
+            b.Amount = 0;
             b.LastCollectTs = Now;
             Give(p, catalog.Rewards(catalog.Get(b.LevelId)));
         }
@@ -260,7 +261,11 @@ namespace Stubs.GameServer
             else if (b.Construction != null && !b.Construction.IsUpgrade) code = Code.BUILDING_UNDER_CONSTRUCTION;
             else
             {
-                Accrue(p);
+                // What the building made goes to the player up to the storage's capacity; the rest stays in it.
+                int resource = GameCatalog.Int(building, "resourceId");
+                double made = ProducerInventory(p, b)[resource], before = Value(p.BaseInventory, resource);
+                Give(p, new[] { new KeyValuePair<int, double>(resource, made) });
+                b.Amount = made - (Value(p.BaseInventory, resource) - before);
                 b.LastCollectTs = Now;
             }
             ResponseCollectResourcesNetwork res = Reply<ResponseCollectResourcesNetwork>(req.RequestId, code);
@@ -313,7 +318,6 @@ namespace Stubs.GameServer
             else if (slotType(b) == "resourceProduction" && p.Buildings.Count(x => slotType(x) == "resourceProduction") == 1) code = Code.LAST_RESOURCE_BUILDING;
             else
             {
-                Accrue(p);
                 p.Buildings.Remove(b);
                 p.Units.RemoveAll(u => u.BuildingSlotId == b.Id);
             }

@@ -70,7 +70,6 @@ namespace Stubs.GameServer
             p.Name = (string.IsNullOrEmpty(namePrefix) ? "Player" : namePrefix) + p.Id;
             foreach (int prop in catalog.PropertiesOf("player")) p.Inventory[prop] = catalog.DefaultValue(prop);
             foreach (int prop in catalog.PropertiesOf("playerBase")) p.BaseInventory[prop] = catalog.DefaultValue(prop);
-            p.LastAccrueTs = Now;
 
             foreach (XElement slot in catalog.All("playerbaseslot"))
             {
@@ -154,7 +153,6 @@ namespace Stubs.GameServer
         /// </summary>
         private void Give(PlayerState p, IEnumerable<KeyValuePair<int, double>> rewards)
         {
-            Accrue(p);
             foreach (KeyValuePair<int, double> reward in rewards)
             {
                 if (reward.Key / 1000000 == 103)
@@ -173,7 +171,6 @@ namespace Stubs.GameServer
 
         private bool CanPay(PlayerState p, IEnumerable<KeyValuePair<int, double>> costs)
         {
-            Accrue(p);
             foreach (var group in costs.GroupBy(c => c.Key))
             {
                 Dictionary<int, double> inventory = InventoryFor(p, group.Key);
@@ -216,28 +213,6 @@ namespace Stubs.GameServer
         private int ReplaceCost(int resource, double amount)
         {
             return (int)Math.Ceiling(amount * catalog.ExchangeRate(resource));
-        }
-
-        /// <summary>
-        /// Brings fuel and steel up to now: they grow by the hourly production up to the storage
-        /// capacity, as the client's interval does.
-        /// </summary>
-        private void Accrue(PlayerState p)
-        {
-            int now = Now;
-            int elapsed = now - p.LastAccrueTs;
-            if (elapsed <= 0) return;
-            AccrueOne(p, Fuel, FuelProduction, FuelCapacity, elapsed);
-            AccrueOne(p, Steel, SteelProduction, SteelCapacity, elapsed);
-            p.LastAccrueTs = now;
-        }
-
-        private void AccrueOne(PlayerState p, int resource, int production, int capacity, int seconds)
-        {
-            double current = Value(p.BaseInventory, resource);
-            double max = Calc(p, capacity);
-            if (current >= max) return;
-            p.BaseInventory[resource] = Math.Min(max, current + Calc(p, production) * seconds / 3600.0);
         }
 
         // ---- buffs
@@ -346,7 +321,6 @@ namespace Stubs.GameServer
         /// <summary>The base: stored values only (buffable ones, like capacities and production, come from the buffs).</summary>
         private DataEntityUpdateNetwork BaseUpdate(PlayerState p, bool full, List<DataBuffSynchronisationDataNetwork> removed = null)
         {
-            Accrue(p);
             Dictionary<int, double> stored = p.BaseInventory.Where(e => !GameCatalog.Flag(catalog.Get(e.Key), "buffable") && e.Key != FuelCapacity && e.Key != SteelCapacity)
                 .ToDictionary(e => e.Key, e => e.Value);
             DataEntityUpdateNetwork update = Update(BaseToken(p), PlayerToken(p), full, stored);
@@ -390,9 +364,9 @@ namespace Stubs.GameServer
 
         /// <summary>
         /// A production building's own values (null for any other building): what it produced since its construction's
-        /// end or its last collection (none while it is built), up to the storage it fills (the base's capacity for its
-        /// resource), and its production an hour (its level's) and that storage as the base values that the client's
-        /// computation with the buffs it adds (the base's and the building's own) turns into them.
+        /// end (none while it is built) that no collect gave the player yet, up to the storage it fills (the base's capacity
+        /// for its resource), and its production an hour (its level's or a cheat's) and that storage as the base values
+        /// that the client's computation with the buffs it adds (the base's and the building's own) turns into them.
         /// </summary>
         private Dictionary<int, double> ProducerInventory(PlayerState p, BuildingState b)
         {
@@ -400,9 +374,15 @@ namespace Stubs.GameServer
             if (GameCatalog.Str(building, "slotType") != "resourceProduction") return null;
             int resource = GameCatalog.Int(building, "resourceId");
             int production = GameCatalog.Int(catalog.Get(resource), "intervalPropertyId"), capacity = resource == Fuel ? FuelCapacity : SteelCapacity;
-            double rate = b.Construction != null && !b.Construction.IsUpgrade ? 0 : Calc(LevelBuffs(b.LevelId, true), production), limit = Calc(p, capacity);
+            double rate = ProductionRate(b, production), limit = Calc(p, capacity);
             List<DataBuffSynchronisationDataNetwork> buffs = BaseBuffs(p).Concat(LevelBuffs(b.LevelId, false)).ToList();
-            return new Dictionary<int, double> { { resource, Math.Min(limit, rate * (Now - b.LastCollectTs) / 3600.0) }, { production, BaseValue(buffs, production, rate) }, { capacity, BaseValue(buffs, capacity, limit) } };
+            return new Dictionary<int, double> { { resource, Math.Min(limit, b.Amount + rate * (Now - b.LastCollectTs) / 3600.0) }, { production, BaseValue(buffs, production, rate) }, { capacity, BaseValue(buffs, capacity, limit) } };
+        }
+
+        /// <summary>A production building's production an hour: none while it is built, else a cheat's rate or its level's.</summary>
+        private double ProductionRate(BuildingState b, int production)
+        {
+            return b.Construction != null && !b.Construction.IsUpgrade ? 0 : b.Rate >= 0 ? b.Rate : Calc(LevelBuffs(b.LevelId, true), production);
         }
 
         private DataConstructionDataNetwork ConstructionView(ConstructionState c)

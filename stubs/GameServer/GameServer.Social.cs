@@ -552,12 +552,22 @@ namespace Stubs.GameServer
                 int prop = (int)number(2);
                 var type = req.EntityToken == null || req.EntityToken.Type == null ? DataEntityTypeNetwork.DataEntityTypeType.PLAYER : req.EntityToken.Type.Value;
                 UnitState unit = type == DataEntityTypeNetwork.DataEntityTypeType.UNIT ? p.Units.FirstOrDefault(u => u.UnitId == req.EntityToken.ElementId) : null;
+                BuildingState producer = type == DataEntityTypeNetwork.DataEntityTypeType.BUILDING ? p.Buildings.FirstOrDefault(b => b.Id == req.EntityToken.ElementId) : null;
+                Dictionary<int, double> made = producer == null ? null : ProducerInventory(p, producer);
                 if (unit != null)
                 {
                     if (prop == UnitXp) unit.Xp = Apply(a[1], unit.Xp, number(3));
                     else if (prop == Health) unit.Health = Math.Min(UnitMaxHealth(unit), Apply(a[1], UnitHealth(unit), number(3)));
                     else unit.Consumables[prop] = Apply(a[1], Value(unit.Consumables, prop), number(3));
                     res.EntityUpdates.Add(UnitUpdate(p, unit, false));
+                }
+                else if (made != null && (prop == FuelProduction || prop == SteelProduction) && made.ContainsKey(prop))
+                {
+                    // A producer's rate an hour: what it made so far stays in it.
+                    producer.Amount = made[prop == FuelProduction ? Fuel : Steel];
+                    producer.LastCollectTs = Now;
+                    producer.Rate = Apply(a[1], ProductionRate(producer, prop), number(3));
+                    res.EntityUpdates.AddRange(ProducerUpdates(p));
                 }
                 else
                 {
@@ -567,7 +577,6 @@ namespace Stubs.GameServer
                     if (inventory == null) res.StatusCode = Status(Code.INVALID_INPUT);
                     else
                     {
-                        Accrue(p);
                         inventory[prop] = Apply(a[1], Value(inventory, prop), number(3));
                         newLevel = CheckLevelUp(p);
                         res.EntityUpdates.Add(PlayerUpdate(p, false));

@@ -19,7 +19,11 @@ namespace Stubs.GameServer
         public int Id;
         public int LevelId;
         public ConstructionState Construction;
+        /// <summary>A production building's amount at LastCollectTs (what a collect or a new rate left in it).</summary>
+        public double Amount;
         public int LastCollectTs;
+        /// <summary>A production rate an hour that a cheat set, instead of its level's (-1: none).</summary>
+        public double Rate = -1;
     }
 
     public class UnitState
@@ -89,7 +93,6 @@ namespace Stubs.GameServer
         public int AllianceId;
         public int AllianceRankId;
         public int SyncedLevel = 1;
-        public int LastAccrueTs;
         public int PvpOpponentId;
         public int PvpBattleId;
         public int PvpChestStars;

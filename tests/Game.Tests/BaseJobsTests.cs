@@ -243,6 +243,8 @@ namespace Game.Tests {
 
         [Fact]
         public void CollectingResourcesBringsInWhatWasProduced() {
+            SetBase(Fuel, 0);
+            Collect(PumpSlot);
             SetBase(Fuel, 1000);
             AdvanceTime(3600);
             CollectResourceConfirmVO vo = Collect(PumpSlot);
@@ -262,6 +264,19 @@ namespace Game.Tests {
             Assert.Equal(Player.GetSteelStorageCapicity(), mill.ResourceLimit);
             Assert.Equal(Player.PlayerBase.GetIntValue(FuelProduction), pump.ResourceProductionRate);
             Assert.Equal(Player.GetFuelStorageCapacity(), pump.ResourceLimit);
+        }
+
+        [Fact]
+        public void AProducerGivesWhatItMadeOnlyByACollectUpToTheStorageAndTheCheatSetsItsRate() {
+            EmptyFreeSlot();
+            SteelMillOnFreeSlot();
+            Cheat(Slot(FreeSlot).Building.ModelUniqueId.EntityToken, SteelProduction, 3600);
+            SetBase(Steel, Player.GetSteelStorageCapicity() - 50);
+            AdvanceTime(80);
+            SetBase(Fuel, 100);
+            Assert.Equal(Player.GetSteelStorageCapicity() - 50, Player.GetSteel());
+            Assert.Equal(50, Collect(FreeSlot).CollectedSteel);
+            Assert.InRange(Slot(FreeSlot).Building.ResourceAmount, 30, 33);
         }
 
         [Fact]
