@@ -321,6 +321,22 @@ namespace Game.Tests {
             Assert.Equal(Map.GetTilesOfSelectedSpawnZone()[3], ((IUnitModel)logged.Single(e => e.ModelUniqueId == unit.ModelUniqueId)).Position);
         }
 
+        /// <summary>A PvP battle left unfinished is kept at the next start and continued, its unit where it stood (issue 37).</summary>
+        [Fact]
+        public void AnUnfinishedPvpBattleIsContinuedAtTheNextStart() {
+            StartPvpBattle();
+            GridIndex spawn = Map.GetTilesOfSelectedSpawnZone()[3];
+            Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(Battle.UnitsFromPlayer[0], spawn).SpawnStatus);
+            int battleId = Log.BattleId;
+            GameplayContext before = Context;
+            game.Restart("tutSkip");
+            Assert.True(game.WaitPlaying() && Frames.Until(() => Context != null && Context != before && Ready, 60), "not continued");
+            Assert.Equal(battleId, Log.BattleId);
+            Assert.True(Get<IBattleService>().IsPvpBattle);
+            Assert.Equal(spawn, Battle.UnitsFromPlayer.Single(u => u.IsSpawned).Position);
+            Retreat();
+        }
+
         // ---- helpers
 
         private enum CommitState { InProgress, Ended }

@@ -163,7 +163,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.startup.commands
                 BattleModel battle = BattleService.BattleModel;
                 MapModel map = MapService.GetMap();
                 ReplayBattleInitData initData = CreateReplayInitData(map, battle, layoutId, allowedUnitAmount);
-                BattleLogService.StartNewBattle(BattleType.Pvp, 0, BattleDifficulty.None, map.MapVersion, StaticDataService.GetBalancingVersion(),
+                BattleLogService.StartNewBattle(BattleType.Pvp, -1, BattleDifficulty.None, map.MapVersion, StaticDataService.GetBalancingVersion(),
                     CollectBattleEntities(), battle.PlayerFuelAmount, allowedUnitAmount, battle.PlayerHardCurrencyAmount,
                     battle.SupportToolPoints, layoutId, assetbundle.services.impl.AssetSettingService.Instance.GetCurrentSetting().ToString(), initData);
                 Finish();
