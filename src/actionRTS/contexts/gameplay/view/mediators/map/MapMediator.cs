@@ -451,12 +451,13 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.map
 
                             MapView.ShowUnitSpawnEffect(unit.transform.position);
                         }
-                    });
-                    // Player control resumes without delay, then the new unit is selected, so the
-                    // player can act with it at once.
-                    GameStateManager.Instance.StartPlayerAction(0f);
 
-                    DispatchUnitSelectedSignal(spawnConfirmVo.SpawnedUnit.ModelUniqueId);
+                        // The new unit is selected once its view exists (its asset may still be
+                        // loading when the spawn is confirmed), so the player can act with it at once.
+                        DispatchUnitSelectedSignal(spawnConfirmVo.SpawnedUnit.ModelUniqueId);
+                    });
+                    // Player control resumes without delay.
+                    GameStateManager.Instance.StartPlayerAction(0f);
 
                     // The remaining-spawns alert is shown only when the count is zero or greater.
                     if (spawnConfirmVo.RemainingAllowedUnitsToSpawn >= 0)
