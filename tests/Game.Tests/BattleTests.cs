@@ -18,6 +18,7 @@ using com.elroria.actionRTS.contexts.gameplay.startup;
 using com.elroria.actionRTS.contexts.gameplay.view.managers;
 using com.elroria.actionRTS.contexts.gameplay.view.signals;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
+using com.elroria.actionRTS.contexts.gameplay.view.views.map;
 using com.elroria.actionRTS.contexts.main.cheats.view.signals;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.signals.server;
@@ -309,6 +310,24 @@ namespace Game.Tests {
             Assert.Single(game.Get<IBattleLogDAO>().GetBattle(earlier).Actions);
         }
 
+        /// <summary>A battle left unfinished reopens at the next start, rebuilt from the device's log (issue 37): a unit
+        /// spawned then is selected once its view is made (its asset loads late), and a logged unit is rebuilt with the map.</summary>
+        [Fact]
+        public void AnUnfinishedBattleIsResumedAtTheNextStart() {
+            game.InTheBase();   // past the tutorial, whose chapter a start would open instead
+            StartSagaBattle(Level1);
+            int battleId = Log.BattleId;
+            ResumeAfterRestart();
+            Assert.Equal(battleId, Log.BattleId);
+            IUnitModel unit = Battle.UnitsFromPlayer[0];
+            Assert.Equal(SpawnUnitStatus.SpawnSuccess, Spawn(unit, Map.GetTilesOfSelectedSpawnZone()[3]).SpawnStatus);
+            Assert.True(Frames.Until(() => MapManager.Instance.CurrentSelectedUnit?.ModelUniqueId == unit.ModelUniqueId), "spawned unit not selected");
+
+            ResumeAfterRestart();
+            Assert.True(Frames.Until(() => MapManager.Instance.GetMapObjectByModelId<IUnitView>(unit.ModelUniqueId) != null), "logged unit not rebuilt");
+            Retreat();
+        }
+
         // ---- helpers
 
         private enum CommitState { InProgress, Ended }
@@ -338,6 +357,12 @@ namespace Game.Tests {
             saga.GetInstance<StartBattleSignal>().Dispatch(level, BattleDifficulty.NORMAL);
             Assert.Equal(StartBattleResult.OK, result);
             Assert.True(Frames.Until(() => Context != null && Context != before && Ready, 60), "no battle");
+        }
+
+        /// <summary>The app restarted (the debug console's restart), which reopens the unfinished battle.</summary>
+        private void ResumeAfterRestart() {
+            game.Restart("RestartApp");
+            Assert.True(Frames.Until(() => Context != null && Ready && GameStateManager.Instance.CurrentGameState == GameState.PlayerTurn, 60), "no resumed battle");
         }
 
         /// <summary>A PvP battle, started from the matchmaking dialog as the player starts it.</summary>
