@@ -453,6 +453,20 @@ namespace Game.Tests {
         }
 
         [Fact]
+        public void TheProcessesPanelHidesAFinishedConstructionsLine() {
+            InTheBase();
+            FinishRunningConstruction();
+            EmptyFreeSlot();
+            ReachLevelTwo();
+            SetBase(Fuel, 1000);
+            Assert.Equal(CommandStatusEnum.Success, Build(FreeSlot, SteelMill).status);
+            CurrentProcessesPanelView panel = Object.FindObjectOfType<CurrentProcessesPanelView>();
+            Assert.True(Frames.Until(() => panel.CurrentProcessName.gameObject.activeInHierarchy), "no line");
+            Assert.Equal(ServerCommandStatus.OK, Finish(FreeSlot).Item1);   // within the free skip
+            Assert.True(Frames.Until(() => !panel.CurrentProcessName.gameObject.activeInHierarchy), "the finished line stays");
+        }
+
+        [Fact]
         public void TooFewResourcesOpenTheMissingResourcesDialogAndSendNothing() {
             InTheBase();
             FinishRunningConstruction();
