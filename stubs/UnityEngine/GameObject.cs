@@ -227,7 +227,12 @@ namespace UnityEngine {
                              && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && AssetLoader.IsSerialized(f)) Remap(value, map, depth + 1);
                     else if (value is System.Collections.IList list && !(value is string) && (f.FieldType.IsArray || f.FieldType.IsGenericType)) {
                         Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
-                        if (!typeof(Object).IsAssignableFrom(element)) continue;
+                        if (!typeof(Object).IsAssignableFrom(element)) {
+                            // A list of [Serializable] objects (a view's anchors) has the references they hold pointed at the copies too.
+                            if (element.IsClass && element != typeof(string) && element.IsDefined(typeof(SerializableAttribute), false) && AssetLoader.IsSerialized(f) && depth < 7)
+                                foreach (object item in list) if (item != null) Remap(item, map, depth + 1);
+                            continue;
+                        }
                         System.Collections.IList copy = f.FieldType.IsArray ? (System.Collections.IList)Array.CreateInstance(element, list.Count) : (System.Collections.IList)Activator.CreateInstance(f.FieldType);
                         for (int i = 0; i < list.Count; i++) {
                             object item = list[i] is Object io && map.TryGetValue(io, out Object m) ? m : list[i];

@@ -19,6 +19,8 @@ using com.elroria.actionRTS.contexts.gameplay.view.managers;
 using com.elroria.actionRTS.contexts.gameplay.view.signals;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map;
+using com.elroria.actionRTS.contexts.gameplay.view.views.map.commons;
+using com.elroria.actionRTS.contexts.main.healthbars.view.views;
 using com.elroria.actionRTS.contexts.main.cheats.view.signals;
 using com.elroria.actionRTS.contexts.main.controller.services;
 using com.elroria.actionRTS.contexts.main.controller.signals.server;
@@ -262,6 +264,18 @@ namespace Game.Tests {
             Assert.Equal(0, unit.HealthPoints);
             Assert.True(towers[0].HealthPoints == 0 && towers[1].HealthPoints > 0);
             Assert.Equal(BattleState.PlayerLost, Get<IBattleService>().GetBattleState());
+        }
+
+        /// <summary>Each tower's health bar follows the tower where the map placed it (the anchor of its view, a copy of the
+        /// bundle's prefab), so it shows while the camera sees the tower.</summary>
+        [Fact]
+        public void ATowersHealthBarFollowsTheTowerOnTheMap() {
+            StartSagaBattle(Level1);
+            HealthBarPanelView bars = UnityEngine.Object.FindObjectOfType<HealthBarPanelView>();
+            foreach (IDestructible tower in Map.Towers.Cast<IDestructible>())
+                Assert.Equal(MapManager.Instance.GetMapObjectByModelId<DestructibleView>(tower.ModelUniqueId).transform.position,
+                    bars.GetHealthBarView(tower.ModelUniqueId).TargetWorldPosition);
+            Retreat();
         }
 
         /// <summary>A spawn is refused off the spawn zone, without the fuel for it and for a unit already on the map; a
