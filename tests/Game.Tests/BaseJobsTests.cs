@@ -474,7 +474,9 @@ namespace Game.Tests {
             ReachLevelTwo();
             SetBase(Fuel, 100);
             Assert.Equal(CommandStatusEnum.NotEnoughResources, TapSlotAndBuild(FreeSlot, "building_name_steelmill1"));
-            Assert.True(Frames.Until(() => Object.FindObjectsOfType<MissingResourcesDialogView>().Any()));
+            MissingResourcesDialogView dialog = null;
+            Assert.True(Frames.Until(() => (dialog = Object.FindObjectOfType<MissingResourcesDialogView>()) != null));
+            Assert.False(dialog.TxtTitaniumAmount.gameObject.activeInHierarchy, "an amount of titanium, which isn't missing, shows");
             Assert.Null(Slot(FreeSlot).Building);
             Host.Program.Run("click MissingResourcesDialogView.BtnBack");
             Host.Program.Run("click ConstructionConfirmationDialogView.CancelButton");
