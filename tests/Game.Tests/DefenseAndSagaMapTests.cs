@@ -435,6 +435,23 @@ namespace Game.Tests {
             }
         }
 
+        /// <summary>The stage dialog's difficulty toggles show the difficulty it opens on: normal, hard once all normal stars are earned.</summary>
+        [Fact]
+        public void TheStageDialogsTogglesShowTheDifficultyItOpensOn() {
+            game.PastChapterOne();
+            ISagaMapService saga = game.Get<ISagaMapService>();
+            SagaMapLevelInfoVO before = saga.GetSagaMapLevelInfoFromLevelId(Level3);
+            try {
+                foreach ((int stars, string on) in new[] { (2, "NormalToggle"), (3, "HardToggle") }) {
+                    saga.UpdateEarnedStars(Level3, stars, 0);
+                    Assert.Equal(on, TapStage("Stage3").GetComponentsInChildren<Toggle>().Single(t => t.isOn).name);
+                    Host.Program.Run("click SagaMapStageDialogView.CloseButton");
+                }
+            } finally {
+                saga.UpdateEarnedStars(Level3, before.EarnedStars[BattleDifficulty.NORMAL], before.EarnedStars[BattleDifficulty.HARD]);
+            }
+        }
+
         private static int Lit(UnityEngine.Component view, string stars) {
             return view.transform.Cast<UnityEngine.Transform>().Count(t => t.name.StartsWith(stars) && t.gameObject.activeSelf);
         }

@@ -172,6 +172,16 @@ namespace com.elroria.actionRTS.contexts.sagamap.view.views.ui
             }
 
             SelectedDifficulty = difficulty;
+            if (NormalToggle != null)
+            {
+                NormalToggle.isOn = difficulty == BattleDifficulty.NORMAL;
+            }
+
+            if (HardToggle != null)
+            {
+                HardToggle.isOn = difficulty == BattleDifficulty.HARD;
+            }
+
             if (properties == null)
             {
                 return;
