@@ -236,6 +236,18 @@ namespace Game.Tests {
             Assert.True(target.HealthPoints < target.MaxHealthPoints);
         }
 
+        /// <summary>A unit at full health (the server keeps a unit's health at most its maximum) enters the battle at the
+        /// maximum its level gives it there.</summary>
+        [Fact]
+        public void AUnitAtFullHealthEntersTheBattleAtItsMaximum() {
+            game.PastChapterOne();
+            Host.Program.Run("console SetUnitHealth 100000");
+            Assert.True(Frames.Until(() => game.Get<IPlayerBaseService>().GetUnitModels().All(u => u.HealthPoints == u.MaxHealthPoints), 15));
+            StartSagaBattle(Level1);
+            Assert.All(Battle.UnitsFromPlayer, u => Assert.Equal(u.MaxHealthPoints, u.HealthPoints));
+            Retreat();
+        }
+
         /// <summary>Level 1 is won by destroying its headquarters: a fallen tower does not win it. A battle whose every unit
         /// is destroyed is lost (the towers answer every attack).</summary>
         [Fact]
