@@ -421,32 +421,34 @@ namespace Game.Tests {
         /// <summary>A stage shows its earned stars by lighting that many of its star objects, on the map and in its dialog.</summary>
         [Fact]
         public void AStageLightsItsEarnedStarsOnTheMapAndInItsDialog() {
-            game.PastChapterOne();
-            ISagaMapService saga = game.Get<ISagaMapService>();
-            SagaMapLevelInfoVO before = saga.GetSagaMapLevelInfoFromLevelId(Level3);
-            try {
+            WithLevel3Stars(saga => {
                 saga.UpdateEarnedStars(Level3, 2, 0);
                 SagaMapStageDialogView dialog = TapStage("Stage3");
                 Assert.Equal((2, 0), (Lit(SagaMapView.Instance.GetStageButton(Level3), "NormalStars"), Lit(SagaMapView.Instance.GetStageButton(Level3), "HardStars")));
                 Assert.Equal(2, Lit(dialog, "Stars"));
                 Host.Program.Run("click SagaMapStageDialogView.CloseButton");
-            } finally {
-                saga.UpdateEarnedStars(Level3, before.EarnedStars[BattleDifficulty.NORMAL], before.EarnedStars[BattleDifficulty.HARD]);
-            }
+            });
         }
 
         /// <summary>The stage dialog's difficulty toggles show the difficulty it opens on: normal, hard once all normal stars are earned.</summary>
         [Fact]
         public void TheStageDialogsTogglesShowTheDifficultyItOpensOn() {
-            game.PastChapterOne();
-            ISagaMapService saga = game.Get<ISagaMapService>();
-            SagaMapLevelInfoVO before = saga.GetSagaMapLevelInfoFromLevelId(Level3);
-            try {
+            WithLevel3Stars(saga => {
                 foreach ((int stars, string on) in new[] { (2, "NormalToggle"), (3, "HardToggle") }) {
                     saga.UpdateEarnedStars(Level3, stars, 0);
                     Assert.Equal(on, TapStage("Stage3").GetComponentsInChildren<Toggle>().Single(t => t.isOn).name);
                     Host.Program.Run("click SagaMapStageDialogView.CloseButton");
                 }
+            });
+        }
+
+        /// <summary>Past chapter one, runs the body on the saga map service and gives level 3 back its earned stars.</summary>
+        private void WithLevel3Stars(Action<ISagaMapService> body) {
+            game.PastChapterOne();
+            ISagaMapService saga = game.Get<ISagaMapService>();
+            SagaMapLevelInfoVO before = saga.GetSagaMapLevelInfoFromLevelId(Level3);
+            try {
+                body(saga);
             } finally {
                 saga.UpdateEarnedStars(Level3, before.EarnedStars[BattleDifficulty.NORMAL], before.EarnedStars[BattleDifficulty.HARD]);
             }
