@@ -1022,7 +1022,8 @@ using System.Collections.Generic;using UnityEngine;using com.elroria.actionRTS.c
 				UserInteractionType = NavigationUserInteractionType.TapButton,
 				TargetObject = new NavigationActionTargetObject()
 				{
-					Type = NavigationActionTargetObjectType.TutorialPanel
+					Type = NavigationActionTargetObjectType.TutorialPanel,
+					Name = "Button"
 				}
 			}));
 
