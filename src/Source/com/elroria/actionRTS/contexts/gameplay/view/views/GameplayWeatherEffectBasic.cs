@@ -68,6 +68,9 @@ namespace Source.com.elroria.actionRTS.contexts.gameplay.view.views
 
                 if (particleSystem.isPlaying)
                 {
+                    ParticleSystem.EmissionModule emission = particleSystem.emission;
+                    emission.enabled = true;
+
                     // Alpha rises by deltaTime each frame, so the fade-in takes about one second.
                     // It can go slightly above 1 on the last step.
                     if (particleSystem.startColor.a < 1)
