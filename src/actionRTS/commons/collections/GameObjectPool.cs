@@ -162,7 +162,10 @@ namespace com.elroria.actionRTS.commons.collections
 			for (int i = 0; i < usedItems.Count; i++)
 			{
 				GameObject item = usedItems[i];
-				ReturnToPool(item);
+				if (item != null)
+				{
+					ReturnToPool(item);
+				}
 			}
 			usedItems.Clear();
 		}
