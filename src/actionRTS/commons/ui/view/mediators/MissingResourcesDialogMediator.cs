@@ -41,8 +41,8 @@ namespace com.elroria.actionRTS.commons.ui.view.mediators
         #endregion
 
         /// <summary>
-        /// Accumulates across property updates and is never reset. A second update therefore adds
-        /// to the previous total; for example, fuel costing 10 priced twice gives 20.
+        /// Recomputed from zero on every property update, so a second update replaces the previous
+        /// total; for example, fuel costing 10 priced twice gives 10.
         /// </summary>
         long _totalHardCurrencyCost;
         #region DialogMediator
@@ -63,7 +63,7 @@ namespace com.elroria.actionRTS.commons.ui.view.mediators
         /// </summary>
         protected override void OnPropertiesUpdate(MissingResourcesDialogPropertiesVO newScreenProperties)
         {
-
+            _totalHardCurrencyCost = 0;
             if (newScreenProperties.IsFuelMissing)
             {
                 _totalHardCurrencyCost += FormulaService.CalculateHardCurrencyToReplaceFuel(newScreenProperties.MissingFuelAmount);
