@@ -19,6 +19,7 @@ namespace com.elroria.actionRTS.commons.ui.view.mediators
         private float pauseTimeStamp;
         private float trackingTimeStamp;
         private bool isPaused;
+        private bool isTracking;
 
         #region injects
 
@@ -51,7 +52,10 @@ namespace com.elroria.actionRTS.commons.ui.view.mediators
         public override void OnRemove()
         {
             InitPlayTimeTrackingSignal.RemoveListener(OnInit);
-            trackedMinutes += (Time.realtimeSinceStartup - trackingTimeStamp) / 60;
+            if (isTracking)
+            {
+                trackedMinutes += (Time.realtimeSinceStartup - trackingTimeStamp) / 60;
+            }
         }
 
         #endregion Lifecycle
@@ -62,6 +66,7 @@ namespace com.elroria.actionRTS.commons.ui.view.mediators
         {
             float trackingInterval = GetTimeUntilNextTracking(true);
             trackingTimeStamp = Time.realtimeSinceStartup;
+            isTracking = true;
             // Once 45 minutes are tracked the loop ends and the game object is destroyed, so
             // tracking stops for the rest of the session.
             while (trackedMinutes < 45f)
