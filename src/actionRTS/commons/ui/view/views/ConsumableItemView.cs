@@ -147,8 +147,8 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 			switch (ConsumableItemVo.ItemViewStateEnum)
 			{
 				case ConsumableItemViewStateEnum.IconOnly:
-					// Only IconOnly hides the amount container; other states leave it as it was
-					// before.
+					// Only IconOnly hides the amount container; IconAndAmount shows it, and other
+					// states leave it as it was before.
 					AmountContainer.SetActive(false);
 					BuyButton.gameObject.SetActive(false);
 					EquipButton.gameObject.SetActive(false);
@@ -167,6 +167,7 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 					break;
 
 				case ConsumableItemViewStateEnum.IconAndAmount:
+					AmountContainer.SetActive(true);
 					BuyButton.gameObject.SetActive(false);
 					EquipButton.gameObject.SetActive(false);
 					UnequipButton.gameObject.SetActive(false);
