@@ -119,6 +119,8 @@ namespace com.elroria.actionRTS.commons.ui.view.views
             this.Rewards.Clean();
             this.Losses.Clean();
             this.LootBoxesContainer.SetActive(false);
+            this.SetReplayBattleId(-1);
+            this._messageId = -1;
         }
 
         /// <summary>
