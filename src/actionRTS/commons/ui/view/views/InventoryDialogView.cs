@@ -55,13 +55,13 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 
             this.onItemClickAction = onInventoryItemTapped;
 
-            // Icons are loaded once; if the load finishes after SetProperties, items already built
-            // received a null configuration.
+            // Icons are loaded once; if the load finishes after SetProperties, the list is rebuilt
+            // so the items already shown receive the configuration.
             if (this.iconsConfiguration == null && AssetProvider.Instance != null)
             {
                 AssetProvider.Instance.GetAsset<IconsConfiguration>(
                                                                     "IconsConfiguration",
-                                                                    configuration => { this.iconsConfiguration = configuration; });
+                                                                    configuration => { this.iconsConfiguration = configuration; if (this.consumableList != null) this.SetProperties(this.consumableList); });
             }
         }
 
@@ -114,12 +114,12 @@ namespace com.elroria.actionRTS.commons.ui.view.views
         }
 
         /// <summary>
-        /// Finds the first item with a matching level id; the package type is ignored, and an
-        /// unknown id does nothing.
+        /// Finds the first item with a matching level id and package type; an unknown id does
+        /// nothing.
         /// </summary>
         private void OnItemClicked(int consumableLevelId, PackageType consumablePackageType)
         {
-            ConsumableItemVO itemVo = this.consumableList.Find(vo => vo.ConsumableLevelId == consumableLevelId);
+            ConsumableItemVO itemVo = this.consumableList.Find(vo => vo.ConsumableLevelId == consumableLevelId && vo.ItemCategory == consumablePackageType);
 
             if (itemVo != null)
             {
