@@ -104,6 +104,7 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 			// Set last, after min, max and interval are known, so the initial value is snapped and
 			// clamped against the new config.
 			Value = vo.InitialValue;
+			UpdateView();
 		}
 
 		private void InitButtonSprites()
