@@ -68,8 +68,8 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 		}
 
 		/// <summary>
-		/// The reward must not be null. For a reward that is not consumable the tier image is
-		/// hidden, but the unit-type images and category backgrounds keep their state from before.
+		/// The reward must not be null. For a reward that is not consumable the tier image, the
+		/// unit-type images and the category backgrounds are hidden.
 		/// </summary>
 		public void Init(RewardVO reward)
 		{
@@ -84,26 +84,38 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 				SetItemCategory(reward.ItemCategory);
 				SetUnitType(reward.UnitTypeSprite1, reward.UnitTypeSprite2);
 			}
-			else if (this.TierImage != null)
+			else
 			{
-				this.TierImage.gameObject.SetActive(false);
+				if (this.TierImage != null)
+				{
+					this.TierImage.gameObject.SetActive(false);
+				}
+				SetUnitType(null, null);
+				if (this.BackgroundAmmo != null)
+				{
+					this.BackgroundAmmo.SetActive (false);
+				}
+				if (this.BackgroundBooster != null)
+				{
+					this.BackgroundBooster.SetActive (false);
+				}
 			}
 		}
 
 		/// <summary>
 		/// A slot is shown only when both the image and the sprite exist; a slot without a sprite
-		/// is never hidden again here.
+		/// is hidden.
 		/// </summary>
 		private void SetUnitType(Sprite unitTypeSprite1, Sprite unitTypeSprite2)
 		{
-			if (this.UnitTypeImage1 != null && unitTypeSprite1 != null)
+			if (this.UnitTypeImage1 != null)
 			{
-				this.UnitTypeImage1.gameObject.SetActive(true);
+				this.UnitTypeImage1.gameObject.SetActive(unitTypeSprite1 != null);
 				this.UnitTypeImage1.sprite = unitTypeSprite1;
 			}
-			if (this.UnitTypeImage2 != null && unitTypeSprite2 != null)
+			if (this.UnitTypeImage2 != null)
 			{
-				this.UnitTypeImage2.gameObject.SetActive(true);
+				this.UnitTypeImage2.gameObject.SetActive(unitTypeSprite2 != null);
 				this.UnitTypeImage2.sprite = unitTypeSprite2;
 			}
 		}
