@@ -49,8 +49,8 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 		}
 
 		/// <summary>
-		/// The tab is enabled again on every call, undoing a lock set by ShopDialogView. Each call
-		/// also adds another click listener, while the callback field keeps only the newest action.
+		/// The tab is enabled again on every call, undoing a lock set by ShopDialogView. Repeated
+		/// calls keep a single click listener, which invokes only the newest action.
 		/// </summary>
 		public void InitTab(UnityAction<TemporaryTabComponent> onTapped)
 		{
@@ -58,14 +58,17 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 			this.Tab.interactable = true;
 
 			this.OnTabTapped = onTapped;
-			this.Tab.onClick.AddListener (() => 
-				{
-					if(OnTabTapped != null)
-					{
-						OnTabTapped(this);
-					}
-				});
+			this.Tab.onClick.RemoveListener (InvokeTabTapped);
+			this.Tab.onClick.AddListener (InvokeTabTapped);
 
+		}
+
+		private void InvokeTabTapped()
+		{
+			if(OnTabTapped != null)
+			{
+				OnTabTapped(this);
+			}
 		}
 	}
 }
