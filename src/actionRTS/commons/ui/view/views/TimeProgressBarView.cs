@@ -84,9 +84,9 @@ namespace com.elroria.actionRTS.commons.ui.view.views {
                 var progressValue = ProgressBar.maxValue - remainingTime;
                 ProgressBar.value = progressValue;
                 OnProgressChanged();
-                // WaitForSeconds follows the scaled game clock, so with a time scale of 0 the loop
-                // never ticks again.
-                yield return new WaitForSeconds(interval);
+                // WaitForSecondsRealtime follows the unscaled clock, so a time scale of 0 does not
+                // stop the loop.
+                yield return new WaitForSecondsRealtime(interval);
             }
 
             // Also fires at once when the finishing time is already past at Init.
