@@ -145,7 +145,9 @@ namespace com.elroria.actionRTS.commons.ui.view.views {
 
         protected override void OnDestroy() {
             base.OnDestroy();
-            Instance = null;
+            if (Instance == this) {
+                Instance = null;
+            }
         }
 
         public void HideDarkOverlay() {
