@@ -86,9 +86,9 @@ namespace com.elroria.actionRTS.commons.ui.view.views {
                 var vec = rect.TransformPoint(rect.rect.center);
                 SpotlightTarget.transform.position = vec;
                 // A zero-size sizeRef means the hole takes the target's own size. The Abs guards
-                // against negative sizeDelta with stretched anchors.
+                // against negative sizes.
                 if (_sizeRef.size == Vector2.zero) {
-                    spotlightRect.sizeDelta = new Vector3(Mathf.Abs(rect.sizeDelta.x), Mathf.Abs(rect.sizeDelta.y));
+                    spotlightRect.sizeDelta = new Vector3(Mathf.Abs(rect.rect.width), Mathf.Abs(rect.rect.height));
                 }
                 else {
                     spotlightRect.sizeDelta = new Vector3(Mathf.Abs(_sizeRef.width), Mathf.Abs(_sizeRef.height));
