@@ -18,10 +18,10 @@ namespace com.elroria.actionRTS.components.helper
         {
             base.Awake();
 
-            // The local values are stored but written back below as world values; the two agree
-            // only under an untransformed parent.
-            startPosition = transform.localPosition;
-            startRotation = transform.localRotation;
+            // The world values are stored and written back below as world values, so parent
+            // transformations have no effect.
+            startPosition = transform.position;
+            startRotation = transform.rotation;
         }
 
         /// <summary>
