@@ -342,8 +342,15 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.mediators.navigatio
 
                         // Spotlights a 3D slot object, and InteractionSize sets the tappable area
                         // around it.
-                        tutorialPanelView.ShowSpotlight(TutorialPanelView.TutorialPanelView_TargetAreaType.Object3d, targetSlot.gameObject,
-                            showDarkOverlayParam.InteractionSize);
+                        if (tutorialPanelView != null && targetSlot != null)
+                        {
+                            tutorialPanelView.ShowSpotlight(TutorialPanelView.TutorialPanelView_TargetAreaType.Object3d, targetSlot.gameObject,
+                                showDarkOverlayParam.InteractionSize);
+                        }
+                        else
+                        {
+                            GGLog.LogWarning("Slot view not found or OpenTutorialPanel action required before " + action.Type, LogMessageType.Tutorial);
+                        }
 
                         ActionFinished();
                         return true;
@@ -798,8 +805,15 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.mediators.navigatio
                                     }
                                     else if (name == "InstantFinishButton")
                                     {
-                                        GameObject obj = armyManagementDialogView.UnitRepairInfoViewsList[0].RepairButtonArea.gameObject;
-                                        tutorialPanelView.ShowArrow(TutorialPanelView.TutorialPanelView_TargetAreaType.ObjectUI, obj, showArrowParams.Rotation);
+                                        if (armyManagementDialogView.UnitRepairInfoViewsList.Count > 0)
+                                        {
+                                            GameObject obj = armyManagementDialogView.UnitRepairInfoViewsList[0].RepairButtonArea.gameObject;
+                                            tutorialPanelView.ShowArrow(TutorialPanelView.TutorialPanelView_TargetAreaType.ObjectUI, obj, showArrowParams.Rotation);
+                                        }
+                                        else
+                                        {
+                                            GGLog.LogWarning("No units to repair!", LogMessageType.Tutorial);
+                                        }
                                     }
                                     else if (name == "BackButton")
                                     {
@@ -947,8 +961,15 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.mediators.navigatio
                                     if (buttonName == "InstantFinish")
                                     {
                                         ContextMenuButtonView instantFinishBtnView = contextMenu.GetButtonView(ContextMenuButtonType.FreeSkip);
-                                        tutorialPanelView.ShowArrow(TutorialPanelView.TutorialPanelView_TargetAreaType.ObjectUI,
-                                            instantFinishBtnView.gameObject, showArrowParams.Rotation);
+                                        if (instantFinishBtnView != null)
+                                        {
+                                            tutorialPanelView.ShowArrow(TutorialPanelView.TutorialPanelView_TargetAreaType.ObjectUI,
+                                                instantFinishBtnView.gameObject, showArrowParams.Rotation);
+                                        }
+                                        else
+                                        {
+                                            GGLog.LogWarning("No context menu button found for free skip", LogMessageType.Tutorial);
+                                        }
                                     }
                                     else if (buttonName == "Upgrade")
                                     {
@@ -1240,7 +1261,8 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.mediators.navigatio
                                     // Instant finish is offered only when the first row shows its
                                     // instant-finish button. Otherwise the step ends at once, and
                                     // the repair is presumably already done.
-                                    if (armyManagementDialogView.UnitRepairInfoViewsList[0].InstantFinishButton.gameObject.activeSelf)
+                                    if (armyManagementDialogView.UnitRepairInfoViewsList.Count > 0 &&
+                                        armyManagementDialogView.UnitRepairInfoViewsList[0].InstantFinishButton.gameObject.activeSelf)
                                     {
                                         // The tap targets ButtonRepair, while the callback
                                         // triggers the instant finish directly on the dialog for
