@@ -62,6 +62,7 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagemen
         private BoxCollider boxCollider;
         private BuildingView buildingView;
         private ConstructionSiteView constructionSiteView;
+        private int buildingRequestId;
 
         #region properties
 
@@ -146,6 +147,7 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagemen
 
         private void RemoveBuilding()
         {
+            this.buildingRequestId++;
             if (this.buildingView != null)
             {
                 Destroy(this.buildingView.gameObject);
@@ -169,11 +171,17 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagemen
             else
             {
                 this.RemoveBuilding();
+                int requestId = this.buildingRequestId;
 
                 // The callback may run later. A prefab without a BuildingView is destroyed and
                 // OnInitCompleted is never invoked.
                 PrefabHelper.Instantiate(prefab, (name, go) =>
                 {
+                    if (go != null && requestId != this.buildingRequestId)
+                    {
+                        Destroy(go);
+                        return;
+                    }
                     if (go != null)
                     {
                         go.transform.SetParent(this.transform, false);
