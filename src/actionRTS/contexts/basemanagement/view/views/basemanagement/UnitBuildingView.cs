@@ -14,6 +14,7 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagemen
         protected Transform tankPlaceholder;
         private string unitAssetName;
         private UnitView unitView;
+        private GameObject unitObject;
 
         public override void Init(IPlayerBaseBuildingModel model)
         {
@@ -27,6 +28,12 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagemen
                 if(unitAssetName != assetName)
                 {
                     unitAssetName = assetName;
+                    if(unitObject != null)
+                    {
+                        Destroy(unitObject);
+                        unitObject = null;
+                        unitView = null;
+                    }
                     InstantiateUnit(unitAssetName);
                 }
             }
@@ -47,6 +54,7 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagemen
                 pGameObject.transform.SetParent(tankPlaceholder, false);
                 pGameObject.transform.localPosition = Vector3.zero;
                 pGameObject.transform.localRotation = Quaternion.identity;
+                unitObject = pGameObject;
 
                 unitView = pGameObject.GetComponent<UnitView>();
                 if(unitView != null)
