@@ -57,8 +57,9 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.ui
             CollectResourceCallback = callback;
             if (this.CollectButton != null)
             {
-                // Adds a listener on every setup call; the panel reuses bubbles, so repeated
-                // setups stack up listeners.
+                // The panel reuses bubbles, so the listener is removed before being added again
+                // to keep a single one.
+                this.CollectButton.onClick.RemoveListener(OnButtonTapped);
                 this.CollectButton.onClick.AddListener(OnButtonTapped);
             }
 
