@@ -279,6 +279,10 @@ namespace com.elroria.actionRTS.contexts.defense.view.mediators {
 		public override void OnRemove() {
 			base.OnRemove();
 
+			// Clearing the input manager drops the tap action added in InitInput, so no tap
+			// reaches this mediator after removal.
+			InputManager.Clear();
+
 			GetCurrentDefenseLayoutConfirmSignal.RemoveListener(OnGetCurrentDefenseLayoutConfirm);
 			PlaceItemConfirmSignal.RemoveListener(OnPlaceItemConfirm);
 			RemoveItemConfirmSignal.RemoveListener(OnRemoveItemConfirm);
