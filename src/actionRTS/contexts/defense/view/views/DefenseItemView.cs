@@ -44,6 +44,7 @@ namespace com.elroria.actionRTS.contexts.defense.view.views
 
         private ConstructionSiteView constructionSiteView;
         private GameObject visualObject;
+        private int assetRequestId;
 
         public event Action<IVisualComponent, GameObject> VisualObjectChanged;
 
@@ -89,6 +90,7 @@ namespace com.elroria.actionRTS.contexts.defense.view.views
 
         private void InstantiatePrefab(IVisualComponent visualComponent)
         {
+            var requestId = ++assetRequestId;
             // If the loaded model already has the same prefab name, the view reuses it and only
             // refreshes its rotation and construction state, so nothing is reloaded.
             if (visualObject != null && visualObject.name == visualComponent.PrefabName)
@@ -116,7 +118,7 @@ namespace com.elroria.actionRTS.contexts.defense.view.views
             // stays null and no change event is raised.
             AssetProvider.Instance.GetAsset(visualComponent.PrefabName, (GameObject asset) =>
             {
-                if (asset == null)
+                if (asset == null || requestId != assetRequestId)
                 {
                     return;
                 }
