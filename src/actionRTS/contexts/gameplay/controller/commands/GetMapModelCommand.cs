@@ -24,16 +24,20 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.commands
         public override void Execute()
         {
             BattleModel battleModel = BattleService.BattleModel;
-            // The type falls back to Pve when there is no battle model, but the difficulty is read
-            // from the model with no such fallback.
+            // The type falls back to Pve when there is no battle model, and the difficulty and
+            // the stars collected are left at their defaults.
             BattleType battleType = battleModel != null ? battleModel.Type : BattleType.Pve;
-            GetMapModelConfirmSignal.Dispatch(new GetMapModelConfirmVO()
+            GetMapModelConfirmVO confirmVO = new GetMapModelConfirmVO()
             {
                 Map = MapService.GetMap(),
-                BattleType = battleType,
-                BattleDifficulty = battleModel.Difficulty,
-                NumberOfStarsCollected = BattleService.GetNumberOfStarsCollected()
-            });
+                BattleType = battleType
+            };
+            if (battleModel != null)
+            {
+                confirmVO.BattleDifficulty = battleModel.Difficulty;
+                confirmVO.NumberOfStarsCollected = BattleService.GetNumberOfStarsCollected();
+            }
+            GetMapModelConfirmSignal.Dispatch(confirmVO);
         }
     }
 }
