@@ -159,6 +159,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.services.impl
 
 			// Reset spawn count
 			playerUnitsSpawnedCount = 0;
+			playerRetreated = false;
 
 			// Set context flags
 			IsPvpBattle = type == BattleType.Pvp;
