@@ -909,7 +909,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.controller.utils
             int slotId = slotVo.XmlId;
             IDefenseslotItemNodeVO defenseSlot = staticDataService.GetDefenseSlotById(slotId);
             if (defenseSlot == null)
-                return null;
+                return new List<int>();
 
             List<int> retVal = new List<int>();
             
