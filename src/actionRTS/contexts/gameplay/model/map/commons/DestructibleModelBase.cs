@@ -172,7 +172,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.commons
 
         if (temp != null)
         {
-            // Only these seven values are copied. Every other field keeps what this instance
+            // Only these nine values are copied. Every other field keeps what this instance
             // already had.
             this.ScorePoints = temp.ScorePoints;
             this.RewardUnitXP = temp.RewardUnitXP;
@@ -181,6 +181,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.commons
             this.IsDestructible = temp.IsDestructible;
             this.MaxHealthPoints = temp.MaxHealthPoints;
             this.SupportToolPoints = temp.SupportToolPoints;
+            this.DefaultRotation = temp.DefaultRotation;
+            this.RandomRotation = temp.RandomRotation;
         }
     }
 
