@@ -231,6 +231,10 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.impl
             this.PrefabName = temp.PrefabName;
             this.HeightLevel = temp.HeightLevel;
             this.EffectPower = temp.EffectPower;
+            this.AffectedTiles = temp.AffectedTiles != null ? new List<GridIndex>(temp.AffectedTiles) : null;
+            this.UsedTileIndexes = temp.UsedTileIndexes != null ? new List<GridIndex>(temp.UsedTileIndexes) : null;
+            this.DefaultRotation = temp.DefaultRotation;
+            this.RandomRotation = temp.RandomRotation;
         }
     }
 
