@@ -114,7 +114,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.impl
 
         /// <summary>
         /// Null input leaves this instance unchanged. DefaultRotation, RandomRotation and
-        /// PrefabVariations are not copied, so a clone keeps the constructor defaults for them.
+        /// PrefabVariations are copied along with the other values.
         /// </summary>
         public void CopyValuesFrom(DecorationModel original)
         {
@@ -127,6 +127,9 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.impl
                 Height = original.Height;
                 PrefabName = original.PrefabName;
                 HeightLevel = original.HeightLevel;
+                DefaultRotation = original.DefaultRotation;
+                RandomRotation = original.RandomRotation;
+                PrefabVariations = original.PrefabVariations;
                 CopyUsedTilesFrom(original);
                 BalancingId = original.BalancingId;
             }
