@@ -60,7 +60,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.impl
             {
                 if (value >= 0 && value < SpawnZones.Count)
                 {
-                    if (_selectedSpawnZoneIndex != -1)
+                    if (_selectedSpawnZoneIndex >= 0 && _selectedSpawnZoneIndex < SpawnZones.Count)
                         SpawnZones[_selectedSpawnZoneIndex].IsSelected = false;
                     _selectedSpawnZoneIndex = value;
                     SpawnZones[_selectedSpawnZoneIndex].IsSelected = true;
