@@ -114,6 +114,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.managers
                     animation.TimeToStart += cameraDuration;
             }
 
+            totalTime += cameraDuration;
+
             // Create Visual Events.
 
             visualEventOrchestrator.CreateEvents(actionEvents, totalTime);
