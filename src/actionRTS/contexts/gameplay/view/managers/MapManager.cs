@@ -94,8 +94,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.managers
             // order of RockPieceConfig. WallPieces is passed unsorted.
             RockPieces.Sort();
             SelectedSupportToolId = -1;
-            // (-1, -1) marks that there is no target tile. It lies outside the grid, so
-            // IsSupportToolAffectedTile never matches it.
+            // (-1, -1) marks that there is no target tile. It lies outside the grid.
             SelectedSupportToolTargetTile = new GridIndex(-1, -1);
         }
 
@@ -213,9 +212,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.managers
         }
 
         /// <summary>
-        /// Entries are never cleared from MapObjectsToRemove here, so a later call removes the same
-        /// ids again; Remove on an id that is already gone just returns false, so repeats are
-        /// harmless but the list keeps growing.
+        /// Entries are cleared from MapObjectsToRemove after removal, so a later call does not
+        /// remove the same ids again.
         /// </summary>
         public void RemoveDestroyedObjects()
         {
@@ -223,12 +221,13 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.managers
             {
                 RemoveMapObjectByModelId(MapObjectsToRemove[i]);
             }
+            MapObjectsToRemove.Clear();
         }
 
         public bool IsSupportToolAffectedTile(GridIndex gridIndex)
         {
-            // Only the centre tile is checked here, not the whole list of affected tiles.
-            return gridIndex == SelectedSupportToolTargetTile;
+            // The whole list of affected tiles is checked, including the centre tile.
+            return selectedSupportToolAffectedTiles.Contains(gridIndex);
         }
 
         public void PopulateMap(GameObject mapGameObject, IMapModel mapModel)
