@@ -156,6 +156,22 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.map
             UseSupportToolConfirmSignal.RemoveListener(OnUseSupportToolConfirmSignal);
             SupportToolSelectedConfirmSignal.RemoveListener(OnSupportToolSelectedConfirmSignal);
             CreateSupportToolTargetConfirmSignal.RemoveListener(OnCreateSupportToolTargetConfirm);
+
+            //map view events
+            VisualEventManager.Instance.OnWillSelectUnit -= OnWillSelectUnit;
+            VisualEventManager.Instance.OnWillCreateTarget -= OnWillCreateTarget;
+            VisualEventManager.Instance.OnWillSelectEnemyTarget -= OnWillSelectEnemyTarget;
+            VisualEventManager.Instance.OnWillShowEnemyInfo -= OnWillShowEnemyInfo;
+            VisualEventManager.Instance.OnWillCancelActions -= OnWillCancelActions;
+            VisualEventManager.Instance.OnWillSpawnUnit -= OnWillSpawnUnit;
+            VisualEventManager.Instance.OnWillSelectSupportTool -= OnWillSelectSupportTool;
+            VisualEventManager.Instance.OnWillCreateSupportToolTarget -= OnWillCreateSupportToolTarget;
+            VisualEventManager.Instance.OnWillUseSupportTool -= OnWillUseSupportTool;
+            VisualEventManager.Instance.OnEnemyDamage -= OnEnemyDamage;
+            VisualEventManager.Instance.OnUnitDamage -= OnUnitDamage;
+            VisualEventManager.Instance.OnEnemyDestroyed -= OnEnemyDestroyed;
+            VisualEventManager.Instance.OnUnitDestroyed -= OnUnitDestroyed;
+            VisualEventManager.Instance.OnEnemyDamagedBySupportTool -= OnEnemyDamagedBySupportTool;
         }
 
         private void InitMap(IMapModel map, BattleType battleType)
