@@ -319,6 +319,12 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.navigation
                         && param.TargetObject.Type == NavigationActionTargetObjectType.VictoryDialog)
                     {
                         BattleDetailDialogView view = BattleDetailDialogView.Instance;
+                        if (view == null)
+                        {
+                            ggLog.GGLog.LogWarning("Open BattleDetailDialogView before " + action.Type, LogMessageType.Tutorial);
+                            ActionFinished();
+                            return true;
+                        }
 
                         // NextButtonCallback finishes the step before it presses the button.
                         tutorialPanelView.SimulateUserInteraction(TutorialPanelView.TutorialPanelView_TargetAreaType.ObjectUI, view.ButtonGoToBase.gameObject, NextButtonCallback);
