@@ -78,7 +78,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.ui
 
         protected override void OnPanelRegister()
 		{
-			// The visual-event hooks added here are not detached in OnPanelRemove, unlike the
+			// The visual-event hooks added here are detached in OnPanelRemove, like the
 			// three signal listeners.
 			View.SetCallbacks(new UnityAction<SupportToolButtonView>(OnSupportToolButtonClick), new UnityAction<bool>(OnToggleGrid));
 			SupportToolSelectedConfirmSignal.AddListener(new System.Action<int>(OnSupportToolSelectedConfirm));
@@ -96,6 +96,11 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.ui
 			SupportToolSelectedConfirmSignal.RemoveListener(new System.Action<int>(OnSupportToolSelectedConfirm));
 			CommitBattleActionConfirmSignal.RemoveListener(new System.Action<CommitBattleActionConfirmVO>(OnCommitBattleActionConfirm));
 			HardCurrencyAddedSignal.RemoveListener(new System.Action<int>(OnHardCurrencyAdded));
+			MonoSingleton<VisualEventManager>.Instance.OnWillSelectUnit -= new System.Action<ServerEntityKey>(OnWillSelectUnit);
+			MonoSingleton<VisualEventManager>.Instance.OnWillSpawnUnit -= new System.Action<ServerEntityKey, bool, long>(OnWillSpawnUnit);
+			MonoSingleton<VisualEventManager>.Instance.OnWillShowEnemyInfo -= new System.Action<IEnemyWeaponView>(OnWillShowEnemyInfo);
+			MonoSingleton<VisualEventManager>.Instance.OnWillSelectSupportTool -= new System.Action<int>(OnWillSelectSupportTool);
+			MonoSingleton<VisualEventManager>.Instance.OnWillUseSupportTool -= new System.Action<int>(OnWillUseSupportTool);
 		}
 
 		protected override void OnPropertiesUpdate(SupportToolsPanelPropertiesVO newScreenProperties)
