@@ -106,8 +106,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.ui
             SpawnUnitConfirmSignal.AddListener(OnSpawnUnitConfirmSignal);
             UpdateUnitPanelConfirmSignal.AddListener(OnUpdateUnitPanelConfirm);
 
-            // These events are subscribed here but not unsubscribed in OnPanelRemove, and neither
-            // are the spawn and panel-update signals.
+            // These events are subscribed here and unsubscribed in OnPanelRemove, as are the spawn
+            // and panel-update signals.
             VisualEventManager.Instance.OnWillSelectUnit += OnWillSelectUnit;
             VisualEventManager.Instance.OnWillCreateTarget += OnWillCreateTarget;
             VisualEventManager.Instance.OnWillSelectEnemyTarget += OnWillSelectEnemyTarget;
@@ -133,6 +133,20 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.ui
             CreateTargetConfirmSignal.RemoveListener(OnCreateTargetConfirm);
             SelectEnemyTargetConfirmSignal.RemoveListener(OnSelectEnemyTargetConfirm);
             CommitBattleActionConfirmSignal.RemoveListener(OnCommitBattleActionConfirm);
+            SpawnUnitConfirmSignal.RemoveListener(OnSpawnUnitConfirmSignal);
+            UpdateUnitPanelConfirmSignal.RemoveListener(OnUpdateUnitPanelConfirm);
+
+            VisualEventManager.Instance.OnWillSelectUnit -= OnWillSelectUnit;
+            VisualEventManager.Instance.OnWillCreateTarget -= OnWillCreateTarget;
+            VisualEventManager.Instance.OnWillSelectEnemyTarget -= OnWillSelectEnemyTarget;
+            VisualEventManager.Instance.OnWillShowEnemyInfo -= OnWillShowEnemyInfo;
+            VisualEventManager.Instance.OnWillCancelActions -= OnWillCancelActions;
+            VisualEventManager.Instance.OnWillSpawnUnit -= OnWillSpawnUnit;
+            VisualEventManager.Instance.OnWillSelectSupportTool -= OnWillSelectSupportTool;
+            VisualEventManager.Instance.OnEnemyDamage -= OnEnemyDamage;
+            VisualEventManager.Instance.OnUnitDestroyed -= OnUnitDestroyed;
+            VisualEventManager.Instance.OnUnitDamage -= OnUnitDamage;
+            VisualEventManager.Instance.OnPlayerActionChangedToNotCancellableState -= OnPlayerActionChangedToNotCancellableState;
         }
 
         protected void Awake()
@@ -247,6 +261,18 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.ui
         private void OnUpdateUnitPanelConfirm(UpdateUnitPanelConfirmVO vo)
         {
             CreateUnitButtons(vo.Units, vo.SpawnLimitReached);
+
+            var currentSelectedUnit = MapManager.Instance.CurrentSelectedUnit;
+            if (currentSelectedUnit != null)
+            {
+                for (int i = 0; i < vo.Units.Count; i++)
+                {
+                    if (vo.Units[i].ModelUniqueId == currentSelectedUnit.ModelUniqueId && !vo.Units[i].IsDead)
+                    {
+                        return;
+                    }
+                }
+            }
 
             //determine if a unit should be highlighted. If the currently selected unit is dead try to find another unit to select
             IUnitModel selectedUnit = null;
