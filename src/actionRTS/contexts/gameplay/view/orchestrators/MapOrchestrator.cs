@@ -75,8 +75,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.orchestrators
                     // The stop animation starts now, so it goes first in the queue. The kept
                     // animations are re-added after it in their original order.
                     animationsToPlay.Enqueue(new AnimationControl { Animation = moveAnimToStopMove, TimeToStart = elapsedTime });
-                    // The sequence now ends when the stop move ends; later actions no longer
-                    // extend it.
+                    // The sequence now ends when the stop move or the last kept animation ends;
+                    // dropped actions no longer extend it.
                     TotalTime = elapsedTime + moveAnimToStopMove.TotalDuration;
                     for (int i = 0; i < remainingAnimToPlay.Length; i++)
                     {
@@ -87,6 +87,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.orchestrators
                         if (animationControl.MovePathIndex <= lastMovePathIndex)
                         {
                             animationsToPlay.Enqueue(animationControl);
+                            TotalTime = Mathf.Max(TotalTime, animationControl.TimeToStart + animationControl.Animation.TotalDuration);
                         }
                     }
 
@@ -235,9 +236,10 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.orchestrators
                 for (int i = animationsPlaying.Count - 1; i > -1; i--)
                 {
                     // An animation is dropped once its start time plus its duration has passed. It
-                    // gets no final Update in that frame.
+                    // gets a final Update in that frame before it is dropped.
                     if (elapsedTime > animationsPlaying[i].TimeToStart + animationsPlaying[i].Animation.TotalDuration)
                     {
+                        animationsPlaying[i].Animation.Update(deltaTime);
                         animationsPlaying.RemoveAt(i);
                     }
                 }
@@ -364,8 +366,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.orchestrators
                 }
 
                 // The new total is the latest end time among this action's animations. If there
-                // are none, TotalTime resets to 0.
-                float newTime = 0.0f;
+                // are none, TotalTime stays as it was.
+                float newTime = TotalTime;
                 for (int i = 0; i < result.Count; i++)
                 {
                     MapActionEvent item = result[i];
