@@ -209,7 +209,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.orchestrators {
                 //action should be canceled right before reaching the last tile - so we canceled queued ones during the current move
                 var amountOfTilesToCancelFromLast = 1.5f;
                 //see, here we multiply not with path count, not abstract moves, but with in-grid moves, cause we also get rid of diagonal moves that take twice longer than straight ones
-                timeToTrigger = (gridMoves - amountOfTilesToCancelFromLast) * timeForOneGridMove;
+                timeToTrigger = animationControl.TimeToStart + (gridMoves - amountOfTilesToCancelFromLast) * timeForOneGridMove;
             }
 
             // Both branches are shifted by the prepare phase of the move animation.
