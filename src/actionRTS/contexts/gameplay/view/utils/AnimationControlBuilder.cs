@@ -377,10 +377,10 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.utils
             // Aiming plays before the first shot, so it starts early by its prepare phase.
             timeToStart -= aimAnimation.PrepareDuration;
 
-            // When starting early would fall before 0, the prepare phase is sped up to fit the
-            // time left instead. Example: prepare 1.0s, first shot at 0.6s gives -0.4, so
-            // timeScale is 0.6 and the aim starts at 0.
-            if (shouldScale && timeToStart < 0f)
+            // When starting early would fall before 0 and some time is left before the first
+            // shot, the prepare phase is sped up to fit that time instead. Example: prepare 1.0s,
+            // first shot at 0.6s gives -0.4, so timeScale is 0.6 and the aim starts at 0.
+            if (shouldScale && timeToStart < 0f && timeToStart > -aimAnimation.PrepareDuration)
             {
                float speedDuration = aimAnimation.PrepareDuration + timeToStart;
                float timeScale = speedDuration / aimAnimation.PrepareDuration;
