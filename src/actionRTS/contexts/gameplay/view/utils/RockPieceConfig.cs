@@ -71,7 +71,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.utils
                 return;
             }
 
-            for (int i = 0; i < usedTilesSerializedData.Count; ++i)
+            for (int i = 0; i < usedTilesSerializedData.Count && i < Height * Width; ++i)
             {
                 UsedTiles[i / Width, i % Width] = usedTilesSerializedData[i];
             }
