@@ -280,7 +280,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.utils
                     RockPieceConfig piece = wallPieces[i];
                     // Strictly greater, so that an exact fit is handled below and ends the
                     // section.
-                    while (currentSectionSize > piece.Width)
+                    while (piece.Width > 1 && currentSectionSize > piece.Width)
                     {
                         currentSectionSize -= piece.Width;
                         currentSectionSize++;
