@@ -49,7 +49,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views
         /// </summary>
         public void Deinit()
         {
-            Destroy(_currentWeatherVfx);
+            if (_currentWeatherVfx != null)
+                Destroy(_currentWeatherVfx.gameObject);
         }
 
         /// <summary>
