@@ -28,7 +28,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
                     mat.color = pair.Value;
                 }
             }
-            // Clearing lets the next Start record fresh originals.
+            // Clearing lets the next Start or SetColor record fresh originals.
             OriginalColors.Clear();
         }
 
@@ -40,6 +40,10 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 
                 // A null entry would throw here; Start stores the same materials, so the array
                 // must hold no nulls.
+                if (!OriginalColors.ContainsKey(mat))
+                {
+                    OriginalColors[mat] = mat.color;
+                }
                 mat.color = color;
             }
         }
