@@ -12,6 +12,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
         [SerializeField]
         protected Renderer[] ColorizableRenderers;
         private Dictionary<Material, Color> originalColors;
+        private static readonly Dictionary<Material, Color> firstSeenColors = new Dictionary<Material, Color>();
 
         public void ResetColors()
         {
@@ -78,8 +79,15 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
                 foreach (Material mat in renderer.sharedMaterials)
                 {
                     // If two renderers share a material, the value is simply written again;
-                    // colours are taken before any SetColor, given that Start runs first.
-                    this.originalColors[mat] = mat.color;
+                    // the colour first seen by any instance is kept, so another instance's tint
+                    // is not taken as original.
+                    Color firstColor;
+                    if (!firstSeenColors.TryGetValue(mat, out firstColor))
+                    {
+                        firstColor = mat.color;
+                        firstSeenColors[mat] = firstColor;
+                    }
+                    this.originalColors[mat] = firstColor;
                 }
             }
         }
