@@ -121,11 +121,11 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
                 lastPositionOnTerrain = transform.position;
                 var smoothedPath = AnimationUtils.SmoothPath(path, 12.5f);
                 var pathDuration = CalculateMovingDuration(smoothedPath);
+                // This stores a copy of the smoothed path before MoveWithITween trims it, so
+                // GetMovingProgress measures against the same curve that is being driven.
+                currentPath = new List<Vector3>(smoothedPath);
                 MoveWithITween(smoothedPath, pathDuration);
                 TriggerAnimation(StartingAnimationHash);
-                // This stores the raw, unsmoothed path, so GetMovingProgress measures against a
-                // different curve than the one being driven.
-                currentPath = path;
             }
         }
 
