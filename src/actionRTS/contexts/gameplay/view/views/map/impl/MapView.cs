@@ -438,8 +438,13 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
             movementTargetMarker.Show(!hasEnemySelected);
             movementTargetMarker.transform.position = smoothPath[smoothPath.Count - 1];
 
-            // Each shot cell found on the path uses pool slot i; the pool grows when it runs
-            // short. Shots not on the path leave their slot untouched.
+            // Markers from the previous call are hidden first. Each shot cell found on the path
+            // uses pool slot i; the pool grows when it runs short. Shots not on the path leave
+            // their slot hidden.
+            for (int i = 0; i < ShootMarkersActivated; i++)
+            {
+                ShootMarkersPool[i].SetActive(false);
+            }
             for (int i = 0; i < shots.Count; i++)
             {
                 int index = path.IndexOf(shots[i]);
