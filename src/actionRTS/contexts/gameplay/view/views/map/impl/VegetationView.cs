@@ -44,6 +44,9 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
 		{
 			if (unit == null)
 					return;
+			AnimateTrees(unit);
+			AnimateShadows();
+			ShowEffect();
 			base.DestroyAnimation ();
 		}
 
