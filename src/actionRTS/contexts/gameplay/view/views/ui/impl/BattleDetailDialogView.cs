@@ -115,6 +115,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.ui.impl
             // SetTexts has already hidden the score and shown the warning.
             if (battleState == BattleState.PlayerWon || battleState == BattleState.PlayerLost)
             {
+                ScoreContainer.SetActive(true);
                 SetUnits(battleDetailProperties.Units);
                 if (!battleDetailProperties.IsLoggedIn)
                 {
@@ -190,6 +191,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.ui.impl
 
         private void SetRewards(List<RewardVO> rewardVos)
         {
+            LootContainer.SetActive(true);
             Rewards.Init(rewardVos, null);
         }
 
