@@ -58,7 +58,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.ui.impl
 		// creates the feedback
 		private void CreateNumber(NumberControl config)
 		{
-			if (feedbackNumberTemplate == null)
+			if (feedbackNumberTemplate == null || config.target == null)
 			{
 				return;
 			}
