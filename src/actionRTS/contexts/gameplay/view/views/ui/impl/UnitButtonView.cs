@@ -118,8 +118,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.ui.impl
 			}
 			else if (isSpawnLimitReached)
 			{
-				// MarkAsNotSpawnable sets a flag that MarkAsAlive never clears, so once set,
-				// IsNotSpawnable stays true on this view.
+				// MarkAsNotSpawnable sets a flag that MarkAsAlive clears again once the
+				// limit is no longer reached.
 				MarkAsNotSpawnable();
 			}
 			else
@@ -206,6 +206,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.ui.impl
 		public void MarkAsAlive()
 		{
 			isDead = false;
+			isNotSpawnable = false;
 			DisabledUnitIcon.gameObject.SetActive(false);
 			Animator.SetBool(IsDeadHash, false);
 			Animator.SetTrigger(button.animationTriggers.normalTrigger);
