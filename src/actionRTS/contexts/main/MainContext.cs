@@ -160,6 +160,9 @@ namespace com.elroria.actionRTS.contexts.main
 			UnmapServerCommand<PrimeDayResponseCommand>(DataNetworkCommandType.PrimeDay);
 			UnmapServerCommand<PrimeDayRewardsResponseCommand>(DataNetworkCommandType.PrimeDayReward);
 			UnmapServerCommand<NewDefenseBuildingsResponseCommand>(DataNetworkCommandType.NewDefenseBuildings);
+			UnmapServerCommand<PointEventResponseCommand>(DataNetworkCommandType.PointEventStart);
+			UnmapServerCommand<UpdatePointEventResponseCommand>(DataNetworkCommandType.UpdatePointEvent);
+			UnmapServerCommand<GenericRewardResponseCommand>(DataNetworkCommandType.GenericReward);
 			UnmapServerCommand<ChatMessageReceivedResponseCommand>(DataNetworkCommandType.AllianceChatEvent);
 			UnmapServerCommand<PlayerAllianceStatusResponseCommand>(DataNetworkCommandType.AllianceMemberEvent);
 		}
