@@ -318,6 +318,12 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.mediators
 
 		private void OnGetAllianceMembersConfirm(GetAllianceMembersConfirmVo vo, CommandStatusEnum status)
 		{
+			if (status != CommandStatusEnum.Success || vo == null)
+			{
+				GGLog.LogError("Unexpected error when getting alliance members: " + status, LogMessageType.UserInterface);
+				View.MemberList.ShowLoadingAnimation(false);
+				return;
+			}
 			// The permissions are fetched at the moment of the reply, so the member rows reflect
 			// the player's current rights.
 			View.MemberList.SetMembers(vo.AllianceMembers, AllianceService.GetPlayerPermissions());
