@@ -158,13 +158,12 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.views
 		private void OnActivePageChanged(DialogPageView newActivePage, DialogPageView oldActivePage)
 		{
 			// Opening the member list asks for fresh data; leaving the chat page raises
-			// ChatClosed, except when the new page is the member list, because the first branch
-			// wins.
+			// ChatClosed, whichever page opens next.
 			if (newActivePage == MemberListPage)
 			{
 				OnUpdateMemberList();
 			}
-			else if (oldActivePage == ChatPage)
+			if (oldActivePage == ChatPage)
 			{
 				OnChatClosed();
 			}
