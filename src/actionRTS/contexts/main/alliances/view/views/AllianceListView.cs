@@ -39,6 +39,8 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.views
 
 		private List<AllianceEntryVO> viewDatas;
 
+		private bool reloadPending;
+
 
 		#region Interface
 
@@ -116,6 +118,14 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.views
 			UpdateEntries();
 		}
 
+		protected void OnEnable()
+		{
+			if (reloadPending)
+			{
+				UpdateEntries();
+			}
+		}
+
 
 		private void OnAllianceClicked(AllianceEntryVO alliance)
 		{
@@ -143,12 +153,14 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.views
 
 		private void UpdateEntries()
 		{
-			// Reload is skipped while inactive; Start reloads once the object is enabled.
+			// Reload is deferred while inactive; Start or OnEnable reloads once the object is enabled.
 			if (!isActiveAndEnabled)
 			{
+				reloadPending = true;
 				return;
 			}
 
+			reloadPending = false;
 			Scroller.ReloadData();
 		}
 	}
