@@ -70,8 +70,8 @@ namespace com.elroria.actionRTS.contexts.main.alliances.view.views
 
 			if (EditDescriptionButton != null)
 			{
-				// The edit button stays hidden after Init, and this view never shows it again.
-				EditDescriptionButton.gameObject.SetActive(false);
+				// The edit button is shown after Init; its handler reports a missing permission.
+				EditDescriptionButton.gameObject.SetActive(true);
 			}
 		}
 
