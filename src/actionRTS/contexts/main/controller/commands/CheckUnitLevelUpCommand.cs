@@ -58,20 +58,30 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands
                 // NOTE: we need to start from 2, because we seen level up to lastSeenLevelUp.
                 while (lastSeenLevelUp < unitLevel)
                 {
-                    // Every event reuses the stats of the current level, so levels skipped in
-                    // between show the final bonus and not their own.
+                    // Each event uses the stats of its own level, found by stepping back
+                    // from the current level.
                     eventVoList.Add(new UnitLevelUpEventVO()
                     {
                         UnitToLevelUp = unitList[i],
                         LastSeenLevelUp = lastSeenLevelUp,
                         LevelToShow = lastSeenLevelUp + 1,
-                        Stats = GetUnitStatPropertyList(unitLevelVo),
+                        Stats = GetUnitStatPropertyList(GetLowerUnitLevel(unitLevelVo, unitLevel - (lastSeenLevelUp + 1))),
                     });
                     lastSeenLevelUp = lastSeenLevelUp + 1;
                 }
 
                 this.EventSignal.Dispatch(eventVoList);
             }
+        }
+
+        private IUnitlevelItemNodeVO GetLowerUnitLevel(IUnitlevelItemNodeVO unitLevelVo, int steps)
+        {
+            for (int s = 0; s < steps; s++)
+            {
+                unitLevelVo = this.StaticDataService.GetPrevUnitLevel(unitLevelVo.Id);
+            }
+
+            return unitLevelVo;
         }
 
         private List<StatInfoPropertiesVO> GetUnitStatPropertyList(IUnitlevelItemNodeVO unitLevelVo)
