@@ -95,11 +95,12 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands.network
 			_confirmVo.Slot = PlayerBaseService.GetSlotByID(Params.SlotID);
 			_confirmVo.IsInstant = Params.IsInstant;
 			
-			// On invalid parameters only the status is set and the checks go on. A null level or
-			// player is then dereferenced by the checks that follow.
+			// On invalid parameters the status is set and the request is rejected before the
+			// checks that follow dereference the level or player.
 			if (levelVo == null || player == null || _confirmVo.Slot == null)
 			{
 				_confirmVo.Status = CommandStatusEnum.InvalidParameters;
+				return false;
 			}
 
 			int currentPlayerLevel = player.GetCurrentLevel ();
