@@ -74,11 +74,12 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands.network
 			_confirmVo.Slot = PlayerBaseService.GetSlotByID(Params.SlotID);
 			_confirmVo.IsInstant = Params.IsInstant;
 			
-			// Checks continue after this point, so a null level or player still reaches the calls
+			// Checks stop at this point, so a null level, player or slot does not reach the calls
 			// below.
 			if (levelVo == null || player == null || _confirmVo.Slot == null)
 			{
 				_confirmVo.Status = CommandStatusEnum.InvalidParameters;
+				return false;
 			}
 
 			int currentPlayerLevel = player.GetCurrentLevel();
