@@ -102,9 +102,14 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands.network
                 return false;
             }
 
-            // The cost check is for the next level; a building at its top level is not handled
-            // here, and newLevel.Id is read without a null check.
+            // The cost check is for the next level (the current one at the top level); a level id
+            // unknown to static data has none and is reported as an invalid building.
             IBuildinglevelItemNodeVO newLevel = StaticDataService.GetNextBuildingLevel(buildingEntity.BuildingLevelId);
+            if (newLevel == null)
+            {
+                errorDesc = StartUpgradeItemConfirmVO.ErrorType.InvalidBuilding;
+                return false;
+            }
             if (!CostValidator.CheckCostsForBuilding(newLevel.Id, InstantFinish, out costs)) 
             {
                 // Same hard-currency rule as the finish command: resource id 101000001 selects
