@@ -552,7 +552,10 @@ namespace com.elroria.actionRTS.contexts.main.controller.services.impl
 					ITileModel slot = this.GetSlotFromActiveLayout(mappings.Buildings[i].SlotId);
 					// Rotation saved in the mapping overrides the slot default, and tiles are not
 					// calculated yet.
-					this.PlaceItem(storageItem, slot, false, this.activeLayout, model, mappings.Buildings[i].Rotation);
+					if (slot != null)
+					{
+						this.PlaceItem(storageItem, slot, false, this.activeLayout, model, mappings.Buildings[i].Rotation);
+					}
 				}
 			}
 
@@ -1169,6 +1172,8 @@ namespace com.elroria.actionRTS.contexts.main.controller.services.impl
 				}
 				else if (item.DefenseType == DefenseType.RatingObject)
 				{
+					towersAffectedByRemove = this.GetTowersFromCurrentLayoutWhichCanFireAt(item);
+
 					mapLayout.RatingObjects.Remove((RatingObjectModel)item);
 					this.gridItemsCache[item.Position.Row, item.Position.Column] = null;
 					storageItem.AddAvailableItem(item);
@@ -1287,6 +1292,8 @@ namespace com.elroria.actionRTS.contexts.main.controller.services.impl
 				this.PlaceItem(upgradingStoreModel, upgradingModelParentSlot, true, this.CurrentLayout, upgradingModel);
 				this.CalculateShadowingForTowerInCurrentLayout(upgradingModel as ITowerModel);
 			}
+
+			this.CalculateShadowingForTowerInCurrentLayout(mapLayout.DefenseGate as ITowerModel);
 
 			this.UpdateStorageStatuses();
 
