@@ -172,9 +172,10 @@ namespace com.elroria.actionRTS.contexts.main.controller.services.impl
 			creationVO.ParentToken = new GameEntityToken(updateData.ParentEntityToken);
 
 			BuildingEntity buildingEntity = CreateOrGetGameEntity(creationVO, out isEntityNewlyCreated) as BuildingEntity;
-			// Buildings.Add runs on every call, so calling this twice for the same token adds the
-			// building to the list twice.
-			if (buildingEntity.Parent != null)
+			// Buildings.Add runs only when the base does not list the building yet, so calling this
+			// twice for the same token does not add it again, while a building that an entity
+			// update created first is still added.
+			if (buildingEntity.Parent != null && !((PlayerBaseEntity) buildingEntity.Parent).Buildings.Contains(buildingEntity))
 			{
 				((PlayerBaseEntity) buildingEntity.Parent).Buildings.Add(buildingEntity);
 			}
