@@ -74,8 +74,8 @@ namespace com.elroria.actionRTS.contexts.main.controller.services.impl
             PrimeDaysInfo.Units = units;
             PrimeDaysInfo.Entities = entities;
 
-            // UpdateRewards dereferences primeDay without a null check, so the set id and day must
-            // exist in static data.
+            // UpdateRewards leaves the reward list empty when the set id and day have no entry in
+            // static data.
             var primeDay = StaticDataService.GetPrimeDay(activePrimeDaySetId, activePrimeDay);
             UpdateRewards(primeDay);
         }
@@ -200,6 +200,9 @@ namespace com.elroria.actionRTS.contexts.main.controller.services.impl
         {
             // A fresh list is built, so rewards from an earlier day never carry over.
             PrimeDaysInfo.Rewards = new List<RewardVO>();
+
+            if (primeDay == null)
+                return;
 
             for (int j = 0; j < primeDay.Rewards.Count; j++)
             {
