@@ -1,6 +1,7 @@
 using com.elroria.actionRTS.utils.helpers;
 using com.elroria.Tracking.utils;
 using Elroria.Core.Tracking;
+using DeviceType = Elroria.Core.Tracking.DeviceType;
 using ConnectionType = com.elroria.Tracking.utils.ConnectionType;
 using UnityEngine;
 
