@@ -3,6 +3,7 @@ using com.elroria.Tracking.utils;
 using Elroria.Core.Tracking;
 using ConnectionType = com.elroria.Tracking.utils.ConnectionType;
 using UnityEngine;
+using DeviceType = Elroria.Core.Tracking.DeviceType;
 
 namespace com.elroria.actionRTS.contexts.main.model {
     /// <summary>
