@@ -112,7 +112,7 @@ namespace com.elroria.actionRTS.contexts.main.pointevents.view.mediators
             // waiting.
             IPointEventModel pointEvent = PointEventService.GetPointEventByType(eventModel.TypeId);
 
-            if(pointEvent != null)
+            if(pointEvent != null && ReferenceEquals(pointEvent, eventModel))
             {
                 PointEventService.RemovePointEvent(pointEvent);
                 // Dispatched after removal so listeners see the updated count.
