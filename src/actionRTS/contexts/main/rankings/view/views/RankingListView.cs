@@ -57,8 +57,8 @@ namespace com.elroria.actionRTS.contexts.main.rankings.view.views
             // Requests pages until the visible row is covered. Example: with page size 50 and
             // lastRequestedRank 50, row 47 triggers a request from rank 50, which raises
             // lastRequestedRank to 100. If the first reply had no entries, the page size is 0 and
-            // this loop would not end.
-            while (dataIndex >= lastRequestedRank - RankThreshold && lastRequestedRank <= MaxEntries)
+            // no request is made.
+            while (numberOfRanksPerRequest > 0 && dataIndex >= lastRequestedRank - RankThreshold && lastRequestedRank <= MaxEntries)
             {
                 Debug.LogFormat("Requesting {0} more entries, from rank {1} to {2}",
                     numberOfRanksPerRequest, lastRequestedRank, lastRequestedRank + numberOfRanksPerRequest);
