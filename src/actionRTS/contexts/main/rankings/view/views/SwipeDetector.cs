@@ -107,7 +107,7 @@ namespace com.elroria.actionRTS.contexts.main.rankings.view.views
         {
             // A drag that already finished or failed is never judged again until the next
             // begin-drag.
-            if (touchInfo.SwipeDetectionStatus != SwipeDetectionStatus.NotDone)
+            if (touchInfo.SwipeDetectionStatus != SwipeDetectionStatus.Waiting)
             {
                 return false;
             }
