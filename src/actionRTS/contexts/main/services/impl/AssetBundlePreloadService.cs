@@ -50,7 +50,7 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
 			OnAssetBundleLoadCompleted = onLoadCompleted;
 			_bundlesToLoad.Clear();
 			
-			// Commons bundles are queued only on the first load in this service's lifetime.
+			// Commons bundles are queued only on the first load after creation or after UnloadAllAssetBundles.
 			if (!_isCommonsLoaded)
 			{
 				_bundlesToLoad.AddRange(GetAllAssetBundleNamesForScene("commons"));
@@ -117,6 +117,7 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
 			}
 
 			_loadedBundles.Clear();
+			_isCommonsLoaded = false;
 		}
 
 		#endregion
@@ -246,9 +247,14 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
 				}
 				else
 				{
-					// A failed bundle stays in _bundlesToLoad, so the completion callback keeps
-					// waiting on it.
+					// A failed bundle is taken off _bundlesToLoad, so the completion callback does
+					// not wait on it.
 					GGLog.LogError("[AssetBundlePreloadService] Load of Asset Bundle: '" + fileResponseVo.AssetBundleName + "' Failed!", LogMessageType.Assets);
+
+					if (_bundlesToLoad != null)
+					{
+						_bundlesToLoad.Remove(fileResponseVo.AssetBundleName);
+					}
 				}
 
 				if (_bundlesToLoad != null && _bundlesToLoad.Count <= 0)
