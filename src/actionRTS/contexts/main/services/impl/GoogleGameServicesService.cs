@@ -45,6 +45,12 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
         private UnityAction<bool> _onGameSavedCallback;
 
         /// <summary>
+        /// The part of Time.realtimeSinceStartup already added to the stored playtime. Static,
+        /// as that clock runs from app start: a restarted context must not count it again.
+        /// </summary>
+        private static float _countedSessionTime;
+
+        /// <summary>
         /// Nothing in this class ever assigns or reads this field.
         /// </summary>
         private static Action<SelectUIStatus, ISavedGameMetadata> ani;
@@ -111,12 +117,12 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
                                     }
                                 }
 
-                                // The callback only fires on a successful fetch; on a failed fetch
-                                // the caller is never called back.
-                                if (OnUserAuthenticated != null)
-                                {
-                                    OnUserAuthenticated(_isPlayerAuthenticated, _playerSavedGameMetadata);
-                                }
+                            }
+
+                            // The callback fires whether or not the fetch succeeds.
+                            if (OnUserAuthenticated != null)
+                            {
+                                OnUserAuthenticated(_isPlayerAuthenticated, _playerSavedGameMetadata);
                             }
                         });
                     }
@@ -261,9 +267,15 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
                                                                                                      ConflictResolutionStrategy.UseLongestPlaytime,
                                                                                                      (SavedGameRequestStatus status, ISavedGameMetadata openedSaveGameMetadata) => {
 
-                                                                                                         // The open status is not checked; reading proceeds
-                                                                                                         // with whatever metadata the open call returns.
-                                                                                                         ReadSavedDbAndRestore(openedSaveGameMetadata, OnSavedGameRestored);
+                                                                                                         // Reading proceeds only when the open call succeeds.
+                                                                                                         if (status == SavedGameRequestStatus.Success)
+                                                                                                         {
+                                                                                                             ReadSavedDbAndRestore(openedSaveGameMetadata, OnSavedGameRestored);
+                                                                                                         }
+                                                                                                         else if (OnSavedGameRestored != null)
+                                                                                                         {
+                                                                                                             OnSavedGameRestored(false);
+                                                                                                         }
                                                                                                      });
                     }
                     else
@@ -322,16 +334,16 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
 
             if (status == SavedGameRequestStatus.Success)
             {
-                // Cast happens before the multiply, so whole seconds only: 12.7 s becomes 12 *
-                // 10,000,000 = 120,000,000 ticks. The full time since startup is added on every
-                // save.
-                UserPrefsService.TotalGameplayTimeTicks += (long) Time.realtimeSinceStartup * 10000000L;
+                // Only the session time not yet counted by an earlier save is added.
+                float sessionTime = Time.realtimeSinceStartup;
+                UserPrefsService.TotalGameplayTimeTicks += (long) ((sessionTime - _countedSessionTime) * 10000000L);
+                _countedSessionTime = sessionTime;
                 //We check for playtime, because this is what _sorta_ represents player progress on a device.
                 GGLog.Log("Saved Game Play Time: " + saveGameMetadata.TotalTimePlayed.Ticks + " | Current Play Time: " + UserPrefsService.TotalGameplayTimeTicks,
                     LogMessageType.GoogleGameService);
 
                 // When playtime does not exceed the cloud save's, nothing is written and the
-                // stored callback is never invoked; the same holds when opening fails.
+                // stored callback reports false; the same holds when opening fails.
                 if (UserPrefsService.TotalGameplayTimeTicks > saveGameMetadata.TotalTimePlayed.Ticks)
                 {
                     _playerSavedGameMetadata = saveGameMetadata;
@@ -362,6 +374,14 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
                         });
                     }
                 }
+                else if (_onGameSavedCallback != null)
+                {
+                    _onGameSavedCallback(false);
+                }
+            }
+            else if (_onGameSavedCallback != null)
+            {
+                _onGameSavedCallback(false);
             }
         }
 
