@@ -96,7 +96,9 @@ namespace com.elroria.actionRTS.contexts.main.startup {
                 if(updateInterceptionCheckSignal != null) {
                     updateInterceptionCheckSignal.Dispatch();
                     updateIntervalBuffsSignal.Dispatch();
-                    pingPongSignal.Dispatch(1);
+                    if(pingPongSignal != null) {
+                        pingPongSignal.Dispatch(1);
+                    }
                 }
                 passedTime -= 1;
             }
