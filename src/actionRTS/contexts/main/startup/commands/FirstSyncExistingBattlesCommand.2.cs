@@ -78,8 +78,8 @@ namespace com.elroria.actionRTS.contexts.main.startup.commands
 					if (message.StatusCode.Value != DataStatusCodeNetwork.DataStatusCodeType.OK)
 					{
 						GGLog.LogWarning("Sync Battles Info Error: " + message.StatusCode.Value, LogMessageType.ServerSync);
-						// One bad status wipes all stored battle info, not just this battle.
-						BattleDAO.RemoveAllBattleInfo();				
+						// A bad status removes only this battle; the other stored battles stay.
+						BattleDAO.RemoveBattle(message.ClientBattleId);
 						return false;
 					}
 					else
