@@ -102,11 +102,11 @@ namespace com.elroria.actionRTS.contexts.main.startup.commands
                 return;
             }
 
-            // There is no return after this dispatch, so when logged out both SagaMap and
-            // BaseManagement are dispatched, one after the other.
+            // When logged out, only SagaMap is dispatched; otherwise BaseManagement is dispatched.
             if (!DallaBex.IsLoggedIn())
             {
                 LoadSceneSignal.Dispatch(SceneEnum.SagaMap, parameters, true);
+                return;
             }
 
             LoadSceneSignal.Dispatch(SceneEnum.BaseManagement, parameters, true);
