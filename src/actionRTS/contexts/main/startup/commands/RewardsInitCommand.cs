@@ -16,6 +16,7 @@ namespace com.elroria.actionRTS.contexts.main.startup.commands
 
 		private IconsConfiguration iconsConfiguration;
 		private ImagesConfiguration imagesConfiguration;
+		private int pendingCallbacks = 2;
 
 		public override void Execute()
 		{
@@ -35,14 +36,18 @@ namespace com.elroria.actionRTS.contexts.main.startup.commands
 		}
 
 		/// <summary>
-		/// Called by each callback, so it runs twice; only the call that sees both configs inits
-		/// and releases. A null config means Release is never reached.
+		/// Called by each callback, so it runs twice; only the last call inits (when both configs
+		/// are present) and releases.
 		/// </summary>
 		private void CheckInitAndRelease()
 		{
-			if (this.iconsConfiguration != null && this.imagesConfiguration != null)
+			this.pendingCallbacks--;
+			if (this.pendingCallbacks == 0)
 			{
-				RewardService.Init(this.iconsConfiguration, this.imagesConfiguration);
+				if (this.iconsConfiguration != null && this.imagesConfiguration != null)
+				{
+					RewardService.Init(this.iconsConfiguration, this.imagesConfiguration);
+				}
 				this.Release();
 			}
 		}
