@@ -546,11 +546,15 @@ namespace com.elroria.actionRTS.contexts.main.startup.commands
 
             // Retain keeps the command alive until the async Init callback fires, and Release in
             // that callback lets the sequence continue. When the service is already initialized,
-            // no callback runs, so HardCurrencyShopService.Init is not called here.
+            // no callback runs, so HardCurrencyShopService.Init is called directly.
             if (!paymentService.IsInitialized)
             {
                 this.Retain();
                 paymentService.Init(this.OnPaymentShopInitialized);
+            }
+            else
+            {
+                HardCurrencyShopService.Init();
             }
         }
         
