@@ -44,13 +44,14 @@ namespace com.elroria.actionRTS.dao.impl
         }
 
         /// <summary>
-        /// Only the PlayerPrefs keys are deleted; the cached copy stays, so GetPlayerLoginInfo
-        /// still returns the old values in this session.
+        /// The PlayerPrefs keys are deleted and the cached copy is cleared, so GetPlayerLoginInfo
+        /// reads the stored values again.
         /// </summary>
         public void RemovePlayerLoginInfo(PlayerLocalData playerInfoInfo)
         {
             PlayerPrefs.DeleteKey(KEY_PLAYER_LOGIN_ID);
             PlayerPrefs.DeleteKey(KEY_PLAYER_LOGIN_PASSWD);
+            _playerInfoInfo = null;
         }
 
         public int GetLastSeenLevelUp()
