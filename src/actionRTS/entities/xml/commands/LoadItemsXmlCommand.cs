@@ -30,6 +30,11 @@ namespace com.elroria.actionRTS.entities.xml.commands
         private void XmlLoaded(TextAsset textAsset)
         {
             var xmlVO = ParseXML(textAsset.text);
+            if (xmlVO == null)
+            {
+                Release();
+                return;
+            }
             // Version info is set before any items are added, so the model already holds it while
             // the items are registered.
             BalancingModel.VersionInfoVO = xmlVO.VersionInfo;
