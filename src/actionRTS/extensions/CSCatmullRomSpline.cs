@@ -69,7 +69,7 @@ namespace com.elroria.actionRTS.extensions
         {
             List<IndexDistanceTuple> index_distance_tuples = new List<IndexDistanceTuple>();
 
-            for (Int32 i = 0; i < spline.knots.Count; i++)
+            for (Int32 i = 1; i < spline.knots.Count - 1; i++)
             {
                 // Knots whose distanceFromStart is -1 or less are left out of the candidates.
                 if (spline.knots[i].distanceFromStart > -1)
