@@ -103,7 +103,7 @@ namespace com.elroria.actionRTS.localization.view.views
 
             // A value over the maximum also counts as complete. Without a max text it shows, for
             // example, "120/100"-style progress, rounded to whole numbers.
-            if (_value >= MaxValue && MaxValueTextId != string.Empty)
+            if (_value >= MaxValue && !string.IsNullOrEmpty(MaxValueTextId))
             {
                 TextField.text = Localize.Text(MaxValueTextId.ToLower());
             }
