@@ -114,9 +114,12 @@ namespace com.elroria.actionRTS.tutorial.controller.services
             if (currentChapter.Steps[currentChapter.Steps.Count - 1].ID == step.ID)
             {
                 TutorialDAO.SaveChapterWasSeen(currentChapter.ID, true);
-                // Advances by position in the full chapter list, so the next chapter may already
-                // be seen.
+                // Advances by position in the full chapter list, skipping chapters already seen.
                 int nextIndex = TutorialModel.Chapters.IndexOf(currentChapter) + 1;
+                while (nextIndex < TutorialModel.Chapters.Count && TutorialDAO.ChapterWasSeen(TutorialModel.Chapters[nextIndex].ID))
+                {
+                    nextIndex++;
+                }
                 if (nextIndex < TutorialModel.Chapters.Count)
                 {
                     currentChapter = TutorialModel.Chapters[nextIndex];
@@ -125,7 +128,7 @@ namespace com.elroria.actionRTS.tutorial.controller.services
                 {
                     // The finished signal fires only if the last chapter in the list is marked
                     // final.
-                    if (currentChapter.IsFinalChapter)
+                    if (TutorialModel.Chapters[TutorialModel.Chapters.Count - 1].IsFinalChapter)
                     {
                         TutorialFinishedSignal.Dispatch();
                     }
