@@ -139,7 +139,7 @@ namespace com.elroria.assetbundle.assetprovider
             }
             else
             {
-                loadedAssets.Add(assetId, asset);
+                loadedAssets[assetId] = asset;
             }
 
             if (OnAssetLoaded != null)
