@@ -33,6 +33,10 @@ namespace com.elroria.assetbundle.assetprovider
         /// fixed while loads are in flight.
         /// </summary>
         private bool loadingStarted;
+        /// <summary>
+        /// Number of loads that have returned, whether or not the asset was found.
+        /// </summary>
+        private int finishedCount;
 
         /// <summary>
         /// Default Constructor. You can enqueue assets in the constructor itself and use the overloaded Enqueue() Method for setting the callback.
@@ -109,6 +113,11 @@ namespace com.elroria.assetbundle.assetprovider
             loadingStarted = true;
             allLoadedCallback = callback;
 
+            if (assets.Count == 0)
+            {
+                CheckIfAllAssetsAreLoaded();
+            }
+
             // All requests are issued in this loop without waiting for earlier ones to finish.
             // Order of completion depends on the provider.
             foreach (var asset in assets.Values)
@@ -127,6 +136,7 @@ namespace com.elroria.assetbundle.assetprovider
 
                     // This runs after each load. The all-loaded callback runs after the item
                     // callback of the last asset to finish.
+                    finishedCount++;
                     CheckIfAllAssetsAreLoaded();
                 });
             }
@@ -162,21 +172,21 @@ namespace com.elroria.assetbundle.assetprovider
         }
 
         /// <summary>
-        /// If any load returns null, this never passes and the all-loaded callback never fires. An
-        /// empty queue never calls back either, because no load ever triggers this check.
+        /// Passes once every load has returned, even if some returned null. An empty queue is
+        /// checked directly from LoadAll.
         /// </summary>
         private void CheckIfAllAssetsAreLoaded()
         {
-            var allLoaded = true;
+            var allLoaded = finishedCount == assets.Count;
             foreach (var asset in assets.Values)
             {
-                if (asset == null || asset.Asset == null)
+                if (asset == null)
                 {
                     allLoaded = false;
                 }
             }
 
-            // Can fire more than once if callbacks arrive again after all assets are already set.
+            // Fires once, when the number of returned loads reaches the number of queued assets.
             if (allLoaded && allLoadedCallback != null)
             {
                 allLoadedCallback(this);
