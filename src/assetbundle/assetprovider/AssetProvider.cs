@@ -146,10 +146,9 @@ namespace com.elroria.assetbundle.assetprovider
                         return;
                     }
 
-                    // This branch does not check SeasonEventActive, so a season id can still be
-                    // tried here while the event is off. If SeasonEventId is empty, the id ends in
-                    // "_season_".
-                    if (AttemptEventVariation(assetId, out variationAssetId))
+                    // The season id is tried here only while the event is live. If SeasonEventId
+                    // is empty, the id ends in "_season_".
+                    if (config.SeasonEventActive && AttemptEventVariation(assetId, out variationAssetId))
                     {
                         BundleModel.GetAssetFromAssetBundle(variationAssetId, callback);
                         return;
@@ -346,7 +345,7 @@ namespace com.elroria.assetbundle.assetprovider
                 }
             }
 
-            // When no id is found, the callback is never called, so callers must not wait on it.
+            // When no id is found, the callback gets null, so waiting callers are not left hanging.
             if (!string.IsNullOrEmpty(assetId))
             {
                 GetAsset(assetId, callback);
@@ -354,6 +353,7 @@ namespace com.elroria.assetbundle.assetprovider
             else
             {
                 GGLog.LogToSplunk(new externalLogging.vos.ExtLogVO("11000", "11002", $"Couldn't find splatmap for map {mapId}"));
+                callback(null);
             }
         }
     }    
