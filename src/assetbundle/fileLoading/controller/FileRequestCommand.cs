@@ -190,12 +190,12 @@ namespace com.elroria.assetbundle.fileLoading.controller
                     , LogMessageType.FileLoading);
 
                 string localPath = "file://" + ConvertPathToURL(filePath);
-                WWW www = AssetBundleManager.GetWWWRequest(FileRequestVO.Path);
+                WWW www = AssetBundleManager.GetWWWRequest(localPath);
 
                 if (www == null)
                 {
                     www = new WWW(localPath);
-                    AssetBundleManager.AddWWW(FileRequestVO.Path, www);
+                    AssetBundleManager.AddWWW(localPath, www);
                 }
 
                 yield return www;
