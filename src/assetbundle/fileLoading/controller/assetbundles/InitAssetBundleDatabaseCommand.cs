@@ -113,7 +113,7 @@ namespace com.elroria.assetbundle.fileLoading.controller.assetbundles
                 {
                     if (packageEntry.Contains("-"))
                     {
-                        var parts = packageEntry.Split('-');
+                        var parts = packageEntry.Split(new[] { '-' }, 2);
                         var assetArray = parts[1].Split(',');
                         var bundlename = parts[0].Replace("\r\n",string.Empty).Trim();
 
