@@ -36,8 +36,8 @@ namespace com.elroria.assetbundle.fileLoading.factories
                 var pathTemplateVO = new PathTemplateVO();
                 pathTemplateVO.Key = key;
                 pathTemplateVO.Path = keyElement[JsonKeyPath].Value<string>();
-                pathTemplateVO.LocalPath = localPathElement.Value<string>();
-                pathTemplateVO.HockeyAppPath = hockeyAppPathElement.Value<string>();
+                pathTemplateVO.LocalPath = localPathElement != null ? localPathElement.Value<string>() : null;
+                pathTemplateVO.HockeyAppPath = hockeyAppPathElement != null ? hockeyAppPathElement.Value<string>() : null;
 
                 // Entries with an empty name or Path are logged and skipped instead of throwing.
                 if (!string.IsNullOrEmpty(pathTemplateVO.Key) && !string.IsNullOrEmpty(pathTemplateVO.Path))
