@@ -19,6 +19,7 @@ namespace com.elroria.assetbundle.fileLoading.vo {
 
         public FileRequestVO(ExternalFileID fileId, bool cache, FileDownloadPriority priority)
             : this(fileId.ToString(), cache, priority) {
+            FileID = fileId;
         }
 
         /// <summary>
