@@ -175,10 +175,10 @@ namespace com.elroria.dallaBex
 		
 		public void Connect(ConnectDelegate callback, bool resetAttempts = true)
 		{
-			if (State == DallaBexState.Unitialized)
+			if (State == DallaBexState.Unitialized || _socketService == null)
 			{
 				Init();
-				if (State == DallaBexState.Unitialized)
+				if (State == DallaBexState.Unitialized || _socketService == null)
 					return;
 			}
 			// When already logged in or disconnecting, the callback runs at once with the current
@@ -628,9 +628,9 @@ namespace com.elroria.dallaBex
 			NetworkRegisterPlayerConfirmSignal.RemoveListener(OnRegisterConfirm);
 			if (State != DallaBexState.RegisteringUser) return;
 
-			// A ResponseReceived status with a null serverResponse would throw here, before the
-			// else branch that handles nulls.
-			if (vo.localStatus == ServerCommandStatus.ResponseReceived && vo.serverResponse.StatusCode.Value == DataStatusCodeNetwork.DataStatusCodeType.OK)
+			// A ResponseReceived status with a null serverResponse goes to the else branch that
+			// handles nulls.
+			if (vo.localStatus == ServerCommandStatus.ResponseReceived && vo.serverResponse != null && vo.serverResponse.StatusCode.Value == DataStatusCodeNetwork.DataStatusCodeType.OK)
 			{
 				GGLog.Log(LogType.Log, "Player Registered with ID: " + vo.serverResponse.PlayerId, LogMessageType.Network);
 
