@@ -25,7 +25,6 @@ namespace com.elroria.gameEntity.controller
 			IGameEntityToken currentParentToken = GameEntity.ParentEntityToken;
 			AGameEntity currentParentEntity = GameEntityModel.GetGameEntity(currentParentToken);
 			IGameEntityToken newParentToken = NewParentEntityToken;
-			AGameEntity newParentEntity = CreateParentEntity(newParentToken);
 			
 			int compareResult = NewParentEntityToken.CompareTo(currentParentToken);
 			bool isNewParentEntityGreater = compareResult > 0;
@@ -35,7 +34,7 @@ namespace com.elroria.gameEntity.controller
 			// When the new token compares equal or greater, the old parent entity is reset,
 			// disposed and removed from the model entirely. Otherwise only this child is detached
 			// from it.
-			if (isNewParentEntityGreater || isNewParentEntityEqual) 
+			if ((isNewParentEntityGreater || isNewParentEntityEqual) && currentParentEntity != null) 
 			{
 				currentParentEntity.Reset();
 				currentParentEntity.Dispose();
@@ -46,6 +45,7 @@ namespace com.elroria.gameEntity.controller
 				currentParentEntity.RemoveChildGameEntity(entity);
 			}
 			
+			AGameEntity newParentEntity = CreateParentEntity(newParentToken);
 			entity.SetParent(newParentEntity);
 
 			
