@@ -127,9 +127,8 @@ namespace com.elroria.gameEntity.entities.factories
         }
 
         /// <summary>
-        /// idList keeps growing across groups and is never cleared. A later group's shared Limit
-        /// therefore also covers the items of earlier groups. For example, group A {1,2} and group
-        /// B {3} give B's limit the list [1,2,3].
+        /// idList is started anew for each group, so a group's shared Limit covers only that
+        /// group's items. For example, group A {1,2} and group B {3} give B's limit the list [3].
         /// </summary>
         List<int> CreateGroupLimits(List<IGroupCategoryVO> group, Inventory inventory)
         {
@@ -138,6 +137,7 @@ namespace com.elroria.gameEntity.entities.factories
             for (int i = 0; i < group.Count; i++)
             {
                 IGroupCategoryVO gVo = group[i];
+                idList = new List<int>();
                 for (int j = 0; j < gVo.Categories.Count; j++)
                 {
                     ICategoryVO c = gVo.Categories[j];
