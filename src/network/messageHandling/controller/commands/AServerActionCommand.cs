@@ -164,6 +164,7 @@ namespace com.elroria.network.messageHandling.controller.commands
                 {
                     this.UpdateGameEntitiesResponseSignal.Dispatch(updates);
                     HandleUpdatesFinished(updates);
+                    return;
                 }
             }
 
