@@ -70,6 +70,7 @@ namespace com.elroria.network.messageHandling.controller.commands
                 {
                     this.UpdateGameEntitiesResponseSignal.Dispatch(updates);
                     HandleUpdatesFinished(updates);
+                    return;
                 }
             }
             HandleUpdatesFinished(null);
@@ -91,7 +92,7 @@ namespace com.elroria.network.messageHandling.controller.commands
                 DataStatusCodeNetwork statusCode = prop.GetGetMethod().Invoke(MessageObject, null) as DataStatusCodeNetwork;
                 string classname = prop.DeclaringType.ToString();
 
-                if (statusCode.Value != DataStatusCodeNetwork.DataStatusCodeType.OK)
+                if (statusCode != null && statusCode.Value != DataStatusCodeNetwork.DataStatusCodeType.OK)
                 {
                     ExtLogVO log = ExternalLogFactory.CreateServerErrorLog(statusCode.Value, classname);
 
