@@ -974,8 +974,15 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.mediators.navigatio
                                     else if (buttonName == "Upgrade")
                                     {
                                         ContextMenuButtonView upgradeBtnView = contextMenu.GetButtonView(ContextMenuButtonType.Upgrade);
-                                        tutorialPanelView.ShowArrow(TutorialPanelView.TutorialPanelView_TargetAreaType.ObjectUI,
-                                            upgradeBtnView.gameObject, showArrowParams.Rotation);
+                                        if (upgradeBtnView != null)
+                                        {
+                                            tutorialPanelView.ShowArrow(TutorialPanelView.TutorialPanelView_TargetAreaType.ObjectUI,
+                                                upgradeBtnView.gameObject, showArrowParams.Rotation);
+                                        }
+                                        else
+                                        {
+                                            GGLog.LogWarning("No context menu button found for upgrade", LogMessageType.Tutorial);
+                                        }
                                     }
                                     else
                                     {
