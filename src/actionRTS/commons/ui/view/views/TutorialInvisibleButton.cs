@@ -26,7 +26,7 @@ namespace com.elroria.actionRTS.commons.ui.view.views {
         }
 
         /// <summary>
-        /// The sizeRef is ignored on the 2D path; the button copies the target's sizeDelta instead.
+        /// The sizeRef is ignored on the 2D path; the button takes the target's size instead.
         /// </summary>
         public void Follow2dTarget(GameObject target, Action actionToPerform, Rect sizeRef = new Rect(), Vector3 offset = new Vector3()) {
             _target = target;
@@ -101,7 +101,7 @@ namespace com.elroria.actionRTS.commons.ui.view.views {
             // Targets without a RectTransform are not followed; the button stays where it was.
             if (rect != null) {
                 _button.transform.position = _target.transform.position + _offset;
-                _button.rectTransform().sizeDelta = rect.sizeDelta;
+                _button.rectTransform().sizeDelta = rect.rect.size;
             }
         }
 
