@@ -168,7 +168,7 @@ namespace com.elroria.actionRTS.contexts.defense.view.mediators.ui
 
 				// One refresh per interval, so with the 1.0f interval the time and cost can lag by
 				// up to one second.
-				yield return new WaitForSeconds(interval);
+				yield return new WaitForSecondsRealtime(interval);
 			}
 
 			// OCC-57429: When the remaining time reaches zero, close this dialog.
