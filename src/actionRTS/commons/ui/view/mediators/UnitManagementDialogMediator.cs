@@ -426,9 +426,8 @@ namespace com.elroria.actionRTS.commons.ui.view.mediators
                 unitInfo.RepairSkipHardCurrencyCost = FormulaService.CalculateSkipWaitingTimeCost(remainingRepairTime);
                 unitInfo.UnitHealth = FormulaService.CalculateRepairingUnitHealth(unitInfo.UnitLevelId, unitInfo.UnitMaxHealth, remainingRepairTime);
                 View.UpdateUnitOverview();
-                // Ticks once per second of scaled game time, while the remaining time uses the
-                // real-time clock.
-                yield return new WaitForSeconds(1.0f);
+                // Ticks once per second of real time, the clock the remaining time uses.
+                yield return new WaitForSecondsRealtime(1.0f);
                 remainingRepairTime = unitInfo.RepairFinishingTimeInFuture - Time.realtimeSinceStartup;
             }
         }
