@@ -53,8 +53,8 @@ namespace com.elroria.actionRTS.commons.ui.view.views
         }
 
 		/// <summary>
-		/// Listeners are only added here, so calling Init again makes the back button and tab
-		/// buttons fire more than once.
+		/// Listeners are only added here, so calling Init again makes the back button fire more
+		/// than once; each tab keeps a single listener.
 		/// </summary>
 		public void Init (UnityAction onTapBackOrClose,UnityAction<TemporaryTabComponent> onTabChanged)
 		{
