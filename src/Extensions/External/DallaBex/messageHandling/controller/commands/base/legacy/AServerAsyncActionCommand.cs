@@ -53,9 +53,10 @@ namespace Extensions.External.DallaBex.messageHandling.controller.commands.@base
 				if(updates != null) {
 					if(updates.Count > 0) {
 						this.UpdateGameEntitiesResponseSignal.Dispatch(updates);
-						// HandleUpdatesFinished is called with the update list here and then again
-						// with null below, so overrides must accept both calls.
+						// HandleUpdatesFinished is called once, with the update list here or with
+						// null below.
 						this.HandleUpdatesFinished(updates);
+						return;
 					}
 				}
 			}
@@ -73,7 +74,7 @@ namespace Extensions.External.DallaBex.messageHandling.controller.commands.@base
 				DataStatusCodeNetwork value = prop.GetGetMethod().Invoke(this.MessageObject, null) as DataStatusCodeNetwork;
 				string className = prop.DeclaringType.ToString();
 
-				if(value.Value != DataStatusCodeNetwork.StatusCodeType.StatusCodeType_OK) {
+				if(value != null && value.Value != DataStatusCodeNetwork.StatusCodeType.StatusCodeType_OK) {
 					com.elroria.externalLogging.vos.ExtLogVO extLogVO = this.ExternalLogFactory.CreateServerErrorLog(value.Value, className);
 					if(extLogVO != null) {
 						GGLog.LogToSplunk(extLogVO);
