@@ -162,5 +162,22 @@ namespace Game.Tests {
                 CloseDialogs();
             }
         }
+
+        [Fact]
+        public void TappingRepairAgainWithoutSteelKeepsTheMissingDialogsPrice() {
+            Console("SteelSet 2", () => Player.GetSteel() == 2);
+            UnitRepairInfoView row = OpenArmyAtHalfHealth();
+            Tap(row, "ButtonRepair");
+            ButtonWithCostView buy = Shown<MissingResourcesDialogView>().HardCurrencyButton;
+            long price = buy.Cost;
+            Assert.True(price > 0);
+
+            // The same dialog, shown already, takes the repeated request's properties.
+            Tap(row, "ButtonRepair");
+            Frames.Until(() => false, 0.2);
+            Assert.Same(buy, Shown<MissingResourcesDialogView>().HardCurrencyButton);
+            Assert.Equal(price, buy.Cost);
+            CloseDialogs();
+        }
     }
 }
