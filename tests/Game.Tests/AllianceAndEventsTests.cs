@@ -590,6 +590,24 @@ namespace Game.Tests {
         }
 
         [Fact]
+        public void GoingFromTheChatPageStraightToTheMemberListClearsTheUnreadCount() {
+            Found(NewName());
+            int other = server.AddOfflinePlayer("Ally", 3);
+            Act<ResponseJoinAllianceNetwork>(other, Cmd.JoinAlliance, new RequestJoinAllianceNetwork { AllianceId = alliance.AllianceId });
+            InBase<OpenAllianceDialogSignal>().Dispatch(new OpenAllianceDialogVO { InitialPage = AllianceDialogPage.Chat });
+            AllianceDialogView shown = Shown<AllianceDialogView>();
+            IAllianceChatService chat = game.Get<IAllianceChatService>();
+            AllianceChatPreviewView preview = Field<AllianceChatPreviewView>(Object.FindObjectOfType<MainMenuPanelView>(), "AllianceChatPreviewView");
+            Act<ResponsePostInAllianceChatNetwork>(other, Cmd.PostInAllianceChat, new RequestPostInAllianceChatNetwork { MessageText = "welcome" });
+            Assert.True(Frames.Until(() => chat.GetNumberOfUnseenMessages() > 0));
+            ClickIn(shown, "MemberListButton");
+            Assert.Equal(0, chat.GetNumberOfUnseenMessages());
+            Assert.False(Field<GameObject>(preview, "UnreadMessagesContainer").activeSelf);
+            shown.GoBackOrClose();   // the member list page, then the dialog
+            shown.GoBackOrClose();
+        }
+
+        [Fact]
         public void LeavingFromTheManagementPageTakesTheConfirmation() {
             int other = server.AddOfflinePlayer("Ally", 3);
             int id = OtherFounds(other, out _);
