@@ -101,13 +101,12 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.views.map.impl
                     isMoving = true;
                     var smoothedPath = AnimationUtils.SmoothPath(path, 12.5f);
                     var moveDuration = CalculateMovingDuration(smoothedPath);
+                    // A copy of the smoothed path is kept before MoveWithITween trims it, so
+                    // GetMovingProgress measures against the same curve that is being flown.
+                    currentPath = new List<Vector3>(smoothedPath);
                     MoveWithITween(smoothedPath, moveDuration);
 
                     TriggerAnimation(StartingAnimationHash);
-
-                    // The raw path is kept, not the smoothed one; GetMovingProgress measures
-                    // against it.
-                    currentPath = path;
                 }
             }
         }
