@@ -32,6 +32,9 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.ui
 
 		protected override void OnPanelRemove ()
 		{
+			MonoSingleton<VisualEventManager>.Instance.OnEnemyDamage -= OnEnemyDamage;
+			MonoSingleton<VisualEventManager>.Instance.OnUnitDamage -= OnUnitDamage;
+			MonoSingleton<VisualEventManager>.Instance.OnEnemyDamagedBySupportTool -= OnEnemyDamagedBySupportTool;
 		}
 
 		protected override void OnAssetsLoaded ()
