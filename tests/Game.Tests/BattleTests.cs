@@ -20,6 +20,7 @@ using com.elroria.actionRTS.contexts.gameplay.view.signals;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map.commons;
+using com.elroria.actionRTS.contexts.gameplay.view.views.ui.impl;
 using com.elroria.actionRTS.contexts.main.healthbars.view.views;
 using com.elroria.actionRTS.contexts.main.cheats.view.signals;
 using com.elroria.actionRTS.contexts.main.controller.services;
@@ -288,6 +289,16 @@ namespace Game.Tests {
                 Assert.Equal(MapManager.Instance.GetMapObjectByModelId<DestructibleView>(tower.ModelUniqueId).transform.position,
                     bars.GetHealthBarView(tower.ModelUniqueId).TargetWorldPosition);
             Retreat();
+        }
+
+        /// <summary>A battle's end is reported to a logged-in player in the battle detail dialog, with the rewards shown.</summary>
+        [Fact]
+        public void TheBattleDetailDialogShowsALoggedInPlayerTheRewards() {
+            StartSagaBattle(Level1);
+            Retreat();
+            BattleDetailDialogView dialog = null;
+            Assert.True(Frames.Until(() => (dialog = BattleDetailDialogView.Instance) != null, 20), "no battle detail dialog");
+            Assert.True(dialog.transform.Find("LootContainer").gameObject.activeSelf);
         }
 
         /// <summary>A spawn is refused off the spawn zone, without the fuel for it and for a unit already on the map; a
