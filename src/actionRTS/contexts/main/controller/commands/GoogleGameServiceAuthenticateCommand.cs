@@ -12,7 +12,6 @@ using com.elroria.ggLog;
 using com.elroria.actionRTS.commons.ui.vos;
 using GooglePlayGames.BasicApi.SavedGame;
 using strange.extensions.command.impl;
-using UnityEngine;
 
 namespace com.elroria.actionRTS.contexts.main.controller.commands
 {
@@ -44,10 +43,8 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands
         
         public override void Execute()
         {
-            // Adds this session's seconds so far to the stored total before comparing it with the
-            // cloud save. The cast applies to realtimeSinceStartup alone, so fractional seconds
-            // are dropped first: 12.7 s adds 12 × 10,000,000 ticks.
-            UserPrefsService.TotalGameplayTimeTicks += (long) Time.realtimeSinceStartup * TimeSpan.TicksPerSecond;
+            // AuthenticateUser first adds the session time not yet counted to the stored total, so
+            // the comparison with the cloud save below includes this session.
             GoogleGameServicesService.AuthenticateUser((loginSuccess, savedGameMetadata) =>
             {   
                 if (loginSuccess)

@@ -82,6 +82,10 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
 
         public void AuthenticateUser(UnityAction<bool, ISavedGameMetadata> OnUserAuthenticated = null)
         {
+            // The session time is counted first, so the caller compares the cloud save with the
+            // stored playtime including this session.
+            AddUncountedSessionTime();
+
             // When already signed in or not yet initialised, the callback fires at once with the
             // cached state and no sign-in is attempted.
             if (_isServiceInitialized && !_isPlayerAuthenticated)
@@ -334,10 +338,7 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
 
             if (status == SavedGameRequestStatus.Success)
             {
-                // Only the session time not yet counted by an earlier save is added.
-                float sessionTime = Time.realtimeSinceStartup;
-                UserPrefsService.TotalGameplayTimeTicks += (long) ((sessionTime - _countedSessionTime) * 10000000L);
-                _countedSessionTime = sessionTime;
+                AddUncountedSessionTime();
                 //We check for playtime, because this is what _sorta_ represents player progress on a device.
                 GGLog.Log("Saved Game Play Time: " + saveGameMetadata.TotalTimePlayed.Ticks + " | Current Play Time: " + UserPrefsService.TotalGameplayTimeTicks,
                     LogMessageType.GoogleGameService);
@@ -383,6 +384,16 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
             {
                 _onGameSavedCallback(false);
             }
+        }
+
+        /// <summary>
+        /// Adds to the stored playtime only the session time not yet counted by an earlier call.
+        /// </summary>
+        private void AddUncountedSessionTime()
+        {
+            float sessionTime = Time.realtimeSinceStartup;
+            UserPrefsService.TotalGameplayTimeTicks += (long) ((sessionTime - _countedSessionTime) * 10000000L);
+            _countedSessionTime = sessionTime;
         }
 
         public void DeleteSavedGame()
