@@ -1,8 +1,8 @@
 namespace com.elroria.actionRTS.localization.vos
 {
 	/// <summary>
-	/// A struct, so unset fields default to 0 and null. A null ZeroTextId differs from string.Empty
-	/// in the localizers' checks and counts as set.
+	/// A struct, so unset fields default to 0 and null. The localizers treat a null text id like
+	/// string.Empty, as not set.
 	/// </summary>
 	public struct NumberLocalizeVO : ILocalizeVO
 	{

@@ -144,12 +144,12 @@ namespace com.elroria.actionRTS.localization.view.views
                     localizedValue = "+" + localizedValue;
                 }
 
-                if (value == 0 && ZeroValueTextId != string.Empty)
+                if (value == 0 && !string.IsNullOrEmpty(ZeroValueTextId))
                 {
                     localizedValue = Localize.Text(ZeroValueTextId.ToLower());
                 }
 
-                if (WrappingTextId != string.Empty)
+                if (!string.IsNullOrEmpty(WrappingTextId))
                 {
                     // The table is created once and reused, so only the WrappingTextReplacement
                     // key changes between updates.
