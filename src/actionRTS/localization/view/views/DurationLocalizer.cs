@@ -85,7 +85,7 @@ namespace com.elroria.actionRTS.localization.view.views
 
             // Negative durations also count as zero. Without a zero text id they go to
             // Localize.Duration unchanged.
-            if (TimeInSeconds <= 0.0 && ZeroValueTextId != string.Empty)
+            if (TimeInSeconds <= 0.0 && !string.IsNullOrEmpty(ZeroValueTextId))
             {
                 TextField.text = Localize.Text(ZeroValueTextId.ToLower());
                 return;
