@@ -3,6 +3,7 @@ using Math = System.Math;
 using System.Linq;
 using com.elroria.actionRTS.commons.ui.view.views;
 using com.elroria.actionRTS.contexts.main.enums;
+using com.elroria.actionRTS.dao;
 using com.elroria.actionRTS.contexts.main.model;
 using com.elroria.actionRTS.tutorial.controller.services;
 using com.elroria.actionRTS.tutorial.signals;
@@ -109,6 +110,24 @@ namespace Game.Tests {
             Assert.Equal("SteelMill", playerBase.GetSlotByID(120000002).Building.PrefabName);
             Assert.Equal(2, playerBase.GetSlotByID(120000001).Building.Level);   // the fuel pump
             Assert.Equal(2, game.Get<IGameEntityService>().GetOwnPlayer().GetCurrentLevel());
+        }
+
+        /// <summary>A player who saw chapters 4 and 5 (the army's repair) but not chapters 3 and 6: chapter 3 ends on the
+        /// advisor's OK, the next unseen chapter, 6 (the steel mill), plays on, and its last tap marks it seen.</summary>
+        [Fact]
+        public void AChapterAfterSeenOnesIsMarkedSeenWhenItEnds() {
+            Assert.True(game.WaitPlaying());
+            game.Restart("tutReset");   // a new player
+            Assert.True(game.WaitPlaying());
+            game.Get<ITutorialDAO>().SaveChapterWasSeen(4, true);
+            game.Get<ITutorialDAO>().SaveChapterWasSeen(5, true);
+            game.Restart("tutSkipTill 1");   // chapter 1 seen as well: the base starts at chapter 3
+            Assert.True(game.WaitPlaying());
+            ITutorialService tutorial = game.Get<ITutorialService>();
+            int frame = 0;
+            Assert.True(Frames.Until(() => { if (++frame % 15 == 0) TapTheMarkedArea(); return tutorial.IsChapterFinished(6); }, 60),
+                "chapter 6 was not marked seen");
+            Assert.True(tutorial.IsChapterFinished(3));
         }
 
         /// <summary>A tap on the tutorial panel's marked area, else on the advisor's OK, where one is shown.</summary>
