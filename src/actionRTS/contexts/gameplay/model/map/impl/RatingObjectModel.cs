@@ -127,9 +127,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.impl
         }
 
         /// <summary>
-        /// Null input is ignored. DefaultRotation and RandomRotation are not copied and stay at
-        /// their defaults. Size and Position are cloned so the copy can move without moving the
-        /// original.
+        /// Null input is ignored. Size and Position are cloned so the copy can move without moving
+        /// the original.
         /// </summary>
         public void CopyValuesFrom(RatingObjectModel ratingObject)
         {
@@ -141,6 +140,8 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.impl
                 HeightLevel = ratingObject.HeightLevel;
                 IsCollected = ratingObject.IsCollected;
                 Position = (GridIndex)ratingObject.Position.Clone();
+                DefaultRotation = ratingObject.DefaultRotation;
+                RandomRotation = ratingObject.RandomRotation;
                 CopyUsedTilesFrom(ratingObject);
             }
         }
