@@ -48,6 +48,11 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagemen
         /// and the placeholder stays empty.
         /// </summary>
         private void CreateUnit(string prefabName, GameObject pGameObject) {
+            // A unit whose load a later Init overtook is dropped.
+            if (pGameObject != null && prefabName != unitAssetName) {
+                Destroy(pGameObject);
+                return;
+            }
             if (pGameObject != null) {
                 // Passing false keeps the local transform, so the unit is then zeroed to sit
                 // exactly on the placeholder.
