@@ -301,6 +301,29 @@ namespace Game.Tests {
             Assert.True(dialog.transform.Find("LootContainer").gameObject.activeSelf);
         }
 
+        /// <summary>An air strike aimed by a tap on a tile is launched at that tile by a second tap anywhere in the area it
+        /// marks, not aimed again there.</summary>
+        [Fact]
+        public void AnAimedAirStrikeIsLaunchedByATapAnywhereInItsArea() {
+            const int AirStrike = 108000001;
+            StartSagaBattle(Level1);
+            Assert.True(Frames.Until(() => GameStateManager.Instance.CurrentGameState == GameState.PlayerTurn));
+            Get<SupportToolSelectedSignal>().Dispatch(AirStrike);
+            Assert.True(Frames.Until(() => MapManager.Instance.IsSupportToolSelected, 5), "no air strike selected");
+            CreateSupportToolTargetConfirmVO aimed = null;
+            Get<CreateSupportToolTargetConfirmSignal>().AddOnce(vo => aimed = vo);
+            Host.Program.Run("tap 2 4");
+            Assert.True(Frames.Until(() => aimed != null, 5), "not aimed");
+            Assert.Contains(new GridIndex(3, 5), aimed.AffectedTiles);
+
+            UseSupportToolVO launched = null;
+            Get<UseSupportToolSignal>().AddOnce(vo => launched = vo);
+            Host.Program.Run("tap 3 5");
+            Assert.True(Frames.Until(() => launched != null, 5), "not launched");
+            Assert.Equal(new GridIndex(2, 4), launched.GridIndex);
+            Retreat();
+        }
+
         /// <summary>A spawn is refused off the spawn zone, without the fuel for it and for a unit already on the map; a
         /// refused spawn costs nothing and leaves nothing in the log.</summary>
         [Fact]
