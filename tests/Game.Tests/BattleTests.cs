@@ -20,6 +20,7 @@ using com.elroria.actionRTS.contexts.gameplay.view.signals;
 using com.elroria.actionRTS.contexts.gameplay.view.signals.vo;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map;
 using com.elroria.actionRTS.contexts.gameplay.view.views.map.commons;
+using com.elroria.actionRTS.contexts.gameplay.view.views.ui.impl;
 using com.elroria.actionRTS.contexts.main.healthbars.view.views;
 using com.elroria.actionRTS.contexts.main.cheats.view.signals;
 using com.elroria.actionRTS.contexts.main.controller.services;
@@ -287,6 +288,39 @@ namespace Game.Tests {
             foreach (IDestructible tower in Map.Towers.Cast<IDestructible>())
                 Assert.Equal(MapManager.Instance.GetMapObjectByModelId<DestructibleView>(tower.ModelUniqueId).transform.position,
                     bars.GetHealthBarView(tower.ModelUniqueId).TargetWorldPosition);
+            Retreat();
+        }
+
+        /// <summary>A battle's end is reported to a logged-in player in the battle detail dialog, with the rewards shown.</summary>
+        [Fact]
+        public void TheBattleDetailDialogShowsALoggedInPlayerTheRewards() {
+            StartSagaBattle(Level1);
+            Retreat();
+            BattleDetailDialogView dialog = null;
+            Assert.True(Frames.Until(() => (dialog = BattleDetailDialogView.Instance) != null, 20), "no battle detail dialog");
+            Assert.True(dialog.transform.Find("LootContainer").gameObject.activeSelf);
+        }
+
+        /// <summary>An air strike aimed by a tap on a tile is launched at that tile by a second tap anywhere in the area it
+        /// marks, not aimed again there.</summary>
+        [Fact]
+        public void AnAimedAirStrikeIsLaunchedByATapAnywhereInItsArea() {
+            const int AirStrike = 108000001;
+            StartSagaBattle(Level1);
+            Assert.True(Frames.Until(() => GameStateManager.Instance.CurrentGameState == GameState.PlayerTurn));
+            Get<SupportToolSelectedSignal>().Dispatch(AirStrike);
+            Assert.True(Frames.Until(() => MapManager.Instance.IsSupportToolSelected, 5), "no air strike selected");
+            CreateSupportToolTargetConfirmVO aimed = null;
+            Get<CreateSupportToolTargetConfirmSignal>().AddOnce(vo => aimed = vo);
+            Host.Program.Run("tap 2 4");
+            Assert.True(Frames.Until(() => aimed != null, 5), "not aimed");
+            Assert.Contains(new GridIndex(3, 5), aimed.AffectedTiles);
+
+            UseSupportToolVO launched = null;
+            Get<UseSupportToolSignal>().AddOnce(vo => launched = vo);
+            Host.Program.Run("tap 3 5");
+            Assert.True(Frames.Until(() => launched != null, 5), "not launched");
+            Assert.Equal(new GridIndex(2, 4), launched.GridIndex);
             Retreat();
         }
 

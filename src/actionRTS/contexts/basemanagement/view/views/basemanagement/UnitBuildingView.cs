@@ -14,6 +14,7 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagemen
         protected Transform tankPlaceholder;
         private string unitAssetName;
         private UnitView unitView;
+        private GameObject unitObject;
 
         public override void Init(IPlayerBaseBuildingModel model)
         {
@@ -27,6 +28,12 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagemen
                 if(unitAssetName != assetName)
                 {
                     unitAssetName = assetName;
+                    if(unitObject != null)
+                    {
+                        Destroy(unitObject);
+                        unitObject = null;
+                        unitView = null;
+                    }
                     InstantiateUnit(unitAssetName);
                 }
             }
@@ -41,12 +48,18 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.views.basemanagemen
         /// and the placeholder stays empty.
         /// </summary>
         private void CreateUnit(string prefabName, GameObject pGameObject) {
+            // A unit whose load a later Init overtook is dropped.
+            if (pGameObject != null && prefabName != unitAssetName) {
+                Destroy(pGameObject);
+                return;
+            }
             if (pGameObject != null) {
                 // Passing false keeps the local transform, so the unit is then zeroed to sit
                 // exactly on the placeholder.
                 pGameObject.transform.SetParent(tankPlaceholder, false);
                 pGameObject.transform.localPosition = Vector3.zero;
                 pGameObject.transform.localRotation = Quaternion.identity;
+                unitObject = pGameObject;
 
                 unitView = pGameObject.GetComponent<UnitView>();
                 if(unitView != null)
