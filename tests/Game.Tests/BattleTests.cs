@@ -47,7 +47,7 @@ using Xunit;
 using GameState = com.elroria.actionRTS.contexts.gameplay.view.managers.GameStateManager.GameState;
 
 namespace Game.Tests {
-    /// <summary>Battles (issue 7): a saga map (PvE) battle and a PvP attack played through the game's signals and synced
+    /// <summary>Battles: a saga map (PvE) battle and a PvP attack played through the game's signals and synced
     /// with the server stand-in, the replay of the PvP battle, and the battle rules they rest on. The scene's 3D map view
     /// is not filled (see host/SceneViews.cs), so each action is followed the way that view's mediator follows it: the
     /// player action starts, and its end commits the turn.</summary>
@@ -371,7 +371,7 @@ namespace Game.Tests {
         }
 
         /// <summary>The log keeps each object of a battle once, in its latest state, however often a turn changes it: a
-        /// battle continued from the log rebuilds each once, where it was left (issue 37).</summary>
+        /// battle continued from the log rebuilds each once, where it was left.</summary>
         [Fact]
         public void TheBattleLogKeepsEachObjectOnceInItsLatestState() {
             StartSagaBattle(Level1);
@@ -382,7 +382,7 @@ namespace Game.Tests {
             Assert.Equal(Map.GetTilesOfSelectedSpawnZone()[3], ((IUnitModel)logged.Single(e => e.ModelUniqueId == unit.ModelUniqueId)).Position);
         }
 
-        /// <summary>A PvP battle left unfinished is kept at the next start and continued, its unit where it stood (issue 37).</summary>
+        /// <summary>A PvP battle left unfinished is kept at the next start and continued, its unit where it stood.</summary>
         [Fact]
         public void AnUnfinishedPvpBattleIsContinuedAtTheNextStart() {
             StartPvpBattle();
@@ -398,7 +398,7 @@ namespace Game.Tests {
             Retreat();
         }
 
-        /// <summary>A battle left unfinished reopens at the next start, rebuilt from the device's log (issue 37): a unit
+        /// <summary>A battle left unfinished reopens at the next start, rebuilt from the device's log: a unit
         /// spawned then is selected once its view is made (its asset loads late), and a logged unit is rebuilt with the map.</summary>
         [Fact]
         public void AnUnfinishedBattleIsResumedAtTheNextStart() {

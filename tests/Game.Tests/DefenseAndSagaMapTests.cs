@@ -49,7 +49,7 @@ using Object = UnityEngine.Object;
 using Xunit;
 
 namespace Game.Tests {
-    /// <summary>The defense layout editor (issue 7) and the saga map's chapters and levels, driven through the game's signals.</summary>
+    /// <summary>The defense layout editor and the saga map's chapters and levels, driven through the game's signals.</summary>
     [Collection("game")]
     public class DefenseAndSagaMapTests {
         // The shipped data: as many towers as their limit (one, two from player level 2), two dark alloys (limit one),
