@@ -608,13 +608,13 @@ namespace com.elroria.ggLog
             
             // Lines 0 and rows + 1 are the south and north borders, filled with blockers.
             i = columns + 2;
-            var j2 = rows + 1;
+            var northBorderRow = rows + 1;
             mapArray[0] = new char[i];
-            mapArray[j2] = new char[i];
+            mapArray[northBorderRow] = new char[i];
             while (i-- != 0)
             {
                 mapArray[0][i] = BlockerMapChar;
-                mapArray[j2][i] = BlockerMapChar;
+                mapArray[northBorderRow][i] = BlockerMapChar;
             }
             
             return mapArray;
@@ -725,8 +725,8 @@ namespace com.elroria.ggLog
                     continue;
                 }
 
-                var key2 = tower.ModelUniqueId;
-                var id2 = key2.EntityToken.ElementId;
+                var towerKey = tower.ModelUniqueId;
+                var towerId = towerKey.EntityToken.ElementId;
 
                 var position = tower.Position;
                 var positionV = new UnityEngine.Vector2(position.Column, position.Row);
@@ -737,7 +737,7 @@ namespace com.elroria.ggLog
                 {
                     var action = actions[j];
                     var type = (BattleActionType)action.ActionType;
-                    if (type == BattleActionType.Attack && action.TargetId == id2)
+                    if (type == BattleActionType.Attack && action.TargetId == towerId)
                     {
                         // Assumes the attacker is a unit in the entity list; if not, the cast
                         // gives null and the next line throws NullReferenceException.
@@ -758,7 +758,7 @@ namespace com.elroria.ggLog
                     {
                         continue;
                     }
-                    deathTimes[id2] = j;
+                    deathTimes[towerId] = j;
                     break;
                 }
             }

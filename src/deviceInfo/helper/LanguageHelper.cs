@@ -13,19 +13,19 @@ namespace com.elroria.deviceInfo.helper
 		{
 			string result;
 			// Each using block releases its Java reference.
-			using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
-				using (AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+				using (AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 				{
-					using (AndroidJavaObject androidJavaObject2 = androidJavaObject.Call<AndroidJavaObject>("getResources", new object[0]))
+					using (AndroidJavaObject resources = activity.Call<AndroidJavaObject>("getResources", new object[0]))
 					{
-						using (AndroidJavaObject androidJavaObject3 = androidJavaObject2.Call<AndroidJavaObject>("getConfiguration", new object[0]))
+						using (AndroidJavaObject configuration = resources.Call<AndroidJavaObject>("getConfiguration", new object[0]))
 						{
-							using (AndroidJavaObject androidJavaObject4 = androidJavaObject3.Get<AndroidJavaObject>("locale"))
+							using (AndroidJavaObject locale = configuration.Get<AndroidJavaObject>("locale"))
 							{
-								string text = androidJavaObject4.Call<string>("getCountry", new object[0]);
-								string text2 = androidJavaObject4.Call<string>("getLanguage", new object[0]) + ((!string.IsNullOrEmpty(text)) ? ("-" + text) : string.Empty);
-								result = ((!string.IsNullOrEmpty(text2)) ? text2 : Application.systemLanguage.ToString());
+								string country = locale.Call<string>("getCountry", new object[0]);
+								string language = locale.Call<string>("getLanguage", new object[0]) + ((!string.IsNullOrEmpty(country)) ? ("-" + country) : string.Empty);
+								result = ((!string.IsNullOrEmpty(language)) ? language : Application.systemLanguage.ToString());
 							}
 						}
 					}

@@ -22,8 +22,8 @@ namespace com.elroria.actionRTS.contexts.main.config
             // The configuration asset is loaded from a Resources path, and that exact instance is
             // bound as the server model. If no asset exists at that path, Load returns null and
             // the null is what gets bound.
-            object obj2 = Resources.Load("Configurations/ServerConfiguration");
-            injectionBinder.Bind<IServerConfigurationModel>().To(obj2).CrossContext();
+            object serverConfiguration = Resources.Load("Configurations/ServerConfiguration");
+            injectionBinder.Bind<IServerConfigurationModel>().To(serverConfiguration).CrossContext();
             injectionBinder.Bind<IDallaBex>().To<DallaBex>().ToSingleton().CrossContext();
             injectionBinder.Bind<ServerMessageReceivedSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<ClientConnectedSignal>().ToSingleton().CrossContext();

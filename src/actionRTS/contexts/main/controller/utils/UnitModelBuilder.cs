@@ -44,10 +44,10 @@ namespace com.elroria.actionRTS.contexts.main.controller.utils
 			}
 			for (int j = unitlevelVO.Buffs.Count - 1; j > -1; j--)
 			{
-				IBuffNodeVO buffVO2 = unitlevelVO.Buffs[j];
-				IPropertyItemNodeVO propertyVO2 = balancingModel.GetPropertyItemVOById(buffVO2.PropertyID);
-				inventory.AddItem(new InventoryItem(propertyVO2));
-				inventory.SetValue(propertyVO2.Id, buffVO2.Value, false);
+				IBuffNodeVO levelBuffVO = unitlevelVO.Buffs[j];
+				IPropertyItemNodeVO levelPropertyVO = balancingModel.GetPropertyItemVOById(levelBuffVO.PropertyID);
+				inventory.AddItem(new InventoryItem(levelPropertyVO));
+				inventory.SetValue(levelPropertyVO.Id, levelBuffVO.Value, false);
 			}
 			UnitModel unit = new UnitModel(new ServerEntityKey(0,0,0));
 			unit.BalancingId = id;

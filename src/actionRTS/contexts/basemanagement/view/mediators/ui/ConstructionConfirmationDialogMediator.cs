@@ -133,12 +133,12 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.mediators.ui
 			{
 				// Only an insufficient cost with the premium-currency resource id yields a dialog;
 				// if none matches, nothing is shown.
-				CostInfoPropertiesVO costInfoPropertiesVO = confirmVo.Costs.Find((CostInfoPropertiesVO cost) => !cost.IsSufficient && cost.ResourceId == 101000001L);
-				if (costInfoPropertiesVO != null)
+				CostInfoPropertiesVO hardCurrencyShortage = confirmVo.Costs.Find((CostInfoPropertiesVO cost) => !cost.IsSufficient && cost.ResourceId == 101000001L);
+				if (hardCurrencyShortage != null)
 				{
 					OpenDialogSignal.Dispatch(new OpenDialogVO(new ScreenIdentifier("MissingHCDialog", "Default"), new com.elroria.actionRTS.commons.ui.vos.MissingHCDialogPropertiesVO
 					{
-						MissingHardCurrency = costInfoPropertiesVO.MissingAmount,
+						MissingHardCurrency = hardCurrencyShortage.MissingAmount,
 						OnBuyHardCurrency = delegate
 						{
 							OpenShopDialogSignal.Dispatch(clickSourceId, ShopTypeEnum.HardCurrencyShop);
@@ -151,12 +151,12 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.mediators.ui
 			{
 				// Fuel and steel are looked up separately; a resource that is not short shows as 0
 				// in the dialog.
-				CostInfoPropertiesVO costInfoPropertiesVO = confirmVo.Costs.Find((CostInfoPropertiesVO cost) => !cost.IsSufficient && cost.ResourceId == 101000002);
-				CostInfoPropertiesVO costInfoPropertiesVO2 = confirmVo.Costs.Find((CostInfoPropertiesVO cost) => !cost.IsSufficient && cost.ResourceId == 101000003);
+				CostInfoPropertiesVO fuelShortage = confirmVo.Costs.Find((CostInfoPropertiesVO cost) => !cost.IsSufficient && cost.ResourceId == 101000002);
+				CostInfoPropertiesVO steelShortage = confirmVo.Costs.Find((CostInfoPropertiesVO cost) => !cost.IsSufficient && cost.ResourceId == 101000003);
 				OpenDialogSignal.Dispatch(new OpenDialogVO(new ScreenIdentifier("MissingResourcesDialog", "Default"), new com.elroria.actionRTS.commons.ui.vos.MissingResourcesDialogPropertiesVO
 				{
-					MissingFuelAmount = ((costInfoPropertiesVO == null) ? 0 : costInfoPropertiesVO.MissingAmount),
-					MissingSteelAmount = ((costInfoPropertiesVO2 == null) ? 0 : costInfoPropertiesVO2.MissingAmount),
+					MissingFuelAmount = ((fuelShortage == null) ? 0 : fuelShortage.MissingAmount),
+					MissingSteelAmount = ((steelShortage == null) ? 0 : steelShortage.MissingAmount),
 					OnTapBuyForHardCurrency = onTapBuyForHardCurrencyCallback
 				}), DialogPriority.ForceForeground);
 				break;

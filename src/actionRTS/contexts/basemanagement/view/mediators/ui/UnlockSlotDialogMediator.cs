@@ -98,12 +98,12 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.mediators.ui
 				break;
 			case CommandStatusEnum.NotEnoughHardCurrency:
 			{
-				CostInfoPropertiesVO costInfoPropertiesVO = confirmVo.Costs.Find((CostInfoPropertiesVO cost) => !cost.IsSufficient && cost.ResourceId == 101000001);
-				if (costInfoPropertiesVO != null)
+				CostInfoPropertiesVO hardCurrencyShortage = confirmVo.Costs.Find((CostInfoPropertiesVO cost) => !cost.IsSufficient && cost.ResourceId == 101000001);
+				if (hardCurrencyShortage != null)
 				{
 					OpenDialogSignal.Dispatch(new OpenDialogVO(new ScreenIdentifier("MissingHCDialog", "Default"), new com.elroria.actionRTS.commons.ui.vos.MissingHCDialogPropertiesVO
 					{
-						MissingHardCurrency = costInfoPropertiesVO.MissingAmount,
+						MissingHardCurrency = hardCurrencyShortage.MissingAmount,
 						OnBuyHardCurrency = delegate
 						{
 							OpenShopDialogSignal.Dispatch(ClickSourceIdConstants.UnlockBuildingSlot, ShopTypeEnum.HardCurrencyShop);
@@ -114,12 +114,12 @@ namespace com.elroria.actionRTS.contexts.basemanagement.view.mediators.ui
 			}
 			case CommandStatusEnum.NotEnoughResources:
 			{
-				CostInfoPropertiesVO costInfoPropertiesVO = confirmVo.Costs.Find((CostInfoPropertiesVO cost) => !cost.IsSufficient && cost.ResourceId == 101000002);
-				CostInfoPropertiesVO costInfoPropertiesVO2 = confirmVo.Costs.Find((CostInfoPropertiesVO cost) => !cost.IsSufficient && cost.ResourceId == 101000003);
+				CostInfoPropertiesVO fuelShortage = confirmVo.Costs.Find((CostInfoPropertiesVO cost) => !cost.IsSufficient && cost.ResourceId == 101000002);
+				CostInfoPropertiesVO steelShortage = confirmVo.Costs.Find((CostInfoPropertiesVO cost) => !cost.IsSufficient && cost.ResourceId == 101000003);
 				OpenDialogSignal.Dispatch(new OpenDialogVO(new ScreenIdentifier("MissingResourcesDialog", "Default"), new com.elroria.actionRTS.commons.ui.vos.MissingResourcesDialogPropertiesVO
 				{
-					MissingFuelAmount = ((costInfoPropertiesVO == null) ? 0 : costInfoPropertiesVO.MissingAmount),
-					MissingSteelAmount = ((costInfoPropertiesVO2 == null) ? 0 : costInfoPropertiesVO2.MissingAmount),
+					MissingFuelAmount = ((fuelShortage == null) ? 0 : fuelShortage.MissingAmount),
+					MissingSteelAmount = ((steelShortage == null) ? 0 : steelShortage.MissingAmount),
 					OnTapBuyForHardCurrency = delegate(CommandStatusEnum cmdStatus)
 					{
 						// After premium currency covers the shortfall, the unlock is resent for

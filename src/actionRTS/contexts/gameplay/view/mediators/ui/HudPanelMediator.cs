@@ -112,18 +112,18 @@ namespace com.elroria.actionRTS.contexts.gameplay.view.mediators.ui
 
 		private void OnRetreat()
 		{
-			string screenIdentifier = "retreat_dialog_title";
-			string screenIdentifier2 = "retreat_dialog_text";
+			string titleKey = "retreat_dialog_title";
+			string textKey = "retreat_dialog_text";
 			// The "no" button carries no callback, so declining only closes the dialog and the
 			// battle goes on.
-			ConfirmationDialogPropertiesVO properties = new ConfirmationDialogPropertiesVO(screenIdentifier, screenIdentifier2, new List<ConfirmationButtonVO>
+			ConfirmationDialogPropertiesVO properties = new ConfirmationDialogPropertiesVO(titleKey, textKey, new List<ConfirmationButtonVO>
 			{
 				new ConfirmationButtonVO("generic_button_no", true, null),
 				new ConfirmationButtonVO("generic_button_yes", false, new System.Action(OnRetreatConfirm))
 			});
-			string screenId2 = "ConfirmationDialog";
+			string screenId = "ConfirmationDialog";
 			string tabIdentifier = "QuitApp";
-			OpenDialogVO popupSettings = new OpenDialogVO(new ScreenIdentifier(screenId2, tabIdentifier), properties);
+			OpenDialogVO popupSettings = new OpenDialogVO(new ScreenIdentifier(screenId, tabIdentifier), properties);
 			// ForceForeground puts the retreat question in front of any other dialog.
 			OpenDialogSignal.Dispatch(popupSettings, DialogPriority.ForceForeground);
 		}

@@ -102,13 +102,13 @@ namespace com.elroria.actionRTS.contexts.main.pointevents.controller.commands.ne
 			{
 				DataPointEventRankRewardNetwork dataPointEventRankRewardNetwork = message.RankRewards[j];
 
-				PointEventRewardVO pointEventRewardVO2 = new PointEventRewardVO
+				PointEventRewardVO rankRewardVO = new PointEventRewardVO
 				{
 					Reward = RewardService.CreateReward(dataPointEventRankRewardNetwork.XmlId, dataPointEventRankRewardNetwork.Amount, RewardType.Default),
 					RequiredRank = dataPointEventRankRewardNetwork.RequiredRank
 				};
 
-				list.Add(pointEventRewardVO2);
+				list.Add(rankRewardVO);
 			}
 
 			return list;
