@@ -178,13 +178,6 @@ namespace com.elroria.assetbundle.assetprovider
         private void CheckIfAllAssetsAreLoaded()
         {
             var allLoaded = finishedCount == assets.Count;
-            foreach (var asset in assets.Values)
-            {
-                if (asset == null)
-                {
-                    allLoaded = false;
-                }
-            }
 
             // Fires once, when the number of returned loads reaches the number of queued assets.
             if (allLoaded && allLoadedCallback != null)
