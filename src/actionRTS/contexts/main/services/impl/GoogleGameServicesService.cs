@@ -392,7 +392,7 @@ namespace com.elroria.actionRTS.contexts.main.services.impl
         private void AddUncountedSessionTime()
         {
             float sessionTime = Time.realtimeSinceStartup;
-            UserPrefsService.TotalGameplayTimeTicks += (long) ((sessionTime - _countedSessionTime) * 10000000L);
+            UserPrefsService.TotalGameplayTimeTicks += (long) ((sessionTime - _countedSessionTime) * TimeSpan.TicksPerSecond);
             _countedSessionTime = sessionTime;
         }
 
