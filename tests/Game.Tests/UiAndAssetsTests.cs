@@ -9,7 +9,9 @@ using com.elroria.actionRTS.ui.enums;
 using com.elroria.actionRTS.ui.signals;
 using com.elroria.actionRTS.ui.vos;
 using com.elroria.assetbundle.assetprovider;
+using com.elroria.assetbundle.fileLoading.model.assetBundles;
 using com.elroria.assetbundle.locale.model;
+using com.elroria.assetbundle.utils.helpers;
 using Core.Localization;
 using UnityEngine;
 using Xunit;
@@ -104,6 +106,23 @@ namespace Game.Tests {
             Assert.Equal(text, Localize.Text("generic_button_yes"));
             Assert.Equal(localeCode, game.Get<ILocaleModel>().LocaleCode);
             Assert.Equal(saved, game.Get<IUserPrefsService>().Language);
+        }
+
+        /// <summary>A platform manifest the file server lacks still ends the wait for it: the bundles load without it.</summary>
+        [Fact]
+        public void AMissingPlatformManifestEndsTheWaitForIt() {
+            Assert.True(game.Started);
+            AssetBundleModel bundles = game.Get<AssetBundleModel>();
+            AssetBundleManifest manifest = AssetBundleManager.GetPlatformManifest();
+            bool done = false;
+            try {
+                AssetBundleManager.SetPlatformManifest(null);
+                bundles.AcquirePlatformManifest(() => done = true, "ios");
+                Assert.True(Frames.Until(() => done));
+            } finally {
+                AssetBundleManager.SetPlatformManifest(manifest);
+                bundles.AcquirePlatformManifest(() => { }, "android");
+            }
         }
     }
 }

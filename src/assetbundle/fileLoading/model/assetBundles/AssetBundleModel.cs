@@ -195,8 +195,9 @@ namespace com.elroria.assetbundle.fileLoading.model.assetBundles {
                     }
 
                     responseVO.AssetBundle.Unload(false);
-                    callbackIfDone.Invoke();
                 }
+
+                callbackIfDone.Invoke();
             });
         }
 
