@@ -76,6 +76,23 @@ namespace Game.Tests {
             Assert.Equal("en_US", prefs.Language);
         }
 
+        /// <summary>An asset given to a provider component's Setup is replaced by the one the bundles deliver.</summary>
+        [Fact]
+        public void ProviderComponentReplacesTheGivenAssetWithTheLoadedOne() {
+            Assert.True(game.Started);
+            GameObject holder = new GameObject("UiAndAssetsTests.Provider"), existing = new GameObject("UiAndAssetsTests.Existing");
+            try {
+                AssetProviderComponent<GameObject> provider = holder.AddComponent<AssetProviderComponent<GameObject>>();
+                provider.DestroyAfterLoad = false;
+                provider.Setup(existing, ScreenIdentifier.Dialog.ConfirmationDialog);
+                Assert.True(Frames.Until(() => provider.AssetToReplace != existing));
+                Assert.NotNull(provider.AssetToReplace.GetComponent<ConfirmationDialogView>());
+            } finally {
+                Object.Destroy(holder);
+                Object.Destroy(existing);
+            }
+        }
+
         /// <summary>What the game asks for but the shipped bundles lack is dropped, and what was shown stays.</summary>
         [Fact]
         public void MissingAssetsLeaveTheShownDialogAndLanguage() {

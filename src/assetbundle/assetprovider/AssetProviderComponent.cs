@@ -159,12 +159,8 @@ namespace com.elroria.assetbundle.assetprovider
 
         protected override void ProcessLoadedAsset(T asset)
         {
-            // An asset assigned in the editor or through Setup is kept. Only a null slot takes the
-            // loaded asset.
-            if (AssetToReplace == null)
-            {
-                AssetToReplace = asset;
-            }
+            // The loaded asset replaces the one given to Setup.
+            AssetToReplace = asset;
         }
     }
 }
