@@ -7,10 +7,17 @@ using com.elroria.actionRTS.contexts.main.model.localData;
 using com.elroria.actionRTS.dao;
 using com.elroria.actionRTS.tutorial.controller.services;
 using com.elroria.dallaBex;
+using com.elroria.dallaBex.controller.commands;
 using com.elroria.network.enums;
+using com.elroria.network.messageInterception;
+using com.elroria.network.messageInterception.enums;
+using com.elroria.network.messageInterception.signals;
 using com.elroria.network.signals;
 using com.elroria.network.vos;
+using Extensions.External.DallaBex.messageHandling.signals;
+using SilentOrbit.ProtocolBuffers;
 using Xunit;
+using Cmd = Gen.Com.Elroria.Rts.Commands.Data.DataNetworkCommandNetwork.DataNetworkCommandType;
 using Code = Gen.Com.Elroria.Rts.Commands.Data.DataStatusCodeNetwork.DataStatusCodeType;
 
 namespace Game.Tests {
@@ -97,6 +104,26 @@ namespace Game.Tests {
             Assert.Same(context, game.Main);
             Assert.Equal(new[] { DisconnectReason.Unknown }, reasons);
             Assert.Equal(new[] { id }, game.Servers.Game.AcceptedLogins.Skip(logins));
+        }
+
+        /// <summary>A reply whose callback sends a follow-up under the same request id (the id-less ping) leaves the
+        /// follow-up waiting, and the server's answer then reaches it.</summary>
+        [Fact]
+        public void ReplyCallbackThatPingsKeepsThePingWaitingForItsAnswer() {
+            game.PastChapterOne();
+            ServerMessageInterceptionModel interceptions = game.Get<ServerMessageInterceptionModel>();
+            Assert.True(Frames.Until(() => interceptions.GetInterceptorForCommand(0) == null, 60));
+            game.Get<RegisterServerMessageInterceptionSignal>().Dispatch(0, new PingOnReply(game.Get<PingPongSignal>()));
+            game.Get<ServerMessageReceivedSignal>().Dispatch((int)Cmd.PingPong, new byte[0]);
+            Assert.IsType<PingPongCommand>(interceptions.GetInterceptorForCommand(0));
+            Assert.True(Frames.Until(() => interceptions.GetInterceptorForCommand(0) == null));
+        }
+
+        private class PingOnReply : IInterceptionReceiverCommand {
+            private readonly PingPongSignal ping;
+            public PingOnReply(PingPongSignal ping) { this.ping = ping; }
+            public void InterceptionCallback(ServerMessageInterceptionStatus status, IProtoBuf response) { ping.Dispatch(60); }
+            public bool IsTheExpectedResponseType(IProtoBuf response) { return true; }
         }
 
         private PlayerLocalData Login { get { return game.Get<IPlayerDAO>().GetPlayerLoginInfo(); } }

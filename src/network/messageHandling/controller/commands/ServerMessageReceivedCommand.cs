@@ -58,10 +58,11 @@ namespace com.elroria.network.messageHandling.controller.commands
                         if (interceptor.IsTheExpectedResponseType(protoBuf))
                         {
 							GGLog.Log(LogType.Log, "Received server message: " + serverCommand.ToString() + " [" + serverParam.RequestId + "]", LogMessageType.Network);
-                            interceptor.InterceptionCallback(ServerMessageInterceptionStatus.OK, protoBuf);
-                            // The interceptor is removed only after its callback has run, so each
-                            // request ID is answered once.
+                            // The interceptor is removed before its callback runs, so each request
+                            // ID is answered once and a request the callback sends under the same ID
+                            // keeps its own interceptor.
                             InterceptionModel.RemoveInterceptorForKey(serverParam.RequestId);
+                            interceptor.InterceptionCallback(ServerMessageInterceptionStatus.OK, protoBuf);
                             return;
                         }
                     }

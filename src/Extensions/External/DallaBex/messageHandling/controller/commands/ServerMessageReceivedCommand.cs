@@ -65,10 +65,10 @@ namespace Extensions.External.DallaBex.messageHandling.controller.commands
 					if (interceptor != null && interceptor.IsTheExpectedResponseType(protobufResponse))
 					{
 						GGLog.Log(LogType.Log, string.Concat("Received server message: ", serverCommand, " [", serverParam.RequestId, "]"), LogMessageType.Network);
-						interceptor.InterceptionCallback(ServerMessageInterceptionStatus.OK, protobufResponse);
-						// The interceptor is removed only after its callback has run, so a second
-						// reply with the same id then goes to the mapped signal instead.
+						// The interceptor is removed before its callback runs, so a request the
+						// callback sends under the same id keeps its own interceptor.
 						InterceptionModel.RemoveInterceptorForKey(serverParam.RequestId);
+						interceptor.InterceptionCallback(ServerMessageInterceptionStatus.OK, protobufResponse);
 						return;
 					}
 				}
