@@ -76,9 +76,9 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands.network
 		{
 			switch (status)
 			{
-				case ServerActionCommandStatus.Ok:
+				case ServerActionCommandStatus.OK:
 					// A status set in validation is kept, so a local failure is never overwritten
-					// by Ok.
+					// by OK.
 					if (this._status == CommandStatusEnum.None)
 					{
 						this._status = CommandStatusEnum.Success;

@@ -65,7 +65,7 @@ namespace com.elroria.actionRTS.contexts.main.controller.commands.network
         {
             // A transport success with a missing reply or a non-OK server code is downgraded to
             // NotValid, so listeners see one failure status for both cases.
-            if (status == ServerActionCommandStatus.OK && (message == null || message.StatusCode.Value != DataBaseEnum.EnResponseStatusCode.ResponseOK))
+            if (status == ServerActionCommandStatus.OK && (message == null || message.StatusCode.Value != DataStatusCodeNetwork.DataStatusCodeType.OK))
             {
                 status = ServerActionCommandStatus.NotValid;
             }
