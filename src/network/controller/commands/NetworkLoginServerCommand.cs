@@ -50,7 +50,9 @@ namespace com.elroria.network.controller.commands {
 				PlayerId = localDataVO.PlayerId,
 				Password = localDataVO.Password,
 				RequestId = 12345,
+				AccountId = long.Parse(this.UserPrefsService.AccountID),
 				DeviceId = (int) this.DeviceInfoModel.DeviceCategory,
+				LoginSource = LoginSourceClient,
 				PlatformId = (int) this.DeviceInfoModel.PlatformType,
 				SessionId = this.SessionModel.SessionId
 			};

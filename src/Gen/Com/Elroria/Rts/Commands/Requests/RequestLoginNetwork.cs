@@ -15,6 +15,8 @@ namespace Gen.Com.Elroria.Rts.Commands.Requests
         public int DeviceId { get; set; }
         public int PlatformId { get; set; }
         public int SessionId { get; set; }
+        public long AccountId { get; set; }
+        public int LoginSource { get; set; }
 
         public RequestLoginNetwork()
         {
@@ -82,6 +84,12 @@ namespace Gen.Com.Elroria.Rts.Commands.Requests
                 case 48:
                     instance.SessionId = (int)ProtocolParser.ReadUInt64(stream);
                     return;
+                case 56:
+                    instance.AccountId = (long)ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 64:
+                    instance.LoginSource = (int)ProtocolParser.ReadUInt64(stream);
+                    return;
             }
             Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
             if (key.Field == 0)
@@ -107,6 +115,10 @@ namespace Gen.Com.Elroria.Rts.Commands.Requests
             ProtocolParser.WriteUInt64(stream, (ulong)instance.PlatformId);
             stream.WriteByte(48);
             ProtocolParser.WriteUInt64(stream, (ulong)instance.SessionId);
+            stream.WriteByte(56);
+            ProtocolParser.WriteUInt64(stream, (ulong)instance.AccountId);
+            stream.WriteByte(64);
+            ProtocolParser.WriteUInt64(stream, (ulong)instance.LoginSource);
         }
 
         public static byte[] SerializeToBytes(RequestLoginNetwork instance)
