@@ -2,8 +2,11 @@ using com.elroria.actionRTS.balancing.gen.vos;
 using com.elroria.actionRTS.contexts.main.model.localData;
 using com.elroria.actionRTS.dao;
 using com.elroria.actionRTS.sqlite;
+using com.elroria.assetbundle.locale.model;
 using com.elroria.gameEntity.model;
 using com.elroria.Tracking.signals;
+using com.elroria.Tracking.utils;
+using Elroria.Core.Tracking;
 using Xunit;
 
 namespace Game.Tests {
@@ -42,6 +45,15 @@ namespace Game.Tests {
             Assert.True(game.WaitPlaying());
             Assert.Same(tracking, game.Get<ITrackingService>());
             Assert.True(Frames.Until(() => tracking.Stats.EventsSent >= due));
+        }
+
+        /// <summary>A performance snapshot reports the game's language code (the locale's first part), not its country.</summary>
+        [Fact]
+        public void PerformanceSnapshotReportsTheLanguageCode() {
+            Assert.True(game.WaitPlaying());
+            InGamePerformance snapshot = new InGamePerformance();
+            game.Get<ITrackingInfoFiller<InGamePerformance>>().AddTrackingInfo(snapshot);
+            Assert.Equal(game.Get<ILocaleModel>().CurrentLanguageCode, snapshot.Lang);
         }
     }
 }

@@ -62,7 +62,7 @@ namespace com.elroria.actionRTS.contexts.main.utils.tracking
 		    trackingEvent.EventId = 94;
 			trackingEvent.Date = DateTimeHelper.CurrentTimeInSecondsToInt();
 			trackingEvent.AccountId = UserPrefsService.AccountID;
-			trackingEvent.Lang = LocaleModel.CurrentCountryCode;
+			trackingEvent.Lang = LocaleModel.CurrentLanguageCode;
 			trackingEvent.DeviceId = DeviceInfoModel.DeviceCategory;
 			trackingEvent.DeviceType = DeviceInfoModel.ProductName;
 			trackingEvent.ConnectionType = DeviceInfoModel.ConnectionType.ToString();
