@@ -54,7 +54,7 @@ namespace Game.Tests {
     [Collection("game")]
     public class BattleTests {
         private const int Level1 = 115001001;
-        private const int Tower = 104005001, HeavyTower = 104005003, Headquarters = 104001001, Fuel = 101000002, PlayerXp = 101003001;
+        private const int Tower = 104005001, HeavyTower = 104005003, Headquarters = 104001001, Fuel = 101000002, PlayerXp = 101003001, Rock = 106000001;
         private readonly GameFixture game;
         public BattleTests(GameFixture game) { this.game = game; }
 
@@ -205,6 +205,15 @@ namespace Game.Tests {
             Assert.Empty(paths.FindPath(Unit(unit), Map.Towers[0].Position));
             Assert.Empty(paths.FindPath(Unit(unit), new GridIndex(Map.Size.Rows, 0)));
             Assert.Empty(paths.FindPath(Unit(unit), unit.Position));
+        }
+
+        /// <summary>A copy of a blocker (as the static data hands out its default, or a map is copied) keeps its balancing id.</summary>
+        [Fact]
+        public void ACopiedBlockerKeepsItsBalancingId() {
+            Assert.True(game.WaitPlaying());
+            BlockerModel rock = game.Get<IStaticDataService>().GetBlockerById(Rock, new ServerEntityKey(0, 1, 0));
+            rock.BalancingId = Rock;
+            Assert.Equal(Rock, ((BlockerModel)rock.Clone()).BalancingId);
         }
 
         /// <summary>A unit can hit a tower only from within its range, and a tower fires at what lies within the tower's:

@@ -211,6 +211,7 @@ namespace com.elroria.actionRTS.contexts.gameplay.model.map.impl
 
         if (temp != null)
         {
+            this.BalancingId = temp.BalancingId;
             this.Type = temp.Type;
             // Size, Position and each used tile get their own objects through Clone(). Size and
             // Position must not be null.
