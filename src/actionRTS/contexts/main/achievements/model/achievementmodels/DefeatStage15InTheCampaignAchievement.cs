@@ -1,3 +1,4 @@
+using com.elroria.actionRTS.contexts.gameplay.enums;
 using com.elroria.actionRTS.contexts.main.controller.services;
 
 namespace com.elroria.actionRTS.contexts.main.achievements.model.achievementmodels {
@@ -14,10 +15,10 @@ namespace com.elroria.actionRTS.contexts.main.achievements.model.achievementmode
 
         public override bool TriggerCompletionCheck() {
             // The level id is fixed. The achievement counts once the saga map reports that level
-            // as unlocked.
+            // as beaten: at least one star earned on normal.
             var levelInfo = sagaMapService.GetSagaMapLevelInfoFromLevelId(115001015);
 
-            if (levelInfo != null && levelInfo.IsUnlocked) {
+            if (levelInfo != null && levelInfo.EarnedStars[BattleDifficulty.NORMAL] > 0) {
                 return true;
             } else {
                 return false;
