@@ -1,6 +1,7 @@
 using System.Linq;
 using com.elroria.actionRTS.commons.ui.view.views;
 using com.elroria.actionRTS.contexts.basemanagement.matchmaking.view.signals.ui;
+using com.elroria.actionRTS.contexts.basemanagement.matchmaking.view.views;
 using com.elroria.actionRTS.contexts.basemanagement.startup;
 using com.elroria.actionRTS.contexts.main.cheats.view.signals;
 using com.elroria.actionRTS.contexts.main.controller.services;
@@ -46,6 +47,22 @@ namespace Game.Tests {
             Click("DeleteMessageButton");
             Assert.True(Frames.Until(() => Inbox.GetAllMessages().Count == messages - 1 && Rows().Length == messages - 1), "not deleted");
             Assert.False(delete.interactable);
+        }
+
+        /// <summary>A match against an opponent of another level: the enemy-found dialog takes the unit cap the server
+        /// sends with the opponent (the player's own level's), not one from the opponent's level.</summary>
+        [Fact]
+        public void TheEnemyFoundDialogTakesTheServersUnitCap() {
+            game.PastChapterOne();
+            Assert.True(Frames.Until(() => BaseManagementContextEntryPoint.Instance != null, 60), "no base");
+            int ownLevel = game.Get<IGameEntityService>().GetOwnPlayer().GetCurrentLevel();
+            Assert.NotEqual(3, ownLevel);
+            Host.Program.Run("console AttackPlayer " + game.Servers.Game.AddOfflinePlayer("Rival", 3));
+            EnemyFoundDialogView dialog = null;
+            Assert.True(Frames.Until(() => (dialog = UnityEngine.Object.FindObjectOfType<EnemyFoundDialogView>()) != null, 15), "no enemy found");
+            Assert.Equal(game.Get<IStaticDataService>().GetAllowedUnitAmountForPlayerLevel(ownLevel), dialog.AllowedUnitAmount);
+            Click("EnemyFoundDialogView.CloseButton");
+            Assert.True(Frames.Until(() => UnityEngine.Object.FindObjectOfType<EnemyFoundDialogView>() == null), "dialog not closed");
         }
 
         /// <summary>Back (Escape) while a navigation step runs (the shared player's tutorial chapter past the first) does

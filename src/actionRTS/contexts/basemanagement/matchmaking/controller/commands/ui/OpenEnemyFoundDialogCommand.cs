@@ -36,8 +36,8 @@ namespace com.elroria.actionRTS.contexts.basemanagement.matchmaking.controller.c
 
 		public override void Execute()
 		{
-			// The unit cap depends on the enemy's level, not the player's.
-			int allowedUnitAmount = StaticDataService.GetAllowedUnitAmountForPlayerLevel(Params.EnemyInfo.Level);
+			// The unit cap is the one the server sent with the opponent info.
+			int allowedUnitAmount = Params.EnemyInfo.AllowedUnitAmount;
 			List<CostInfoPropertiesVO> restartMatchmakingCosts;
 			// Only the out list is used here; the boolean result of the check is ignored, and the
 			// dialog shows the costs whether or not they can be paid.
