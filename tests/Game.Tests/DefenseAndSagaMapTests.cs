@@ -483,6 +483,34 @@ namespace Game.Tests {
             Host.Program.Run("click SagaMapStageDialogView.CloseButton");
         }
 
+        /// <summary>Back from a filled slot's inventory shows the unit overview at once, before the server answers the slot's
+        /// save.</summary>
+        [Fact]
+        public void BackFromAFilledSlotShowsTheUnitOverviewAtOnce() {
+            game.PastChapterOne();
+            IPlayerInventoryService storage = game.Get<IPlayerInventoryService>();
+            float stored = storage.GetItemAmountFromInventory(Ammo) + 3;
+            Host.Program.Run("console AddRewardPackage " + Ammo + " 3");
+            Assert.True(Frames.Until(() => storage.GetItemAmountFromInventory(Ammo) == stored, 15));
+            SagaMapStageDialogView dialog = TapStage("Stage1");
+            Host.Program.Run("click " + dialog.GetComponentsInChildren<Button>().First(b => b.name == "template(Clone)").GetComponentInChildren<Text>().text);
+            UnitManagementDialogView unitDialog = null;
+            Assert.True(Frames.Until(() => (unitDialog = Object.FindObjectOfType<UnitManagementDialogView>()) != null), "no unit management");
+            Func<string, bool> shown = container => unitDialog.GetComponentsInChildren<UnityEngine.Transform>(true).Single(t => t.name == container).gameObject.activeSelf;
+            Host.Program.Run("click SlotButton");
+            Assert.Equal(CommandStatusEnum.Success, Answer(game.Get<EquipConsumableConfirmSignal>(), () => Host.Program.Run("click EquipButton")));
+            Assert.True(shown("InventoryContainer"));
+
+            Assert.Equal(CommandStatusEnum.Success, Answer(game.Get<EquipConsumableConfirmSignal>(), () => {
+                Host.Program.Run("click UnitManagementDialogView.BackButton");
+                Assert.True(shown("UnitOverviewContainer"));
+                Assert.False(shown("InventoryContainer"));
+            }));
+            Assert.Equal(CommandStatusEnum.Success, Answer(game.Get<UnequipConsumableConfirmSignal>(), () => Host.Program.Run("click UnequipButton")));
+            Host.Program.Run("click UnitManagementDialogView.CloseButton");
+            Host.Program.Run("click SagaMapStageDialogView.CloseButton");
+        }
+
         [Fact]
         public void EquippingMoreAmmoThanStoredIsRefused() {
             game.PastChapterOne();

@@ -310,9 +310,9 @@ namespace com.elroria.actionRTS.commons.ui.view.views
 
                 selectedSlot = slot;
 
-                // A full refresh happens only when the earlier selection was missing or empty;
-                // moving from one filled slot to another skips the refresh.
-                if (emptyBefore)
+                // A full refresh happens when the earlier or the new selection is missing or empty;
+                // moving from one filled slot to another is redrawn by the saved slot's confirmation.
+                if (emptyBefore || slot == null || slot.IsEmpty)
                 {
                     // we need to update here, because they will appear in every case:
                     // 1. something > empty
