@@ -462,15 +462,9 @@ namespace Game.Tests {
 
         [Fact]
         public void AmmoEquippedInTheStageDialogsUnitManagementComesOutOfTheStorageAndGoesBack() {
-            game.PastChapterOne();
+            float stored;
+            OpenCombatSlotWithAmmo(out stored);
             IPlayerInventoryService storage = game.Get<IPlayerInventoryService>();
-            float stored = storage.GetItemAmountFromInventory(Ammo) + 3;
-            Host.Program.Run("console AddRewardPackage " + Ammo + " 3");
-            Assert.True(Frames.Until(() => storage.GetItemAmountFromInventory(Ammo) == stored, 15));
-            SagaMapStageDialogView dialog = TapStage("Stage1");
-            Host.Program.Run("click " + dialog.GetComponentsInChildren<Button>().First(b => b.name == "template(Clone)").GetComponentInChildren<Text>().text);
-            Assert.True(Frames.Until(() => Object.FindObjectOfType<UnitManagementDialogView>() != null), "no unit management");
-            Host.Program.Run("click SlotButton");   // the combat slot: the storage's ammo is listed
             EquipConsumableConfirmVO equipped = null;
             game.Get<EquipConsumableConfirmSignal>().AddOnce((vo, status) => equipped = vo);
             Assert.Equal(CommandStatusEnum.Success, Answer(game.Get<EquipConsumableConfirmSignal>(), () => Host.Program.Run("click EquipButton")));
@@ -487,17 +481,9 @@ namespace Game.Tests {
         /// save.</summary>
         [Fact]
         public void BackFromAFilledSlotShowsTheUnitOverviewAtOnce() {
-            game.PastChapterOne();
-            IPlayerInventoryService storage = game.Get<IPlayerInventoryService>();
-            float stored = storage.GetItemAmountFromInventory(Ammo) + 3;
-            Host.Program.Run("console AddRewardPackage " + Ammo + " 3");
-            Assert.True(Frames.Until(() => storage.GetItemAmountFromInventory(Ammo) == stored, 15));
-            SagaMapStageDialogView dialog = TapStage("Stage1");
-            Host.Program.Run("click " + dialog.GetComponentsInChildren<Button>().First(b => b.name == "template(Clone)").GetComponentInChildren<Text>().text);
-            UnitManagementDialogView unitDialog = null;
-            Assert.True(Frames.Until(() => (unitDialog = Object.FindObjectOfType<UnitManagementDialogView>()) != null), "no unit management");
+            float stored;
+            UnitManagementDialogView unitDialog = OpenCombatSlotWithAmmo(out stored);
             Func<string, bool> shown = container => unitDialog.GetComponentsInChildren<UnityEngine.Transform>(true).Single(t => t.name == container).gameObject.activeSelf;
-            Host.Program.Run("click SlotButton");
             Assert.Equal(CommandStatusEnum.Success, Answer(game.Get<EquipConsumableConfirmSignal>(), () => Host.Program.Run("click EquipButton")));
             Assert.True(shown("InventoryContainer"));
 
@@ -509,6 +495,22 @@ namespace Game.Tests {
             Assert.Equal(CommandStatusEnum.Success, Answer(game.Get<UnequipConsumableConfirmSignal>(), () => Host.Program.Run("click UnequipButton")));
             Host.Program.Run("click UnitManagementDialogView.CloseButton");
             Host.Program.Run("click SagaMapStageDialogView.CloseButton");
+        }
+
+        /// <summary>Past chapter one, 3 ammo added to the storage (what it then holds is given out), stage 1's dialog and its
+        /// unit's management opened and the combat slot selected: the storage's ammo is listed.</summary>
+        private UnitManagementDialogView OpenCombatSlotWithAmmo(out float stored) {
+            game.PastChapterOne();
+            IPlayerInventoryService storage = game.Get<IPlayerInventoryService>();
+            float expected = stored = storage.GetItemAmountFromInventory(Ammo) + 3;
+            Host.Program.Run("console AddRewardPackage " + Ammo + " 3");
+            Assert.True(Frames.Until(() => storage.GetItemAmountFromInventory(Ammo) == expected, 15));
+            SagaMapStageDialogView dialog = TapStage("Stage1");
+            Host.Program.Run("click " + dialog.GetComponentsInChildren<Button>().First(b => b.name == "template(Clone)").GetComponentInChildren<Text>().text);
+            UnitManagementDialogView unitDialog = null;
+            Assert.True(Frames.Until(() => (unitDialog = Object.FindObjectOfType<UnitManagementDialogView>()) != null), "no unit management");
+            Host.Program.Run("click SlotButton");
+            return unitDialog;
         }
 
         [Fact]
